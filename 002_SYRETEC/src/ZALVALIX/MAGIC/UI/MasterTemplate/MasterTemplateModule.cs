@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
+using System.IO;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using System.Xml.Serialization;
+using System.Xml.XPath;
+using System.Xml.Xsl;
+using System.Security.Cryptography;
+using SYRETEC.ZALVALIX.MAGIC.Common;
+
+namespace SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate
+{
+    public class MasterTemplateModule
+    {
+        /// <summary>
+        /// Read from configuration once when the class is first used, with a trailing backslash so
+        /// file names can be appended directly.
+        /// </summary>
+        public static string MasterTemplateViewFolder = HelperModule.getConfigValue("AppConfigurations", "MasterTemplateViewFolder")
+                                                        + '\\';
+
+        public static string MasterTemplateViewDraftFolder = HelperModule.getConfigValue("AppConfigurations", "MasterTemplateViewDraftFolder")
+                                                        + '\\';
+
+
+        /// <summary>
+        /// Includes the leading dot where one is needed, because it is appended straight after "*"
+        /// in the search pattern and after the name in MasterTemplateExists.
+        /// </summary>
+        public static string MasterTemplateFileExtension = HelperModule.GetMasterTemplateFileExtension();
+
+
+        public enum mode
+        {
+            top,
+            up,
+            down,
+            bottom
+        }
+        public enum eRecordState
+        {
+            ADD,
+            VIEW,
+            EDIT
+        }
+
+
+        #region "Move Rows up and down"
+        /// <summary>
+        /// Only the first selected row moves. With no row selected, nothing happens. Cell values
+        /// are swapped rather than rows being moved, so row objects and their styles stay in place.
+        /// </summary>
+        public static void swapRows(ref DataGridView dataGridView, mode range)
+        {
+            int childIndex = -1;
+
+            for (int i = 0; i < dataGridView.Rows.Count; i++)
+            {
+
+                if (dataGridView.Rows[i].Selected == true)
+                {
+                    childIndex = i;
+                    break;
+                }
+            }
+
+            if (childIndex != -1)
+            {
+
+
+                // Takes a snapshot of the selected row's values, with null or empty cells stored
+                // as "", before they are overwritten.
+                string[] sTmp = new string[dataGridView.Columns.Count];
+
+                for (int i = 0; i < dataGridView.Columns.Count; i++)
+                {
+                    if (HelperModule.IsNothingOrEmptyString(dataGridView.Rows[childIndex].Cells[i].Value))
+                    {
+                        sTmp[i] = "";
+                    }
+                    else
+                    {
+                        sTmp[i] = dataGridView.Rows[childIndex].Cells[i].Value.ToString();
+                    }
+                }
+
+                int newRow = 0;
+
+                if (range == mode.down)
+                {
+                    newRow = childIndex + 1;
+                }
+                else if (range == mode.up)
+                {
+                    newRow = childIndex - 1;
+                }
+
+                // Moving down stops one row before the last one. This leaves the grid's final row,
+                // typically the new-row placeholder, untouched. Moving up from row 0 does nothing.
+                if ((range == mode.up && childIndex > 0) || (range == mode.down && childIndex + 1 < dataGridView.Rows.Count - 1))
+                {
+                    for (int i = 0; i < dataGridView.Columns.Count; i++)
+                    {
+                        dataGridView.Rows[childIndex].Cells[i].Value = dataGridView.Rows[newRow].Cells[i].Value;
+                        dataGridView.Rows[newRow].Cells[i].Value = sTmp[i];
+                    }
+                    ToSelect(ref dataGridView, newRow);
+                }
+                else
+                {
+                    if (range == mode.top || range == mode.bottom)
+                    {
+                        ReshuffleRows(ref dataGridView, sTmp, childIndex, range);
+                    }
+                }
+            }
+        }
+
+        public static void ToSelect(ref DataGridView dataGridView, int iNewRow)
+        {
+            dataGridView.Rows[iNewRow].Selected = true; // Selects the entry with orange  colour
+        }
+
+        /// <summary>
+        /// Shifts the rows between the selection and the target edge by one and writes the snapshot
+        /// at that edge. Moving row 3 to the top with rows A, B, C, D gives D, A, B, C.
+        /// </summary>
+        public static void ReshuffleRows(ref DataGridView dataGridView, string[] sTmp, int iSelectedRow, mode Range)
+        {
+            int maxBound = 0;
+            if (Range == mode.top)
+            {
+                maxBound = 0;
+
+                if ((iSelectedRow > maxBound))
+                {
+                    for (int i = iSelectedRow; i > 0; i--)
+                    {
+                        for (int j = 0; j < dataGridView.Columns.Count; j++)
+                        {
+                            dataGridView.Rows[i].Cells[j].Value = dataGridView.Rows[i - 1].Cells[j].Value;
+                        }
+                    }
+
+                    for (int i = 0; i < dataGridView.Columns.Count; i++)
+                    {
+                        dataGridView.Rows[maxBound].Cells[i].Value = sTmp[i].ToString();
+                    }
+
+                }
+            }
+            else
+            {
+                // The bottom bound is the final row, which here includes the row that the up and
+                // down moves avoid.
+                maxBound = dataGridView.Rows.Count - 1;
+                if ((iSelectedRow < maxBound))
+                {
+                    for (int i = iSelectedRow; i < maxBound; i++)
+                    {
+                        for (int j = 0; j < dataGridView.Columns.Count; j++)
+                        {
+                            dataGridView.Rows[i].Cells[j].Value = dataGridView.Rows[i + 1].Cells[j].Value;
+                        }
+                    }
+
+                    // Insert the selected Row as the last Row
+                    for (int i = 0; i < dataGridView.Columns.Count; i++)
+                    {
+                        dataGridView.Rows[maxBound].Cells[i].Value = sTmp[i].ToString();
+                    }
+
+                }
+
+            }
+
+
+        }
+
+        #endregion
+
+
+        /// <summary>
+        /// Method to read a MasterTemplate folder(MasterTemplateListCollection) and return a list of MasterTemplateList
+        /// </summary>
+        /// <returns>Return a list of MasterTemplate List</returns>
+        public static MasterTemplateListCollection ListAllMasterTemplateList()
+        {
+            string encryptedData;
+            XmlSerializer _serializeList = new XmlSerializer(typeof(MasterTemplateList));
+            MasterTemplateListCollection returnMasterTmpList = new MasterTemplateListCollection();
+            MasterTemplateSharedFunction vSF = new MasterTemplateSharedFunction();
+
+            try
+            {
+                // Searches subfolders too. Each file is expected to hold encrypted XML under
+                // /MagicFileTemplate/ListValue.
+                string[] filesInFolder = Directory.GetFiles(MasterTemplateViewFolder, "*" + MasterTemplateFileExtension, SearchOption.AllDirectories);
+                if (filesInFolder != null)
+                {
+                    foreach (string sFile in filesInFolder)
+                    {
+                        var xpathDoc = new XPathDocument(sFile);
+                        var nav = xpathDoc.CreateNavigator();
+                        var nodeIter = nav.Select("/MagicFileTemplate/ListValue");
+                        nodeIter.MoveNext();
+                        encryptedData = nodeIter.Current.Value;
+
+                        MemoryStream vMemStrm = new MemoryStream(Encoding.UTF8.GetBytes(HelperModule.AESDecrypt(encryptedData)));
+                        vMemStrm.Position = 0;
+                        // The decrypted text is deserialized as a MasterTemplateList and added in
+                        // the order the files were found.
+                        MasterTemplateList vMasterTemplateList = (MasterTemplateList)_serializeList.Deserialize(vMemStrm);
+
+                        returnMasterTmpList.Add(vMasterTemplateList);
+                    }
+                }
+
+                return returnMasterTmpList;
+            }
+            catch (Exception)
+            {
+                return returnMasterTmpList;
+            }
+        }
+
+
+        /// <summary>
+        /// To Load the selected MasterTemplate.mtm and load the content in \\edit folder into Master Template Screen
+        /// </summary>
+        /// <param name="templateFile"></param>
+        /// <returns></returns>
+        public static MasterTemplateFixedDetailCollection LoadFixedMasterTemplate(string templateFile)
+        {
+            MasterTemplateFixedDetailCollection vColl = new MasterTemplateFixedDetailCollection();
+            MasterTemplateFixed vMasterTeplateFixed = new MasterTemplateFixed();
+
+            //Load XML file of the Master Template
+            vMasterTeplateFixed = new MasterTemplateFixed().LoadFromFile2(templateFile);
+
+            //Retrieve the MasterTemplateFixedDetailCollection from the Master Template Fixed
+            vColl = vMasterTeplateFixed.MasterTemplateFixedDetailCollection;
+
+            //Return the MasterTemplateFixedDetailCollection 
+            return vColl;
+        }
+
+        /// <summary>
+        /// To Load the selected MasterTemplate.mtm and load the content in \\edit folder into Master Template Screen
+        /// </summary>
+        /// <param name="templateFile"></param>
+        /// <returns></returns>
+        public static MasterTemplateNonFixedDetailCollection LoadNonFixedMasterTemplate(string templateFile)
+        {
+
+            MasterTemplateNonFixedDetailCollection vColl = new MasterTemplateNonFixedDetailCollection();
+            MasterTemplateNonFixed vMasterTeplateNonFixed = new MasterTemplateNonFixed();
+
+            //Load XML file of the Master Template
+            vMasterTeplateNonFixed = new MasterTemplateNonFixed().LoadFromFile2(templateFile);
+
+            vColl = vMasterTeplateNonFixed.MasterTemplateNonFixedDetailCollection;
+
+            //Return the MasterTemplateNonFixedDetailCollection 
+            return vColl;
+        }
+
+        /// <summary>
+        /// this program will check  .mtm file's existence under MasterTemplateViewFolder
+        /// </summary>
+        /// <param name="masterTemplateName">Master Template file name without extension</param>
+        /// <returns></returns>
+        public static bool MasterTemplateExists(string masterTemplateName)
+        {
+            try
+            {
+                // The extension is appended after combining, so the name must come without an
+                // extension. Invalid path characters throw, and the catch turns that into false.
+                string filePath = Path.Combine(MasterTemplateModule.MasterTemplateViewFolder, masterTemplateName) + MasterTemplateFileExtension;
+
+                if (File.Exists(filePath))
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+
+
+
+
+    }
+}
