@@ -372,7 +372,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                     // A single term goes through the one-property ApplySort, while two or more
                     // build a ListSortDescriptionCollection. The Sort getter reports the two forms
                     // the same way, as "Name ASC" or "Name ASC, Age DESC".
-                    string[] sortArray = value.Split(",");
+                    string[] sortArray = value.Split(',');
                     if (sortArray.Length == 1)
                     {
                         ListSortDescription sortBy = GetSortDescription(sortArray[0].Trim());

@@ -2783,7 +2783,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                         // the condition string. When the second part parses, it is stored together
                         // with the first part.
                         if (i_RowFilter.FilterValue == null) continue;
-                        string[] Filterarray = i_RowFilter.FilterValue.Split("\\|\\|", StringSplitOptions.None);
+                        string[] Filterarray = i_RowFilter.FilterValue.Split(new[] { "\\|\\|" }, StringSplitOptions.None);
                         if (Filterarray.Length > 0 && HelperModule.IsDateDataType(Filterarray[0], this.DateSeparator, this.DateType, ref fDate, this.IsZerosInDate))
                         {
                             i_RowFilter.setTempDateString(fDate.ToString("yyyy/MM/dd"));

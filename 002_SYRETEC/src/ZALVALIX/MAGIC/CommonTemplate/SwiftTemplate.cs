@@ -1858,7 +1858,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                             }
 
                             i = 0;
-                            var str = line.Substring(1).Split(":");
+                            var str = line.Substring(1).Split(':');
                             if (str.Length <= 1)
                             {
                                 throw new Exception(MsgReader.GetString("E10000007"));

@@ -196,7 +196,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         string newstr = str.Replace("\r\n", " ").Replace("\n", " ") + ",";
                         // This splits on single spaces, so a run of spaces yields empty words.
                         // Each empty word still adds one joining space when the line is rebuilt.
-                        string[] str_newline = newstr.Split(" ");
+                        string[] str_newline = newstr.Split(' ');
                         foreach (string str2 in str_newline)
                         {
                             _splitcomma.Add(str2);
@@ -366,7 +366,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // characters.
                     if (dr["Counter Party Address"].ToString() != string.Empty)
                     {
-                        string[] _splitusingn = dr["Counter Party Address"].ToString().Split("\n");
+                        string[] _splitusingn = dr["Counter Party Address"].ToString().Split('\n');
                         if (_splitusingn.Length == 1)
                         {
                             string _addsb = dr["Counter Party Address"].ToString();
@@ -514,7 +514,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     if (dr["Counter Party Address"].ToString() != string.Empty)
                     {
-                        string[] _splitusingn = dr["Counter Party Address"].ToString().Split("\n");
+                        string[] _splitusingn = dr["Counter Party Address"].ToString().Split('\n');
                         if (_splitusingn.Length == 1)
                         {
                             string _addsb = dr["Counter Party Address"].ToString();
@@ -777,7 +777,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // The list entries are not trimmed, so "HKD, USD" only accepts "
                                 // USD" with its leading space.
-                                string[] lst_currency = TblBankFields["Currency"].DefaultValue.Split(",");
+                                string[] lst_currency = TblBankFields["Currency"].DefaultValue.Split(',');
 
                                 foreach (string str in lst_currency)
                                 {
@@ -1026,7 +1026,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // More than four lines is always an error. A single-line address is not
                         // length-checked here, since the output step pads it rather than splitting
                         // it into lines.
-                        string[] strItem = dr["Counter Party Address"].ToString().Split("\n");
+                        string[] strItem = dr["Counter Party Address"].ToString().Split('\n');
                         bool _isError = false;
                         if (strItem.Length > 4)
                         {
@@ -1134,7 +1134,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["Delivery Option"].DefaultValue.Length > 0)
                         {
-                            string[] lst_deliveryoption = TblBankFields["Delivery Option"].DefaultValue.Split(",");
+                            string[] lst_deliveryoption = TblBankFields["Delivery Option"].DefaultValue.Split(',');
 
                             foreach (string str in lst_deliveryoption)
                             {

@@ -671,7 +671,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         // DefaultValue of the Currency field is a comma-separated list. A repeated
                         // code makes Add throw, and the handler below wraps the exception.
-                        currencyCode.AddRange( TblBankFields["Currency"].DefaultValue.Split(",") );
+                        currencyCode.AddRange( TblBankFields["Currency"].DefaultValue.Split(',') );
                         foreach (string code in currencyCode)
                         {
                             currencyTotal.Add(code,0.00M);
@@ -1189,17 +1189,17 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // in the same order. Only the text before the first hyphen of the
                         // configured value and key names is used; for example, "Code-x" becomes
                         // "Code".
-                        objPreviewRow[objLookup.BankFieldName] = GetLookupValue(objLookup.TableName, _SourceData[intRowIndex][objLookup.SourceFieldName].ToString(), objLookup.LookupValue.Split("-")[0], objLookup.LookupKey.Split("-")[0]);
+                        objPreviewRow[objLookup.BankFieldName] = GetLookupValue(objLookup.TableName, _SourceData[intRowIndex][objLookup.SourceFieldName].ToString(), objLookup.LookupValue.Split('-')[0], objLookup.LookupKey.Split('-')[0]);
                         if (!HelperModule.IsNothingOrEmptyString(objLookup.TableName2))
                         {
                             // The second and third lookup tables append their results to the
                             // first, so the field ends up holding the concatenation of up to three
                             // values.
-                            objPreviewRow[objLookup.BankFieldName] = objPreviewRow[objLookup.BankFieldName]?.ToString() + GetLookupValue(objLookup.TableName2, _SourceData[intRowIndex][objLookup.SourceFieldName].ToString(), objLookup.LookupValue2.Split("-")[0], objLookup.LookupKey2.Split("-")[0]);
+                            objPreviewRow[objLookup.BankFieldName] = objPreviewRow[objLookup.BankFieldName]?.ToString() + GetLookupValue(objLookup.TableName2, _SourceData[intRowIndex][objLookup.SourceFieldName].ToString(), objLookup.LookupValue2.Split('-')[0], objLookup.LookupKey2.Split('-')[0]);
                         }
                         if (!HelperModule.IsNothingOrEmptyString(objLookup.TableName3))
                         {
-                            objPreviewRow[objLookup.BankFieldName] = objPreviewRow[objLookup.BankFieldName]?.ToString() + GetLookupValue(objLookup.TableName3, _SourceData[intRowIndex][objLookup.SourceFieldName].ToString(), objLookup.LookupValue3.Split("-")[0], objLookup.LookupKey3.Split("-")[0]);
+                            objPreviewRow[objLookup.BankFieldName] = objPreviewRow[objLookup.BankFieldName]?.ToString() + GetLookupValue(objLookup.TableName3, _SourceData[intRowIndex][objLookup.SourceFieldName].ToString(), objLookup.LookupValue3.Split('-')[0], objLookup.LookupKey3.Split('-')[0]);
                         }
                     }
                     intRowIndex++;
@@ -1648,9 +1648,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             // Entries such as "USD-2" map the code USD to 2 decimals. An entry without exactly one
             // hyphen, a non-numeric length or a repeated code is skipped silently, and the first
             // occurrence of a code wins.
-            foreach (string element in TblBankFields["Currency"].DefaultValue.Split(","))
+            foreach (string element in TblBankFields["Currency"].DefaultValue.Split(','))
             {
-                string[] CurrencyWithDecimal = element.Split("-");
+                string[] CurrencyWithDecimal = element.Split('-');
                 if (CurrencyWithDecimal.Length == 2) // format of Currency-DecimalLength
                 {
                     try

@@ -135,7 +135,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // Entries are not trimmed, so "USD, VND" accepts " VND" with its
                                 // space but not "VND".
-                                string[] currencies = TblBankFields["Currency"].DefaultValue.Split(",");
+                                string[] currencies = TblBankFields["Currency"].DefaultValue.Split(',');
                                 foreach (string curr in currencies)
                                 {
                                     if (_Row["Currency"].ToString().Equals(curr, StringComparison.InvariantCultureIgnoreCase))

@@ -335,7 +335,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // The Currency field's DefaultValue holds the allowed codes
                                 // separated by commas, matched without regard to case, for example
                                 // "USD,HKD". When it is empty, any currency is accepted.
-                                string[] currencies = TblBankFields["Currency"].DefaultValue.Split(",");
+                                string[] currencies = TblBankFields["Currency"].DefaultValue.Split(',');
                                 foreach (string currency in currencies)
                                 {
                                     if (row["Currency"].ToString().Equals(currency, StringComparison.InvariantCultureIgnoreCase))

@@ -235,7 +235,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             foreach (DataRow row in this._PreviewTable.Rows)
                             {
                                 //Splitting value on separator
-                                string[] values = row[field.BankField].ToString().Split(".");
+                                string[] values = row[field.BankField].ToString().Split('.');
 
                                 if (values.Length == 2)
                                 {
@@ -726,12 +726,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             //Loading the valid Indicator and Transaction Code values
             if (this.TblBankFields.ContainsKey("Indicator") && (this.indicatorList.Count == 0))
             {
-                this.indicatorList.AddRange(this.TblBankFields["Indicator"].DefaultValue.Split(","));
+                this.indicatorList.AddRange(this.TblBankFields["Indicator"].DefaultValue.Split(','));
             }
 
             if (this.TblBankFields.ContainsKey("Transaction Code") && (this.transactionCodeList.Count == 0))
             {
-                this.transactionCodeList.AddRange(this.TblBankFields["Transaction Code"].DefaultValue.Split(","));
+                this.transactionCodeList.AddRange(this.TblBankFields["Transaction Code"].DefaultValue.Split(','));
             }
 
             try

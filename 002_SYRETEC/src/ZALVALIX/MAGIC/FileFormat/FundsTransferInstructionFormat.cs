@@ -273,7 +273,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // boundaries. Consecutive spaces produce empty words, which are packed
                         // like any other word.
                         string newTextFirstLevel = textFirstLevel.Replace("\r\n", " ").Replace("\n", " ") + ",";
-                        string[] strArrayTextSecondLevel = newTextFirstLevel.Split(" ");
+                        string[] strArrayTextSecondLevel = newTextFirstLevel.Split(' ');
                         foreach (string textSecondLevel in strArrayTextSecondLevel)
                         {
                             iListStringSecondLevel.Add(textSecondLevel);
@@ -356,7 +356,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     foreach (string textFirstLevel in strArrayTextFirstLevel)
                     {
                         string newTextFirstLevel = textFirstLevel.Replace("\r\n", " ").Replace("\n", " ") + ",";
-                        string[] strArrayTextSecondLevel = newTextFirstLevel.Split(" ");
+                        string[] strArrayTextSecondLevel = newTextFirstLevel.Split(' ');
                         foreach (string textSecondLevel in strArrayTextSecondLevel)
                         {
                             iListStringSecondLevel.Add(textSecondLevel);
@@ -971,7 +971,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // The split does not trim, so a space after a comma in the list
                                 // becomes part of that code.
-                                string[] arrCode = TblBankFields["Settlement Currency"].DefaultValue.Split(",");
+                                string[] arrCode = TblBankFields["Settlement Currency"].DefaultValue.Split(',');
                                 foreach (string code in arrCode)
                                 {
                                     if (drow["Settlement Currency"].ToString().Equals(code, StringComparison.InvariantCultureIgnoreCase))
@@ -1180,7 +1180,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (TblBankFields["Funds Transfer Type"].DefaultValue.Length > 0)
                                 {
-                                    string[] arrCode = TblBankFields["Funds Transfer Type"].DefaultValue.Split(",");
+                                    string[] arrCode = TblBankFields["Funds Transfer Type"].DefaultValue.Split(',');
                                     foreach (string code in arrCode)
                                     {
                                         if (drow["Funds Transfer Type"].ToString().Equals(code))
@@ -1213,7 +1213,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (TblBankFields["Exchange Method"].DefaultValue.Length > 0)
                                 {
-                                    string[] arrCode = TblBankFields["Exchange Method"].DefaultValue.Split(",");
+                                    string[] arrCode = TblBankFields["Exchange Method"].DefaultValue.Split(',');
                                     foreach (string code in arrCode)
                                     {
                                         if (drow["Exchange Method"].ToString().Equals(code, StringComparison.InvariantCultureIgnoreCase))
@@ -1283,7 +1283,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         {
                             if (TblBankFields["Other Banks' Charge"].DefaultValue.Length > 0)
                             {
-                                string[] arrCode = TblBankFields["Other Banks' Charge"].DefaultValue.Split(",");
+                                string[] arrCode = TblBankFields["Other Banks' Charge"].DefaultValue.Split(',');
                                 foreach (string code in arrCode)
                                 {
                                     if (drow["Other Banks' Charge"].ToString().Equals(code))
@@ -1374,16 +1374,16 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 {
                     // Each list starts as a one-element array holding an empty string, not null,
                     // so the searches below always get an array.
-                    string[] arrZALVALIXBankName = "".Split("|");
-                    string[] arrZALVALIXBranchName = "".Split("|");
-                    string[] arrZALVALIXAddress = "".Split("|");
-                    string[] arrLocalCurrency = "".Split("|");
+                    string[] arrZALVALIXBankName = "".Split('|');
+                    string[] arrZALVALIXBranchName = "".Split('|');
+                    string[] arrZALVALIXAddress = "".Split('|');
+                    string[] arrLocalCurrency = "".Split('|');
 
                     if (TblBankFields.ContainsKey("ZALVALIX Bank Name"))
                     {
                         if (TblBankFields["ZALVALIX Bank Name"].BankSampleValue != null)
                         {
-                            arrZALVALIXBankName = TblBankFields["ZALVALIX Bank Name"].BankSampleValue.Split("|");
+                            arrZALVALIXBankName = TblBankFields["ZALVALIX Bank Name"].BankSampleValue.Split('|');
                             // The lists are sorted because BinarySearchCI needs sorted input. The
                             // bank, branch, address and currency values are separated by "|".
                             Array.Sort(arrZALVALIXBankName);
@@ -1393,7 +1393,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["ZALVALIX Branch Name"].BankSampleValue != null)
                         {
-                            arrZALVALIXBranchName = TblBankFields["ZALVALIX Branch Name"].BankSampleValue.Split("|");
+                            arrZALVALIXBranchName = TblBankFields["ZALVALIX Branch Name"].BankSampleValue.Split('|');
                             Array.Sort(arrZALVALIXBranchName);
                         }
                     }
@@ -1401,7 +1401,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["ZALVALIX Address"].BankSampleValue != null)
                         {
-                            arrZALVALIXAddress = TblBankFields["ZALVALIX Address"].BankSampleValue.Split("|");
+                            arrZALVALIXAddress = TblBankFields["ZALVALIX Address"].BankSampleValue.Split('|');
                             Array.Sort(arrZALVALIXAddress);
                         }
                     }
@@ -1409,7 +1409,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["Local Currency"].BankSampleValue != null)
                         {
-                            arrLocalCurrency = TblBankFields["Local Currency"].BankSampleValue.Split("|");
+                            arrLocalCurrency = TblBankFields["Local Currency"].BankSampleValue.Split('|');
                             Array.Sort(arrLocalCurrency);
                         }
                     }

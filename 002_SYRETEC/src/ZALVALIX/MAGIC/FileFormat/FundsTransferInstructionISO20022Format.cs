@@ -674,7 +674,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     // The split is on the two-character text backslash-n that
                                     // MultLineReplace produced, not on a real newline. For example
                                     // "ABC\r\nDEF" becomes "ABC\\nDEF" and then ["ABC", "DEF"].
-                                    string[] orderListOfStringArray = orderListOfString.Split("\\n");
+                                    string[] orderListOfStringArray = orderListOfString.Split(new[] { "\\n" }, StringSplitOptions.None);
 
                                     if (orderListOfStringArray.Length > 2)
                                     {
@@ -1343,7 +1343,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 {
                                     //validate by split with \r\n \r \n
                                     string mbList = MultLineReplace(dr["Message to Beneficiary"].ToString());
-                                    string[] mbArray = mbList.Split("\\n");
+                                    string[] mbArray = mbList.Split(new[] { "\\n" }, StringSplitOptions.None);
 
                                     if (mbArray.Length > 2)
                                     {
@@ -1402,7 +1402,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 {
                                     //validate by split with \r\n \r \n
                                     string mbList = MultLineReplace(dr["Instruction to Debtor Agent"].ToString());
-                                    string[] mbArray = mbList.Split("\\n");
+                                    string[] mbArray = mbList.Split(new[] { "\\n" }, StringSplitOptions.None);
 
                                     if (mbArray.Length > 2)
                                     {
@@ -1464,7 +1464,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
                             else
                             {
-                                checkBox = dr["Email address"].ToString().Split(";");
+                                checkBox = dr["Email address"].ToString().Split(';');
 
                                 if (checkBox.Length != 0)
                                 {
@@ -1497,7 +1497,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             if (isMultLine(dr["Notification Detail"].ToString()))
                             {
                                 string notificationDetail = MultLineReplace(dr["Notification Detail"].ToString());
-                                string[] notificationDetailArray = notificationDetail.Split("\\n");
+                                string[] notificationDetailArray = notificationDetail.Split(new[] { "\\n" }, StringSplitOptions.None);
 
                                 if (notificationDetailArray.Length > 5000)
                                 {
@@ -2210,15 +2210,15 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 if ((TblBankFields.ContainsKey("ZALVALIX Bank Name") || TblBankFields.ContainsKey("ZALVALIX Branch Name"))
                     && TblBankFields.ContainsKey("Funds Transfer Type"))
                 {
-                    string[] beneficiaryBankNames = "".Split("|");
-                    string[] beneficiaryBANKS = "".Split("|");
-                    string[] beneficiaryBankBICS = "".Split("|");
-                    string[] localCurrency = "".Split("|");
+                    string[] beneficiaryBankNames = "".Split('|');
+                    string[] beneficiaryBANKS = "".Split('|');
+                    string[] beneficiaryBankBICS = "".Split('|');
+                    string[] localCurrency = "".Split('|');
                     if (TblBankFields.ContainsKey("ZALVALIX Bank Name"))
                     {
                         if (TblBankFields["ZALVALIX Bank Name"].BankSampleValue != null)
                         {
-                            beneficiaryBankNames = TblBankFields["ZALVALIX Bank Name"].BankSampleValue.Split("|");
+                            beneficiaryBankNames = TblBankFields["ZALVALIX Bank Name"].BankSampleValue.Split('|');
                             // Each list is sorted because rows are matched with BinarySearchCI,
                             // which needs sorted input.
                             Array.Sort(beneficiaryBankNames);
@@ -2228,7 +2228,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["ZALVALIX Branch Name"].BankSampleValue != null)
                         {
-                            beneficiaryBANKS = TblBankFields["ZALVALIX Branch Name"].BankSampleValue.Split("|");
+                            beneficiaryBANKS = TblBankFields["ZALVALIX Branch Name"].BankSampleValue.Split('|');
                             Array.Sort(beneficiaryBANKS);
                         }
                     }
@@ -2236,7 +2236,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["ZALVALIX Address"].BankSampleValue != null)
                         {
-                            beneficiaryBankBICS = TblBankFields["ZALVALIX Address"].BankSampleValue.Split("|");
+                            beneficiaryBankBICS = TblBankFields["ZALVALIX Address"].BankSampleValue.Split('|');
                             Array.Sort(beneficiaryBankBICS);
                         }
                     }
@@ -2245,7 +2245,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (TblBankFields["Local Currency"].BankSampleValue != null)
                         {
-                            localCurrency = TblBankFields["Local Currency"].BankSampleValue.Split("|");
+                            localCurrency = TblBankFields["Local Currency"].BankSampleValue.Split('|');
                             Array.Sort(localCurrency);
                         }
                     }

@@ -644,7 +644,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         {
                             if (TblBankFields["Currency"].DefaultValue.Length > 0)
                             {
-                                string[] CurrencyList = (TblBankFields["Currency"].DefaultValue.Split(",", StringSplitOptions.None));
+                                string[] CurrencyList = (TblBankFields["Currency"].DefaultValue.Split(new[] { "," }, StringSplitOptions.None));
                                 foreach (string Curr in CurrencyList)
                                 {
                                     if (record["Currency"].ToString().Equals(Curr, StringComparison.InvariantCultureIgnoreCase))
@@ -676,7 +676,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         {
                             if (TblBankFields["Sector Selection"].DefaultValue.Length > 0)
                             {
-                                string[] SectorSelectionList = (TblBankFields["Sector Selection"].DefaultValue.Split(",", StringSplitOptions.None));
+                                string[] SectorSelectionList = (TblBankFields["Sector Selection"].DefaultValue.Split(new[] { "," }, StringSplitOptions.None));
                                 foreach (string Curr in SectorSelectionList)
                                 {
                                     if (record["Sector Selection"].ToString().Equals(Curr, StringComparison.InvariantCultureIgnoreCase))
@@ -898,18 +898,18 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     // "".Split gives a one-element array holding an empty string, not an empty
                     // array. This is the default for every list that the template does not supply.
-                    national_Temp1 = "".Split("|", StringSplitOptions.None);
-                    national_Temp2 = "".Split("|", StringSplitOptions.None);
-                    international_Temp3 = "".Split("|", StringSplitOptions.None);
-                    localCountry = "".Split("|", StringSplitOptions.None);
-                    localCurrency = "".Split("|", StringSplitOptions.None);
+                    national_Temp1 = "".Split(new[] { "|" }, StringSplitOptions.None);
+                    national_Temp2 = "".Split(new[] { "|" }, StringSplitOptions.None);
+                    international_Temp3 = "".Split(new[] { "|" }, StringSplitOptions.None);
+                    localCountry = "".Split(new[] { "|" }, StringSplitOptions.None);
+                    localCurrency = "".Split(new[] { "|" }, StringSplitOptions.None);
 
                     if (TblBankFields.ContainsKey("Temp1"))
                     {
                         if (TblBankFields["Temp1"].BankSampleValue != null)
                         {
                             national_Temp1 =
-                                (TblBankFields["Temp1"].BankSampleValue.Split("|", StringSplitOptions.None));
+                                (TblBankFields["Temp1"].BankSampleValue.Split(new[] { "|" }, StringSplitOptions.None));
                             // Each list is sorted because the lookups below use
                             // HelperModule.BinarySearchCI on it.
                             Array.Sort(national_Temp1);
@@ -920,7 +920,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         if (TblBankFields["Temp2"].BankSampleValue != null)
                         {
                             national_Temp2 =
-                                (TblBankFields["Temp2"].BankSampleValue.Split("|", StringSplitOptions.None));
+                                (TblBankFields["Temp2"].BankSampleValue.Split(new[] { "|" }, StringSplitOptions.None));
                             Array.Sort(national_Temp2);
                         }
                     }
@@ -929,7 +929,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         if (TblBankFields["Temp3"].BankSampleValue != null)
                         {
                             international_Temp3 =
-                                (TblBankFields["Temp3"].BankSampleValue.Split("|", StringSplitOptions.None));
+                                (TblBankFields["Temp3"].BankSampleValue.Split(new[] { "|" }, StringSplitOptions.None));
                             Array.Sort(international_Temp3);
                         }
                     }
@@ -938,7 +938,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         if (TblBankFields["Local Country"].BankSampleValue != null)
                         {
                             localCountry =
-                                (TblBankFields["Local Country"].BankSampleValue.Split("|", StringSplitOptions.None));
+                                (TblBankFields["Local Country"].BankSampleValue.Split(new[] { "|" }, StringSplitOptions.None));
                             // The home country is taken from the first entry before sorting.
                             // Moving this line after Array.Sort would pick a different country.
                             localHomeCountry = localCountry[0].ToUpper();
@@ -950,7 +950,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         if (TblBankFields["Local Currency"].BankSampleValue != null)
                         {
                             localCurrency =
-                                (TblBankFields["Local Currency"].BankSampleValue.Split("|", StringSplitOptions.None));
+                                (TblBankFields["Local Currency"].BankSampleValue.Split(new[] { "|" }, StringSplitOptions.None));
                             Array.Sort(localCurrency);
                         }
                     }
@@ -1658,7 +1658,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             {
                 if (TblBankFields["Currency"].DefaultValue.Length > 0)
                 {
-                    string[] CurrencyList = (TblBankFields["Currency"].DefaultValue.Split(",", StringSplitOptions.None));
+                    string[] CurrencyList = (TblBankFields["Currency"].DefaultValue.Split(new[] { "," }, StringSplitOptions.None));
                     foreach (string Curr in CurrencyList)
                     {
                         if (cur.Equals(Curr, StringComparison.InvariantCultureIgnoreCase))

@@ -2358,14 +2358,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     //Twenty-One. Option 9 (email addresses)
                     if (eachRow["Option 9"].ToString() != "")
                     {
-                        if (eachRow["Option 9"].ToString().Split(";").Length > 2 || (eachRow["Option 9"].ToString().Split(",").Length > 2))
+                        if (eachRow["Option 9"].ToString().Split(';').Length > 2 || (eachRow["Option 9"].ToString().Split(',').Length > 2))
                         {
                             AddValidationError("Option 9", _PreviewTable.Columns["Option 9"].Ordinal + 1, string.Format("Record: {0} Field: '{1}' should not include more than two email addresses.", currentId + 1, "Option 9"), currentId + 1, true);
                         }
 
-                        if (eachRow["Option 9"].ToString().Split(";").Length > 1 || (eachRow["Option 9"].ToString().Split(",").Length > 1))
+                        if (eachRow["Option 9"].ToString().Split(';').Length > 1 || (eachRow["Option 9"].ToString().Split(',').Length > 1))
                         {
-                            emails = eachRow["Option 9"].ToString().Split(";");
+                            emails = eachRow["Option 9"].ToString().Split(';');
                             for (int emailCounter = 0; emailCounter <= emails.Length - 1; emailCounter++)
                             {
                                 if ((!filter.IsMatch(emails[emailCounter])) || (emails[emailCounter].IndexOf("@@") > 0))
@@ -2374,7 +2374,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     break;
                                 }
                             }
-                            if (eachRow["Option 9"].ToString().Split(",").Length > 1)
+                            if (eachRow["Option 9"].ToString().Split(',').Length > 1)
                             {
                                 AddValidationError("Option 9", _PreviewTable.Columns["Option 9"].Ordinal + 1, string.Format(MsgReader.GetString("E09030022"), "Record", currentId + 1, "Option 9"), currentId + 1, true);
 

@@ -419,7 +419,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // for example "AAA,BBB". Each value is matched against the list
                                 // ignoring case. Items are not trimmed, so a space after a comma
                                 // becomes part of that item.
-                                string[] _currency = TblBankFields["Currency"].DefaultValue.Split(",");
+                                string[] _currency = TblBankFields["Currency"].DefaultValue.Split(',');
                                 foreach (string _cur in _currency)
                                 {
                                     if (dr["Currency"].ToString().Equals(_cur, StringComparison.InvariantCultureIgnoreCase))

@@ -275,7 +275,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         if (Array.IndexOf(_fieldsPaymentRecord,_setting.BankFieldName) == -1) { continue; }
 
                         dr[_setting.BankFieldName] = GetLookupValue(_setting.TableName, _tblPaymentSrc.Rows[_loopCount][_setting.SourceFieldName].ToString(),
-                            _setting.LookupValue.Split("-")[0], _setting.LookupKey.Split("-")[0]);
+                            _setting.LookupValue.Split('-')[0], _setting.LookupKey.Split('-')[0]);
                     }
                     _loopCount++;
                 }
@@ -665,7 +665,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             _payeeName.Add("");
             _payeeName.Add("");
 
-            string[] _subName = VenName.Split(" ");
+            string[] _subName = VenName.Split(' ');
             for (int i1 = 0; i1 <= (_subName.Length - 1); i1++)
             {
                 if (!(_subName[i1].Length > StringLength))
@@ -1137,7 +1137,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // More than two comma-separated beneficiary e-mail addresses are
                                 // rejected: "a,b" passes and "a,b,c" fails.
-                                if(dr["Beneficiary E-mail Address"].ToString().Split(",").Length > 2)
+                                if(dr["Beneficiary E-mail Address"].ToString().Split(',').Length > 2)
                                 {
                                     AddValidationError("Beneficiary E-mail Address", _PreviewTable.Columns["Beneficiary E-mail Address"].Ordinal + 1,
                                         string.Format(MsgReader.GetString("E09030021"), "Record", rowCount + 1, "Beneficiary E-mail Address"), rowCount + 1, true);

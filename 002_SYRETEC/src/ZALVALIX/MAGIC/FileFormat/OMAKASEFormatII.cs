@@ -434,7 +434,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
             var_names.Add("");
             var_names.Add("");
-            var_arr = VenName.Split(" ");
+            var_arr = VenName.Split(' ');
             for (int i = 0; i <= var_arr.Length - 1; i++)
             {
                 if (var_arr[i].Length <= StringLength)
@@ -750,7 +750,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 { }
                                 else
                                 {
-                                    if ((_row["E-mail Address"].ToString().Split("@").Length > 2)) // no email with '@@'
+                                    if ((_row["E-mail Address"].ToString().Split('@').Length > 2)) // no email with '@@'
                                     {
                                         AddValidationError("E-mail Address", _PreviewTable.Columns["E-mail Address"].Ordinal + 1,
                                                            string.Format(MsgReader.GetString("E09030022"), "Header", "", "E-mail Address"), _recordCount, true);
@@ -1009,7 +1009,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                         //Customisation Build 2
 
-                        if (_row["Applicant E-mail Address"].ToString().Split("@").Length > 2 || _row["Applicant E-mail Address"].ToString().IndexOf("@@") > 0)
+                        if (_row["Applicant E-mail Address"].ToString().Split('@').Length > 2 || _row["Applicant E-mail Address"].ToString().IndexOf("@@") > 0)
                         {
                             AddValidationError("Applicant E-mail Address", _PreviewTable.Columns["Applicant E-mail Address"].Ordinal + 1,
                                                 string.Format(MsgReader.GetString("E09030023"), "Record", _recordCount + 1, "Applicant E-mail Address"), _recordCount + 1, true);
@@ -1017,7 +1017,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                         // A record's applicant e-mail must be a single address, unlike the header
                         // e-mail.
-                        if (_row["Applicant E-mail Address"].ToString().Split(",").Length > 1 || _row["Applicant E-mail Address"].ToString().Split(";").Length > 1) // no more than one email
+                        if (_row["Applicant E-mail Address"].ToString().Split(',').Length > 1 || _row["Applicant E-mail Address"].ToString().Split(';').Length > 1) // no more than one email
                         {
                             AddValidationError("Applicant E-mail Address", _PreviewTable.Columns["Applicant E-mail Address"].Ordinal + 1,
                                                 string.Format(MsgReader.GetString("E09030023"), "Record", _recordCount + 1, "Applicant E-mail Address"), _recordCount + 1, true);

@@ -259,7 +259,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // Only "." is treated as the decimal point. A value with more than
                                 // one "." is treated as having no decimal part.
-                                string[] arAmtSplit = dr[item.BankField].ToString().Split(".");
+                                string[] arAmtSplit = dr[item.BankField].ToString().Split('.');
                                 string intValue, decValue;
                                 int stndDecLength;
                                 if (arAmtSplit.Length == 2)
@@ -640,7 +640,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // A default value may list several codes separated by commas. Only
                                 // the first one is the required code.
-                                string[] tmpdefValue = TblBankFields["RECP (H)"].DefaultValue.Split(",");
+                                string[] tmpdefValue = TblBankFields["RECP (H)"].DefaultValue.Split(',');
                                 RECP_H = tmpdefValue[0];
                                 if (!dr["RECP (H)"].ToString().Equals(RECP_H, StringComparison.InvariantCultureIgnoreCase))
                                 {
@@ -660,7 +660,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         {
                             if (!HelperModule.IsNothingOrEmptyString(TblBankFields["PayType"].DefaultValue))
                             {
-                                string[] tmpdefValue = TblBankFields["PayType"].DefaultValue.Split(",");
+                                string[] tmpdefValue = TblBankFields["PayType"].DefaultValue.Split(',');
                                 PAY_TYPE = tmpdefValue[0];
                                 if (!dr["PayType"].ToString().Equals(PAY_TYPE, StringComparison.InvariantCultureIgnoreCase))
                                 {
@@ -746,7 +746,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         {
                             if (!HelperModule.IsNothingOrEmptyString(TblBankFields["RECP (T)"].DefaultValue))
                             {
-                                string[] tmpdefValue = TblBankFields["RECP (T)"].DefaultValue.Split(",");
+                                string[] tmpdefValue = TblBankFields["RECP (T)"].DefaultValue.Split(',');
                                 RECP_T = tmpdefValue[0];
                                 if (!dr["RECP (T)"].ToString().Equals(RECP_T, StringComparison.InvariantCultureIgnoreCase))
                                 {
@@ -766,7 +766,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (!HelperModule.IsNothingOrEmptyString(TblBankFields["PayMode"].DefaultValue))
                         {
-                            string[] tmpdefValue = TblBankFields["PayMode"].DefaultValue.Split(",");
+                            string[] tmpdefValue = TblBankFields["PayMode"].DefaultValue.Split(',');
                             PAY_MODE = tmpdefValue[0];
                             if (!dr["PayMode"].ToString().Equals(PAY_MODE, StringComparison.InvariantCultureIgnoreCase))
                             {
@@ -850,7 +850,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             bool IsDValid = false;
                             // Delivery mode must equal one of the comma-separated template values,
                             // ignoring case. When the template lists none, any value passes.
-                            strVal = TblBankFields["DeliveryMode"].DefaultValue.Split(",");
+                            strVal = TblBankFields["DeliveryMode"].DefaultValue.Split(',');
                             foreach (string vla in strVal)
                             {
                                 if (dr["DeliveryMode"].ToString().Equals(vla, StringComparison.InvariantCultureIgnoreCase))
@@ -1558,7 +1558,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             string[] strV = new string[2];
             int y = 0; strV[0] = string.Empty; strV[1] = string.Empty;
 
-            Venames = VenName.Split(" ");
+            Venames = VenName.Split(' ');
             for (int i = 0; i <= Venames.Length - 1; i++)
             {
                 if (Venames[i].Length <= StringLength)

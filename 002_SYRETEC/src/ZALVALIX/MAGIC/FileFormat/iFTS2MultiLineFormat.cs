@@ -405,7 +405,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // Value and key names are cut at the first hyphen. For example,
                         // "Code-Description" becomes "Code". A setting without a hyphen is used
                         // whole.
-                        _dr[_lSetting.BankFieldName] = GetLookupValue(_lSetting.TableName, _tblPaymentSrc.Rows[i][_lSetting.SourceFieldName].ToString(), _lSetting.LookupValue.Split("-")[0], _lSetting.LookupKey.Split("-")[0]);
+                        _dr[_lSetting.BankFieldName] = GetLookupValue(_lSetting.TableName, _tblPaymentSrc.Rows[i][_lSetting.SourceFieldName].ToString(), _lSetting.LookupValue.Split('-')[0], _lSetting.LookupKey.Split('-')[0]);
                     }
                     i += 1;
                 }
@@ -627,7 +627,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                         StringBuilder sb = new StringBuilder();
 
-                        foreach (string _value in _dr["E-mail Address"].ToString().Split(";"))
+                        foreach (string _value in _dr["E-mail Address"].ToString().Split(';'))
                         {
                             sb.Append(_value.Trim());
                             sb.Append(";");
@@ -919,7 +919,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         //E-mail Address Validation
                         if (!(_dr["E-mail Address"] == string.Empty))
                         {
-                            foreach (string mailAddress in _dr["E-mail Address"].ToString().Split(";"))
+                            foreach (string mailAddress in _dr["E-mail Address"].ToString().Split(';'))
                             {
                                 if (!emailfilter.IsMatch(mailAddress))
                                 {

@@ -544,7 +544,7 @@ public class iFTS2SingleLineFormat : BaseFileFormat
                 {
                     excelRow["E-mail Address"] = excelRow["E-mail Address"].ToString().Replace(",", ";");
                     StringBuilder sbEmail = new();
-                    foreach (string s in excelRow["E-mail Address"].ToString().Split(";"))
+                    foreach (string s in excelRow["E-mail Address"].ToString().Split(';'))
                     {
                         sbEmail.Append(s.Trim());
                         sbEmail.Append(";");
@@ -984,7 +984,7 @@ public class iFTS2SingleLineFormat : BaseFileFormat
                 {
                     // Each ';'-separated address must match on its own. Only the first bad address
                     // is reported for a row.
-                    foreach (string s in excelRow["E-mail Address"].ToString().Split(";"))
+                    foreach (string s in excelRow["E-mail Address"].ToString().Split(';'))
                     {
                         if (!(rgxEmail.IsMatch(s)))
                         {

@@ -173,30 +173,30 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 		private void GenerateTransactionCode()
 		{
 			//Prepare the transaction code mapping
-			string[] saBenBankName= "".Split("|");
+			string[] saBenBankName= "".Split('|');
 			// Splitting "" gives a one-element array holding "", so a field with no sample value
 			// only matches rows whose value is also "".
-			string[] saBenBankCountry= "".Split("|");
-			string[] saBenBranchName= "".Split("|");
-			string[] saBenCountry= "".Split("|");
-			string[] saCurrency= "".Split("|");
+			string[] saBenBankCountry= "".Split('|');
+			string[] saBenBranchName= "".Split('|');
+			string[] saBenCountry= "".Split('|');
+			string[] saCurrency= "".Split('|');
 
 			// Sample values are pipe-separated. BinarySearchCI expects each list to be in
 			// case-insensitive sorted order, or matches may be missed.
 			if ( !TblBankFields["Beneficiary Bank Name"].BankSampleValue.IsNothingOrEmptyString() )
-				saBenBankName = TblBankFields["Beneficiary Bank Name"].BankSampleValue.Split("|");
+				saBenBankName = TblBankFields["Beneficiary Bank Name"].BankSampleValue.Split('|');
 
 			if ( !TblBankFields["Beneficiary Bank Country"].BankSampleValue.IsNothingOrEmptyString() )
-				saBenBankCountry =  TblBankFields["Beneficiary Bank Country"].BankSampleValue.Split("|");		
+				saBenBankCountry =  TblBankFields["Beneficiary Bank Country"].BankSampleValue.Split('|');		
 
 			if ( !TblBankFields["Beneficiary Bank Branch Name"].BankSampleValue.IsNothingOrEmptyString() )
-				saBenBranchName =  TblBankFields["Beneficiary Bank Branch Name"].BankSampleValue.Split("|");		
+				saBenBranchName =  TblBankFields["Beneficiary Bank Branch Name"].BankSampleValue.Split('|');		
 
 			if ( !TblBankFields["Beneficiary Country"].BankSampleValue.IsNothingOrEmptyString() )
-				saBenCountry =  TblBankFields["Beneficiary Country"].BankSampleValue.Split("|");					
+				saBenCountry =  TblBankFields["Beneficiary Country"].BankSampleValue.Split('|');					
 
 			if ( !TblBankFields["Currency"].BankSampleValue.IsNothingOrEmptyString() )
-				saCurrency =  TblBankFields["Currency"].BankSampleValue.Split("|");		
+				saCurrency =  TblBankFields["Currency"].BankSampleValue.Split('|');		
 						
 			foreach ( DataRow row in _PreviewTable.Rows )
 				{

@@ -1968,7 +1968,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.GCMS_MT
                             // Example: "1234.567" splits into "1234" and "567", giving 4 integer
                             // digits and 3 decimals. With 2 decimals allowed, that fails the check
                             // below.
-                            String[] arrStr = strData.Split(".");
+                            String[] arrStr = strData.Split('.');
                             intLenData = (short)arrStr[0].Trim().Length;
                             intDPData = (short)arrStr[1].Trim().Length;
                         }

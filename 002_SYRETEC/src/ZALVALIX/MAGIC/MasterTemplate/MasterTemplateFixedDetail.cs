@@ -856,7 +856,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			{
 				if (!HelperModule.IsNothingOrEmptyString(strDefaultValue))
 				{
-					string[] sArr = strDefaultValue.Split(",");
+					string[] sArr = strDefaultValue.Split(',');
 					string strDataType = Interaction.CallByName(target, "DataType", CallType.Get).ToString();
 					string strDateFormat = Interaction.CallByName(target, "DateFormat", CallType.Get).ToString();
 					string strFieldName = Interaction.CallByName(target, "FieldName", CallType.Get).ToString();
@@ -902,7 +902,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			{
 				// Splitting before the empty check is harmless: empty text yields one empty item,
 				// and the check that follows skips the loop.
-				string[] sArr = strData.Split(",");
+				string[] sArr = strData.Split(',');
 				if (!HelperModule.IsNothingOrEmptyString(strData))
 				{
 					foreach (string str in sArr)
@@ -935,7 +935,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			{
 				if (!HelperModule.IsNothingOrEmptyString(strData))
 				{
-					string[] sArr = strData.Split(",");
+					string[] sArr = strData.Split(',');
 					foreach (string str in sArr)
 					{
 						// Applies only to Currency or Number types where FieldName is not
@@ -963,12 +963,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			{
 				if (!HelperModule.IsNothingOrEmptyString(strData))
 				{
-					string[] strArr = strData.Split(",");
+					string[] strArr = strData.Split(',');
 					foreach (string str in strArr)
 					{
 						if ((str.IndexOfAny(new char[1] { '-' }) != -1))
 						{
-							string[] strArr2 = str.Split("-");
+							string[] strArr2 = str.Split('-');
 							if ((this.DataLength.Value < strArr2[0].Length))
 							{
 								e.Description = string.Format((string)MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));

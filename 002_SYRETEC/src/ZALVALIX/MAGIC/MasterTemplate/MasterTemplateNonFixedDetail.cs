@@ -664,7 +664,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
                 string sDBVal = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get));
                 if (!HelperModule.IsNothingOrEmptyString(sDBVal))
                 {
-                    string[] sDefaultValues = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get)).Split(",");
+                    string[] sDefaultValues = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get)).Split(',');
                     foreach (string str in sDefaultValues)
                     {
                         if (!HelperModule.IsNothingOrEmptyString(str))
@@ -701,7 +701,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
                     // so the rule checks the object it is run against.
                     string sDataType = HelperModule.NoNullString(Interaction.CallByName(target, "DataType", CallType.Get));
                     string sDateFormat = HelperModule.NoNullString(Interaction.CallByName(target, "DateFormat", CallType.Get));
-                    string[] sDefaultValues = sDBVal.Split(",");
+                    string[] sDefaultValues = sDBVal.Split(',');
                     foreach (string str in sDefaultValues)
                     {
                         if (sDataType == "DateTime" && !HelperModule.IsNothingOrEmptyString(str))

@@ -1194,7 +1194,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                     // Only the part before the first dot is kept, so "OUT.v2.txt" becomes "OUT".
                     // The archive name then always ends in PTxtFileExt, whatever the original
                     // extension was.
-                    arrFileName = strFileName.Split(".");
+                    arrFileName = strFileName.Split('.');
 
                     if (arrFileName.Length > 0)
                     {
@@ -1208,7 +1208,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                 strNewFileNameHash = strFileNameHash;
                 if (strFileNameHash.Contains("."))
                 {
-                    arrFileName = strFileNameHash.Split(".");
+                    arrFileName = strFileNameHash.Split('.');
 
                     if (strNewFileNameHash.Length > 0)
                     {

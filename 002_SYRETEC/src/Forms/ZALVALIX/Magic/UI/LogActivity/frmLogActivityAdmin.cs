@@ -83,7 +83,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
                     iolv += 1;
                     // The first line goes in Operation and the second in Records. Each further
                     // line gets its own row with blank number, file and operation.
-                    string[] strdata = gdata.ToString().Split("\r\n");
+                    string[] strdata = gdata.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None);
                     // this imagelist size is used to set the row height
                     ImageList imgList = new ImageList { ImageSize = new Size(1, 20) };
                     ListViewItem lvwData = new ListViewItem

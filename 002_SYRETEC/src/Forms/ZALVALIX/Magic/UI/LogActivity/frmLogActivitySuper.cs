@@ -61,7 +61,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
                     n++;
                     // The first line of an entry is the operation, the second goes to Records, and
                     // every later line gets its own row.
-                    var oneLog = item.ToString().Split("\r\n");
+                    var oneLog = item.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None);
                     // A 1×20 image list is there only to make each row 20 pixels tall.
                     var imgList = new ImageList {ImageSize = new Size(1, 20)};
                     var li = new ListViewItem { Text = n.ToString() ?? "", BackColor = color };

@@ -228,7 +228,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter
                     w_desc = cellitems[j];
                     if (w_desc.Trim() == "")
                         continue;
-                    w_holdings = w_desc.Split(",");
+                    w_holdings = w_desc.Split(',');
                     w_lineno = w_holdings[0];
                     w_rowno = Int32.Parse(w_lineno) - 1;
                     w_colname = w_holdings[1];

@@ -286,7 +286,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
                         {
                             // Parses "<LINE n>" or "<LINE n,step>". The line index is zero-based,
                             // so it is shifted by one before comparing with n.
-                            string[] splitStr = vOut.Replace("<LINE ", "").Replace(">", "").Split(",");
+                            string[] splitStr = vOut.Replace("<LINE ", "").Replace(">", "").Split(',');
 
                             if ((splitStr[0].Trim() == ""))
                             {

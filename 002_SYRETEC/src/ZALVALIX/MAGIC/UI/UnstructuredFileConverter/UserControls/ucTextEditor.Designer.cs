@@ -377,7 +377,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
                 return false;
             }
 
-            string[] identifierArry = IdentiferNames.Split(",");
+            string[] identifierArry = IdentiferNames.Split(',');
             foreach (string identifierName in identifierArry)
             {
                 foreach (Identifier vIdentifier in identifierCollection)
