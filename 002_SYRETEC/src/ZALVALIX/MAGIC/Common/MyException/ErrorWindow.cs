@@ -212,7 +212,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common.MyException
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
-            this.MdiChildrenMinimizedAnchorBottom = false;
             this.MinimizeBox = false;
             this.Name = "ErrorWindow";
             this.ShowIcon = false;
