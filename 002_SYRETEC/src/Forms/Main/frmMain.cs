@@ -1,0 +1,84 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace SYRETEC.Forms.Main
+{
+    /// <summary>
+    /// The main window: an MDI container whose menu opens every screen as a child. Forms that
+    /// Program.cs registers come from the DI container (they hide when closed, so the same one is
+    /// shown again); the others are created anew.
+    /// </summary>
+    public class frmMain : Form
+    {
+        private readonly IServiceProvider _services;
+
+        internal MenuStrip mnuMain;
+
+        public frmMain(IServiceProvider services)
+        {
+            _services = services;
+            InitializeComponent();
+        }
+
+        private void Open(Func<Form> create)
+        {
+            Form child = create();
+            child.MdiParent = this;
+            child.Show();
+            child.Activate();
+        }
+
+        private void Open<T>() where T : Form
+        {
+            Open(() => _services.GetRequiredService<T>());
+        }
+
+        private ToolStripMenuItem AddMenu(string text, params ToolStripItem[] items)
+        {
+            ToolStripMenuItem menu = new ToolStripMenuItem(text);
+            menu.DropDownItems.AddRange(items);
+            mnuMain.Items.Add(menu);
+            return menu;
+        }
+
+        private static ToolStripMenuItem Item(string text, Action open)
+        {
+            return new ToolStripMenuItem(text, null, (s, e) => open());
+        }
+
+        /// <summary>
+        /// The singleton children cancel their own closing to hide instead; that must not keep the
+        /// main window, and so the program, open.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            e.Cancel = false;
+        }
+
+        private void InitializeComponent()
+        {
+            mnuMain = new MenuStrip();
+            SuspendLayout();
+
+            mnuMain.Name = "mnuMain";
+            AddMenu("&File",
+                Item("&Change Password", Open<frmChangePassword>),
+                Item("&Reset Password", Open<frmResetPassword>),
+                new ToolStripSeparator(),
+                Item("E&xit", Close));
+
+            IsMdiContainer = true;
+            MainMenuStrip = mnuMain;
+            Controls.Add(mnuMain);
+            ClientSize = new System.Drawing.Size(1024, 700);
+            Name = "frmMain";
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = "MAGIC";
+            WindowState = FormWindowState.Maximized;
+            ResumeLayout(false);
+            PerformLayout();
+        }
+    }
+}
