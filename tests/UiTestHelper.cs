@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Magic.Tests
+{
+    /// <summary>
+    /// Runs test code on an STA thread and answers the modal dialogs that the program's code
+    /// opens: every tick, the newest dialog (a form shown modally over the others) is recorded
+    /// with its texts and closed with the next answer.
+    /// </summary>
+    public static class Ui
+    {
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromMinutes(2)))
+                throw new TimeoutException("UI test did not finish");
+            if (error != null)
+                throw new Exception("UI test failed", error);
+        }
+
+        /// <summary>
+        /// The texts of a control and its children; Mono's message box paints its text itself.
+        /// </summary>
+        public static string Texts(Control c)
+        {
+            var msg = c.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return c.Text + " " + msg?.GetValue(c) + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Texts));
+        }
+
+        /// <summary>
+        /// Answers each modal dialog with the next result (the last repeats) and returns the texts
+        /// of the dialogs seen while action ran.
+        /// </summary>
+        public static List<string> Answering(Action action, params DialogResult[] answers)
+        {
+            var seen = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null)
+                    return;
+                seen.Add(Texts(dialog));
+                dialog.DialogResult = answers.Length == 0 ? DialogResult.OK : answers[Math.Min(seen.Count - 1, answers.Length - 1)];
+                dialog.Close();
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+    }
+}
