@@ -1,8 +1,4 @@
-using SYRETEC.ZALVALIX.MAGIC.Common.Properties.model;
-using SYRETEC.Abstractions;
-using SYRETEC.ZALVALIX.MAGIC.Common.Service;
 using Microsoft.Extensions.Configuration;
-using SYRETEC.Classes;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using System.Windows.Forms;
 
