@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Extensions.DependencyInjection;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity;
 
 namespace SYRETEC.Forms.Main
 {
@@ -68,6 +69,12 @@ namespace SYRETEC.Forms.Main
                 Item("&Reset Password", Open<frmResetPassword>),
                 new ToolStripSeparator(),
                 Item("E&xit", Close));
+            // The admin reads the current and archived logs, the super user the current ones; the
+            // common user has no log viewer.
+            if (frmLogin.GsUserName == frmLogin.AdminUser)
+                AddMenu("&Activity Log", Item("Activity Log (MA0011)", Open<frmLogActivityAdmin>));
+            else if (frmLogin.GsUserName == frmLogin.SuperUser)
+                AddMenu("&Activity Log", Item("Activity Log (MA0010)", Open<frmLogActivitySuper>));
             AddMenu("&Help",
                 Item("&About", () => new frmAbout().ShowDialog(this)));
 

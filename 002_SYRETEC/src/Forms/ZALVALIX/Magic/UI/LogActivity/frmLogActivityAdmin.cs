@@ -1,7 +1,11 @@
 #pragma warning disable CS8618
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Text;
+using System.Windows.Forms;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using Microsoft.Extensions.Logging;
 
