@@ -27,9 +27,29 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
         public static ResourceManager MsgReader = new ResourceManager("SYRETEC.Properties.Resources", typeof(ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager).Assembly);
 
-        public static string GnuPG_Home;
-        public static string GnuPG147;
-        public static string GnuPG147_PubKey;
+        // The GnuPG settings (AppConfigurations GnuPGHome, Gnu147, Gnu147PubKey): the home folder
+        // of the GnuPG wrapper, the gpg program and the Omakase India public key, whose folder
+        // holds the keyring. Relative paths are taken from the program's folder.
+        public static string GnuPG_Home { get { return GnuPGSetting("GnuPGHome"); } }
+        public static string GnuPG147 { get { return GnuPGSetting("Gnu147"); } }
+        public static string GnuPG147_PubKey { get { return GnuPGSetting("Gnu147PubKey"); } }
+
+        private static string GnuPGSetting(string key)
+        {
+            string value = HelperModule.getConfigValue("AppConfigurations", key);
+            return HelperModule.IsNothingOrEmptyString(value) ? value : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, value);
+        }
+
+        /// <summary>
+        /// gpg arguments that encrypt inputFile into outputFile for the "OmakaseIndia" key, with
+        /// the keyring in the public key's folder. Batch mode with the key trusted, so that no
+        /// prompt waits for an answer that a conversion cannot give.
+        /// </summary>
+        protected static string GnuPGEncryptArguments(string inputFile, string outputFile, bool armor)
+        {
+            return string.Format("--homedir \"{0}\" --batch --yes --trust-model always --output \"{1}\" -er OmakaseIndia{2} \"{3}\"",
+                Path.GetDirectoryName(GnuPG147_PubKey), outputFile, armor ? " --armor" : "", inputFile);
+        }
 
 
         protected bool _isConsolidated = false;

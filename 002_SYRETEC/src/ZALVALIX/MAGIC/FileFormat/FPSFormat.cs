@@ -7,13 +7,13 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
-using ZALVALIX.MAGIC.Common;
-using ZALVALIX.MAGIC.CommonTemplate;
-using ZALVALIX.MAGIC.MasterTemplate;
+using SYRETEC.ZALVALIX.MAGIC.Common;
+using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-namespace ZALVALIX.MAGIC.FileFormat;
+namespace SYRETEC.ZALVALIX.MAGIC.FileFormat;
 
 /// <summary>
 /// FPS output format. It validates the header (taken from the first row) and each payment record,
@@ -1214,22 +1214,12 @@ public class FPSFormat : BaseFileFormat
 
     private void EncryptFPS(string GnuPg147, string argInputFile, string argOutputFile)
     {
-        // Arguments go through ArgumentList, so paths containing spaces are passed to GnuPG as
-        // single arguments without manual quoting.
+        // Paths are quoted, so paths containing spaces reach GnuPG as single arguments.
         var startInfo = new ProcessStartInfo(GnuPg147);
-        startInfo.ArgumentList.Add("--homedir");
-        // The GnuPG home directory is taken as the folder that holds gpg.exe. For example,
-        // "C:\Tools\gpg.exe" gives "C:\Tools". The keyring must therefore sit beside the
-        // executable.
-        startInfo.ArgumentList.Add(GnuPg147.Replace("\\gpg.exe", ""));
-        startInfo.ArgumentList.Add("--output");
-        startInfo.ArgumentList.Add(argOutputFile);
-        startInfo.ArgumentList.Add("-er");
-        // The recipient key name is fixed, so the encrypted file can only be opened by the holder
-        // of that key.
-        startInfo.ArgumentList.Add("OmakaseIndia");
-        startInfo.ArgumentList.Add("--armor");
-        startInfo.ArgumentList.Add(argInputFile);
+        // The GnuPG home directory is the folder that holds the public key (GnuPG147_PubKey),
+        // beside gpg.exe in a Windows install. The recipient key name is fixed, so the encrypted
+        // file can only be opened by the holder of that key.
+        startInfo.Arguments = GnuPGEncryptArguments(argInputFile, argOutputFile, true);
         var process = Process.Start(startInfo);
         process.WaitForExit();
         // Any non-zero exit code aborts file generation. GenerateFile catches the exception and

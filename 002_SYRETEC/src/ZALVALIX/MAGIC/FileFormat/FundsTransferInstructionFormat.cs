@@ -598,7 +598,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 #region "Add header"
 
                 // The header line is always followed by CRLF, even when there are no rows.
-                sContent = sHeader + "\r\n" + sContent;
+                if (WritesHeaderLine(objMaster))
+                    sContent = sHeader + "\r\n" + sContent;
 
 
                 #endregion
@@ -661,6 +662,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             }
         }
         #endregion
+
+        /// <summary>
+        /// Whether GenerateFile puts the quoted column header line above the records.
+        /// </summary>
+        protected virtual bool WritesHeaderLine(MasterTemplateNonFixed objMaster)
+        {
+            return true;
+        }
 
         #region "GenerateOutputFormat"
         /// <summary>

@@ -2176,17 +2176,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
         private void EncryptOmakase(string GnuPg147, string argInputFile, string argOutputFile)
         {
-            // The keyring directory is the gpg.exe folder. Encryption is to the "OmakaseIndia"
-            // recipient. A non-zero exit code fails the file generation.
-            string _keyring = GnuPg147.Replace(@"\gpg.exe", "");
+            // The keyring directory is the public key's folder. Encryption is to the
+            // "OmakaseIndia" recipient. A non-zero exit code fails the file generation.
             ProcessStartInfo _startInfo = new ProcessStartInfo(GnuPg147);
-            _startInfo.ArgumentList.Add("--homedir");
-            _startInfo.ArgumentList.Add(_keyring);
-            _startInfo.ArgumentList.Add("--output");
-            _startInfo.ArgumentList.Add(argOutputFile);
-            _startInfo.ArgumentList.Add("-er");
-            _startInfo.ArgumentList.Add("OmakaseIndia");
-            _startInfo.ArgumentList.Add(argInputFile);
+            _startInfo.Arguments = GnuPGEncryptArguments(argInputFile, argOutputFile, false);
             Process _process = Process.Start(_startInfo);
             _process.WaitForExit();
 

@@ -1804,21 +1804,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
         private void EncryptOmakase(string GnuPg147, string argInputFile, string argOutputFile) //Omakase GNUG Codes
         {
-            // The gpg home directory is taken to be the folder that holds gpg.exe. For example,
-            // "C:\tools\gpg.exe" gives "C:\tools". The keyring must therefore sit beside the
-            // executable.
-            string strGrbPath = GnuPg147.Replace(@"\gpg.exe", "");
+            // The gpg home directory is the folder that holds the public key (beside gpg.exe in
+            // a Windows install). "-er" combines encrypt (-e) with recipient (-r); the key name
+            // is looked up in that home directory.
             ProcessStartInfo _startInfo = new ProcessStartInfo(GnuPg147);
-            _startInfo.ArgumentList.Add("--homedir");
-            _startInfo.ArgumentList.Add(strGrbPath);
-            _startInfo.ArgumentList.Add("--output");
-            _startInfo.ArgumentList.Add(argOutputFile);
-            // "-er" combines encrypt (-e) with recipient (-r). The next argument is the key name
-            // that gpg looks up in that home directory.
-            _startInfo.ArgumentList.Add("-er");
-            _startInfo.ArgumentList.Add("OmakaseIndia");
-            _startInfo.ArgumentList.Add("--armor");
-            _startInfo.ArgumentList.Add(argInputFile);
+            _startInfo.Arguments = GnuPGEncryptArguments(argInputFile, argOutputFile, true);
             Process _proc = System.Diagnostics.Process.Start(_startInfo); //Runs this exe
             _proc.WaitForExit();
             // A non-zero exit code throws here, before the caller deletes the plain file. On
