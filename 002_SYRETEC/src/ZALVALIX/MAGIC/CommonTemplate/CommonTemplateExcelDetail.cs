@@ -1873,54 +1873,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         public override void Validate()
         {
             ValidationEngine.Validate();
-
-            //Rec Filter Settings Validation
-            foreach (RowFilter rowFilter in _curFilters)
-            {
-                rowFilter.Validate();
-            }
-
-            //Mapping Source Fields Validation
-            foreach (MapSourceField mapSourceField in _curMapSourceFields)
-            {
-                mapSourceField.Validate();
-            }
-
-            //Mapping Bank Fields Validation
-            foreach (MapBankField mapBankField in _curMapBankFields)
-            {
-                mapBankField.Validate();
-            }
-
-            //Translation Settings Validation
-            foreach (TranslatorSetting translatorSetting in _curTranslatorSettings)
-            {
-                translatorSetting.Validate();
-            }
-
-            //Editable Settings Validation
-            foreach (EditableSetting editableSetting in _curEditableSettings)
-            {
-                editableSetting.Validate();
-            }
-
-            //Lookup Settings Validation
-            foreach (LookupSetting lookupSetting in _curLookupSettings)
-            {
-                lookupSetting.Validate();
-            }
-
-            //Calculated Fields Validation
-            foreach (CalculatedField calculatedField in _curCalculatedFields)
-            {
-                calculatedField.Validate();
-            }
-
-            //String Manipulation Settings Validation
-            foreach (StringManipulation stringManipulation in _curStringManipulations)
-            {
-                stringManipulation.Validate();
-            }
+            CommonTemplateShared.ValidateSettings(this);
         }
 
         /// <summary>
@@ -1929,78 +1882,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         public override bool IsValid
         {
-            get
-            {
-                if (!ValidationEngine.IsValid())
-                {
-                    return false;
-                }
-                //Rec Filter Settings Validation
-                foreach (RowFilter rowFilter in _curFilters)
-                {
-                    if (!rowFilter.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //Mapping Source Fields Validation
-                foreach (MapSourceField mapSourceField in _curMapSourceFields)
-                {
-                    if (!mapSourceField.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //Mapping Bank Fields Validation
-                foreach (MapBankField mapBankField in _curMapBankFields)
-                {
-                    if (!mapBankField.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //Translation Settings Validation
-                foreach (TranslatorSetting translatorSetting in _curTranslatorSettings)
-                {
-                    if (!translatorSetting.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //Editable Settings Validation
-                foreach (EditableSetting editableSetting in _curEditableSettings)
-                {
-                    if (!editableSetting.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //Lookup Settings Validation
-                foreach (LookupSetting lookupSetting in _curLookupSettings)
-                {
-                    if (!lookupSetting.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //Calculated Fields Validation
-                foreach (CalculatedField calculatedField in _curCalculatedFields)
-                {
-                    if (!calculatedField.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                //String Manipulation Settings Validation
-                foreach (StringManipulation stringManipulation in _curStringManipulations)
-                {
-                    if (!stringManipulation.IsValid)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
+            get { return ValidationEngine.IsValid() && CommonTemplateShared.AreSettingsValid(this); }
         }
 
         /// <summary>
@@ -2016,37 +1898,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         private void FormatDateValuesToBankFieldDateFormat(string errorPrefix)
         {
-            DateTime tempDate = new DateTime();
-
-            // For "Record" errors the reported row follows the worksheet. With
-            // TransactionStartingRow 5, the first row is reported as 5. Other prefixes count from
-            // 1 within their own table.
-            int i = Convert.ToInt32(this.TransactionStartingRow) - 1;
-            if (!errorPrefix.Equals("Record", StringComparison.InvariantCultureIgnoreCase))
-            {
-                i = 0;
-            }
-
-            foreach (DataRow i_DataRow in _SourceData.Rows)
-            {
-                foreach (DataColumn i_DataColumn in _SourceData.Columns)
-                {
-                    MapSourceField SrcField = new MapSourceField();
-                    SrcField.SourceFieldName = i_DataColumn.ColumnName;
-                    if (HelperModule.IsNothingOrEmptyString(i_DataRow[i_DataColumn])) continue;
-                    SrcField.SourceFieldValue = i_DataRow[i_DataColumn].ToString();
-                    string s = GetBankFieldDateFormatForSourceField(SrcField);
-                    // "" means no DateTime bank field uses this column, so the cell is left as it
-                    // is.
-                    if (s == "") continue;
-                    if (!HelperModule.IsDateDataType(i_DataRow[i_DataColumn].ToString(), this.DateSeparator, this.DateType, ref tempDate, this.IsZerosInDate))
-                        throw new Exception(String.Format(MsgReader.GetString("E0005100"), (i + 1), i_DataColumn.ColumnName, errorPrefix));
-                    // en-US is used so the bank format's separators and month names do not follow
-                    // the machine culture.
-                    i_DataRow[i_DataColumn] = tempDate.ToString(s, HelperModule.enUSCulture);
-                }
-                i = i + 1;
-            }
+            CommonTemplateShared.FormatDateValuesToBankFieldDateFormat(this, _SourceData, errorPrefix, this.TransactionStartingRow);
         }
         /// <summary>
         /// Converts every non-empty cell mapped to a Number or Currency bank field into a decimal,
@@ -2055,43 +1907,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         private void FormatNumberValuesToBankFieldNumberFormat(string errorPrefix)
         {
-            decimal tempNumber = 0;
-            int i = System.Convert.ToInt32(this.TransactionStartingRow) - 1;
-            if (!errorPrefix.Equals("Record", StringComparison.InvariantCultureIgnoreCase))
-            {
-                i = 0;
-            }
-
-            int k = ExcelHelperModule.GetColumnIndex(this.StartColumn) - 1;
-            foreach (DataRow i_DataRow in _SourceData.Rows)
-            {
-                foreach (DataColumn i_DataColumn in _SourceData.Columns)
-                {
-                    MapSourceField SrcField = new MapSourceField();
-                    SrcField.SourceFieldName = i_DataColumn.ColumnName;
-                    if (!HelperModule.IsNothingOrEmptyString(i_DataRow[i_DataColumn]))
-                    {
-                        SrcField.SourceFieldValue = i_DataRow[i_DataColumn].ToString();
-                        if (IsMappedBankFieldDataTypeNumber(SrcField))
-                        {
-                            if (!HelperModule.IsNothingOrEmptyString(i_DataRow[i_DataColumn].ToString()))
-                            {
-                                // A trailing minus is moved to the front before parsing. For
-                                // example, "125.50-" becomes "-125.50".
-                                if (i_DataRow[i_DataColumn].ToString().EndsWith("-"))
-                                {
-                                    i_DataRow[i_DataColumn] = "-" + i_DataRow[i_DataColumn].ToString().Substring(0, i_DataRow[i_DataColumn].ToString().Length - 1);
-                                }
-                                if (!HelperModule.IsDecimalDataType(i_DataRow[i_DataColumn].ToString(), this.DecimalSeparator, this.ThousandSeparator, ref tempNumber))
-                                    throw (new Exception(String.Format(MsgReader.GetString("E0005110"), i + 1, i_DataColumn.ColumnName, errorPrefix)));
-                                i_DataRow[i_DataColumn] = tempNumber;
-                                k = k + 1;
-                            }
-                        }
-                    }
-                }
-                i = i + 1;
-            }
+            CommonTemplateShared.FormatNumberValuesToBankFieldNumberFormat(this, _SourceData, errorPrefix, this.TransactionStartingRow);
         }
         /// <summary>
         /// Fills _SourceData, which the caller has already given one column per mapped source
@@ -2636,73 +2452,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
 
 
-            try
-            {
-                string ErrorPrefix = "Record";
-                if (HelperModule.IsFileFormatUsingRecordTypes(strOutputFileFormat))
-                {
-                    // In record-type mode the rows filtered and formatted here are the payment
-                    // rows, with columns ID and P-Field1..n.
-                    _SourceData = _tblPaymentSrc.Copy();
-                    ErrorPrefix = "Payment Record";
-                }
-                _FilteredSourceData = _SourceData.DefaultView;
-                // DefaultView belongs to the table and is shared. Any filter left on it from
-                // earlier use is cleared first.
-                _FilteredSourceData.RowFilter = ("");
-
-                // ApplyRowFilters replaces both _SourceData and _FilteredSourceData.
-                if (this.Filters.Count > 0) this.ApplyRowFilters();
-                //End of Filter Function
-                if (_FilteredSourceData.Count == 0)
-                {
-                    throw (new MagicException("No source record is found."));
-                }
-
-                // Formatting runs after filtering, so only rows that pass the filters are checked
-                // and converted.
-                this.FormatDateValuesToBankFieldDateFormat(ErrorPrefix);
-                this.FormatNumberValuesToBankFieldNumberFormat(ErrorPrefix);
-            }
-            catch (Exception ex)
-            {
-                throw (new MagicException(ex.Message));
-            }
-            finally
-            {
-                if (HelperModule.IsFileFormatUsingRecordTypes(strOutputFileFormat))
-                {
-                    _tblPaymentSrc = _SourceData.Copy();
-                    string strFilter = string.Empty;
-                    foreach (DataRow row in _tblPaymentSrc.Rows)
-                    {
-                        // Builds a list of surviving payment IDs. For example, payments 1, 3 and 4
-                        // give "ID in (1,3,4)". When no payment rows remain, the filter stays
-                        // empty and every invoice row is kept.
-                        strFilter = strFilter + (strFilter == string.Empty ? "" : ",") + row["ID"].ToString();
-                    }
-                    if (!HelperModule.IsNothingOrEmptyString(strFilter))
-                    {
-                        strFilter = "ID in (" + strFilter + ")";
-                    }
-                    DataView dvInvView = _tblInvoiceSrc.DefaultView;
-                    dvInvView.RowFilter = strFilter;
-                    _tblInvoiceSrc = dvInvView.ToTable();
-                    _SourceData = new DataTable("SourceData");
-                    // The format helpers work only on _SourceData. Each child table is swapped in,
-                    // formatted, and copied back out.
-                    _SourceData = _tblTaxSrc.Copy();
-                    this.FormatDateValuesToBankFieldDateFormat("Tax Record");
-                    this.FormatNumberValuesToBankFieldNumberFormat("Tax Record");
-                    _tblTaxSrc = _SourceData.Copy();
-
-                    _SourceData = new DataTable("SourceData");
-                    _SourceData = _tblInvoiceSrc.Copy();
-                    this.FormatDateValuesToBankFieldDateFormat("Invoice Record");
-                    this.FormatNumberValuesToBankFieldNumberFormat("Invoice Record");
-                    _tblInvoiceSrc = _SourceData.Copy();
-                }
-            }
+            CommonTemplateShared.FilterAndFormatSource(this, HelperModule.IsFileFormatUsingRecordTypes(strOutputFileFormat), this.TransactionStartingRow,
+                ref _SourceData, ref _FilteredSourceData, ref _tblPaymentSrc, ref _tblTaxSrc, ref _tblInvoiceSrc);
         }
         /// <summary>
         /// Checks PreviewSourceData, which the caller must set before calling.
@@ -2725,158 +2476,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         private void ApplyRowFilters()
         {
-            try
-            {
-                // The template's separators and date pattern are put into the thread culture, so
-                // the RowFilter expression and decimal.TryParse read values the way the worksheet
-                // writes them. The old culture is put back once the filter string has been
-                // assigned.
-                object OldCulture = Thread.CurrentThread.CurrentCulture;
-
-                // Get US culture and set to Thread.CurrentCulture
-                CultureInfo UsCulture = new CultureInfo("en-US", (true));
-                // "No Separator" is a sentinel value, not a character. For decimals it becomes
-                // ".", and for thousands it becomes no group separator.
-                if (this.DecimalSeparator == "No Separator")
-                    UsCulture.NumberFormat.NumberDecimalSeparator = ".";
-                else
-                    UsCulture.NumberFormat.NumberDecimalSeparator = this.DecimalSeparator;
-                if (this.ThousandSeparator == "No Separator")
-                    UsCulture.NumberFormat.NumberGroupSeparator = "";
-                else
-                    UsCulture.NumberFormat.NumberGroupSeparator = this.ThousandSeparator;
-
-                // The long pattern is set to the short one, so a date literal in the filter text
-                // parses in the template's day, month and year order whichever pattern the parser
-                // tries.
-                UsCulture.DateTimeFormat.ShortDatePattern = HelperModule.GetDateFormatPattern(this.DateSeparator, this.DateType);
-                UsCulture.DateTimeFormat.LongDatePattern = UsCulture.DateTimeFormat.ShortDatePattern;
-                Thread.CurrentThread.CurrentCulture = UsCulture;
-
-                // Create temporary columns of type Number/DateTime for columns with filter Type Date/Numeric
-                decimal tempNumber;
-                DateTime tempDate;
-
-                foreach (RowFilter i_RowFilter in this.Filters)
-                {
-                    // A field that already has both its typed column and its "_0" column was
-                    // converted by an earlier filter on the same field. Renaming it again would
-                    // lose the original text column. For example, two filters on "Amount" convert
-                    // the column once.
-                    if (_SourceData.Columns.IndexOf(i_RowFilter.FilterField) > -1 && _SourceData.Columns.IndexOf(i_RowFilter.FilterField + "_0") > -1) continue;
-
-                    // Only Numeric and Date filters get a typed shadow column. Any other filter
-                    // type compares against the original string column.
-                    if (i_RowFilter.FilterType.Equals("Numeric", StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        _SourceData.Columns[i_RowFilter.FilterField].ColumnName = i_RowFilter.FilterField + "_0";
-                        _SourceData.Columns.Add(i_RowFilter.FilterField, typeof(System.Decimal));
-                    }
-                    else if (i_RowFilter.FilterType.Equals("Date", StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        _SourceData.Columns[i_RowFilter.FilterField].ColumnName = i_RowFilter.FilterField + "_0";
-                        _SourceData.Columns.Add(i_RowFilter.FilterField, typeof(System.DateTime));
-                        DateTime fDate = new DateTime(0);
-                        DateTime tDate = new DateTime(0);
-                        // A date filter value can hold one date or a From||To range. Each part
-                        // that parses is re-written as yyyy/MM/dd through setTempDateString for
-                        // the condition string. When the second part parses, it is stored together
-                        // with the first part.
-                        if (i_RowFilter.FilterValue == null) continue;
-                        string[] Filterarray = i_RowFilter.FilterValue.Split(new[] { "\\|\\|" }, StringSplitOptions.None);
-                        if (Filterarray.Length > 0 && HelperModule.IsDateDataType(Filterarray[0], this.DateSeparator, this.DateType, ref fDate, this.IsZerosInDate))
-                        {
-                            i_RowFilter.setTempDateString(fDate.ToString("yyyy/MM/dd"));
-                        }
-                        if (Filterarray.Length > 1 && HelperModule.IsDateDataType(Filterarray[1], this.DateSeparator, this.DateType, ref tDate, this.IsZerosInDate))
-                        {
-                            i_RowFilter.setTempDateString(fDate.ToString("yyyy/MM/dd") + "||" + tDate.ToString("yyyy/MM/dd"));
-                        }
-                    }
-                }
-
-                // Fill the temporary columns with converted values
-                foreach (DataRow i_Row in _SourceData.Rows)
-                {
-                    // Rows whose text does not parse get DBNull in the typed column. A DBNull
-                    // never satisfies a comparison, so such rows are dropped by numeric or date
-                    // conditions instead of stopping the run.
-                    foreach (RowFilter i_RowFilter in this.Filters)
-                    {
-                        switch (i_RowFilter.FilterType.ToUpper())
-                        {
-                            case "NUMERIC":
-                                string numValue;
-                                if (i_Row[i_RowFilter.FilterField + "_0"] != DBNull.Value)
-                                    numValue = i_Row[i_RowFilter.FilterField + "_0"].ToString();
-                                else
-                                    numValue = "";
-                                // TryParse uses the swapped culture. With DecimalSeparator "," and
-                                // ThousandSeparator ".", "1.234,50" becomes 1234.50.
-                                if (decimal.TryParse(numValue, out tempNumber))
-                                {
-                                    i_Row[i_RowFilter.FilterField] = System.Convert.ToDecimal(i_Row[i_RowFilter.FilterField + "_0"]);
-                                }
-                                else
-                                {
-                                    i_Row[i_RowFilter.FilterField] = DBNull.Value;
-                                }
-                                break;
-                            case "DATE":
-                                tempDate = new DateTime(0);
-                                string dateStr;
-                                if (i_Row[i_RowFilter.FilterField + "_0"] != DBNull.Value)
-                                    dateStr = i_Row[i_RowFilter.FilterField + "_0"].ToString();
-                                else
-                                    dateStr = "";
-                                if (HelperModule.IsDateDataType(dateStr, this.DateSeparator, this.DateType, ref tempDate, this.IsZerosInDate))
-                                {
-                                    i_Row[i_RowFilter.FilterField] = tempDate;
-                                }
-                                else
-                                {
-                                    i_Row[i_RowFilter.FilterField] = DBNull.Value;
-                                }
-                                break;
-                            default:
-                                // This continue moves on to the next filter for the same row.
-                                continue;
-                        }
-                    }
-                }
-
-                // Apply Filters
-                DataView dv_Filter = _SourceData.DefaultView;
-                // Conditions are joined with AND only when IsFilterConditionAND is set. In every
-                // other case, including neither flag set, they are joined with OR.
-                dv_Filter.RowFilter = this.Filters.ConditionString(this.IsFilterConditionAND ? "AND" : "OR");
-
-                Thread.CurrentThread.CurrentCulture = (CultureInfo)OldCulture;
-
-                // The shadow columns are removed after the view has chosen its rows and before
-                // ToTable. The copied table therefore carries the original string columns under
-                // their original names.
-                foreach (RowFilter i_RowFilter in this.Filters)
-                {
-                    if (_SourceData.Columns.IndexOf(i_RowFilter.FilterField) == -1) continue;
-                    if (_SourceData.Columns.IndexOf(i_RowFilter.FilterField + "_0") == -1) continue;
-                    _SourceData.Columns.Remove(i_RowFilter.FilterField);
-                    _SourceData.Columns[i_RowFilter.FilterField + "_0"].ColumnName = i_RowFilter.FilterField;
-                }
-
-                // The filtered rows become the new _SourceData. _FilteredSourceData is rebuilt on
-                // it with no filter, because the rows are already reduced.
-                DataTable dtToSource = dv_Filter.ToTable();
-                dv_Filter.Dispose();
-                _SourceData.Dispose();
-                _SourceData = dtToSource;
-                _FilteredSourceData = _SourceData.DefaultView;
-                // End of Filter Settings Part
-            }
-            catch (Exception ex)
-            {
-                throw (new Exception("Error applying Filter Settings : " + Environment.NewLine + ex.Message.ToString()));
-            }
+            _SourceData = CommonTemplateShared.ApplyRowFilters(this, _SourceData);
+            _FilteredSourceData = _SourceData.DefaultView;
         }
 
         /// <summary>
@@ -2886,150 +2487,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         private void ApplyReferenceFieldSetting(string fileFormat)
         {
-            string errorRecType = "";
-
-            try
-            {
-                if (HelperModule.IsFileFormatUsingRecordTypes(fileFormat))
-                {
-                    errorRecType = "Payment Record";
-                }
-                else
-                {
-                    errorRecType = "Record";
-                }
-
-                // Empty reference fields leave empty slots, which the trim removes. For example,
-                // "", "Ref2", "" gives ",Ref2," and then "Ref2". When all three are empty the
-                // result is "" and the check is skipped.
-                string ReferenceFields = string.Format("{0},{1},{2}", ReferenceField1, ReferenceField2, ReferenceField3).Trim(',');
-
-                int currentRowCount = _PreviewSourceData.Rows.Count;
-                if (currentRowCount == 0 || ReferenceFields == "") return;
-
-                string filterDup = "";
-                for (int int_Row = 0; int_Row <= currentRowCount - 1; int_Row++)
-                {
-                    // The "1=1" seed lets each clause that follows start with AND, whichever
-                    // fields are set.
-                    filterDup = "1=1";
-                    if (ReferenceField1 != "")
-                    {
-                        // Column names are escaped for the expression syntax, and values have
-                        // single quotes escaped, so names with spaces and values like O'Neil still
-                        // parse.
-                        filterDup = string.Format(" {0} AND {1}='{2}'",
-                                                        filterDup,
-                                                        HelperModule.EscapeSpecialCharsForColumnName(ReferenceField1),
-                                                        HelperModule.EscapeSingleQuote(_PreviewSourceData.Rows[int_Row][ReferenceField1].ToString()));
-                    }
-                    if (ReferenceField2 != "")
-                    {
-                        filterDup = string.Format(" {0} AND {1}='{2}'",
-                                                        filterDup,
-                                                        HelperModule.EscapeSpecialCharsForColumnName(ReferenceField2),
-                                                        HelperModule.EscapeSingleQuote(_PreviewSourceData.Rows[int_Row][ReferenceField2].ToString()));
-                    }
-                    if (ReferenceField3 != "")
-                    {
-                        filterDup = string.Format(" {0} AND {1}='{2}'",
-                                                        filterDup,
-                                                        HelperModule.EscapeSpecialCharsForColumnName(ReferenceField3),
-                                                        HelperModule.EscapeSingleQuote(_PreviewSourceData.Rows[int_Row][ReferenceField3].ToString()));
-                    }
-
-                    DataView currentDv = _PreviewSourceData.DefaultView;
-                    currentDv.RowFilter = filterDup;
-                    // A count of 1 is the row itself. The filter is cleared before moving on
-                    // because DefaultView is shared with other users of the table.
-                    if (currentDv.Count <= 1)
-                    {
-                        currentDv.RowFilter = String.Empty;
-                        continue;
-                    }
-
-                    StringBuilder errorMsg = new StringBuilder();
-
-                    foreach (DataRowView i_DataRowView in currentDv)
-                    {
-                        int currentRow = _PreviewSourceData.Rows.IndexOf(i_DataRowView.Row) + 1;
-
-                        if (errorRecType.Equals("Payment Record", StringComparison.InvariantCultureIgnoreCase))
-                        {
-                            currentRow = _PreviewSourceData.Rows.IndexOf(i_DataRowView.Row) + 1;
-                        }
-                        else
-                        {
-                            currentRow = _PreviewSourceData.Rows.IndexOf(i_DataRowView.Row) + 1;
-                        }
-
-                        // A separate message code exists for each combination of reference fields
-                        // that are set, so the message names only the fields in use.
-                        if (ReferenceField1 != "" && ReferenceField2 != "" && ReferenceField3 != "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005020"), currentRow, ReferenceField1, ReferenceField2, ReferenceField3, errorRecType));
-                        }
-                        else if (ReferenceField1 != "" && ReferenceField2 != "" && ReferenceField3 == "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005030"), currentRow, ReferenceField1, ReferenceField2, errorRecType));
-                        }
-                        else if (ReferenceField1 != "" && ReferenceField2 == "" && ReferenceField3 != "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005040"), currentRow, ReferenceField1, ReferenceField3, errorRecType));
-                        }
-                        else if (ReferenceField1 == "" && ReferenceField2 != "" && ReferenceField3 != "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005050"), currentRow, ReferenceField2, ReferenceField3, errorRecType));
-                        }
-                        else if (ReferenceField1 != "" && ReferenceField2 == "" && ReferenceField3 == "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005060"), currentRow, ReferenceField1, errorRecType));
-                        }
-                        else if (ReferenceField1 == "" && ReferenceField2 != "" && ReferenceField3 == "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005070"), currentRow, ReferenceField2, errorRecType));
-                        }
-                        else if (ReferenceField1 == "" && ReferenceField2 == "" && ReferenceField3 != "")
-                        {
-                            errorMsg.AppendLine(string.Format(MsgReader.GetString("E0005080"), currentRow, ReferenceField3, errorRecType));
-                        }
-                    }
-                    // The shared view's filter is cleared before throwing, so later readers of the
-                    // table see every row.
-                    if (errorMsg.ToString() != String.Empty)
-                    {
-                        currentDv.RowFilter = String.Empty;
-                        throw (new Exception(errorMsg.ToString()));
-                    }
-                    currentDv.RowFilter = String.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                throw (new Exception("Error applying Reference Field Settings : " + Environment.NewLine + ex.Message.ToString()));
-            }
+            CommonTemplateShared.ApplyReferenceFieldSetting(this, _PreviewSourceData, fileFormat);
         }
-        /// <summary>
-        /// Returns the format of the first DateTime bank field that has this source field mapped,
-        /// or "" when none does. Upper-case D and Y are lowered so the format works with .NET. For
-        /// example, "DD/MM/YYYY" becomes "dd/MM/yyyy", and M stays as month.
-        /// </summary>
-        private string GetBankFieldDateFormatForSourceField(MapSourceField SrcField)
-        {
-            foreach (MapBankField i_MapBankField in this.MapBankFields)
-            {
-                if (i_MapBankField.DataType == "DateTime")
-                {
-                    if (i_MapBankField.MappedSourceFields.IsFound(SrcField))
-                    {
-                        return i_MapBankField.DateFormat.Replace("D", "d").Replace("Y", "y");
-                    }
-                }
-            }
-            return "";
-
-        }
-
         private void GenerateSourceTransactionSet(DataTable worksheetDataTable)
         {
             string RecordTypeFound = "";
@@ -3047,170 +2506,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                 plIColumn = ExcelHelperModule.GetColumnIndex(this.IColumn) - 1;
             }
 
-            _tblPaymentSrc = new DataTable("Payment");
-            _tblTaxSrc = new DataTable("PaymentTax");
-            _tblInvoiceSrc = new DataTable("PaymentInvoice");
-            // Column 0 is always ID, and each worksheet column k is stored at k+1. The prefixes
-            // P-, W- and I- keep the names distinct when the three tables are flattened into one
-            // row later.
-            _tblPaymentSrc.Columns.Add(new DataColumn("ID", typeof(System.String)));
-            _tblTaxSrc.Columns.Add(new DataColumn("ID", typeof(System.String)));
-            _tblInvoiceSrc.Columns.Add(new DataColumn("ID", typeof(System.String)));
 
-            for (int k = 0; k <= worksheetDataTable.Columns.Count - 1; k++)
-            {
-                _tblPaymentSrc.Columns.Add(new DataColumn("P-Field" + (k + 1).ToString(), typeof(System.String)));
-            }
-            for (int k = 0; k <= worksheetDataTable.Columns.Count - 1; k++)
-            {
-                _tblTaxSrc.Columns.Add(new DataColumn("W-Field" + (k + 1).ToString(), typeof(System.String)));
-            }
-            for (int k = 0; k <= worksheetDataTable.Columns.Count - 1; k++)
-            {
-                _tblInvoiceSrc.Columns.Add(new DataColumn("I-Field" + (k + 1).ToString(), typeof(System.String)));
-            }
-
-            int currentRow = System.Convert.ToInt32(TransactionStartingRow);
-            // The first row of the slice must be a payment. Otherwise the tax or invoice rows
-            // before it would carry ID 0 and match no payment.
-            if (HelperModule.IsNothingOrEmptyString(worksheetDataTable.Rows[0][plPColumn]))
-            {
-                throw (new MagicException("\'Transaction Start Row\' must be a valid P-record."));
-            }
-            if (!PIndicator.Equals(worksheetDataTable.Rows[0][plPColumn].ToString(), StringComparison.InvariantCultureIgnoreCase))
-            {
-                throw (new MagicException("\'Transaction Start Row\' must be a valid P-record."));
-            }
-
-            DataRow newrow;
-            foreach (DataRow row in worksheetDataTable.Rows)
-            {
-                // Blank indicator cells are set to "", so the ToString().Trim() comparisons below
-                // see text and never a null.
-                if (HelperModule.IsNothingOrEmptyString(row[plPColumn]))
-                {
-                    row[plPColumn] = "";
-                }
-                if (plWColumn != null)
-                {
-                    if (HelperModule.IsNothingOrEmptyString(row[(int)plWColumn]))
-                    {
-                        row[(int)plWColumn] = "";
-                    }
-                }
-                if (plIColumn != null)
-                {
-                    if (HelperModule.IsNothingOrEmptyString(row[(int)plIColumn]))
-                    {
-                        row[(int)plIColumn] = "";
-                    }
-                }
-
-                RecordTypeFound = "";
-                // The checks run in a fixed order: P column first, then W, then I. A row matching
-                // none of the configured indicators stops the whole split with E02010080. Columns
-                // with no letter configured are not checked.
-                if (plWColumn != null && plIColumn != null)
-                {
-                    if (row[plPColumn].ToString().Trim().Equals(this.PIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.PIndicator;
-                    }
-                    else if (row[(int)plWColumn].ToString().Trim().Equals(this.WIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.WIndicator;
-                    }
-                    else if (row[(int)plIColumn].ToString().Trim().Equals(this.IIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.IIndicator;
-                    }
-                    else
-                    {
-                        throw (new MagicException(string.Format(MsgReader.GetString("E02010080"), currentRow)));
-                    }
-                }
-                else if (plWColumn != null)
-                {
-                    if (row[plPColumn].ToString().Trim().Equals(this.PIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.PIndicator;
-                    }
-                    else if (row[(int)plWColumn].ToString().Trim().Equals(this.WIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.WIndicator;
-                    }
-                    else
-                    {
-                        throw (new MagicException(string.Format(MsgReader.GetString("E02010080"), currentRow)));
-                    }
-                }
-                else if (plIColumn != null)
-                {
-                    if (row[plPColumn].ToString().Trim().Equals(this.PIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.PIndicator;
-                    }
-                    else if (row[(int)plIColumn].ToString().Trim().Equals(this.IIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.IIndicator;
-                    }
-                    else
-                    {
-                        throw (new MagicException(string.Format(MsgReader.GetString("E02010080"), currentRow)));
-                    }
-                }
-                else if (plWColumn == null && plIColumn == null)
-                {
-                    if (row[plPColumn].ToString().Trim().Equals(this.PIndicator, StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        RecordTypeFound = this.PIndicator;
-                    }
-                    else
-                    {
-                        throw (new MagicException(string.Format(MsgReader.GetString("E02010080"), currentRow)));
-                    }
-                }
-
-                // The indicators are not constants, so each case is a guard on a pattern. If two
-                // indicators hold the same text, the first case wins. For example, with PIndicator
-                // "P" and WIndicator "P", a row matched on the W column still becomes a payment.
-                switch (RecordTypeFound)
-                {
-                    case var p when p == this.PIndicator:
-                        PRecordID += 1;
-                        newrow = _tblPaymentSrc.NewRow();
-                        newrow[0] = PRecordID;
-                        for (int i = 0; i <= worksheetDataTable.Columns.Count - 1; i++)
-                        {
-                            newrow[(i + 1)] = row[i].ToString();
-                        }
-                        _tblPaymentSrc.Rows.Add(newrow);
-                        break;
-
-                    case var w when w == this.WIndicator:
-                        newrow = _tblTaxSrc.NewRow();
-                        newrow[0] = PRecordID;
-                        for (int i = 0; i <= worksheetDataTable.Columns.Count - 1; i++)
-                        {
-                            newrow[(i + 1)] = row[i].ToString();
-                        }
-                        _tblTaxSrc.Rows.Add(newrow);
-                        break;
-
-                    case var inv when inv == this.IIndicator:
-                        newrow = _tblInvoiceSrc.NewRow();
-                        newrow[0] = PRecordID;
-                        for (int i = 0; i <= worksheetDataTable.Columns.Count - 1; i++)
-                        {
-                            newrow[i + 1] = row[i].ToString();
-                        }
-                        _tblInvoiceSrc.Rows.Add(newrow);
-                        break;
-                    default:
-
-                        break;
-                }
-            }
+            CommonTemplateShared.SplitRecordTypes(worksheetDataTable, plPColumn, plWColumn, plIColumn, TransactionStartingRow,
+                PIndicator, WIndicator, IIndicator, out _tblPaymentSrc, out _tblTaxSrc, out _tblInvoiceSrc);
         }
 
 
@@ -3406,24 +2704,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                 throw (new Exception(string.Format("Error reading Source File : {0}", ex.Message.ToString())));
             }
         }
-
-        /// <summary>
-        /// True when any Number or Currency bank field has this source field mapped.
-        /// </summary>
-        private bool IsMappedBankFieldDataTypeNumber(MapSourceField SrcField)
-        {
-            foreach (MapBankField i_MapBankField in this.MapBankFields)
-            {
-                if (i_MapBankField.DataType == "Number" || i_MapBankField.DataType == "Currency")
-                {
-                    if (i_MapBankField.MappedSourceFields.IsFound(SrcField))
-                    {
-                        return true;
-                    }
-                }
-            }
-            return false;
-        }
         /// <summary>
         /// Matches names without regard to case.
         /// </summary>
@@ -3609,27 +2889,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                 throw (new Exception("Unable to save child object"));
             }
 
-            // The old file is deleted before the new one is written. If writing fails after this
-            // point, neither file remains.
-            if (filetobedeleted.Trim().Length > 0)
-            {
-                if (File.Exists(filetobedeleted))
-                {
-                    File.Delete(filetobedeleted);
-                }
-            }
-
             CommonTemplateExcelList ctl = new CommonTemplateExcelList();
-            MagicFileTemplate mft = new MagicFileTemplate();
-
-            XmlSerializer serializer = new XmlSerializer(typeof(CommonTemplateExcelDetail));
-            XmlSerializer serializerList = new XmlSerializer(typeof(CommonTemplateExcelList));
-            XmlSerializer serializerHeader = new XmlSerializer(typeof(MagicFileTemplate));
-            MemoryStream mStream = new MemoryStream();
-
-            // FileMode.Create truncates any existing file at this path.
-            FileStream hStream = File.Open(filename, FileMode.Create);
-
             ctl.CommonTemplate = this.CommonTemplateName;
             ctl.OutputTemplate = this.OutputTemplate;
             ctl.SourceFile = this.SampleSourceFile;
@@ -3637,19 +2897,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             ctl.IsEnabled = this.IsEnabled;
             ctl.IsDraft = this.IsDraft;
 
-            serializer.Serialize(mStream, this);
-            // The XML bytes are decoded as UTF-8 before encryption. LoadFromFile2 reverses this
-            // with UTF8.GetBytes after decryption.
-            mft.DetailValue = HelperModule.AESEncrypt(Encoding.UTF8.GetString(mStream.ToArray()));
-            mStream.Close();
-            mStream = new MemoryStream();
-            serializerList.Serialize(mStream, ctl);
-            mft.ListValue = HelperModule.AESEncrypt(Encoding.UTF8.GetString(mStream.ToArray()));
-            mStream.Close();
-
-            serializerHeader.Serialize(hStream, mft);
-
-            hStream.Close();
+            CommonTemplateShared.SaveTemplateFile(this, ctl, filename, filetobedeleted);
         }
 
         /// <summary>
@@ -3659,144 +2907,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         public CommonTemplateExcelDetail LoadFromFile2(String filename)
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(CommonTemplateExcelDetail));
-            string xmlvalue;
-            XPathDocument doc = new XPathDocument(filename);
-            XPathNavigator nav = doc.CreateNavigator();
-            XPathNodeIterator iteratorDetail = nav.Select("/MagicFileTemplate/DetailValue");
-            // Construction here also runs Initialize and sets DataContainer. Both are replaced
-            // once the deserialized instance exists.
-            CommonTemplateExcelDetail newCommonTemplate = new CommonTemplateExcelDetail();
-
-            iteratorDetail.MoveNext();
-            xmlvalue = iteratorDetail.Current.Value;
-            String value = HelperModule.AESDecrypt(xmlvalue);
-
-            MemoryStream newStream = new MemoryStream(Encoding.UTF8.GetBytes(value));
-            newStream.Position = 0;
-
-            XmlReaderSettings settings = new XmlReaderSettings();
-            // Whitespace is kept, so leading or trailing spaces inside stored values survive
-            // reading.
-            settings.IgnoreWhitespace = false;
-
-            XmlReader oReader = XmlReader.Create(newStream, settings);
-            newCommonTemplate = (CommonTemplateExcelDetail)serializer.Deserialize(oReader);
-            newStream.Close();
-            oReader.Close();
+            CommonTemplateExcelDetail newCommonTemplate = CommonTemplateShared.LoadTemplateFile<CommonTemplateExcelDetail>(filename);
             DataContainer = newCommonTemplate;
-            RefreshBankFields(newCommonTemplate);
+            CommonTemplateShared.RefreshBankFields(newCommonTemplate);
             return newCommonTemplate;
-        }
-
-        /// <summary>
-        /// Overwrites the saved bank-field settings with the current values from the master
-        /// template file named by OutputTemplateName. Fields are matched by exact, case-sensitive
-        /// name. Mapped fields not found in the master template keep their saved values. A name
-        /// that is neither fixed nor non-fixed leaves everything unchanged.
-        /// </summary>
-        private static void RefreshBankFields(ICommonTemplate objtemplate)
-        {
-            MasterTemplateSharedFunction properties = new MasterTemplateSharedFunction();
-            if (MasterTemplateSharedFunction.IsFixedMasterTemplate(objtemplate.OutputTemplateName))
-            {
-                MasterTemplateFixed ExcelPaymentFixedDetailDataContainer = new MasterTemplateFixed();
-                // The master template path is the view folder combined with the template name,
-                // followed by the master template extension.
-                ExcelPaymentFixedDetailDataContainer = ExcelPaymentFixedDetailDataContainer.LoadFromFile2(string.Format("{0}{1}", Path.Combine(properties.MasterTemplateViewFolder, objtemplate.OutputTemplateName), properties.MasterTemplateFileExtension));
-
-                foreach (MasterTemplateFixedDetail freshfieldset in ExcelPaymentFixedDetailDataContainer.MasterTemplateFixedDetailCollection)
-                {
-                    foreach (MapBankField objmapbankfield in objtemplate.MapBankFields)
-                    {
-                        if (objmapbankfield.BankField == freshfieldset.FieldName)
-                        {
-                            objmapbankfield.DefaultValue = freshfieldset.DefaultValue;
-                            objmapbankfield.DataLength = freshfieldset.DataLength;
-                            objmapbankfield.Mandatory = freshfieldset.Mandatory;
-                            objmapbankfield.IncludeDecimal = freshfieldset.IncludeDecimal;
-                            objmapbankfield.DecimalSeparator = freshfieldset.DecimalSeparator;
-                            objmapbankfield.Header = freshfieldset.Header;
-                            objmapbankfield.Detail = freshfieldset.Detail;
-                            objmapbankfield.Trailer = freshfieldset.Trailer;
-                            // A blank sample is stored as "", so BankSampleValue never holds a
-                            // null.
-                            if (HelperModule.IsNothingOrEmptyString(freshfieldset.DataSample))
-                            {
-                                objmapbankfield.BankSampleValue = "";
-                            }
-                            else
-                            {
-                                objmapbankfield.BankSampleValue = freshfieldset.DataSample;
-                            }
-                        }
-                    }
-                }
-            }
-            else if (MasterTemplateSharedFunction.IsNonFixedMasterTemplate(objtemplate.OutputTemplateName))
-            {
-                MasterTemplateNonFixed ExcelPaymentNonFixedDetailDataContainer = new MasterTemplateNonFixed();
-                ExcelPaymentNonFixedDetailDataContainer = ExcelPaymentNonFixedDetailDataContainer.LoadFromFile2(string.Format("{0}{1}", Path.Combine(properties.MasterTemplateViewFolder, objtemplate.OutputTemplateName), properties.MasterTemplateFileExtension));
-                // When the template has exactly one field fewer than the master, a "Consolidate
-                // Field" is appended. It is Text with length 255. For example, a master with 12
-                // fields and a template with 11 gets the extra field. Its Detail value depends on
-                // the master's output format, and formats not listed get "Yes".
-                if (objtemplate.MapBankFields.Count == ExcelPaymentNonFixedDetailDataContainer.MasterTemplateNonFixedDetailCollection.Count - 1)
-                {
-                    MapBankField objmapbankfield_new = new MapBankField();
-                    objmapbankfield_new.BankField = "Consolidate Field";
-                    objmapbankfield_new.DataLength = 255;
-                    objmapbankfield_new.DataType = "Text";
-                    switch (ExcelPaymentNonFixedDetailDataContainer.OutputFormat)
-                    {
-                        case "iFTS-2 MultiLine":
-                        case "iFTS-2 SingleLine":
-                            objmapbankfield_new.Detail = "Payment";
-                            break;
-                        case "iRTMSCI":
-                            objmapbankfield_new.Detail = "Transaction";
-                            break;
-                        case "iRTMSGC":
-                            objmapbankfield_new.Detail = "Transaction";
-                            break;
-                        case "iRTMSGD":
-                            objmapbankfield_new.Detail = "Transaction";
-                            break;
-                        case "iRTMSRM":
-                            objmapbankfield_new.Detail = "Transaction";
-                            break;
-                        default:
-                            objmapbankfield_new.Detail = "Yes";
-                            break;
-                    }
-                    objtemplate.MapBankFields.Add(objmapbankfield_new);
-                }
-                // Non-fixed masters refresh the same attributes as fixed ones, except
-                // IncludeDecimal and DecimalSeparator, which keep their saved values.
-                foreach (MasterTemplateNonFixedDetail freshfieldset in ExcelPaymentNonFixedDetailDataContainer.MasterTemplateNonFixedDetailCollection)
-                {
-                    foreach (MapBankField objmapbankfield in objtemplate.MapBankFields)
-                    {
-                        if (objmapbankfield.BankField == freshfieldset.FieldName)
-                        {
-                            objmapbankfield.DefaultValue = freshfieldset.DefaultValue;
-                            objmapbankfield.DataLength = freshfieldset.DataLength;
-                            objmapbankfield.Mandatory = freshfieldset.Mandatory;
-                            objmapbankfield.Header = freshfieldset.Header;
-                            objmapbankfield.Detail = freshfieldset.Detail;
-                            objmapbankfield.Trailer = freshfieldset.Trailer;
-                            if (HelperModule.IsNothingOrEmptyString(freshfieldset.DataSample))
-                            {
-                                objmapbankfield.BankSampleValue = "";
-                            }
-                            else
-                            {
-                                objmapbankfield.BankSampleValue = freshfieldset.DataSample;
-                            }
-                        }
-                    }
-                }
-            }
         }
 
         #endregion
