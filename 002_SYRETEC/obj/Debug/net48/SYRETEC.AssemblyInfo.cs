@@ -14,7 +14,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyDescriptionAttribute("MAGIC: turns customer Excel, text and SWIFT files into the bank\'s upload formats.")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+cf5c6eb9e9f4b118605a8e0aa0341b8efb03fdf7")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+065734b105173a9c8b4168d1e67852958663e6ff")]
 [assembly: System.Reflection.AssemblyProductAttribute("SYRETEC")]
 [assembly: System.Reflection.AssemblyTitleAttribute("SYRETEC")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
