@@ -3,13 +3,11 @@ using System.Data;
 using System.Text;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
-using SYRETEC.ZALVALIX.MAGIC.PreviewOutput;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using System.Linq.Expressions;
-using SYRETEC.ZALVALIX.MAGIC.Encryption;
 namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 {
     /// <summary>
@@ -357,7 +355,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         if (_row[_strFields].ToString().Trim().Length > 0)
                         {
-                            if (regex.IsMatch(_row[_strFields].ToString().Trim()) || _row[_strFields].ToString().Contains('\t'))
+                            if (regex.IsMatch(_row[_strFields].ToString().Trim()) || _row[_strFields].ToString().Contains("\t"))
                             {
                                 FileFormatError error = new FileFormatError();
                                 error.ColumnName = _strFields;

@@ -6,13 +6,9 @@ using System.Data;
 using System.Text.RegularExpressions;
 
 using SYRETEC.ZALVALIX.MAGIC.Common;
-using SYRETEC.ZALVALIX.MAGIC.DataModel;
-using SYRETEC.ZALVALIX.MAGIC.FileValidationProxy;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
-using SYRETEC.ZALVALIX.MAGIC.EncryptionProxy;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.Common.Security;
-using SYRETEC.ZALVALIX.MAGIC.Utilities;
 
 namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 {

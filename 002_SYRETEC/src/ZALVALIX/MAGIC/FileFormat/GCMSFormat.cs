@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SYRETEC.ZALVALIX.MAGIC.Common;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 
 #endregion

@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using System.Text.RegularExpressions;
 using SYRETEC.ZALVALIX.MAGIC.Common;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 
 

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using SYRETEC.ZALVALIX.MAGIC.Common;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System.Text.RegularExpressions;
 

@@ -1,7 +1,6 @@
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.Common.Security;
-using SYRETEC.ZALVALIX.MAGIC.FileFormat.TreeControl;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using SYRETEC.ZALVALIX.MAGIC.Common;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using System;

@@ -1537,11 +1537,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // its fields are copied.
                     _consolidatedDataView[0][_amountFieldName] = amount.ToString();
 
-                    foreach (string key in TblBankFields.Keys)
+                    foreach (string fieldName in TblBankFields.Keys)
                     {
                         // All other fields of a merged record come from the first row of the
                         // group. Values that differ in later rows of the group are dropped.
-                        rw[key] = _consolidatedDataView[0][key];
+                        rw[fieldName] = _consolidatedDataView[0][fieldName];
                         rw[_amountFieldName] = amount.ToString();
                     }
 

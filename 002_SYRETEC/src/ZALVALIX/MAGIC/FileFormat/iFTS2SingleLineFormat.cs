@@ -1,4 +1,6 @@
 #region
+using System;
+using System.Collections.Generic;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;

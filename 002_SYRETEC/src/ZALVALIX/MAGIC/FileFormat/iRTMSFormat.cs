@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SYRETEC.ZALVALIX.MAGIC.Common;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using System.Data;
 using NPOI.HSSF.UserModel;
 using NPOI.HPSF;
@@ -83,7 +84,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     list.Add(msg);
                             }
                             else if (_DataModel.IsAdviceRecordDelimited)
-                                list.AddRange(row[key].ToString().Split(_DataModel.AdviceRecordDelimiter));
+                                list.AddRange(row[key].ToString().Split(new string[] { _DataModel.AdviceRecordDelimiter }, StringSplitOptions.None));
 
                             foreach (string s in list)
                             {
@@ -492,7 +493,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     CRL.Add(rec);
                             }
                             else if (_DataModel.IsAdviceRecordDelimited)
-                                CRL.AddRange(row["Transaction Advice"].ToString().Split(_DataModel.AdviceRecordDelimiter));
+                                CRL.AddRange(row["Transaction Advice"].ToString().Split(new string[] { _DataModel.AdviceRecordDelimiter }, StringSplitOptions.None));
 
                             foreach (string ss in CRL)
                             {
