@@ -2761,14 +2761,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             ValidationEngine.AddValidationRule(new ValidationHandler(CommonRules.StringRequired), new ValidationArgs("DateType", "Date Type"));
             ValidationEngine.AddValidationRule(new ValidationHandler(CommonRules.StringRequired), new ValidationArgs("DateSeparator", "Date Separator"));
 
-            ValidationEngine.AddValidationRule(new ValidationHandler(AdviceChar), new ValidationArgs("AdviceRecChar", "No. of Characters per Advice Record"));
-            ValidationEngine.AddValidationRule(new ValidationHandler(AdviceDelimiter), new ValidationArgs("AdviceRecDelimiter", "Delimiter"));
+            ValidationEngine.AddValidationRule(new ValidationHandler(CommonTemplateShared.AdviceChar), new ValidationArgs("AdviceRecChar", "No. of Characters per Advice Record"));
+            ValidationEngine.AddValidationRule(new ValidationHandler(CommonTemplateShared.AdviceDelimiter), new ValidationArgs("AdviceRecDelimiter", "Delimiter"));
 
             ValidationEngine.AddValidationRule(new ValidationHandler(TransactionStartRow), new ValidationArgs("TransactionStartingRow", "Transaction Start Row"));
             ValidationEngine.AddValidationRule(new ValidationHandler(SampleRow), new ValidationArgs("SampleRowNo", "Sample Row"));
-            ValidationEngine.AddValidationRule(new ValidationHandler(DecimalSep), new ValidationArgs("DecimalSeparator", "Decimal Separator"));
+            ValidationEngine.AddValidationRule(new ValidationHandler(CommonTemplateShared.DecimalSep), new ValidationArgs("DecimalSeparator", "Decimal Separator"));
 
-            ValidationEngine.AddValidationRule(new ValidationHandler(ValidateMapping), new ValidationArgs("MapBankFields", "Bank Field"));
+            ValidationEngine.AddValidationRule(new ValidationHandler(CommonTemplateShared.ValidateMapping), new ValidationArgs("MapBankFields", "Bank Field"));
 
             //Finally validate again
             ValidationEngine.Validate();
@@ -2792,19 +2792,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             return true;
         }
 
-        /// <summary>
-        /// Fails only when both separators are the same single character, for example "," and ",".
-        /// </summary>
-        private bool DecimalSep(object target, ValidationArgs e)
-        {
-            if (HelperModule.IsNothingOrEmptyString(this.DecimalSeparator) || HelperModule.IsNothingOrEmptyString(this.ThousandSeparator)) return true;
-            if (this.DecimalSeparator.Trim().Length == 1 && this.ThousandSeparator.Trim().Length == 1 && this.DecimalSeparator.Trim() == this.ThousandSeparator.Trim())
-            {
-                e.Description = MsgReader.GetString("E02000070");
-                return false;
-            }
-            return true;
-        }
         /// <summary>
         /// The sample row must not be above the transaction start row. For example, start 5 with
         /// sample 4 fails. Non-numeric text makes Convert.ToInt32 throw from inside the rule.
@@ -2835,44 +2822,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                     e.Description = MsgReader.GetString("E02000160");
                     return false;
                 }
-            }
-            return true;
-        }
-        /// <summary>
-        /// The character count is required only in "after every N characters" mode.
-        /// </summary>
-        private bool AdviceChar(object target, ValidationArgs e)
-        {
-            string strOut = HelperModule.NoNullString((string)HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get));
-            if (this.IsAdviceRecAfterEveryChar && HelperModule.IsNothingOrEmptyString(strOut))
-            {
-                e.Description = String.Format(MsgReader.GetString("E02000270"), ValidationArgs.GetFriendlyPropertyName(e));
-                return false;
-            }
-            return true;
-        }
-        /// <summary>
-        /// The delimiter is required only in delimiter mode.
-        /// </summary>
-        private bool AdviceDelimiter(object target, ValidationArgs e)
-        {
-            string strOut = HelperModule.NoNullString((string)HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get));
-            if (this.IsAdviceRecDelimiter && HelperModule.IsNothingOrEmptyString(strOut))
-            {
-                e.Description = String.Format(MsgReader.GetString("E02000280"), ValidationArgs.GetFriendlyPropertyName(e));
-                return false;
-            }
-            return true;
-        }
-        /// <summary>
-        /// A template needs at least one source field and at least one bank field.
-        /// </summary>
-        private bool ValidateMapping(object target, ValidationArgs e)
-        {
-            if (this.MapBankFields.Count == 0 || this.MapSourceFields.Count == 0)
-            {
-                e.Description = MsgReader.GetString("E02000320");
-                return false;
             }
             return true;
         }

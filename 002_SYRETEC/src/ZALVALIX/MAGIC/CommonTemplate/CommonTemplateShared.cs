@@ -1,5 +1,6 @@
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
+using SYRETEC.ZALVALIX.MAGIC.Common.Validation;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System;
 using System.Data;
@@ -91,6 +92,62 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             newStream.Close();
             oReader.Close();
             return newCommonTemplate;
+        }
+
+        /// <summary>
+        /// Fails only when both separators are the same single character, for example "," and ",".
+        /// </summary>
+        internal static bool DecimalSep(object target, ValidationArgs e)
+        {
+            ICommonTemplate t = (ICommonTemplate)target;
+            if (HelperModule.IsNothingOrEmptyString(t.DecimalSeparator) || HelperModule.IsNothingOrEmptyString(t.ThousandSeparator)) return true;
+            if (t.DecimalSeparator.Trim().Length == 1 && t.ThousandSeparator.Trim().Length == 1 && t.DecimalSeparator.Trim() == t.ThousandSeparator.Trim())
+            {
+                e.Description = MsgReader.GetString("E02000070");
+                return false;
+            }
+            return true;
+        }
+        /// <summary>
+        /// The character count is required only in "after every N characters" mode.
+        /// </summary>
+        internal static bool AdviceChar(object target, ValidationArgs e)
+        {
+            ICommonTemplate t = (ICommonTemplate)target;
+            string strOut = HelperModule.NoNullString((string)HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get));
+            if (t.IsAdviceRecordAfterChar && HelperModule.IsNothingOrEmptyString(strOut))
+            {
+                e.Description = String.Format(MsgReader.GetString("E02000270"), ValidationArgs.GetFriendlyPropertyName(e));
+                return false;
+            }
+            return true;
+        }
+        /// <summary>
+        /// The delimiter is required only in delimiter mode.
+        /// </summary>
+        internal static bool AdviceDelimiter(object target, ValidationArgs e)
+        {
+            ICommonTemplate t = (ICommonTemplate)target;
+            string strOut = HelperModule.NoNullString((string)HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get));
+            if (t.IsAdviceRecordDelimited && HelperModule.IsNothingOrEmptyString(strOut))
+            {
+                e.Description = String.Format(MsgReader.GetString("E02000280"), ValidationArgs.GetFriendlyPropertyName(e));
+                return false;
+            }
+            return true;
+        }
+        /// <summary>
+        /// A template needs at least one source field and at least one bank field.
+        /// </summary>
+        internal static bool ValidateMapping(object target, ValidationArgs e)
+        {
+            ICommonTemplate t = (ICommonTemplate)target;
+            if (t.MapBankFields.Count == 0 || t.MapSourceFields.Count == 0)
+            {
+                e.Description = MsgReader.GetString("E02000320");
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

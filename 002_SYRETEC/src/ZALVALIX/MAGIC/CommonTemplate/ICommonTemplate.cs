@@ -50,12 +50,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         string AdviceRecordDelimiter { get; set; }
 
         /// <summary>
-        /// Default interface method with an empty body; an implementation that does not override it
-        /// does nothing.
+        /// Checks the preview rows for duplicate transaction references.
         /// </summary>
-        public void DuplicateCheck(string fileFormat = "")
-        {
-        }
+        void DuplicateCheck(string fileFormat = "");
 
         #region Public functions
         /// <summary>

@@ -1,5 +1,4 @@
 using SYRETEC.ZALVALIX.MAGIC.Common;
-using SYRETEC.ZALVALIX.MAGIC.Resource;
 
 using System.Xml;
 using System.Xml.Schema;

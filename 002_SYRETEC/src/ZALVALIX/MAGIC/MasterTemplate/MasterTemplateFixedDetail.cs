@@ -1,5 +1,4 @@
 using System;
-using SYRETEC.ZALVALIX.MAGIC.DataAccess;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using System.ComponentModel;
 using System.Xml;

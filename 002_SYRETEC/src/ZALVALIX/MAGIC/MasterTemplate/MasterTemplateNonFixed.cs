@@ -11,7 +11,6 @@ using System.Xml.XPath;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.Validation;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
-using Resources;
 
 namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using static SYRETEC.ZALVALIX.MAGIC.Common.Constants;
 using SYRETEC.ZALVALIX.MAGIC.Common.Validation;
 using static Microsoft.VisualBasic.CompilerServices.Operators;
 using static Microsoft.VisualBasic.CompilerServices.Conversions;

@@ -20,15 +20,15 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 
 		public string MasterTemplateViewFolder
 		{
-			get { return _masterTemplateViewFolder; }
+			get { return _masterTemplateViewFolder ?? HelperModule.getConfigValue("AppConfigurations", "MasterTemplateViewFolder"); }
 		}
 		public string MasterTemplateViewDraftFolder
 		{
-			get { return _masterTemplateViewDraftFolder; }
+			get { return _masterTemplateViewDraftFolder ?? HelperModule.getConfigValue("AppConfigurations", "MasterTemplateViewDraftFolder"); }
 		}
 		public string MasterTemplateFileExtension
 		{
-			get { return _masterTemplateFileExtension; }
+			get { return _masterTemplateFileExtension ?? HelperModule.GetMasterTemplateFileExtension(); }
 		}
 
         public static MasterTemplateListCollection ListAllMasterTemplateList()
@@ -79,7 +79,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
             string basePath = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
             // The trailing separator stops a sibling folder such as "Templates2" from passing a
             // prefix check against "Templates".
-            if (!Path.EndsInDirectorySeparator(basePath)) basePath += Path.DirectorySeparatorChar;
+            if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()) && !basePath.EndsWith(Path.AltDirectorySeparatorChar.ToString())) basePath += Path.DirectorySeparatorChar;
             if (!fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
                 throw new ArgumentException("Template name must refer to a file inside the template folder.", nameof(templateName));
             return fullPath;
