@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.Extensions.Configuration;
+using NPOI.XSSF.UserModel;
+using SYRETEC.ZALVALIX.MAGIC.Common;
+using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.FileFormat;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
+using Xunit;
+
+namespace Magic.Tests
+{
+    /// <summary>
+    /// Converts small Excel sources through a common template and a master template made with the
+    /// program's classes, the way the convert forms chain them.
+    /// </summary>
+    public class FileFormatTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ff" + Guid.NewGuid().ToString("N"));
+
+        public FileFormatTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_dir, "Master"));
+            Directory.CreateDirectory(Path.Combine(_dir, "gpg"));
+            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["AppConfigurations:MasterTemplateViewFolder"] = Path.Combine(_dir, "Master"),
+                ["AppConfigurations:GnuPGHome"] = Path.Combine(_dir, "gpg"),
+                ["AppConfigurations:Gnu147"] = "/usr/bin/gpg",
+                ["AppConfigurations:Gnu147PubKey"] = Path.Combine(_dir, "gpg", "OmakaseIndia_pub.asc"),
+            }).Build());
+            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
+            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>A weekday at least a week ahead, as the formats reject past and weekend dates.</summary>
+        private static DateTime NextWeekday()
+        {
+            DateTime d = DateTime.Today.AddDays(7);
+            while (d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday) d = d.AddDays(1);
+            return d;
+        }
+
+        private static readonly string[] FtiFields = FundsTransferInstructionFormat.EditableFields;
+
+        private static Dictionary<string, string> FtiRow(string reference, string amount, DateTime valueDate)
+        {
+            return new Dictionary<string, string>
+            {
+                ["Value Date"] = valueDate.ToString("dd/MM/yyyy"),
+                ["Transaction Reference"] = reference,
+                ["Settlement Currency"] = "HKD",
+                ["Settlement Amount"] = amount,
+                ["Beneficiary"] = "PETER CHAN",
+                ["Beneficiary Account"] = "123456",
+                ["Beneficiary Bank Name"] = "HSBC",
+                ["Settlement Account"] = "9988776655",
+                ["Funds Transfer Type"] = "RTGS",
+                ["Message to Bank"] = "PAY " + reference,
+                ["Message to Beneficiary"] = "INV " + reference,
+            };
+        }
+
+        /// <summary>
+        /// Writes the source workbook (one column per bank field, titled with the field's name),
+        /// the master template file and the common template, then runs preview and convert.
+        /// </summary>
+        private BaseFileFormat Convert(string outputFormat, string[] fields, IList<Dictionary<string, string>> rows,
+            Action<MasterTemplateNonFixedDetail> masterField = null)
+        {
+            string source = Path.Combine(_dir, "source.xlsx");
+            var book = new XSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            var title = sheet.CreateRow(0);
+            for (int c = 0; c < fields.Length; c++) title.CreateCell(c).SetCellValue(fields[c]);
+            for (int r = 0; r < rows.Count; r++)
+            {
+                var row = sheet.CreateRow(r + 1);
+                for (int c = 0; c < fields.Length; c++)
+                {
+                    string value;
+                    row.CreateCell(c).SetCellValue(rows[r].TryGetValue(fields[c], out value) ? value : "");
+                }
+            }
+            using (var fs = File.Create(source)) book.Write(fs);
+
+            var master = new MasterTemplateNonFixed
+            {
+                TemplateName = "T_" + outputFormat.Replace(" ", "_"),
+                OutputFormat = outputFormat,
+                CustomerOutputExtension = "csv",
+                EnclosureCharacter = "",
+                TemplateStatus = true,
+            };
+            foreach (string field in fields.Concat(new[] { "Consolidate Field" }))
+            {
+                var detail = new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "" };
+                masterField?.Invoke(detail);
+                master.MasterTemplateNonFixedDetailCollection.Add(detail);
+            }
+            master.SaveToFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
+            master = new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
+
+            var common = new CommonTemplateExcelDetail
+            {
+                StartColumn = "A",
+                EndColumn = ((char)('A' + fields.Length - 1)).ToString(),
+                HeaderAtRow = "1",
+                SampleRowNo = "2",
+                TransactionStartingRow = "2",
+                DecimalSeparator = ".",
+                ThousandSeparator = ",",
+            };
+            foreach (string field in fields)
+            {
+                common.MapSourceFields.Add(new MapSourceField { SourceFieldName = field });
+                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
+                bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = field });
+                common.MapBankFields.Add(bank);
+            }
+
+            ICommonTemplate model = common;
+            var list = new MasterTemplateList { TemplateName = master.TemplateName, OutputFormat = outputFormat, IsFixed = false };
+            BaseFileFormat format = BaseFileFormat.CreateFileFormat(outputFormat);
+            model.PrepareForPreview(outputFormat, source, "Sheet1", 0, 0);
+            format.DoPreview(ref model, ref list, "");
+            format.DoConvert(ref model, ref list);
+            _master = master;
+            return format;
+        }
+
+        private MasterTemplateNonFixed _master;
+
+        private string Generate(BaseFileFormat format, string name)
+        {
+            string output = Path.Combine(_dir, name);
+            Assert.True(format.GenerateFile("tester", Path.Combine(_dir, "source.xlsx"), output, _master));
+            return output;
+        }
+
+        /// <summary>The CRC-32 that the FTI/HKRTMS side file holds, as ten decimal digits.</summary>
+        private static string Crc32(string text)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (char ch in text)
+            {
+                crc ^= (byte)ch;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            return (crc ^ 0xFFFFFFFF).ToString("0000000000");
+        }
+
+        [Fact]
+        public void FtiAcmsWritesDataRowsAndCrcFile()
+        {
+            DateTime date = NextWeekday();
+            var format = Convert("FTI ACMS", FtiFields, new[] { FtiRow("R1", "1500", date), FtiRow("R2", "20.5", date) });
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>());
+
+            string output = Generate(format, "fti.csv");
+            string text = File.ReadAllText(output);
+            string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Equal(2, lines.Length);
+            Assert.StartsWith(date.ToString("dd/MM/yyyy") + ",R1,HKD,1500.00,PETER CHAN,,123456,", lines[0]);
+            Assert.Contains(",R2,HKD,20.50,", lines[1]);
+            Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "fti.txt")));
+        }
+
+        [Fact]
+        public void FtiConsolidationSumsRowsWithTheSameKey()
+        {
+            DateTime date = NextWeekday();
+            var format = Convert("FTI ACMS", FtiFields, new[] { FtiRow("R1", "100", date), FtiRow("R2", "250.25", date), FtiRow("R3", "7", date) });
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Account" }, new List<string> { "Transaction Reference" }, new List<string> { "REF:" });
+
+            Assert.Equal(1, format.ConsolidatedRecords);
+            string[] lines = File.ReadAllText(Generate(format, "sum.csv")).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.Single(lines);
+            Assert.Contains(",REF:R1,R2,R3,HKD,357.25,", lines[0]);
+        }
+
+        [Fact]
+        public void PastValueDateStopsTheConversion()
+        {
+            var format = Convert("FTI ACMS", FtiFields, new[] { FtiRow("R1", "100", DateTime.Today.AddDays(-3)) });
+            Assert.True(format.IsErrorWithMandatoryFields);
+            Assert.Contains(format.ValidationErrors.Cast<FileFormatError>(), e => e.ColumnName == "Value Date" && e.Description.Contains("past date"));
+        }
+    }
+}
