@@ -112,7 +112,7 @@ namespace Magic.Tests
             var common = new CommonTemplateExcelDetail
             {
                 StartColumn = "A",
-                EndColumn = ((char)('A' + fields.Length - 1)).ToString(),
+                EndColumn = (fields.Length > 26 ? ((char)('A' + fields.Length / 26 - 1)).ToString() : "") + (char)('A' + (fields.Length - 1) % 26),
                 HeaderAtRow = "1",
                 SampleRowNo = "2",
                 TransactionStartingRow = "2",
@@ -193,6 +193,29 @@ namespace Magic.Tests
             var format = Convert("FTI ACMS", FtiFields, new[] { FtiRow("R1", "100", DateTime.Today.AddDays(-3)) });
             Assert.True(format.IsErrorWithMandatoryFields);
             Assert.Contains(format.ValidationErrors.Cast<FileFormatError>(), e => e.ColumnName == "Value Date" && e.Description.Contains("past date"));
+        }
+
+        /// <summary>Bank fields of the GCMS Plus master template that the preview does not offer for editing.</summary>
+        private static readonly string[] GcmsPlusWorkFields = { "Bene Name", "Bene Address", "Bene Country", "Bene Bank Name", "Bene Bank Address", "Bene Bank Country",
+            "Bene SWIFT BIC", "Bene National Clearing Code", "Intermediary Bank Name", "Intermediary Bank Address", "Intermediary Bank Country", "Intm SWIFT BIC",
+            "Intm National Clearing Code", "Local Country", "Temp1", "Temp2" };
+
+        [Fact]
+        public void GcmsPlusWritesTheRecords()
+        {
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            var row = new Dictionary<string, string>
+            {
+                ["Settlement Account No"] = "123456789012", ["Value Date"] = date, ["Customer Reference"] = "CR1",
+                ["Payment Type/Sector Selection"] = "1", ["Currency"] = "HKD", ["Remittance Amount"] = "1500",
+                ["Beneficiary Account No"] = "998877", ["Beneficiary Name/Address"] = "PETER CHAN", ["Bank Charges"] = "OUR",
+            };
+            var format = Convert("GCMSPlus", GCMSPlusFormat.EditableFields.Concat(GcmsPlusWorkFields).ToArray(), new[] { row }, d => { if (d.FieldName == "Value Date") d.DateFormat = "DD/MM/YYYY"; });
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            string text = File.ReadAllText(Generate(format, "gcms.csv"));
+            Assert.StartsWith("123456789012," + date + ",CR1,1,HKD,1500.00,", text);
+            Assert.Contains(",998877,PETER CHAN,", text);
+            Assert.DoesNotContain("\n", text);
         }
     }
 }
