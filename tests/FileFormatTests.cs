@@ -74,7 +74,7 @@ namespace Magic.Tests
         /// the master template file and the common template, then runs preview and convert.
         /// </summary>
         private BaseFileFormat Convert(string outputFormat, string[] fields, IList<Dictionary<string, string>> rows,
-            Action<MasterTemplateNonFixedDetail> masterField = null)
+            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false)
         {
             string source = Path.Combine(_dir, "source.xlsx");
             var book = new XSSFWorkbook();
@@ -99,6 +99,7 @@ namespace Magic.Tests
                 CustomerOutputExtension = "csv",
                 EnclosureCharacter = "",
                 TemplateStatus = true,
+                EncryptCustomerOutputFile = encrypt,
             };
             foreach (string field in fields.Concat(new[] { "Consolidate Field" }))
             {
@@ -216,6 +217,47 @@ namespace Magic.Tests
             Assert.StartsWith("123456789012," + date + ",CR1,1,HKD,1500.00,", text);
             Assert.Contains(",998877,PETER CHAN,", text);
             Assert.DoesNotContain("\n", text);
+        }
+
+        private static string Gpg(string home, string arguments)
+        {
+            var info = new ProcessStartInfo("/usr/bin/gpg", "--homedir \"" + home + "\" --batch " + arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (var p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+                return output;
+            }
+        }
+
+        [Fact]
+        public void FpsWritesAnEncryptedCopyThatGpgDecrypts()
+        {
+            string home = Path.Combine(_dir, "gpg");
+            Gpg(home, "--passphrase \"\" --quick-gen-key OmakaseIndia default default never");
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            string[] fields = { "Payment Mode", "Payment Date", "Currency", "Principal Account Number", "Principal Reference", "Instruction Remarks",
+                "Purpose of Transfer", "Charges Borne By", "Charge Account", "Security Group", "Template Name",
+                "Beneficiary / Debtor ID", "Counter Party Name", "Bank Number", "Account Number", "Transaction Amount",
+                "Our Reference", "Message to Beneficiary", "Email Address", "Notification Detail" };
+            var row = new Dictionary<string, string>
+            {
+                ["Payment Mode"] = "FPS", ["Payment Date"] = date, ["Currency"] = "HKD", ["Principal Account Number"] = "123456789012",
+                ["Template Name"] = "TPL1", ["Beneficiary / Debtor ID"] = "ID1", ["Counter Party Name"] = "PETER CHAN",
+                ["Transaction Amount"] = "88.5", ["Our Reference"] = "REF1",
+            };
+            var format = Convert("FPS", fields, new[] { row }, d => { if (d.FieldName == "Payment Date") d.DateFormat = "DD/MM/YYYY"; }, encrypt: true);
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+
+            string output = Generate(format, "fps.csv");
+            Assert.False(File.Exists(Path.Combine(_dir, "fpsFYI.csv")));
+            Assert.StartsWith("-----BEGIN PGP MESSAGE-----", File.ReadAllText(output));
+            string plain = Gpg(home, "--decrypt \"" + output + "\"");
+            Assert.StartsWith("\"FPS\",\"" + date + "\",\"HKD\",\"123456789012\",", plain);
+            Assert.Contains("PETER CHAN", plain);
+            Assert.Contains("88.50", plain);
         }
     }
 }

@@ -1163,7 +1163,7 @@ public class FPSFormat : BaseFileFormat
                 _outputFile = _outputFile.Length <= masterTemplateNonFixed.CustomerOutputExtension.Length
                     ? "FYI." + masterTemplateNonFixed.CustomerOutputExtension
                     : _outputFile.Substring(0, _outputFile.Length -
-                                               masterTemplateNonFixed.CustomerOutputExtension.Length + 1) +
+                                               masterTemplateNonFixed.CustomerOutputExtension.Length - 1) +
                       "FYI." + masterTemplateNonFixed.CustomerOutputExtension;
             }
 
