@@ -1,7 +1,6 @@
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.Configuration.models;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
-using SYRETEC.ZALVALIX.MAGIC.Common.Utils;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
@@ -22,7 +21,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 
         private FileFormat.BaseFileFormat _objPreview;
         private ICommonTemplate _objDataModel;
-        private MasterTemplate.MasterTemplateList _objMasterTemplateList;
+        private MasterTemplateList _objMasterTemplateList;
         /// <summary>
         /// This control only ever sets the flag to true.
         /// </summary>

@@ -4,7 +4,7 @@ using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.Forms.Main;
-using static SYRETEC.ZALVALIX.MAGIC.Common.Configuration.models;
+using SYRETEC.ZALVALIX.MAGIC.Common.Configuration.models;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
 

@@ -6,20 +6,12 @@ using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
-using SYRETEC.ZALVALIX.MAGIC.BL;
-using SYRETEC.Utility;
 using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 {
     public partial class ucCommonTemplateExcelDetail : ucCommonTemplateExcelBase
     {
-        #region " Member Variables "
-
-        private static System.Resources.ResourceManager MsgReader;
-
-        #endregion
-
         #region " Validating Method "
 
         /// <summary>

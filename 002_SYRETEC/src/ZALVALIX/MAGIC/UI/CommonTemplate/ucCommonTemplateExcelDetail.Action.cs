@@ -765,7 +765,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 
             if (_dataModel != null && _masterModel != null)
             {
-                List<string> fields = BaseFileFormat.GetEditableFields(_masterModel.OutputFormat);
+                string[] fields = BaseFileFormat.GetEditableFields(_masterModel.OutputFormat);
 
                 foreach (var item in fields)
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Resources;
 using System.Windows.Forms;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
@@ -213,7 +212,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 		private DataGridViewTextBoxColumn Sequence;
 		private DataGridViewTextBoxColumn dgvSourceSourceFieldNameText;
 		private DataGridViewTextBoxColumn dgvSourceSourceFieldValueText;
-		private static ResourceManager MsgReader;
 
 		private void ucCommonTemplateExcelDetail_Load(System.Object sender, System.EventArgs e)
 		{

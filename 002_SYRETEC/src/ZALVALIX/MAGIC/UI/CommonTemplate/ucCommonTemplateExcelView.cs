@@ -11,6 +11,7 @@ using System.Xml.Serialization;
 using System.Xml.XPath;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
     /// <summary>
