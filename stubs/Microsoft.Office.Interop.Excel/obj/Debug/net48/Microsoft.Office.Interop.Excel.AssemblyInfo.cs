@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Microsoft.Office.Interop.Excel")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+065734b105173a9c8b4168d1e67852958663e6ff")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+adb5e2a873aea35f7eb11a7deeb11edcf0bf9054")]
 [assembly: System.Reflection.AssemblyProductAttribute("Microsoft.Office.Interop.Excel")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Microsoft.Office.Interop.Excel")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]

@@ -23,6 +23,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
         public static bool LookupDatabaseExists { get { return File.Exists(strDBPath); } }
         public static string DatabaseConnectionString { get { return strConnectionString; } }
         public static string DatabasePath { get { return strDBPath; } }
+        /// <summary>
+        /// The lookup tables that SetupDB creates, in the order the table lists show them.
+        /// </summary>
+        internal static readonly string[] LookupTableNames = { "Table1", "Table2", "Table3", "Table4", "Table5", "Table6", "Table7", "Table8", "Table9", "Table10", "CountryCode", "AccountCcyMapping", "SettlementAccountOffice", "ISOCode", "BOCCode" };
 
         private static ResourceManager MsgReader;
 
@@ -388,7 +392,8 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
             // 
             ToTableComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             ToTableComboBox.FormattingEnabled = true;
-            ToTableComboBox.Items.AddRange(new object[] { "", "Table1", "Table2", "Table3", "Table4", "Table5", "Table6", "Table7", "Table8", "Table9", "Table10", "CountryCode", "AccountCcyMapping", "SettlementAccountOffice", "ISOCode", "BOCCode" });
+            ToTableComboBox.Items.Add("");
+            ToTableComboBox.Items.AddRange(LookupTableNames);
             ToTableComboBox.Location = new System.Drawing.Point(138, 27);
             ToTableComboBox.Name = "ToTableComboBox";
             ToTableComboBox.Size = new System.Drawing.Size(440, 24);
@@ -1221,7 +1226,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
 
         #endregion
 
-        private static string QuoteIdentifier(string strName)
+        internal static string QuoteIdentifier(string strName)
         {
             // SQLite identifier quoting: the name is wrapped in double quotes and embedded quotes
             // are doubled, so a table name cannot end the identifier early. A null name becomes an
@@ -1412,15 +1417,16 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
                     }
                     else
                     {
-                        // This clears the table on a separate connection in autocommit mode,
-                        // outside the insert transaction below.
-                        DeleteTableData();
-
                         destDBCon = new SqliteConnection(strDBConnectionString);
                         destDBCon.Open();
                         transaction = destDBCon.BeginTransaction();
                         destDBCmd = destDBCon.CreateCommand();
                         destDBCmd.Transaction = transaction;
+
+                        // The table is cleared inside the insert transaction, so the old rows stay
+                        // until the new ones are committed.
+                        destDBCmd.CommandText = @"DELETE from " + QuoteIdentifier(strToTableName);
+                        destDBCmd.ExecuteNonQuery();
 
                         destDBCmd.CommandText = @"INSERT into " + QuoteIdentifier(strToTableName) + @"(A,B,C,D,E,F,G,H,I,J,K,L,M,N,O,P,Q,R,S,T,U,V,W,X,Y,Z,AA,AB,AC,AD)
                                                     VALUES(@A,@B,@C,@D,@E,@F,@G,@H,@I,@J,@K,@L,@M,@N,@O,@P,@Q,@R,@S,@T,@U,@V,@W,@X,@Y,@Z,@AA,@AB,@AC,@AD);";
@@ -1458,9 +1464,8 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
                                     else
                                     {
                                         System.Windows.Forms.MessageBox.Show("Abort the import process!", "Magic Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        // The target table was already cleared by DeleteTableData
-                                        // on its own connection, so aborting here leaves the table
-                                        // empty. The pending transaction is never committed.
+                                        // The pending transaction is never committed, so the
+                                        // table keeps its old rows.
                                         destDBCmd.CommandText = @"DELETE from " + QuoteIdentifier(strToTableName);
                                         destDBCmd.ExecuteNonQuery();
                                         return;
