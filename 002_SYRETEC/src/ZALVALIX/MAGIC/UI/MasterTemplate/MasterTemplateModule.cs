@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Text;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System.IO;
@@ -266,6 +267,154 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate
 
             //Return the MasterTemplateNonFixedDetailCollection 
             return vColl;
+        }
+
+        /// <summary>
+        /// Adds to list the entry of each template file in folder whose IsFixed and IsDraft match,
+        /// creating the folder when absent. Both list views call it once for the published folder
+        /// (isDraft false) and once for the draft folder (isDraft true), so the same template
+        /// cannot appear on both tabs through its flag.
+        /// </summary>
+        public static void LoadMasterTemplateList(string folder, bool isFixed, bool isDraft, MasterTemplateListCollection list, StringBuilder errorMsgAll, StringBuilder errorMsgNotLoad)
+        {
+            XmlSerializer xSerializer = new XmlSerializer(typeof(MasterTemplateList));
+            // The folder is created when absent so the file scan below finds no files rather
+            // than failing on a missing directory.
+            DirectoryInfo dirInfo = new DirectoryInfo(folder);
+            if (dirInfo.Exists == false)
+            {
+                dirInfo.Create();
+            }
+
+            // Any other file that loads is skipped without a message.
+            foreach (var file in Directory.GetFiles(folder, "*" + MasterTemplateFileExtension))
+            {
+                try
+                {
+                    var doc = new System.Xml.XPath.XPathDocument(file);
+                    var nav = doc.CreateNavigator();
+                    var it = nav.Select("/MagicFileTemplate/ListValue");
+                    MasterTemplateList mtl = new MasterTemplateList();
+                    it.MoveNext();
+                    var getXMLText = it.Current.Value;
+
+                    // The ListValue node holds encrypted text. It is decrypted, turned into UTF-8
+                    // bytes and deserialized as a MasterTemplateList.
+                    MemoryStream stream =
+                    new MemoryStream(
+                    Encoding.UTF8.GetBytes(HelperModule.AESDecrypt(getXMLText)));
+                    stream.Position = 0;
+                    mtl = (MasterTemplateList)xSerializer.Deserialize(stream);
+                    if (mtl.IsFixed == isFixed)
+                    {
+                        if (mtl.IsDraft == isDraft)
+                        {
+                            list.Add(mtl);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    
+                    // The first failing file goes into the headline text and every later one into
+                    // the detail text. One message then covers both folders, shown by the caller.
+                    if (errorMsgAll.Length > 0)
+                    {
+                    errorMsgNotLoad.AppendLine(string.Format("There is an error in XML document; File Name: {0}", file));
+                
+                    }
+                    else
+                    {
+                    errorMsgAll.AppendLine(string.Format("There is an error in XML document; File Name: {0}", file));
+                
+                    }
+                    
+                }
+                
+            }
+        }
+
+        /// <summary>
+        /// Shows the errors of a template that failed validation, for both editors.
+        /// </summary>
+        public static void ShowValidationErrors(BusinessBase objE, System.Collections.IEnumerable details)
+        {
+            // Builds the error dialog from the IDataErrorInfo.Error text, split on
+            // Environment.NewLine with blank lines skipped. The first non-blank line found
+            // becomes the summary, taken from the template or else from the first detail with
+            // an error. Every later line goes to the detail text. Template error "A\r\nB" plus
+            // a detail at Sequence 2 with error "C" gives summary "A", and detail "B" and
+            // "Template Detail (Position: 2) - C".
+            var iDEI = (IDataErrorInfo)objE;
+            string val = iDEI.Error;
+            string[] arr;
+            var strSummary = new System.Text.StringBuilder();
+            var strDetail = new System.Text.StringBuilder();
+            if (!HelperModule.IsNothingOrEmptyString(val))
+            {
+                arr = val.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+                foreach (string s in arr)
+                {
+                    if (strSummary.Length > 0)
+                    {
+                        if (s.Trim().Length > 0)
+                        {
+                            strDetail.AppendLine(string.Format("{0}", s));
+                        }
+                    }
+                    else
+                    {
+                        if (s.Trim().Length > 0)
+                        {
+                            strSummary.AppendLine(string.Format("{0}", s));
+                        }
+                    }
+                }
+            }
+            foreach (BusinessBase objChild in details)
+            {
+                iDEI = (IDataErrorInfo)objChild;
+                val = iDEI.Error;
+                if (strSummary.Length == 0)
+                {
+                    if (!HelperModule.IsNothingOrEmptyString(val))
+                    {
+                        arr = val.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+                        foreach (string s in arr)
+                        {
+                            if (strSummary.Length > 0)
+                            {
+                                if (s.Trim().Length > 0)
+                                {
+                                    strDetail.AppendLine(string.Format("Template Detail (Position: {0}) - {1}", objChild.Sequence, s));
+                                }
+                            }
+                            else
+                            {
+                                if (s.Trim().Length > 0)
+                                {
+                                    strSummary.AppendLine(string.Format("Template Detail (Position: {0}) - {1}", objChild.Sequence, s));
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    if (!HelperModule.IsNothingOrEmptyString(val))
+                    {
+                        arr = val.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+                        foreach (string s in arr)
+                        {
+                            if (s.Trim().Length > 0)
+                            {
+                                strDetail.AppendLine(string.Format("Template Detail (Position: {0}) - {1}", objChild.Sequence, s));
+                            }
+                        }
+                    }
+                }
+            }
+            SYRETEC.ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError(strSummary.ToString(), strDetail.ToString());
         }
 
         /// <summary>

@@ -12,7 +12,6 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMasterTemplateNonFixedBase));
             this.ucMTNonFixedView1 = new SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate.ucMasterTemplateNonFixedView();
             this.ucMTNonFixedDetail1 = new SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate.ucMasterTemplateNonFixedDetail();
             this.SuspendLayout();
@@ -46,7 +45,6 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.ClientSize = new System.Drawing.Size(1028, 608);
             this.Controls.Add(this.ucMTNonFixedDetail1);
             this.Controls.Add(this.ucMTNonFixedView1);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frmMasterTemplateNonFixedBase";
             this.ShowIcon = false;
             this.Text = "Generate Master Template for Non-Fixed Width Format (MA1000)";

@@ -84,6 +84,18 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.TemplateNameDraftLabel = new Label();
             this.FilterDraftTextBox = new TextBox();
             this.ErrorProvider1 = new ErrorProvider(this.components);
+            this.TemplateNameDataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
+            this.DescriptionDataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
+            this.TemplateStatusDataGridViewCheckBoxColumn = new DataGridViewCheckBoxColumn();
+            this.OutputFormatDataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn = new DataGridViewCheckBoxColumn();
+            this.DraftDataGridViewCheckBoxColumn = new DataGridViewCheckBoxColumn();
+            this.DataGridViewTextBoxColumn1 = new DataGridViewTextBoxColumn();
+            this.DataGridViewTextBoxColumn2 = new DataGridViewTextBoxColumn();
+            this.DataGridViewCheckBoxColumn1 = new DataGridViewCheckBoxColumn();
+            this.DataGridViewTextBoxColumn3 = new DataGridViewTextBoxColumn();
+            this.DataGridViewCheckBoxColumn2 = new DataGridViewCheckBoxColumn();
+            this.DataGridViewCheckBoxColumn3 = new DataGridViewCheckBoxColumn();
             this.TabControl1.SuspendLayout();
             this.tpList.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)this.MasterTemplateListDataGridView).BeginInit();
@@ -150,6 +162,13 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.MasterTemplateListDataGridView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.MasterTemplateListDataGridView.AutoGenerateColumns = false;
             this.MasterTemplateListDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.MasterTemplateListDataGridView.Columns.AddRange(new DataGridViewColumn[] {
+            this.TemplateNameDataGridViewTextBoxColumn,
+            this.DescriptionDataGridViewTextBoxColumn,
+            this.TemplateStatusDataGridViewCheckBoxColumn,
+            this.OutputFormatDataGridViewTextBoxColumn,
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn,
+            this.DraftDataGridViewCheckBoxColumn});
             this.MasterTemplateListDataGridView.DataSource = this.MasterTemplateFixedBindingSource;
             this.MasterTemplateListDataGridView.Location = new Point(3, 86);
             this.MasterTemplateListDataGridView.Name = "MasterTemplateListDataGridView";
@@ -280,6 +299,13 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.MasterTemplateFixedDraftDataGridView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.MasterTemplateFixedDraftDataGridView.AutoGenerateColumns = false;
             this.MasterTemplateFixedDraftDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            this.MasterTemplateFixedDraftDataGridView.Columns.AddRange(new DataGridViewColumn[] {
+            this.DataGridViewTextBoxColumn1,
+            this.DataGridViewTextBoxColumn2,
+            this.DataGridViewCheckBoxColumn1,
+            this.DataGridViewTextBoxColumn3,
+            this.DataGridViewCheckBoxColumn2,
+            this.DataGridViewCheckBoxColumn3});
             this.MasterTemplateFixedDraftDataGridView.DataSource = this.MasterTemplateFixedDraftBindingSource;
             this.MasterTemplateFixedDraftDataGridView.Location = new Point(3, 86);
             this.MasterTemplateFixedDraftDataGridView.Name = "MasterTemplateFixedDraftDataGridView";
@@ -330,6 +356,92 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.FilterDraftTextBox.Name = "FilterDraftTextBox";
             this.FilterDraftTextBox.Size = new Size(741, 20);
             this.FilterDraftTextBox.TabIndex = 0;
+
+            // TemplateNameDataGridViewTextBoxColumn
+            this.TemplateNameDataGridViewTextBoxColumn.DataPropertyName = "TemplateName";
+            this.TemplateNameDataGridViewTextBoxColumn.HeaderText = "Template Name";
+            this.TemplateNameDataGridViewTextBoxColumn.Name = "TemplateNameDataGridViewTextBoxColumn";
+            this.TemplateNameDataGridViewTextBoxColumn.ReadOnly = true;
+            this.TemplateNameDataGridViewTextBoxColumn.Width = 200;
+
+            // DescriptionDataGridViewTextBoxColumn
+            this.DescriptionDataGridViewTextBoxColumn.DataPropertyName = "Description";
+            this.DescriptionDataGridViewTextBoxColumn.HeaderText = "Description";
+            this.DescriptionDataGridViewTextBoxColumn.Name = "DescriptionDataGridViewTextBoxColumn";
+            this.DescriptionDataGridViewTextBoxColumn.ReadOnly = true;
+            this.DescriptionDataGridViewTextBoxColumn.Width = 400;
+
+            // TemplateStatusDataGridViewCheckBoxColumn
+            this.TemplateStatusDataGridViewCheckBoxColumn.DataPropertyName = "TemplateStatus";
+            this.TemplateStatusDataGridViewCheckBoxColumn.HeaderText = "Enabled";
+            this.TemplateStatusDataGridViewCheckBoxColumn.Name = "TemplateStatusDataGridViewCheckBoxColumn";
+            this.TemplateStatusDataGridViewCheckBoxColumn.ReadOnly = true;
+            this.TemplateStatusDataGridViewCheckBoxColumn.Width = 80;
+
+            // OutputFormatDataGridViewTextBoxColumn
+            this.OutputFormatDataGridViewTextBoxColumn.DataPropertyName = "OutputFormat";
+            this.OutputFormatDataGridViewTextBoxColumn.HeaderText = "Output Format";
+            this.OutputFormatDataGridViewTextBoxColumn.Name = "OutputFormatDataGridViewTextBoxColumn";
+            this.OutputFormatDataGridViewTextBoxColumn.ReadOnly = true;
+            this.OutputFormatDataGridViewTextBoxColumn.Width = 150;
+
+            // EncryptCustomerOutputFileDataGridViewCheckBoxColumn
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn.DataPropertyName = "EncryptCustomerOutputFile";
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn.HeaderText = "Encrypt Output File";
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn.Name = "EncryptCustomerOutputFileDataGridViewCheckBoxColumn";
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn.ReadOnly = true;
+            this.EncryptCustomerOutputFileDataGridViewCheckBoxColumn.Width = 120;
+
+            // DraftDataGridViewCheckBoxColumn
+            this.DraftDataGridViewCheckBoxColumn.DataPropertyName = "IsDraft";
+            this.DraftDataGridViewCheckBoxColumn.HeaderText = "Draft";
+            this.DraftDataGridViewCheckBoxColumn.Name = "DraftDataGridViewCheckBoxColumn";
+            this.DraftDataGridViewCheckBoxColumn.ReadOnly = true;
+            this.DraftDataGridViewCheckBoxColumn.Width = 80;
+            this.DraftDataGridViewCheckBoxColumn.Visible = false;
+
+            // DataGridViewTextBoxColumn1
+            this.DataGridViewTextBoxColumn1.DataPropertyName = "TemplateName";
+            this.DataGridViewTextBoxColumn1.HeaderText = "Template Name";
+            this.DataGridViewTextBoxColumn1.Name = "DataGridViewTextBoxColumn1";
+            this.DataGridViewTextBoxColumn1.ReadOnly = true;
+            this.DataGridViewTextBoxColumn1.Width = 200;
+
+            // DataGridViewTextBoxColumn2
+            this.DataGridViewTextBoxColumn2.DataPropertyName = "Description";
+            this.DataGridViewTextBoxColumn2.HeaderText = "Description";
+            this.DataGridViewTextBoxColumn2.Name = "DataGridViewTextBoxColumn2";
+            this.DataGridViewTextBoxColumn2.ReadOnly = true;
+            this.DataGridViewTextBoxColumn2.Width = 400;
+
+            // DataGridViewCheckBoxColumn1
+            this.DataGridViewCheckBoxColumn1.DataPropertyName = "TemplateStatus";
+            this.DataGridViewCheckBoxColumn1.HeaderText = "Enabled";
+            this.DataGridViewCheckBoxColumn1.Name = "DataGridViewCheckBoxColumn1";
+            this.DataGridViewCheckBoxColumn1.ReadOnly = true;
+            this.DataGridViewCheckBoxColumn1.Width = 80;
+
+            // DataGridViewTextBoxColumn3
+            this.DataGridViewTextBoxColumn3.DataPropertyName = "OutputFormat";
+            this.DataGridViewTextBoxColumn3.HeaderText = "Output Format";
+            this.DataGridViewTextBoxColumn3.Name = "DataGridViewTextBoxColumn3";
+            this.DataGridViewTextBoxColumn3.ReadOnly = true;
+            this.DataGridViewTextBoxColumn3.Width = 150;
+
+            // DataGridViewCheckBoxColumn2
+            this.DataGridViewCheckBoxColumn2.DataPropertyName = "EncryptCustomerOutputFile";
+            this.DataGridViewCheckBoxColumn2.HeaderText = "Encrypt Output File";
+            this.DataGridViewCheckBoxColumn2.Name = "DataGridViewCheckBoxColumn2";
+            this.DataGridViewCheckBoxColumn2.ReadOnly = true;
+            this.DataGridViewCheckBoxColumn2.Width = 120;
+
+            // DataGridViewCheckBoxColumn3
+            this.DataGridViewCheckBoxColumn3.DataPropertyName = "IsDraft";
+            this.DataGridViewCheckBoxColumn3.HeaderText = "Draft";
+            this.DataGridViewCheckBoxColumn3.Name = "DataGridViewCheckBoxColumn3";
+            this.DataGridViewCheckBoxColumn3.ReadOnly = true;
+            this.DataGridViewCheckBoxColumn3.Width = 80;
+            this.DataGridViewCheckBoxColumn3.Visible = false;
 
             // ErrorProvider1
             this.ErrorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;

@@ -205,7 +205,6 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         /// </summary>
         public void PopulateViewGrid()
         {
-            XmlSerializer xSerializer = new XmlSerializer(typeof(MasterTemplateList));
             StringBuilder errorMsgAll = new StringBuilder();
             StringBuilder errorMsgNotLoad = new StringBuilder();
             
@@ -216,67 +215,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             lstMaster.Clear();
             lstMasterDraft.Clear();
 
-            // Both folders are created when absent so the file scans below find no files rather
-            // than failing on a missing directory.
-            DirectoryInfo dirInfo = new DirectoryInfo(MasterTemplateModule.MasterTemplateViewFolder);
-            if (dirInfo.Exists == false)
-            {
-                dirInfo.Create();
-            }
-            dirInfo = new DirectoryInfo(MasterTemplateModule.MasterTemplateViewDraftFolder);
-            if (dirInfo.Exists == false)
-            {
-                dirInfo.Create();
-
-            }
-
-            // Only templates marked fixed and not draft are listed from the published folder. Any
-            // other file that loads is skipped without a message.
-            foreach (var file in Directory.GetFiles(MasterTemplateModule.MasterTemplateViewFolder, "*" + MasterTemplateModule.MasterTemplateFileExtension))
-            {
-                try
-                {
-                    var doc = new System.Xml.XPath.XPathDocument(file);
-                    var nav = doc.CreateNavigator();
-                    var it = nav.Select("/MagicFileTemplate/ListValue");
-                    MasterTemplateList mtl = new MasterTemplateList();
-                    it.MoveNext();
-                    var getXMLText = it.Current.Value;
-
-                    // The ListValue node holds encrypted text. It is decrypted, turned into UTF-8
-                    // bytes and deserialized as a MasterTemplateList.
-                    MemoryStream stream =
-                    new MemoryStream(
-                    Encoding.UTF8.GetBytes(HelperModule.AESDecrypt(getXMLText)));
-                    stream.Position = 0;
-                    mtl = (MasterTemplateList)xSerializer.Deserialize(stream);
-                    if (mtl.IsFixed)
-                    {
-                        if (!mtl.IsDraft)
-                        {
-                            lstMaster.Add(mtl);
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    
-                    // The first failing file goes into the headline text and every later one into
-                    // the detail text. One message then covers both folders, shown after the loop.
-                    if (errorMsgAll.Length > 0)
-                    {
-                    errorMsgNotLoad.AppendLine(string.Format("There is an error in XML document; File Name: {0}", file));
-                
-                    }
-                    else
-                    {
-                    errorMsgAll.AppendLine(string.Format("There is an error in XML document; File Name: {0}", file));
-                
-                    }
-                    
-                }
-                
-            }
+            MasterTemplateModule.LoadMasterTemplateList(MasterTemplateModule.MasterTemplateViewFolder, true, false, lstMaster, errorMsgAll, errorMsgNotLoad);
             MasterTemplateListDataGridView.DataSource = (MasterTemplateFixedBindingSource);
             // The binding source is pointed at the rebuilt list and reset, so the grid redraws
             // from it.
@@ -285,48 +224,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             MasterTemplateFixedBindingSource.ResetBindings(false);
 
 
-            // Only fixed templates marked as drafts are listed from the draft folder, so the same
-            // template cannot appear on both tabs through its flag.
-            foreach (var file in Directory.GetFiles(MasterTemplateModule.MasterTemplateViewDraftFolder, "*" + MasterTemplateModule.MasterTemplateFileExtension))
-            {
-                try
-                {
-                    var doc = new System.Xml.XPath.XPathDocument(file);
-                    var nav = doc.CreateNavigator();
-                    var it = nav.Select("/MagicFileTemplate/ListValue");
-                    MasterTemplateList mtl = new MasterTemplateList();
-                    it.MoveNext();
-                    var getXMLText = it.Current.Value;
-
-                    MemoryStream stream =
-                    new MemoryStream(
-                    Encoding.UTF8.GetBytes(HelperModule.AESDecrypt(getXMLText)));
-                    stream.Position = 0;
-                    mtl = (MasterTemplateList)xSerializer.Deserialize(stream);
-                    if (mtl.IsFixed)
-                    {
-                        if (mtl.IsDraft)
-                        {
-                            lstMasterDraft.Add(mtl);
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-
-                    if (errorMsgAll.Length > 0)
-                    {
-                    errorMsgNotLoad.AppendLine(string.Format("There is an error in XML document; File Name: {0}", file));
-                
-                    }
-                    else
-                    {
-                    errorMsgAll.AppendLine(string.Format("There is an error in XML document; File Name: {0}", file));
-                
-                    }
-                    
-                }
-            }
+            MasterTemplateModule.LoadMasterTemplateList(MasterTemplateModule.MasterTemplateViewDraftFolder, true, true, lstMasterDraft, errorMsgAll, errorMsgNotLoad);
             MasterTemplateFixedDraftDataGridView.DataSource = (MasterTemplateFixedDraftBindingSource);
             MasterTemplateFixedDraftBindingSource.DataSource = lstMasterDraft.DefaultView;
             MasterTemplateFixedDraftBindingSource.RaiseListChangedEvents = true;
