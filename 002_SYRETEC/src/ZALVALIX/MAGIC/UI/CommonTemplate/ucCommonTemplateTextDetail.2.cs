@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Resources;
 using System.Windows.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
@@ -13,43 +12,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
     /// </summary>
     public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
     {
-        private CommonTemplateTextDetail _dataModel;
-        private readonly ILogger<ucCommonTemplateTextDetail> _logger;
-
-        #region Controls
-
-        private System.Windows.Forms.ComboBox cboEnclosureChar;
-        private System.Windows.Forms.ComboBox cboDelimiter;
-        private System.Windows.Forms.DataGridView dgvEditable;
-        private System.Windows.Forms.DataGridView dgvTranslator;
-        private System.Windows.Forms.TextBox txtOtherDelimiter;
-        private System.Windows.Forms.DataGridView dgvLookup;
-        private System.Windows.Forms.DataGridView dgvCalculated;
-        private System.Windows.Forms.DataGridView dgvStringManipulation;
-        private NumberBox txtTransactionStartRow;
-        private NumberBox txtHeaderRowNo;
-        private NumberBox txtSampleRow;
-        private NumberBox txtLenOfChar;
-        private NumberBox txtStartingChar;
-        private System.Windows.Forms.RadioButton rdoCents;
-        private System.Windows.Forms.ComboBox cboDuplicateTxnRefField2;
-        private System.Windows.Forms.ComboBox cboDuplicateTxnRefField1;
-        private System.Windows.Forms.ComboBox cboDateType;
-        private System.Windows.Forms.ComboBox cboDateSep;
-        private System.Windows.Forms.ComboBox cboThousandSep;
-        private System.Windows.Forms.ComboBox cboDecimalSep;
-        public System.Windows.Forms.BindingSource bindingSrcCommonTemplateTextDetailCollection;
-        private System.Windows.Forms.DataGridViewButtonColumn dgvBtnDelete;
-        private System.Windows.Forms.DataGridViewButtonColumn dgvEditableBtnDelete;
-        private System.Windows.Forms.DataGridViewButtonColumn dgvCalculatedBtnDelete;
-
-        public DataGridView dgvFilterSettings;
-        private System.Windows.Forms.DataGridViewButtonColumn dgvTranslatorBtnDelete;
-
-        private System.Windows.Forms.DataGridViewButtonColumn dgvLookupBtnDelete;
-
-        private static ResourceManager MsgReader = new ResourceManager("SYRETEC.Resource.MessageMgt", typeof(ucCommonTemplateTextDetail).Assembly);
-        #endregion Controls
 
         #region Button evt
 

@@ -10,7 +10,6 @@ using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System.Text;
-using SYRETEC.ZALVALIX.MAGIC.Swift;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 {
@@ -19,8 +18,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
     /// </summary>
     public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
     {
-        private static ResourceManager MsgReader;
-
         #region Event Handler
         private void cboDuplicateTxnRefField3_Enter(object sender, EventArgs e)
         {

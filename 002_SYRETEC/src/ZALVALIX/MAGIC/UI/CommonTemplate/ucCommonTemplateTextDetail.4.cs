@@ -9,17 +9,14 @@ using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
-using SYRETEC.ZALVALIX.MAGIC.General;
 
-using SYRETEC.ZALVALIX.MAGIC.Util;
-using SYRETEC.My.Resources;
 using System.Drawing;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 {
     public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
     {
-        private static System.Resources.ResourceManager MsgReader = new System.Resources.ResourceManager(typeof(ZALVALIXStringNewMessages.ZALVALIXStringNewMessages));
 
         /// <summary>
         /// Fills the three duplicate-reference combos with the same source field names. It does

@@ -14,7 +14,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
     {
     private CommonTemplateTextDetailCollection _dataList = new CommonTemplateTextDetailCollection();
     private System.ComponentModel.IContainer components = null;
-    private static System.Resources.ResourceManager MsgReader;
 
         public ucCommonTemplateTextDetail(ILoggerFactory loggerFactory)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Resources;
 using System.Windows.Forms;
 
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
@@ -8,8 +7,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 {
     public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
     {
-        private static ResourceManager MsgReader = global::MAGIC.Message.Resource.MessageManager.Instance.ResourceManager;
-
         private void dgvStringManipulation_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             try

@@ -14,12 +14,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 
     public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
     {
-        #region Declaration
-
-        private static System.Resources.ResourceManager MsgReader;
-
-        #endregion
-
         #region PrivateMethod
 
         /// <summary>
@@ -44,7 +38,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // An error string can hold several messages separated by newlines. Blank pieces,
                 // including the empty one after a trailing newline, are skipped so they never
                 // count as the first error.
-                string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                 foreach (string strErr in lstError)
                 {
                     if (sbError.Length > 0)
@@ -77,7 +71,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -101,7 +95,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)
@@ -245,7 +239,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -269,7 +263,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)
@@ -290,7 +284,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -314,7 +308,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)
@@ -335,7 +329,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -359,7 +353,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)
@@ -380,7 +374,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -404,7 +398,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)
@@ -425,7 +419,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -449,7 +443,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)
@@ -470,7 +464,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (sbError.Length > 0)
@@ -494,7 +488,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 {
                     if (!HelperModule.IsNothingOrEmptyString(strError))
                     {
-                        string[] lstError = strError.Split(Environment.NewLine, StringSplitOptions.None);
+                        string[] lstError = strError.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                         foreach (string strErr in lstError)
                         {
                             if (strErr.Trim().Length > 0)

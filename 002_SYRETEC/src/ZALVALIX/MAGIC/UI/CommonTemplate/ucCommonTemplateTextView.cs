@@ -11,7 +11,6 @@ using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 
 
-using SYRETEC.ZALVALIX.MAGIC.UI.UI;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using Microsoft.Extensions.Logging;
