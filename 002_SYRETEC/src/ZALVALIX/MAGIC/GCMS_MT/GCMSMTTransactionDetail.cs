@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Data;
 using SYRETEC.ZALVALIX.MAGIC.Common;
-using SYRETEC.ZALVALIX.MAGIC.Common.Data;
 using Microsoft.VisualBasic;
 using SYRETEC.ZALVALIX.MAGIC.Common.Validation;
 using System.Reflection;

@@ -1,5 +1,3 @@
-using SYRETEC.ZALVALIX.MAGIC.COMMON;
-using SYRETEC.ZALVALIX.MAGIC.Util;
 using System.ComponentModel;
 using System.Net.Sockets;
 using SYRETEC.ZALVALIX.MAGIC.GCMS_MT;

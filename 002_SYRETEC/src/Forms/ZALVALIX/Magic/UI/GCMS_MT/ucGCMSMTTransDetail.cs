@@ -956,7 +956,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                 // The split is on Environment.NewLine ("\r\n" on Windows), so lines joined by a
                 // lone "\n" stay as one entry. Example: "A\r\n\r\n B \r\nC" gives first "A" and
                 // others "B" and "C", each ending in a newline.
-                string[] lines = errors.Split(Environment.NewLine, StringSplitOptions.None);
+                string[] lines = errors.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
                 foreach (string line in lines)
                 {
                     if (line.Trim() != string.Empty)

@@ -155,11 +155,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
         {
             try
             {
-                // Current is read before AddNew. So f is the record that was current before the
-                // new row was added, or null when the list was empty, not the row just added.
-                GCMSMTTransactionDetail f = (GCMSMTTransactionDetail)GCMSMTTransactionDetailCollectionBindingSource.Current;
-
                 GCMSMTTransactionDetailCollectionBindingSource.AddNew();
+
+                // AddNew makes the new row Current, so f is the row just added.
+                GCMSMTTransactionDetail f = (GCMSMTTransactionDetail)GCMSMTTransactionDetailCollectionBindingSource.Current;
 
                 ContainerForm.UcGCMSMTTransDetail1.PopulateTransactionDetailNew(ref f);
 
