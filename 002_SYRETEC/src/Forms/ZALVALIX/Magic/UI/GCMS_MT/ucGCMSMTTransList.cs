@@ -155,10 +155,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
         {
             try
             {
-                GCMSMTTransactionDetailCollectionBindingSource.AddNew();
+                GCMSMTTransactionDetail f = (GCMSMTTransactionDetail)GCMSMTTransactionDetailCollectionBindingSource.AddNew();
 
-                // AddNew makes the new row Current, so f is the row just added.
-                GCMSMTTransactionDetail f = (GCMSMTTransactionDetail)GCMSMTTransactionDetailCollectionBindingSource.Current;
+                // The new row is made current, because Back discards it with RemoveCurrent. Mono's
+                // AddNew leaves the position on the row that was current before.
+                GCMSMTTransactionDetailCollectionBindingSource.Position = GCMSMTTransactionDetailCollectionBindingSource.IndexOf(f);
 
                 ContainerForm.UcGCMSMTTransDetail1.PopulateTransactionDetailNew(ref f);
 
@@ -2097,7 +2098,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
             // 
             // GCMSMTTransactionDetailCollectionBindingSource
             // 
-            this.GCMSMTTransactionDetailCollectionBindingSource.DataSource = typeof(GCMSMTTransactionDetailCollection);
+            // The item type, not the collection type: Mono's grid finds no column properties on a
+            // list type, and would show every row empty.
+            this.GCMSMTTransactionDetailCollectionBindingSource.DataSource = typeof(GCMSMTTransactionDetail);
             // 
             // BeneficiaryName1DataGridViewTextBoxColumn
             // 
