@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using SYRETEC;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT;
+using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using Xunit;
 
@@ -18,17 +19,30 @@ namespace Magic.Tests
     /// Drives the GCMS money transfer screens (MA4000) through their controls, with master files
     /// written here. Modal dialogs are answered by a timer in the order the steps expect them.
     /// </summary>
-    public class GcmsMtTests
+    public class GcmsMtTests : IDisposable
     {
         private static readonly string Root = Application.StartupPath;
         private static readonly string Gcms = Path.Combine(Root, "GCMS-MT");
         private readonly Queue<Func<Form, bool>> _answers = new Queue<Func<Form, bool>>();
         private readonly List<string> _seen = new List<string>();
+        private readonly List<string> _unexpected = new List<string>();
         private frmGCMSMTBase _form;
 
         private ucGCMSMTMainMenu Menu => Field<ucGCMSMTMainMenu>(_form, "UcGCMSMTMainMenu1");
         private ucGCMSMTTransList List => Field<ucGCMSMTTransList>(_form, "UcGCMSMTTransList1");
         private ucGCMSMTTransDetail Detail => Field<ucGCMSMTTransDetail>(_form, "UcGCMSMTTransDetail1");
+
+        private static readonly bool HadDefaultFolder = Directory.Exists(Path.Combine(Root, "default"));
+
+        /// <summary>
+        /// The program reads its files beside the executable, here the test host's folder, so
+        /// what the tests put there is taken away again.
+        /// </summary>
+        public void Dispose()
+        {
+            if (Directory.Exists(Gcms)) Directory.Delete(Gcms, true);
+            if (!HadDefaultFolder && Directory.Exists(Path.Combine(Root, "default"))) Directory.Delete(Path.Combine(Root, "default"), true);
+        }
 
         private static void WriteSetup()
         {
@@ -48,16 +62,6 @@ namespace Magic.Tests
             File.WriteAllText(Path.Combine(master, "Offline_template00001.csv"), "\"T1\",\"111-222\"" + string.Concat(Enumerable.Repeat(",\"\"", 45)) + "\r\n");
         }
 
-        private static void RunSta(Action body)
-        {
-            ExceptionDispatchInfo error = null;
-            var t = new Thread(() => { try { body(); } catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            error?.Throw();
-        }
-
         private static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -73,7 +77,7 @@ namespace Magic.Tests
         {
             Field<Button>(owner, button).PerformClick();
             Pump();
-            Assert.True(_answers.Count == 0, "dialogs not shown: " + _answers.Count + "; seen: " + string.Join(" | ", _seen));
+            Assert.True(_answers.Count == 0 && _unexpected.Count == 0, "dialogs not shown: " + _answers.Count + "; unexpected: " + string.Join(" | ", _unexpected));
         }
 
         private void Answer(Func<Form, bool> answer)
@@ -84,9 +88,7 @@ namespace Magic.Tests
         private static string TextOf(Form f)
         {
             var err = f as ErrorWindow;
-            if (err != null) return err.BriefErrorMessage;
-            var msg = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            return msg != null ? (string)msg.GetValue(f) : f.Text;
+            return err != null ? err.BriefErrorMessage : Ui.Texts(f);
         }
 
         private static bool Press(Form f, string text)
@@ -110,10 +112,11 @@ namespace Magic.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f == _form || !f.Visible || !f.Modal) continue;
+                if (f == _form || !f.Visible || !f.Modal || f.InvokeRequired) continue;
                 _seen.Add(f.GetType().Name + ": " + TextOf(f));
                 if (_answers.Count == 0 || !_answers.Dequeue()(f))
                 {
+                    _unexpected.Add(TextOf(f));
                     f.DialogResult = DialogResult.Cancel;
                 }
                 return;
@@ -155,15 +158,16 @@ namespace Magic.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += Tick;
             timer.Start();
+            Answer(f => TextOf(f).Contains("The save folder did not exist") && Press(f, "OK"));
             _form.Show();
             Pump();
-            Assert.True(Menu.Visible, string.Join(" | ", _seen));
+            Assert.True(_answers.Count == 0 && _unexpected.Count == 0 && Menu.Visible, string.Join(" | ", _seen));
         }
 
         [Fact]
         public void CreateSaveReopenAndUploadATransactionFile()
         {
-            RunSta(() =>
+            Ui.Run(() =>
             {
                 Open();
                 string today = DateTime.Today.ToString("yyMMdd");
@@ -190,7 +194,7 @@ namespace Magic.Tests
 
                 string name = null;
                 Answer(f => { name = Field<TextBox>(f, "FileNameTextBox").Text; return Press(f, "OK"); });
-                Answer(f => TextOf(f).StartsWith("Transaction has been saved") && Press(f, "OK"));
+                Answer(f => TextOf(f).Contains("Transaction has been saved") && Press(f, "OK"));
                 Click(list, "btnSave");
                 Assert.Matches("^MT[0-9]{14}\\.txt$", name);
                 Assert.True(Menu.Visible);
@@ -231,6 +235,9 @@ namespace Magic.Tests
                 Assert.Equal(File.ReadAllText(saved), File.ReadAllText(Path.Combine(Gcms, "Upload", name)));
                 Assert.True(File.Exists(Path.Combine(Gcms, "Upload", name.Replace(".", "HASH."))));
                 Assert.Equal(2, Directory.GetFiles(Path.Combine(Gcms, "Archive")).Length);
+                string log = string.Join("\n", HelperModule.ReadActivityLog(DateTime.Now.ToString("yyyyMMdd") + ".log", false, null));
+                Assert.Contains("Create Money Transfer (Save)\r\nUser : " + frmLogin.GsUserName, log);
+                Assert.Contains("Edit Money Transfer (Upload)", log);
                 _form.Close();
             });
         }
@@ -248,7 +255,7 @@ namespace Magic.Tests
         [Fact]
         public void ValueDateInThePastIsRefused()
         {
-            RunSta(() =>
+            Ui.Run(() =>
             {
                 Open();
                 var detail = Detail;
@@ -260,7 +267,7 @@ namespace Magic.Tests
                 Click(detail, "btnOK");
                 Assert.True(detail.Visible);
                 Assert.Contains("Value Date", refused);
-                Assert.Empty(List.PListMaster.Where(d => d.Sequenc != null));
+                Assert.DoesNotContain(List.PListMaster, d => d.Sequenc != null);
 
                 Answer(f => Press(f, "No"));
                 Click(detail, "btnBack");
