@@ -44,7 +44,7 @@ namespace Magic.Tests
             if (!HadDefaultFolder && Directory.Exists(Path.Combine(Root, "default"))) Directory.Delete(Path.Combine(Root, "default"), true);
         }
 
-        private static void WriteSetup()
+        private static void WriteSetup(bool withTemplates)
         {
             if (Directory.Exists(Gcms)) Directory.Delete(Gcms, true);
             Directory.CreateDirectory(Path.Combine(Root, "default"));
@@ -59,7 +59,7 @@ namespace Magic.Tests
                 "\"HARBOUR BANK - CENTRAL\",\"HARBOUR BANK\",\"CENTRAL\",\"8 PIER ST\",\"HONG KONG\",\"0042\",\"HARBHKHH\",\"\"\r\n");
             File.WriteAllText(Path.Combine(master, "Offline_beneficiary00.csv"),
                 "\"900-1 JOHN TAN\",\"900-1\",\"JOHN TAN\",\"\",\"\",\"\",\"HARBOUR BANK\",\"CENTRAL\",\"8 PIER ST\",\"HONG KONG\",\"0042\"\r\n");
-            File.WriteAllText(Path.Combine(master, "Offline_template00001.csv"), "\"T1\",\"111-222\"" + string.Concat(Enumerable.Repeat(",\"\"", 45)) + "\r\n");
+            if (withTemplates) File.WriteAllText(Path.Combine(master, "Offline_template00001.csv"), "\"T1\",\"111-222\"" + string.Concat(Enumerable.Repeat(",\"\"", 45)) + "\r\n");
         }
 
         private static T Field<T>(object o, string name)
@@ -151,14 +151,15 @@ namespace Magic.Tests
             Pick(Field<ComboBox>(detail, "BankChargesComboBox"), "SHA");
         }
 
-        private void Open()
+        private void Open(bool withTemplates)
         {
-            WriteSetup();
+            WriteSetup(withTemplates);
             _form = new frmGCMSMTBase();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += Tick;
             timer.Start();
             Answer(f => TextOf(f).Contains("The save folder did not exist") && Press(f, "OK"));
+            if (!withTemplates) Answer(f => TextOf(f).Contains("template master file was not found") && Press(f, "OK"));
             _form.Show();
             Pump();
             Assert.True(_answers.Count == 0 && _unexpected.Count == 0 && Menu.Visible, string.Join(" | ", _seen));
@@ -169,7 +170,7 @@ namespace Magic.Tests
         {
             Ui.Run(() =>
             {
-                Open();
+                Open(true);
                 string today = DateTime.Today.ToString("yyMMdd");
                 var list = List;
                 var detail = Detail;
@@ -257,7 +258,8 @@ namespace Magic.Tests
         {
             Ui.Run(() =>
             {
-                Open();
+                // The optional template master is left out: Add then starts with no template.
+                Open(false);
                 var detail = Detail;
                 Click(Menu, "btnMainCreate");
                 Click(List, "btnAdd");

@@ -181,15 +181,15 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                 objTransDet.UnmarkDirty();
                 GCMSMTTransactionDetailBindingSource.DataSource = objTransDet;
                 // The index is moved only when the template list has items. Index 0 on an empty
-                // list would throw.
+                // list would throw, and the handler would read a null SelectedValue.
                 if (TemplateIDComboBox.Items.Count > 0)
                 {
                     TemplateIDComboBox.SelectedIndex = 0;
+                    // Setting SelectedIndex in code does not raise SelectionChangeCommitted, which
+                    // fires only on a user selection. The handler is therefore called directly to
+                    // fill the new record from the first template.
+                    cmbxTemplateID_SelectionChangeCommitted(TemplateIDComboBox, null);
                 }
-                // Setting SelectedIndex in code does not raise SelectionChangeCommitted, which
-                // fires only on a user selection. The handler is therefore called directly to fill
-                // the new record from the first template.
-                cmbxTemplateID_SelectionChangeCommitted(TemplateIDComboBox, null);
                 IntermediaryBankOptionDRadioButton.Checked = true;
                 BeneficiaryBankOptionDRadioButton.Checked = true;
             }
