@@ -199,6 +199,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
                 reader.ReadEndElement();
                 return returnStr;
             }
+            // A "" value is written as <x></x>: its end tag is read here so the next child follows.
+            if (reader.NodeType == XmlNodeType.EndElement && reader.LocalName == elementName)
+            {
+                reader.ReadEndElement();
+                return "";
+            }
             return null;
         }
 

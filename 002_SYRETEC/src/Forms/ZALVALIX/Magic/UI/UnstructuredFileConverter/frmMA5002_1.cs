@@ -1,7 +1,10 @@
 using SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls;
 using SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter;
 using Microsoft.Extensions.Logging;
+using System;
 using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter
 {
@@ -187,7 +190,8 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter
                     w_desc = w_holdings[j];
                     // Only pieces starting with "Line" become cell entries. Other pieces leave
                     // w_idx unchanged.
-                    w_linetype = w_desc.Substring(0, 4);
+                    // The piece after the last line break is empty.
+                    w_linetype = w_desc.Length < 4 ? "" : w_desc.Substring(0, 4);
 
                     if (w_linetype == "Line")
                     {

@@ -769,7 +769,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
             // Splitting on the qualifier leaves the quoted parts at odd indexes, so the loop
             // starts at 1 and steps by 2. For a,"b,c",d with qualifier " and delimiter , the parts
             // are a, | b,c | ,d. The quoted "b,c" is replaced by b~c, giving a,b~c,d.
-            string[] splitTextQualifier = sourceParamenter.Split(this.textQualifierCode, System.StringSplitOptions.None);
+            string[] splitTextQualifier = sourceParamenter.Split(new[] { this.textQualifierCode }, System.StringSplitOptions.None);
             int i = 1;
             while (i <= splitTextQualifier.Length - 1)
             {

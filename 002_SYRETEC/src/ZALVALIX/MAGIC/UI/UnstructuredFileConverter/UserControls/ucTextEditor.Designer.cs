@@ -65,7 +65,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
             RulerPictureBox.Invalidate();
             Int32 xScroll = GetScrollPos(WorkShopTextBox.Handle, SB_HORZ);
             SetScrollPos(patternTextBox.Handle, SB_HORZ, xScroll, true);
-            SendMessage(patternTextBox.Handle, WM_HSCROLL, 4 + 65536 * xScroll, System.IntPtr.Zero);
+            SendMessage(patternTextBox.Handle, WM_HSCROLL, (IntPtr)(4 + 65536 * xScroll), System.IntPtr.Zero);
         }
 
         private void pbRuler_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -115,13 +115,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
             if (isVertical)
             {
                 SetScrollPos(WorkShopTextBox.Handle, SB_VERT, vCrrVer, true);
-                SendMessage(WorkShopTextBox.Handle, WM_VSCROLL, 4 + 65536 * vCrrVer, System.IntPtr.Zero);
+                SendMessage(WorkShopTextBox.Handle, WM_VSCROLL, (IntPtr)(4 + 65536 * vCrrVer), System.IntPtr.Zero);
             }
 
             if (isHorizontal)
             {
                 SetScrollPos(WorkShopTextBox.Handle, SB_HORZ, vCrrHorz, true);
-                SendMessage(WorkShopTextBox.Handle, WM_HSCROLL, 4 + 65536 * vCrrHorz, System.IntPtr.Zero);
+                SendMessage(WorkShopTextBox.Handle, WM_HSCROLL, (IntPtr)(4 + 65536 * vCrrHorz), System.IntPtr.Zero);
             }
         }
 
@@ -771,10 +771,32 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
         private const int WM_VSCROLL = 0x115;
         private object _parentForm;
         private System.ComponentModel.IContainer components = null;
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        static extern int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw);
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        static extern int GetScrollPos(IntPtr hWnd, int nBar);
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetScrollPos")]
+        static extern int NativeSetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw);
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetScrollPos")]
+        static extern int NativeGetScrollPos(IntPtr hWnd, int nBar);
+
+        // Mono's WinForms has no GetScrollPos / SetScrollPos: there the position is the first
+        // visible line (SB_VERT) or column (SB_HORZ), and setting it is left to the control.
+        static int SetScrollPos(IntPtr hWnd, int nBar, int nPos, bool bRedraw)
+        {
+            try { return NativeSetScrollPos(hWnd, nBar, nPos, bRedraw); }
+            catch (EntryPointNotFoundException) { return 0; }
+            catch (DllNotFoundException) { return 0; }
+        }
+
+        static int GetScrollPos(IntPtr hWnd, int nBar)
+        {
+            try { return NativeGetScrollPos(hWnd, nBar); }
+            catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+            {
+                TextBoxBase box = Control.FromHandle(hWnd) as TextBoxBase;
+                if (box == null) return 0;
+                int firstChar = box.GetCharIndexFromPosition(new System.Drawing.Point(1, 1));
+                int line = box.GetLineFromCharIndex(firstChar);
+                return nBar == SB_VERT ? line : firstChar - box.GetFirstCharIndexFromLine(line);
+            }
+        }
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         static extern IntPtr SendMessage(IntPtr hWnd, Int32 Msg, IntPtr wParam, IntPtr lParam);
         #endregion
