@@ -68,6 +68,8 @@ namespace SYRETEC.Forms.Main
                 Item("&Reset Password", Open<frmResetPassword>),
                 new ToolStripSeparator(),
                 Item("E&xit", Close));
+            AddMenu("&Help",
+                Item("&About", () => new frmAbout().ShowDialog(this)));
 
             IsMdiContainer = true;
             MainMenuStrip = mnuMain;
