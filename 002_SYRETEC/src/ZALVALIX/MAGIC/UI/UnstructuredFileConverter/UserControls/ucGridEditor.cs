@@ -9,7 +9,6 @@ using System.Drawing;
 using Microsoft.Extensions.Logging;
 
 using SYRETEC.ZALVALIX.MAGIC.Common;
-using SYRETEC.ZALVALIX.MAGIC.FileHandling;
 using SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter;
 
