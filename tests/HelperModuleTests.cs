@@ -10,6 +10,16 @@ using Xunit;
 
 namespace Magic.Tests
 {
+    /// <summary>
+    /// These tests set HelperModule's configuration, which other test classes set too, so they
+    /// never run beside another test.
+    /// </summary>
+    [CollectionDefinition("HelperModule settings", DisableParallelization = true)]
+    public class HelperModuleSettingsCollection
+    {
+    }
+
+    [Collection("HelperModule settings")]
     public class HelperModuleTests
     {
         private static readonly string BinDir = AppDomain.CurrentDomain.BaseDirectory;
