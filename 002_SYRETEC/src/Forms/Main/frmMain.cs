@@ -1,7 +1,11 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Extensions.DependencyInjection;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.ViewFromDB;
 
 namespace SYRETEC.Forms.Main
 {
@@ -69,6 +73,12 @@ namespace SYRETEC.Forms.Main
                 Item("&Reset Password", Open<frmResetPassword>),
                 new ToolStripSeparator(),
                 Item("E&xit", Close));
+            AddMenu("&Tools",
+                Item("GCMS Money Transfer (MA4000)", () => Open(() => new frmGCMSMTBase())),
+                Item("Unstructured File Definition (MA5000)", Open<frmMA5000>));
+            AddMenu("&Lookup",
+                Item("Import Lookup Data (MA0040)", Open<frmExcel2DB>),
+                Item("View Lookup Data", Open<frmViewFromDB>));
             // The admin reads the current and archived logs, the super user the current ones; the
             // common user has no log viewer.
             if (frmLogin.GsUserName == frmLogin.AdminUser)
