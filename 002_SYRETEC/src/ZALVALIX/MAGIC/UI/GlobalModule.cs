@@ -1,3 +1,4 @@
+using System;
 using SYRETEC.ZALVALIX.MAGIC.Common.Configuration.models;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI
