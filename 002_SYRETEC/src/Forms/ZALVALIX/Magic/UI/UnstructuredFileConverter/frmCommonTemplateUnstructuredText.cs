@@ -2,7 +2,6 @@ using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter;
-using SYRETEC.Common.Helpers;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
