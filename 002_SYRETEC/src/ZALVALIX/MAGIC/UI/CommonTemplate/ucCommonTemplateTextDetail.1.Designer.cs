@@ -208,6 +208,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.filtersBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.filtersBindingSource1 = new System.Windows.Forms.BindingSource(this.components);
             this.bindingSrcCommonTemplateTextDetailCollection = new System.Windows.Forms.BindingSource(this.components);
+            // Set before the binding sources that take their lists from its item, which look up their
+            // DataMember among the item's properties (Mono does so at once).
+            this.bindingSrcCommonTemplateTextDetailCollection.DataSource = typeof(SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateTextDetail);
             this.mapSourceFieldsBindingSource1 = new System.Windows.Forms.BindingSource(this.components);
             this.commonTemplateExcelDetailCollectionBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.commonTemplateExcelDetailCollectionBindingSource1 = new System.Windows.Forms.BindingSource(this.components);
@@ -424,10 +427,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.cboOutputTemplate.ValueMember = "TemplateName";
             this.cboOutputTemplate.Leave += new System.EventHandler(this.cboOutputTemplate_LostFocus);
             this.cboOutputTemplate.Validated += new System.EventHandler(this.Control_Validated);
-            //
-            // bindingSrcCommonTemplateTextDetailCollection
-            //
-            this.bindingSrcCommonTemplateTextDetailCollection.DataSource = typeof(SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateTextDetailCollection);
             //
             // bindingSrcOutputTemplate
             //
@@ -655,7 +654,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.gbxSampleRowData.Margin = new System.Windows.Forms.Padding(4);
             this.gbxSampleRowData.Name = "gbxSampleRowData";
             this.gbxSampleRowData.Padding = new System.Windows.Forms.Padding(4);
-            this.gbxSampleRowData.Size = new System.Drawing.Size(1173, 212);
+            this.gbxSampleRowData.Size = new System.Drawing.Size(1173, 180);
             this.gbxSampleRowData.TabIndex = 3;
             this.gbxSampleRowData.TabStop = false;
             this.gbxSampleRowData.Text = "Sample Row Data";
@@ -795,11 +794,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             //
             this.txtSampleRowData.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.txtSampleRowData.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.txtSampleRowData.Location = new System.Drawing.Point(165, 128);
+            this.txtSampleRowData.Location = new System.Drawing.Point(165, 122);
             this.txtSampleRowData.Margin = new System.Windows.Forms.Padding(4);
+            this.txtSampleRowData.Multiline = true;
             this.txtSampleRowData.Name = "txtSampleRowData";
             this.txtSampleRowData.ReadOnly = true;
-            this.txtSampleRowData.Size = new System.Drawing.Size(999, 22);
+            this.txtSampleRowData.ScrollBars = System.Windows.Forms.ScrollBars.Horizontal;
+            this.txtSampleRowData.Size = new System.Drawing.Size(999, 44);
+            this.txtSampleRowData.WordWrap = false;
             this.txtSampleRowData.TabIndex = 5;
         }
     }

@@ -493,7 +493,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.chkHeaderAsField.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.chkHeaderAsField.AutoSize = true;
-            this.chkHeaderAsField.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.bindingSrcCommonTemplateTextDetailCollection, "IsHeaderAField", true));
             this.chkHeaderAsField.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.bindingSrcCommonTemplateTextDetailCollection, "IsHeaderAField", true));
             this.chkHeaderAsField.Location = new System.Drawing.Point(8, 95);
             this.chkHeaderAsField.Margin = new System.Windows.Forms.Padding(4);
@@ -555,6 +554,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.btnClear.UseVisualStyleBackColor = true;
             this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             this.dgvBank.AllowDrop = true;
+            this.dgvBank.AllowUserToAddRows = false;
             this.dgvBank.AllowUserToDeleteRows = false;
             this.dgvBank.AllowUserToResizeRows = false;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.Gainsboro;

@@ -256,6 +256,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 SetDataSourceToBindingSource();
             }
             _dataModel.SourceFileName = fileName;
+            bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             ErrorProvider1.SetError(txtSourceFileName, "");
         }
 

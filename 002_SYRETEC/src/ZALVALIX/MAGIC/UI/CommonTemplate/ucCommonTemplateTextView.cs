@@ -253,11 +253,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         {
             // The grids bind through the BindingSources, so filtering acts on each DefaultView and
             // not on the collections.
-            dgvView.DataSource = bindingSrcTextTemplateCollection;
+            // Each grid is bound once its source holds the list, as in the Excel view (Mono
+            // keeps the columns unbound when a grid is bound to a source with no list yet).
             bindingSrcTextTemplateCollection.DataSource = fairTemplateList.DefaultView;
+            dgvView.DataSource = bindingSrcTextTemplateCollection;
 
-            dgvDraft.DataSource = bindingSrcTextTemplateDraftCollection;
             bindingSrcTextTemplateDraftCollection.DataSource = draftTemplateList.DefaultView;
+            dgvDraft.DataSource = bindingSrcTextTemplateDraftCollection;
 
             // Lists must be filled after the binding is set up.
             PopulateViewGrids();
@@ -563,7 +565,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.dgvCellMasterTemplateName,
             this.SourceFileDataGridViewTextBoxColumn1,
             this.IsEnabledDataGridViewCheckBoxColumn1});
-            this.dgvView.DataSource = this.bindingSrcTextTemplateCollection;
             this.dgvView.Location = new System.Drawing.Point(3, 3);
             this.dgvView.MultiSelect = false;
             this.dgvView.Name = "dgvView";
@@ -793,7 +794,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             this.OutputTemplateDataGridViewTextBoxColumn,
             this.SourceFileDataGridViewTextBoxColumn,
             this.IsEnabledDataGridViewCheckBoxColumn});
-            this.dgvDraft.DataSource = this.bindingSrcTextTemplateDraftCollection;
             this.dgvDraft.Location = new System.Drawing.Point(3, 3);
             this.dgvDraft.MultiSelect = false;
             this.dgvDraft.Name = "dgvDraft";
