@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -9,26 +8,32 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging.Abstractions;
+using SYRETEC;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter;
 using Xunit;
+using Converter = SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter.UnstructuredFileConverter;
 
 namespace Magic.Tests
 {
     /// <summary>
-    /// Drives the text common template screen (MA2000) through its controls, with the master
-    /// template and the sample files written here.
+    /// Drives the text common template screen (MA2000) and MA2030 through their own controls,
+    /// with an FTI master template and the sample files written here.
     /// </summary>
     public class TextTemplateScreenTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "tt" + Guid.NewGuid().ToString("N"));
         private static readonly string[] Fields = { "Value Date", "Transaction Reference", "Settlement Currency", "Settlement Amount", "Beneficiary" };
+        private static readonly int[] Widths = { 12, 22, 20, 18, 20 };
 
         public TextTemplateScreenTests()
         {
-            foreach (string d in new[] { "Master/Draft", "Common/Draft", "Intermediary" })
+            foreach (string d in new[] { "Master/Draft", "Common/Draft", "Intermediary", "Sqlite" })
                 Directory.CreateDirectory(Path.Combine(_dir, d));
             HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
             {
@@ -40,9 +45,22 @@ namespace Magic.Tests
                 ["AppConfigurations:SampleSourceFolder"] = _dir,
                 ["AppConfigurations:Sqlite"] = Path.Combine(_dir, "Sqlite"),
             }).Build());
+            SetFolders();
+            WriteMaster();
+        }
+
+        /// <summary>
+        /// Apart from the constructor, so that the modules' static fields are first read after the
+        /// settings are in.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SetFolders()
+        {
             MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
             MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
-            WriteMaster();
+            MasterTemplateModule.MasterTemplateViewFolder = Path.Combine(_dir, "Master") + Path.DirectorySeparatorChar;
+            MasterTemplateModule.MasterTemplateViewDraftFolder = Path.Combine(_dir, "Master", "Draft") + Path.DirectorySeparatorChar;
+            frmLogin.GsUserName = "tester";
         }
 
         public void Dispose()
@@ -50,6 +68,7 @@ namespace Magic.Tests
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
+        /// <summary>An FTI ACMS master template with all of the format's fields, made with the program's classes.</summary>
         private void WriteMaster()
         {
             var master = new MasterTemplateNonFixed
@@ -60,22 +79,31 @@ namespace Magic.Tests
                 EnclosureCharacter = "",
                 TemplateStatus = true,
             };
-            foreach (string field in Fields.Concat(new[] { "Consolidate Field" }))
+            foreach (string field in FundsTransferInstructionFormat.EditableFields.Concat(new[] { "Consolidate Field" }))
                 master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail
                 { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" });
             master.SaveToFile2(Path.Combine(_dir, "Master", "FTI Master.mmt"));
         }
 
-        private static string NextWeekday()
+        private static string[] Row(string reference, string amount, string name)
         {
             DateTime d = DateTime.Today.AddDays(7);
             while (d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday) d = d.AddDays(1);
-            return d.ToString("dd/MM/yyyy");
+            return new[] { d.ToString("dd/MM/yyyy"), reference, "HKD", amount, name };
         }
 
-        private static string[] Row(string reference, string amount, string name)
+        private static string Fixed(string[] values, string mark = "")
         {
-            return new[] { NextWeekday(), reference, "HKD", amount, name };
+            return string.Join(mark, values.Select((v, i) => v.PadRight(Widths[i])));
+        }
+
+        /// <summary>The sample: a header line with the field names, then two payments.</summary>
+        private string WriteSample(bool fixedWidth)
+        {
+            var rows = new[] { Fields, Row("R1", "1500", "PETER CHAN"), Row("R2", "20.5", "MARY WONG") };
+            string path = Path.Combine(_dir, fixedWidth ? "payments.txt" : "payments.csv");
+            File.WriteAllLines(path, rows.Select(r => fixedWidth ? Fixed(r) : string.Join(",", r)));
+            return path;
         }
 
         private static T Find<T>(Control root, string name) where T : Control
@@ -86,29 +114,6 @@ namespace Magic.Tests
         private static void Pump()
         {
             for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
-        }
-
-        private static void Shot(string name)
-        {
-            Pump();
-            Form f = Application.OpenForms.Cast<Form>().Last(x => x.Visible);
-            using (var bmp = new Bitmap(f.Width, f.Height))
-            {
-                using (Graphics g = Graphics.FromImage(bmp)) Draw(f, g, f.PointToScreen(Point.Empty));
-                bmp.Save("/tmp/shot-" + name + ".png", System.Drawing.Imaging.ImageFormat.Png);
-            }
-        }
-
-        private static void Draw(Control c, Graphics g, Point origin)
-        {
-            if (!c.Visible || c.Width <= 0 || c.Height <= 0) return;
-            using (var b = new Bitmap(c.Width, c.Height))
-            {
-                c.DrawToBitmap(b, new Rectangle(0, 0, c.Width, c.Height));
-                Point p = c.PointToScreen(Point.Empty);
-                g.DrawImage(b, p.X - origin.X, p.Y - origin.Y);
-            }
-            for (int i = c.Controls.Count - 1; i >= 0; i--) Draw(c.Controls[i], g, origin);
         }
 
         /// <summary>Sets a control as a user does and leaves it, so that its binding takes the value.</summary>
@@ -126,8 +131,8 @@ namespace Magic.Tests
             Assert.True(Find<ComboBox>(owner, name).SelectedIndex >= 0, name + " has no " + text);
         }
 
-        /// <summary>Drops data on a control, as the mouse does at a screen point.</summary>
-        private static void Drop(Control target, IDataObject data, Point screen)
+        /// <summary>Raises a control's DragDrop as a drop of data at a screen point.</summary>
+        private static void Drop(Control target, IDataObject data, Point screen = default(Point))
         {
             typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(target, new object[] { new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.All) });
@@ -136,7 +141,7 @@ namespace Magic.Tests
 
         private static void DropFile(Control target, string file)
         {
-            Drop(target, new DataObject(DataFormats.FileDrop, new[] { file }), Point.Empty);
+            Drop(target, new DataObject(DataFormats.FileDrop, new[] { file }));
         }
 
         /// <summary>Drags each source field onto the bank field of the same name on the Map tab.</summary>
@@ -146,10 +151,11 @@ namespace Magic.Tests
             Pump();
             DataGridView source = Find<DataGridView>(detail, "dgvSource");
             DataGridView bank = Find<DataGridView>(detail, "dgvBank");
-            var names = source.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value?.ToString().Trim()).ToList();
+            List<string> names = source.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToList();
+            Assert.Equal(Fields, names);
             for (int b = 0; b < bank.Rows.Count; b++)
             {
-                string field = bank.Rows[b].Cells[0].Value?.ToString() ?? "";
+                string field = bank.Rows[b].Cells[0].Value.ToString();
                 int s = names.IndexOf(field.Substring(field.LastIndexOf(']') + 1));
                 if (s < 0) continue;
                 bank.FirstDisplayedScrollingRowIndex = b;
@@ -159,7 +165,10 @@ namespace Magic.Tests
             }
         }
 
-        /// <summary>New template: master template, name, sample file and the settings of a delimited or fixed-width file.</summary>
+        /// <summary>
+        /// New on the list, then the Setup tab as a user fills it: master template, name, the
+        /// sample file dropped on its box, rows, number and date settings; Get Sample Row.
+        /// </summary>
         private static void Design(frmCommonTemplateText frm, string name, string sample, bool fixedWidth)
         {
             Control d = frm.UcCommonTemplateTextDetail1;
@@ -168,8 +177,6 @@ namespace Magic.Tests
             Pick(d, "cboOutputTemplate", "FTI Master");
             Set<TextBox>(d, "txtCommonTemplateName", c => c.Text = name);
             DropFile(Find<TextBox>(d, "txtSourceFileName"), sample);
-            var model = (SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateTextDetail)d.GetType().GetField("_dataModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
-            File.AppendAllText("/tmp/tt.log", "model=" + model?.SourceFileName + " text=" + Find<TextBox>(d, "txtSourceFileName").Text + " name=" + model?.CommonTemplateName + "\n");
             Set<CheckBox>(d, "chkFixedWidth", c => c.Checked = fixedWidth);
             Set<NumberBox>(d, "txtSampleRow", c => c.Number = "2");
             Set<NumberBox>(d, "txtHeaderRowNo", c => c.Number = "1");
@@ -185,56 +192,148 @@ namespace Magic.Tests
             Pump();
         }
 
-        private static void Separate(Control d)
+        private static string[] Column(DataGridView grid, string column)
         {
-            Find<Button>(d, "btnSeparate").PerformClick();
-            Pump();
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].FormattedValue.ToString().Trim()).ToArray();
+        }
+
+        /// <summary>
+        /// Designs the template from the sample, saves it, finds it in the list, opens it again and
+        /// previews the sample through it.
+        /// </summary>
+        private void SaveListReopenAndPreview(bool fixedWidth)
+        {
+            string sample = WriteSample(fixedWidth);
+            string name = fixedWidth ? "Payments Fixed" : "Payments CSV";
+            Ui.Run(() =>
+            {
+                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
+                Assert.Empty(Ui.Answering(() => { frm.Show(); Pump(); }));
+                var d = frm.UcCommonTemplateTextDetail1;
+                var view = frm.UcCommonTemplateTextView1;
+                Assert.Empty(Ui.Answering(() =>
+                {
+                    Design(frm, name, sample, fixedWidth);
+                    TextBox sampleRow = Find<TextBox>(d, "txtSampleRowData");
+                    Assert.Equal(File.ReadAllLines(sample)[1], sampleRow.Text);
+                    // A fixed width row is cut where the user types ';'.
+                    Assert.Equal(!fixedWidth, sampleRow.ReadOnly);
+                    if (fixedWidth) sampleRow.Text = Fixed(Row("R1", "1500", "PETER CHAN"), ";");
+                    Find<Button>(d, "btnSeparate").PerformClick();
+                    Pump();
+                    MapByName(d);
+                }));
+                Assert.Single(Ui.Answering(() => { Find<Button>(d, "btnSave").PerformClick(); Pump(); }));
+                Assert.True(File.Exists(Path.Combine(_dir, "Common", name + ".mct")));
+
+                Assert.True(view.Visible);
+                Assert.Equal(new[] { name }, Column(view.dgvView, "dgvCellCommonTemplateName"));
+                Assert.Equal(new[] { "FTI Master" }, Column(view.dgvView, "dgvCellMasterTemplateName"));
+                view.dgvView.CurrentCell = view.dgvView[0, 0];
+                Assert.Empty(Ui.Answering(() => { view.btnEdit.PerformClick(); Pump(); }));
+                Assert.True(d.Visible);
+                Assert.Equal(name, Find<TextBox>(d, "txtCommonTemplateName").Text);
+                Assert.Equal(sample, Find<TextBox>(d, "txtSourceFileName").Text);
+                Assert.Equal(fixedWidth, Find<CheckBox>(d, "chkFixedWidth").Checked);
+                Assert.Equal(Fields.Length, Find<DataGridView>(d, "dgvBank").Rows.Cast<DataGridViewRow>().Count(r => !string.IsNullOrEmpty(r.Cells[1].FormattedValue?.ToString())));
+
+                Assert.Empty(Ui.Answering(() => { Find<Button>(d, "btnPreview").PerformClick(); Pump(); }));
+                var preview = (frmPreview)Application.OpenForms["frmPreview"];
+                Assert.False(preview.UcCommonTemplatePreview1.btnConvert.Visible);
+                DataGridView grid = preview.UcCommonTemplatePreview1.dgvPreview;
+                Assert.Equal(new[] { "R1", "R2" }, Column(grid, "Transaction Reference"));
+                Assert.Equal(new[] { "PETER CHAN", "MARY WONG" }, Column(grid, "Beneficiary"));
+                Assert.Equal(new[] { "1500.00", "20.50" }, Column(grid, "Settlement Amount"));
+                preview.Close();
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
         }
 
         [Fact]
-        public void Explore()
+        public void DelimitedTemplateIsDesignedSavedListedReopenedAndPreviewed()
         {
-            string sample = Path.Combine(_dir, "payments.csv");
-            File.WriteAllLines(sample, new[] { string.Join(",", Fields), string.Join(",", Row("R1", "1500", "PETER CHAN")), string.Join(",", Row("R2", "20.5", "MARY WONG")) });
-            var seen = new List<string>();
-            string sampleRow = null;
-            int sourceCount = 0, mapped = 0;
+            SaveListReopenAndPreview(false);
+        }
+
+        [Fact]
+        public void FixedWidthTemplateIsDesignedSavedListedReopenedAndPreviewed()
+        {
+            SaveListReopenAndPreview(true);
+        }
+
+        [Fact]
+        public void SaveWithNoTemplateNameIsRefused()
+        {
+            string sample = WriteSample(false);
             Ui.Run(() =>
             {
-                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance);
-                seen.AddRange(Ui.Answering(() => { frm.Show(); frm.Size = new Size(1300, 900); Pump(); }));
-                Control d = frm.UcCommonTemplateTextDetail1;
-                seen.AddRange(Ui.Answering(() =>
+                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
+                frm.Show();
+                var d = frm.UcCommonTemplateTextDetail1;
+                Assert.Empty(Ui.Answering(() =>
                 {
-                    Design(frm, "Payments CSV", sample, false);
-                    sampleRow = Find<TextBox>(d, "txtSampleRowData").Text;
-                    Separate(d);
-                    sourceCount = Find<DataGridView>(d, "dgvSource").Rows.Count;
-                    Shot("3-separated");
-                    MapByName(d);
-                    Shot("4-mapped");
-                    mapped = Find<DataGridView>(d, "dgvBank").Rows.Cast<DataGridViewRow>().Count(r => !string.IsNullOrEmpty(r.Cells[1].Value?.ToString()));
-                    Find<Button>(d, "btnSave").PerformClick();
+                    Design(frm, "", sample, false);
+                    Find<Button>(d, "btnSeparate").PerformClick();
                     Pump();
+                    MapByName(d);
                 }));
-                File.AppendAllText("/tmp/tt.log", "saved " + string.Join("|", seen) + " sample=" + sampleRow + " src=" + sourceCount + " mapped=" + mapped + "\n");
-                Shot("5-list");
-                var view = frm.UcCommonTemplateTextView1;
-                File.AppendAllText("/tmp/tt.log", "list " + string.Join("|", view.dgvView.Rows.Cast<DataGridViewRow>().Select(r => ((SYRETEC.ZALVALIX.MAGIC.CommonTemplate.TextTemplateList)r.DataBoundItem).CommonTemplate + ":" + string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => c.OwningColumn.DataPropertyName + "=" + c.Value)))) + " cols=" + view.dgvView.Columns.Count + " ds=" + view.dgvView.DataSource + " bsds=" + ((BindingSource)view.dgvView.DataSource).DataSource + " count=" + ((BindingSource)view.dgvView.DataSource).Count + "\n");
-                var fair = (System.Collections.IList)view.GetType().GetField("fairTemplateList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-                File.AppendAllText("/tmp/tt.log", "fair " + string.Join("|", fair.Cast<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.TextTemplateList>().Select(t => t.CommonTemplate + "/" + t.OutputTemplate + "/" + t.IsEnabled)) + " files=" + string.Join(",", Directory.GetFiles(Path.Combine(_dir, "Common"))) + "\n");
-                view.dgvView.CurrentCell = view.dgvView[0, 0];
-                seen.AddRange(Ui.Answering(() => { view.btnEdit.PerformClick(); Pump(); }));
-                Shot("6-edit");
-                seen.AddRange(Ui.Answering(() => { Find<Button>(d, "btnPreview").PerformClick(); Pump(); }));
-                var preview = (frmPreview)Application.OpenForms["frmPreview"];
-                var grid = preview.UcCommonTemplatePreview1.dgvPreview;
-                File.AppendAllText("/tmp/tt.log", "preview " + string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name)) + " :: " + string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue)))) + "\n");
-                Shot("7-preview");
-                preview.Close();
+                List<string> texts = Ui.Answering(() => { Find<Button>(d, "btnSave").PerformClick(); Pump(); });
+                Assert.Contains(texts, t => t.Contains("Common Template Name is required"));
+                Assert.Empty(Directory.GetFiles(Path.Combine(_dir, "Common"), "*", SearchOption.AllDirectories));
+                Assert.True(d.Visible);
                 Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
             });
-            Assert.Empty(seen);
+        }
+
+        /// <summary>
+        /// MA2030: a fixed width report and its definition are converted into the intermediary
+        /// file, which the text template editor then opens as its sample.
+        /// </summary>
+        [Fact]
+        public void UnstructuredReportOpensTheEditorOnItsIntermediaryFile()
+        {
+            string report = Path.Combine(_dir, "report.txt");
+            File.WriteAllLines(report, new[] { "ACME BANK STATEMENT", "ACCOUNT 123-456", "", "001 JOHN SMITH            1,234.50", "002 MARY JONES              100.00", "TOTAL 2" });
+            var definition = new Converter(NullLoggerFactory.Instance) { SourceFile = report, SourceFileType = "F", DefinitionDesc = "Statement" };
+            definition.IdentifierCollection.Add(new Identifier { IDNo = "ID1", IDString = "ACCOUNT", IDType = "H" });
+            definition.IdentifierCollection.Add(new Identifier { IDNo = "ID2", IDString = "###", IDType = "D" });
+            foreach (var c in new[] { Tuple.Create("ID1", "Account", 8, 7, "T", "Trim"), Tuple.Create("ID2", "No", 0, 3, "T", "Trim"), Tuple.Create("ID2", "Name", 4, 20, "T", "Trim"), Tuple.Create("ID2", "Amount", 24, 10, "N", ".") })
+                definition.ColumnCollection.Add(new Column { IDNo = c.Item1, ColName = c.Item2, ColNo = "1", ColDataType = c.Item5, DataFormat = c.Item6, MultiLineEnd = "", Repeat = "0", ColLineNo = "0", Start = c.Item3.ToString(), ColLength = c.Item4.ToString(), DelimColNo = "0", Delimiter = "", TextQualifier = "" });
+            string mdt = Path.Combine(_dir, "report.mdt");
+            definition.SaveToFile(mdt);
+            string intermediary = Path.Combine(_dir, "Intermediary", "MDTOutput.txt");
+            string source = null, sampleRow = null;
+            bool editorShown = false, formHidden = false;
+
+            Ui.Run(() =>
+            {
+                var main = new Form { IsMdiContainer = true, ClientSize = new Size(1300, 900) };
+                main.Show();
+                var editor = new frmCommonTemplateText(NullLoggerFactory.Instance);
+                var ma2030 = new frmCommonTemplateUnstructuredText(NullLoggerFactory.Instance, editor) { MdiParent = main };
+                ma2030.Show();
+                Pump();
+                DropFile(Find<TextBox>(ma2030, "textSourceFile"), report);
+                DropFile(Find<TextBox>(ma2030, "textDefinitionFile"), mdt);
+                Assert.Empty(Ui.Answering(() => { Find<Button>(ma2030, "btnProceed").PerformClick(); Pump(); }));
+                formHidden = !ma2030.Visible;
+                editorShown = editor.Visible && editor.UcCommonTemplateTextDetail1.Visible;
+                var d = editor.UcCommonTemplateTextDetail1;
+                source = Find<TextBox>(d, "txtSourceFileName").Text;
+                Set<NumberBox>(d, "txtSampleRow", c => c.Number = "2");
+                Assert.Empty(Ui.Answering(() => { Find<Button>(d, "btnRetrieve").PerformClick(); Pump(); }));
+                sampleRow = Find<TextBox>(d, "txtSampleRowData").Text;
+                Ui.Answering(() => editor.Close(), DialogResult.No);
+                editor.Dispose();
+                main.Dispose();
+            });
+
+            Assert.True(formHidden);
+            Assert.True(editorShown);
+            Assert.Equal(intermediary, source);
+            Assert.Equal("\"123-456\";\"001\";\"JOHN SMITH\";\"1234.50\"", sampleRow);
         }
     }
 }

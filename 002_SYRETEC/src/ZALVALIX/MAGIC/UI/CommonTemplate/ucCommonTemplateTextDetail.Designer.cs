@@ -370,6 +370,7 @@ public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
             return;
         _dataModel.CommonTemplateName += " Copy";
         _dataModel.IsDraft = IsDraft;
+        bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
         IsNew = true;
         txtCommonTemplateName.Enabled = true;
         ActiveControl = txtCommonTemplateName;

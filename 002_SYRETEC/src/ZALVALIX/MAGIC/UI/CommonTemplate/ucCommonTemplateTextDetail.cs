@@ -582,6 +582,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             _dataModel.DefinitionFileName = DfnFileName;
 
             _dataModel.SetDefaultTranslation();
+            bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
         }
 
         #endregion
