@@ -213,6 +213,48 @@ namespace Magic.Tests
             Assert.True(seen.Count == 1 && seen[0].StartsWith("Save As"), string.Join(" | ", seen));
         }
 
+        /// <summary>
+        /// A CSV opens in the grid editor, which makes an identifier and a column a field; saved
+        /// and previewed, the header line is left out and the quoted comma stays in its field.
+        /// </summary>
+        [Fact]
+        public void ACsvDefinitionIsMadeInTheGridEditor()
+        {
+            string source = Path.Combine(_dir, "payments.csv");
+            File.WriteAllLines(source, new[] { "Name,Amount,Date", "\"SMITH, JOHN\",10.50,31/12/2024", "MARY,abc,01/01/2025" });
+            var definition = new Converter(NullLoggerFactory.Instance) { SourceFile = source, SourceFileType = "D", Delimiter = "{,}" };
+            DialogResult result = DialogResult.None;
+
+            Ui.Run(() =>
+            {
+                var editor = new frmMA5003(NullLoggerFactory.Instance) { unstructuredFileConverter = definition, definationFilePath = Path.Combine(_dir, "payments.mdt.new") };
+                editor.Shown += (s, e) => editor.BeginInvoke((Action)(() =>
+                {
+                    TreeView tree = Find<TreeView>(editor, "TreeView1");
+                    tree.SelectedNode = tree.Nodes["ColumnsRootNode"].Nodes[1];
+                    Find<ComboBox>(editor, "DataTypeComboBox").Text = "Numeric";
+                    var timer = new Timer { Interval = 200 };
+                    timer.Tick += (ts, te) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.Text == "Save As");
+                        if (dialog == null) return;
+                        timer.Stop();
+                        All(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    };
+                    timer.Start();
+                    Find<Button>(editor, "btnSave").PerformClick();
+                }));
+                result = editor.ShowDialog();
+            });
+
+            Assert.Equal(DialogResult.Yes, result);
+            string errors = "";
+            DataTable rows = new Converter(NullLoggerFactory.Instance).Preview(Path.Combine(_dir, "payments.mdt"), source, ref errors);
+            Assert.Equal(new object[] { 1, "SMITH, JOHN", "10.50", "31/12/2024" }, rows.Rows[0].ItemArray);
+            Assert.Equal(2, rows.Rows.Count);
+            Assert.StartsWith("Line 2 Column 'Column2' is not a valid number", errors);
+        }
+
         /// <summary>Adds an identifier the way the text editor does, then types its pattern and picks its type.</summary>
         private static void Identifier(frmMA5003 editor, string pattern, string type)
         {
