@@ -11,10 +11,6 @@ using SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter;
 using Xunit;
 using Converter = SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter.UnstructuredFileConverter;
 
-// WinForms under Mono keeps one set of open forms for the process: the tests that show forms
-// must not run beside each other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Magic.Tests
 {
     public class UnstructuredTests : IDisposable
