@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Microsoft.Extensions.Configuration;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using SYRETEC.ZALVALIX.MAGIC.Common;
+using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
+using Xunit;
+
+namespace Magic.Tests
+{
+    /// <summary>
+    /// Master and common templates: saved and loaded back through their template files, and
+    /// common templates prepared for preview from a source file, as the designers and the
+    /// conversion screens use them.
+    /// </summary>
+    public class TemplateModelTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "magic-templates-" + Guid.NewGuid().ToString("N"));
+        private readonly string _masterFolder;
+
+        public TemplateModelTests()
+        {
+            _masterFolder = Path.Combine(_dir, "Master");
+            Directory.CreateDirectory(_masterFolder);
+            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                { "AppConfigurations:MasterTemplateViewFolder", _masterFolder },
+                { "AppConfigurations:MasterTemplateViewDraftFolder", Path.Combine(_masterFolder, "Draft") },
+            }).Build());
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private string MasterPath(string name)
+        {
+            MasterTemplateSharedFunction settings = new MasterTemplateSharedFunction();
+            return Path.Combine(settings.MasterTemplateViewFolder, name) + settings.MasterTemplateFileExtension;
+        }
+
+        private static MasterTemplateNonFixedDetail NonFixedField(string name, string type, int length, string dateFormat = null)
+        {
+            MasterTemplateNonFixedDetail field = new MasterTemplateNonFixedDetail();
+            field.FieldName = name;
+            field.DataType = type;
+            field.DataLength = length;
+            field.DateFormat = dateFormat;
+            field.Detail = "Yes";
+            field.Mandatory = true;
+            return field;
+        }
+
+        /// <summary>
+        /// Saves the non-fixed master template "Payments" (Name, Amount, Value Date) in the
+        /// master template folder of the settings.
+        /// </summary>
+        private void SaveMaster()
+        {
+            MasterTemplateNonFixed master = new MasterTemplateNonFixed();
+            master.TemplateName = "Payments";
+            master.Description = "Payments out";
+            master.CustomerOutputExtension = "txt";
+            master.OutputFormat = "GCMS";
+            master.TemplateStatus = true;
+            master.MasterTemplateNonFixedDetailCollection.Add(NonFixedField("Name", "Text", 20));
+            master.MasterTemplateNonFixedDetailCollection.Add(NonFixedField("Amount", "Number", 12));
+            master.MasterTemplateNonFixedDetailCollection.Add(NonFixedField("Value Date", "DateTime", 10, "YYYY-MM-DD"));
+            master.SaveToFile2(MasterPath("Payments"));
+        }
+
+        /// <summary>
+        /// Maps the template's source fields one to one onto the master template's bank fields,
+        /// and asks for the dates as D/M/Y with slashes and numbers with a comma for thousands.
+        /// </summary>
+        private static void Map(ICommonTemplate template, params string[] sourceFields)
+        {
+            string[] bankFields = { "Name", "Amount", "Value Date" };
+            string[] types = { "Text", "Number", "DateTime" };
+            for (int i = 0; i < bankFields.Length; i++)
+            {
+                MapBankField bank = new MapBankField();
+                bank.BankField = bankFields[i];
+                bank.DataType = types[i];
+                bank.DateFormat = types[i] == "DateTime" ? "YYYY-MM-DD" : null;
+                MapSourceField mapped = new MapSourceField();
+                mapped.SourceFieldName = sourceFields[i];
+                bank.MappedSourceFields.Add(mapped);
+                template.MapBankFields.Add(bank);
+            }
+            template.DateType = "DDMMYYYY";
+            template.DateSeparator = "/";
+            template.DecimalSeparator = ".";
+            template.ThousandSeparator = ",";
+            template.OutputTemplateName = "Payments";
+        }
+
+        private static MapSourceField Source(string name, string sample)
+        {
+            MapSourceField field = new MapSourceField();
+            field.SourceFieldName = name;
+            field.SourceFieldValue = sample;
+            return field;
+        }
+
+        private static List<object[]> Rows(DataTable table)
+        {
+            return table.Rows.Cast<DataRow>().Select(r => r.ItemArray).ToList();
+        }
+
+        [Fact]
+        public void NonFixedMasterTemplateIsSavedAndLoadedBackWithItsFields()
+        {
+            SaveMaster();
+
+            MasterTemplateNonFixed loaded = new MasterTemplateNonFixed().LoadFromFile2(MasterPath("Payments"));
+
+            Assert.Equal("Payments", loaded.TemplateName);
+            Assert.Equal("GCMS", loaded.OutputFormat);
+            Assert.Equal(new[] { "Name", "Amount", "Value Date" }, loaded.MasterTemplateNonFixedDetailCollection.Select(f => f.FieldName));
+            Assert.Equal(12, loaded.MasterTemplateNonFixedDetailCollection[1].DataLength);
+            Assert.True(MasterTemplateSharedFunction.IsNonFixedMasterTemplate("Payments"));
+            Assert.False(MasterTemplateSharedFunction.IsFixedMasterTemplate("Payments"));
+            Assert.Equal("Payments", MasterTemplateSharedFunction.ListAllMasterTemplateList().Single().TemplateName);
+        }
+
+        [Fact]
+        public void FixedMasterTemplateIsSavedAndLoadedBackWithItsFields()
+        {
+            MasterTemplateFixed master = new MasterTemplateFixed();
+            master.TemplateName = "Fixed";
+            master.Description = "Fixed width out";
+            master.CustomerOutputExtension = "dat";
+            master.OutputFormat = "iFTS";
+            foreach (var spec in new[] { Tuple.Create("Account", 10), Tuple.Create("Amount", 15) })
+            {
+                MasterTemplateFixedDetail field = new MasterTemplateFixedDetail();
+                field.FieldName = spec.Item1;
+                field.DataType = spec.Item1 == "Amount" ? "Number" : "Text";
+                field.DataLength = spec.Item2;
+                field.Detail = "Yes";
+                master.MasterTemplateFixedDetailCollection.Add(field);
+            }
+            master.SaveToFile2(MasterPath("Fixed"), "");
+
+            MasterTemplateFixed loaded = new MasterTemplateFixed().LoadFromFile2(MasterPath("Fixed"));
+
+            Assert.Equal("iFTS", loaded.OutputFormat);
+            Assert.Equal(new[] { "Account", "Amount" }, loaded.MasterTemplateFixedDetailCollection.Select(f => f.FieldName));
+            Assert.Equal(new int?[] { 10, 15 }, loaded.MasterTemplateFixedDetailCollection.Select(f => f.DataLength));
+            Assert.True(MasterTemplateSharedFunction.IsFixedMasterTemplate("Fixed"));
+        }
+
+        [Fact]
+        public void MasterTemplateWithAFieldWithoutNameIsNotValid()
+        {
+            MasterTemplateNonFixed master = new MasterTemplateNonFixed();
+            master.TemplateName = "Payments";
+            master.Description = "Payments out";
+            master.CustomerOutputExtension = "txt";
+            master.MasterTemplateNonFixedDetailCollection.Add(NonFixedField("Name", "Text", 20));
+            master.Validate();
+            Assert.True(master.IsValid);
+
+            master.MasterTemplateNonFixedDetailCollection.Add(NonFixedField("", "Text", 20));
+            master.Validate();
+
+            Assert.False(master.IsValid);
+        }
+
+        [Fact]
+        public void ExcelTemplateIsSavedLoadedAndPreparedFromAWorkbook()
+        {
+            SaveMaster();
+            string workbook = Path.Combine(_dir, "payments.xlsx");
+            IWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Payments");
+            string[][] cells =
+            {
+                new[] { "Name", "Amount", "Date" },
+                new[] { "Alice", "1,250.50", "07/03/2024" },
+                new[] { "Bob", "99", "31/12/2023" },
+            };
+            for (int r = 0; r < cells.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < cells[r].Length; c++)
+                {
+                    row.CreateCell(c).SetCellValue(cells[r][c]);
+                }
+            }
+            using (var stream = File.Create(workbook))
+            {
+                book.Write(stream);
+            }
+
+            CommonTemplateExcelDetail template = new CommonTemplateExcelDetail();
+            template.CommonTemplateName = "Excel payments";
+            template.SampleSourceFile = workbook;
+            template.WorksheetName = "Payments";
+            template.StartColumn = "A";
+            template.EndColumn = "C";
+            template.HeaderAtRow = "1";
+            template.TransactionStartingRow = "2";
+            template.SampleRowNo = "2";
+            template.MapSourceFields.Add(Source("Name", "Alice"));
+            template.MapSourceFields.Add(Source("Amount", "1,250.50"));
+            template.MapSourceFields.Add(Source("Date", "07/03/2024"));
+            Map(template, "Name", "Amount", "Date");
+            string file = Path.Combine(_dir, "Excel payments.mct");
+            template.SaveToFile2(file);
+
+            CommonTemplateExcelDetail loaded = new CommonTemplateExcelDetail().LoadFromFile2(file);
+            loaded.PrepareForPreview("GCMS", workbook, "Payments");
+
+            Assert.Equal("Excel payments", loaded.CommonTemplateName);
+            Assert.Same(loaded, CommonTemplateExcelDetail.DataContainer);
+            Assert.Equal(new[] { "Name", "Amount", "Date" }, loaded.MapSourceFields.Select(f => f.SourceFieldName));
+            Assert.Equal(new List<object[]> { new object[] { "Alice", "1250.50", "2024-03-07" }, new object[] { "Bob", "99", "2023-12-31" } },
+                Rows(loaded.SourceData));
+        }
+
+        private CommonTemplateTextDetail NewTextTemplate(string source)
+        {
+            CommonTemplateTextDetail template = new CommonTemplateTextDetail();
+            template.CommonTemplateName = "Text payments";
+            template.SourceFileName = source;
+            template.IsEnabled = true;
+            template.HeaderRowNumber = "1";
+            template.TransactionStartRowNumber = "2";
+            template.SampleRowNumber = "2";
+            template.IsHeaderAField = true;
+            return template;
+        }
+
+        private CommonTemplateTextDetail SaveAndLoad(CommonTemplateTextDetail template)
+        {
+            string file = Path.Combine(_dir, template.CommonTemplateName + ".mct");
+            template.SaveToFile2(file);
+            return CommonTemplateTextDetail.LoadFromFile2(file);
+        }
+
+        [Fact]
+        public void DelimitedTextTemplateIsSavedLoadedAndPreparedWithItsFilterAndTranslation()
+        {
+            SaveMaster();
+            string source = Path.Combine(_dir, "payments.csv");
+            File.WriteAllLines(source, new[]
+            {
+                "Name;Amount;Date",
+                "\"Smith; Alice\";1,250.50;07/03/2024",
+                "Bob;99;31/12/2023",
+                "Carol;5;01/01/2024",
+            });
+            CommonTemplateTextDetail template = NewTextTemplate(source);
+            template.DelimiterCharacter = ";";
+            template.EnclosureCharacter = "Double Quote(\")";
+            template.MapSourceFields.Add(Source("Name", "Smith; Alice"));
+            template.MapSourceFields.Add(Source("Amount", "1,250.50"));
+            template.MapSourceFields.Add(Source("Date", "07/03/2024"));
+            Map(template, "Name", "Amount", "Date");
+            RowFilter filter = new RowFilter();
+            filter.FilterField = "Amount";
+            filter.FilterType = "Numeric";
+            filter.FilterOperator = ">";
+            filter.FilterValue = "50";
+            template.Filters.Add(filter);
+            TranslatorSetting translation = new TranslatorSetting();
+            translation.BankFieldName = "Name";
+            translation.CustomerValue = "Bob";
+            translation.BankValue = "Robert";
+            template.TranslatorSettings.Add(translation);
+
+            CommonTemplateTextDetail loaded = SaveAndLoad(template);
+            loaded.PrepareForPreview("GCMS", source);
+
+            Assert.Same(loaded, CommonTemplateTextDetail.DataContainer);
+            Assert.Equal("Double Quote(\")", loaded.EnclosureCharacter);
+            Assert.Equal("Robert", loaded.TranslatorSettings.Single().BankValue);
+            Assert.Equal("50", loaded.Filters.Single().FilterValue);
+            // Carol's 5 is filtered out; the amounts and dates are in the bank fields' form.
+            Assert.Equal(new List<object[]> { new object[] { "Smith; Alice", "1250.50", "2024-03-07" }, new object[] { "Bob", "99", "2023-12-31" } },
+                Rows(loaded.SourceData));
+        }
+
+        [Fact]
+        public void FixedWidthTextTemplateIsSavedLoadedAndPreparedAtTheFieldWidths()
+        {
+            SaveMaster();
+            string source = Path.Combine(_dir, "payments.txt");
+            File.WriteAllLines(source, new[]
+            {
+                "NAME  AMOUNT  DATE",
+                "Alice 0001250 07/03/2024",
+                "Bob   0000099 31/12/2023",
+            });
+            CommonTemplateTextDetail template = NewTextTemplate(source);
+            template.IsFixedWidthFile = true;
+            template.IsCarriageReturn = true;
+            template.MapSourceFields.Add(Source("NAME", "Alice "));
+            template.MapSourceFields.Add(Source("AMOUNT", "0001250 "));
+            template.MapSourceFields.Add(Source("DATE", "07/03/2024"));
+            Map(template, "NAME", "AMOUNT", "DATE");
+            template.ApplyEdit();
+
+            CommonTemplateTextDetail loaded = SaveAndLoad(template);
+            Assert.True(loaded.IsFixedWidthFile);
+            Assert.False(loaded.IsDirty);
+            loaded.PrepareForPreview("GCMS", source);
+
+            Assert.Equal(new List<object[]> { new object[] { "Alice ", "1250", "2024-03-07" }, new object[] { "Bob   ", "99", "2023-12-31" } },
+                Rows(loaded.SourceData));
+        }
+
+        [Fact]
+        public void SwiftTemplateIsPreparedFromAnMtFile()
+        {
+            string source = Path.Combine(_dir, "mt103.txt");
+            File.WriteAllText(source, string.Join(Environment.NewLine, new[]
+            {
+                ":20:REF0001", ":32A:240307USD1250,50", ":59:/12345", "ALICE", "-",
+                ":20:REF0002", ":32A:231231USD99,", ":59:/67890", "BOB", "-", "",
+            }));
+            SwiftTemplate template = new SwiftTemplate();
+            List<string> names = new List<string>();
+            template.RetrieveSampleRow(source);
+            template.GetSourceFields(source, names, template.MapSourceFields);
+
+            template.PrepareForPreview("GCMS", source);
+
+            Assert.Equal(2, template.SourceData.Rows.Count);
+            Assert.Equal("REF0001", template.SourceData.Rows[0][template.MapSourceFields[0].SourceFieldName]);
+            Assert.Equal("REF0002", template.SourceData.Rows[1][template.MapSourceFields[0].SourceFieldName]);
+        }
+    }
+}
