@@ -145,8 +145,12 @@ namespace Magic.Tests
                 field.DataType = spec.Item1 == "Amount" ? "Number" : "Text";
                 field.DataLength = spec.Item2;
                 field.Detail = "Yes";
+                // The designer's grid edits each row between BeginEdit and EndEdit.
+                field.BeginEdit();
+                ((System.ComponentModel.IEditableObject)field).EndEdit();
                 master.MasterTemplateFixedDetailCollection.Add(field);
             }
+            master.ApplyEdit();
             master.SaveToFile2(MasterPath("Fixed"), "");
 
             MasterTemplateFixed loaded = new MasterTemplateFixed().LoadFromFile2(MasterPath("Fixed"));
@@ -331,12 +335,20 @@ namespace Magic.Tests
             List<string> names = new List<string>();
             template.RetrieveSampleRow(source);
             template.GetSourceFields(source, names, template.MapSourceFields);
+            template.DateType = "YYMMDD";
+            template.DecimalSeparator = ",";
+            MapBankField valueDate = new MapBankField();
+            valueDate.BankField = "Value Date";
+            valueDate.DataType = "DateTime";
+            valueDate.DateFormat = "YYYY-MM-DD";
+            valueDate.MappedSourceFields.Add(Source("32A-1", "240307"));
+            template.MapBankFields.Add(valueDate);
 
             template.PrepareForPreview("GCMS", source);
 
-            Assert.Equal(2, template.SourceData.Rows.Count);
-            Assert.Equal("REF0001", template.SourceData.Rows[0][template.MapSourceFields[0].SourceFieldName]);
-            Assert.Equal("REF0002", template.SourceData.Rows[1][template.MapSourceFields[0].SourceFieldName]);
+            Assert.Equal(string.Join("|", names), string.Join("|", template.MapSourceFields.Select(f => f.SourceFieldName)));
+            Assert.Equal(new[] { "REF0001", "REF0002" }, template.SourceData.Rows.Cast<DataRow>().Select(r => r["20-1"]));
+            Assert.Equal(new[] { "2024-03-07", "2023-12-31" }, template.SourceData.Rows.Cast<DataRow>().Select(r => r["32A-1"]));
         }
     }
 }
