@@ -1892,24 +1892,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         static System.Resources.ResourceManager MsgReader = new System.Resources.ResourceManager("SYRETEC.Properties.Resources", typeof(ZALVALIXExceptionManager).Assembly);
 
         /// <summary>
-        /// Rewrites every non-empty cell mapped to a DateTime bank field, from the template's
-        /// source date format into that field's format. The first cell that does not parse throws
-        /// E0005100. Cells converted before it keep their new text.
-        /// </summary>
-        private void FormatDateValuesToBankFieldDateFormat(string errorPrefix)
-        {
-            CommonTemplateShared.FormatDateValuesToBankFieldDateFormat(this, _SourceData, errorPrefix, this.TransactionStartingRow);
-        }
-        /// <summary>
-        /// Converts every non-empty cell mapped to a Number or Currency bank field into a decimal,
-        /// using the template's separators. Row numbers in the error follow the same rule as the
-        /// date pass.
-        /// </summary>
-        private void FormatNumberValuesToBankFieldNumberFormat(string errorPrefix)
-        {
-            CommonTemplateShared.FormatNumberValuesToBankFieldNumberFormat(this, _SourceData, errorPrefix, this.TransactionStartingRow);
-        }
-        /// <summary>
         /// Fills _SourceData, which the caller has already given one column per mapped source
         /// field. The worksheet is trimmed to StartColumn..EndColumn, and rows
         /// TransactionStartingRow..transactionEndRow are copied in by position. Rows count from 1
@@ -2460,34 +2442,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         public void DuplicateCheck(string fileFormat = "")
         {
-            this.ApplyReferenceFieldSetting(fileFormat);
+            CommonTemplateShared.ApplyReferenceFieldSetting(this, _PreviewSourceData, fileFormat);
         }
         public void SetDefaultTranslation()
         {
             this.OnPropertyChanged("OutputTemplate");
-        }
-        /// <summary>
-        /// Filters _SourceData in place of the user's filters. For each Numeric or Date filter, the
-        /// original string column is renamed to "&lt;field&gt;_0". A typed column is then added
-        /// under the original name and filled with parsed values, so DataView comparisons act on
-        /// numbers and dates rather than text. The view's filter is set, the typed columns are
-        /// dropped, the "_0" columns get their names back, and the rows the view selected are
-        /// copied into a new table.
-        /// </summary>
-        private void ApplyRowFilters()
-        {
-            _SourceData = CommonTemplateShared.ApplyRowFilters(this, _SourceData);
-            _FilteredSourceData = _SourceData.DefaultView;
-        }
-
-        /// <summary>
-        /// Checks PreviewSourceData for rows that share every non-empty reference field. It stops
-        /// at the first group of matching rows and lists every row in that group in one exception.
-        /// Row numbers are 1-based positions in PreviewSourceData.
-        /// </summary>
-        private void ApplyReferenceFieldSetting(string fileFormat)
-        {
-            CommonTemplateShared.ApplyReferenceFieldSetting(this, _PreviewSourceData, fileFormat);
         }
         private void GenerateSourceTransactionSet(DataTable worksheetDataTable)
         {

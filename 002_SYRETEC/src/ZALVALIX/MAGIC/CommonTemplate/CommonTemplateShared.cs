@@ -204,6 +204,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// Returns false at the first invalid item found.
+        /// </summary>
         internal static bool AreSettingsValid(ICommonTemplate t)
         {
             //Rec Filter Settings Validation
@@ -350,6 +353,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// Rewrites every non-empty cell mapped to a DateTime bank field, from the template's
+        /// source date format into that field's format. The first cell that does not parse throws
+        /// E0005100. Cells converted before it keep their new text.
+        /// </summary>
         internal static void FormatDateValuesToBankFieldDateFormat(ICommonTemplate t, DataTable data, string errorPrefix, string transactionStartRow)
         {
             DateTime tempDate = new DateTime();
@@ -385,6 +393,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// Converts every non-empty cell mapped to a Number or Currency bank field into a decimal,
+        /// using the template's separators. Row numbers in the error follow the same rule as the
+        /// date pass.
+        /// </summary>
         internal static void FormatNumberValuesToBankFieldNumberFormat(ICommonTemplate t, DataTable data, string errorPrefix, string transactionStartRow)
         {
             decimal tempNumber = 0;
@@ -424,6 +437,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// Filters _SourceData in place of the user's filters. For each Numeric or Date filter, the
+        /// original string column is renamed to "&lt;field&gt;_0". A typed column is then added
+        /// under the original name and filled with parsed values, so DataView comparisons act on
+        /// numbers and dates rather than text. The view's filter is set, the typed columns are
+        /// dropped, the "_0" columns get their names back, and the rows the view selected are
+        /// copied into a new table.
+        /// </summary>
         internal static DataTable ApplyRowFilters(ICommonTemplate t, DataTable data)
         {
             try
@@ -579,6 +600,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// Checks PreviewSourceData for rows that share every non-empty reference field. It stops
+        /// at the first group of matching rows and lists every row in that group in one exception.
+        /// Row numbers are 1-based positions in PreviewSourceData.
+        /// </summary>
         internal static void ApplyReferenceFieldSetting(ICommonTemplate t, DataTable preview, string fileFormat)
         {
             string errorRecType = "";
@@ -705,6 +731,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// Returns the format of the first DateTime bank field that has this source field mapped,
+        /// or "" when none does. Upper-case D and Y are lowered so the format works with .NET. For
+        /// example, "DD/MM/YYYY" becomes "dd/MM/yyyy", and M stays as month.
+        /// </summary>
         private static string GetBankFieldDateFormatForSourceField(ICommonTemplate t, MapSourceField SrcField)
         {
             foreach (MapBankField i_MapBankField in t.MapBankFields)
@@ -721,6 +752,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
         }
 
+        /// <summary>
+        /// Splits the source rows into payment, tax and invoice tables by the record type
+        /// indicator in their P, W and I columns (0-based; W and I optional). Each table has an ID
+        /// column, the number of the payment the row belongs to, then P-Field1.., W-Field1.. or
+        /// I-Field1...
+        /// </summary>
         internal static void SplitRecordTypes(DataTable worksheetDataTable, int plPColumn, int? plWColumn, int? plIColumn, string transactionStartRow,
             string pIndicator, string wIndicator, string iIndicator, out DataTable paySrc, out DataTable taxSrc, out DataTable invSrc)
         {
@@ -892,6 +929,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
         }
 
+        /// <summary>
+        /// True when any Number or Currency bank field has this source field mapped.
+        /// </summary>
         private static bool IsMappedBankFieldDataTypeNumber(ICommonTemplate t, MapSourceField SrcField)
         {
             foreach (MapBankField i_MapBankField in t.MapBankFields)
@@ -907,6 +947,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             return false;
         }
 
+        /// <summary>
+        /// Overwrites the saved bank-field settings with the current values from the master
+        /// template file named by OutputTemplateName. Fields are matched by exact, case-sensitive
+        /// name. Mapped fields not found in the master template keep their saved values. A name
+        /// that is neither fixed nor non-fixed leaves everything unchanged.
+        /// </summary>
         internal static void RefreshBankFields(ICommonTemplate objtemplate)
         {
             MasterTemplateSharedFunction properties = new MasterTemplateSharedFunction();
