@@ -3,7 +3,9 @@ using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.Common.Validation;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -151,56 +153,23 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         }
 
         /// <summary>
+        /// The items of the eight setting collections: filters, source fields, bank fields,
+        /// translations, editable settings, lookups, calculated fields, string manipulations.
+        /// </summary>
+        private static IEnumerable<BusinessBase> SettingItems(ICommonTemplate t)
+        {
+            return t.Filters.Cast<BusinessBase>().Concat(t.MapSourceFields).Concat(t.MapBankFields).Concat(t.TranslatorSettings)
+                .Concat(t.EditableSettings).Concat(t.LookupSettings).Concat(t.CalculatedFields).Concat(t.StringManipulations);
+        }
+
+        /// <summary>
         /// Re-runs the rules of every item in every collection.
         /// </summary>
         internal static void ValidateSettings(ICommonTemplate t)
         {
-            //Rec Filter Settings Validation
-            foreach (RowFilter rowFilter in t.Filters)
+            foreach (BusinessBase item in SettingItems(t))
             {
-                rowFilter.Validate();
-            }
-
-            //Mapping Source Fields Validation
-            foreach (MapSourceField mapSourceField in t.MapSourceFields)
-            {
-                mapSourceField.Validate();
-            }
-
-            //Mapping Bank Fields Validation
-            foreach (MapBankField mapBankField in t.MapBankFields)
-            {
-                mapBankField.Validate();
-            }
-
-            //Translation Settings Validation
-            foreach (TranslatorSetting translatorSetting in t.TranslatorSettings)
-            {
-                translatorSetting.Validate();
-            }
-
-            //Editable Settings Validation
-            foreach (EditableSetting editableSetting in t.EditableSettings)
-            {
-                editableSetting.Validate();
-            }
-
-            //Lookup Settings Validation
-            foreach (LookupSetting lookupSetting in t.LookupSettings)
-            {
-                lookupSetting.Validate();
-            }
-
-            //Calculated Fields Validation
-            foreach (CalculatedField calculatedField in t.CalculatedFields)
-            {
-                calculatedField.Validate();
-            }
-
-            //String Manipulation Settings Validation
-            foreach (StringManipulation stringManipulation in t.StringManipulations)
-            {
-                stringManipulation.Validate();
+                item.Validate();
             }
         }
 
@@ -209,71 +178,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         internal static bool AreSettingsValid(ICommonTemplate t)
         {
-            //Rec Filter Settings Validation
-            foreach (RowFilter rowFilter in t.Filters)
-            {
-                if (!rowFilter.IsValid)
-                {
-                    return false;
-                }
-            }
-            //Mapping Source Fields Validation
-            foreach (MapSourceField mapSourceField in t.MapSourceFields)
-            {
-                if (!mapSourceField.IsValid)
-                {
-                    return false;
-                }
-            }
-            //Mapping Bank Fields Validation
-            foreach (MapBankField mapBankField in t.MapBankFields)
-            {
-                if (!mapBankField.IsValid)
-                {
-                    return false;
-                }
-            }
-            //Translation Settings Validation
-            foreach (TranslatorSetting translatorSetting in t.TranslatorSettings)
-            {
-                if (!translatorSetting.IsValid)
-                {
-                    return false;
-                }
-            }
-            //Editable Settings Validation
-            foreach (EditableSetting editableSetting in t.EditableSettings)
-            {
-                if (!editableSetting.IsValid)
-                {
-                    return false;
-                }
-            }
-            //Lookup Settings Validation
-            foreach (LookupSetting lookupSetting in t.LookupSettings)
-            {
-                if (!lookupSetting.IsValid)
-                {
-                    return false;
-                }
-            }
-            //Calculated Fields Validation
-            foreach (CalculatedField calculatedField in t.CalculatedFields)
-            {
-                if (!calculatedField.IsValid)
-                {
-                    return false;
-                }
-            }
-            //String Manipulation Settings Validation
-            foreach (StringManipulation stringManipulation in t.StringManipulations)
-            {
-                if (!stringManipulation.IsValid)
-                {
-                    return false;
-                }
-            }
-            return true;
+            return SettingItems(t).All(item => item.IsValid);
         }
 
         /// <summary>
