@@ -323,6 +323,50 @@ namespace Magic.Tests
         }
 
         [Fact]
+        public void RecordTypeTextTemplateSplitsPaymentsAndTheirInvoices()
+        {
+            string source = Path.Combine(_dir, "ifts2.csv");
+            File.WriteAllLines(source, new[]
+            {
+                "TYPE,REF,AMOUNT",
+                "P,PAY1,1250",
+                "I,INV1,1000",
+                "I,INV2,250",
+                "P,PAY2,10",
+                "I,INV3,10",
+            });
+            CommonTemplateTextDetail template = NewTextTemplate(source);
+            template.DelimiterCharacter = ",";
+            template.EnclosureCharacter = "None";
+            template.PColumn = "1";
+            template.PIndicator = "P";
+            template.IColumn = "1";
+            template.IIndicator = "I";
+            template.DecimalSeparator = ".";
+            template.ThousandSeparator = ",";
+            template.DateType = "DDMMYYYY";
+            template.DateSeparator = "/";
+            List<string> names = new List<string>();
+            List<string> values = new List<string>();
+            Assert.True(template.SeparateNonFixedWidthFileWithRecordTypes(source, names, values, "iFTS-2 MultiLine"));
+            Assert.Equal(new[] { "P-Field1", "P-Field2", "P-Field3", "I-Field1", "I-Field2", "I-Field3" }, names);
+            Assert.Equal(new[] { "P", "PAY1", "1250", "I", "INV1", "1000" }, values);
+            RowFilter filter = new RowFilter();
+            filter.FilterField = "P-Field3";
+            filter.FilterType = "Numeric";
+            filter.FilterOperator = ">";
+            filter.FilterValue = "50";
+            template.Filters.Add(filter);
+
+            template.PrepareForPreview("iFTS-2 MultiLine", source);
+
+            // PAY2 is filtered out, and its invoice goes with it.
+            Assert.Equal(new List<object[]> { new object[] { "1", "P", "PAY1", "1250" } }, Rows(template._tblPaymentSrc));
+            Assert.Equal(new[] { "INV1", "INV2" }, template._tblInvoiceSrc.Rows.Cast<DataRow>().Select(r => r["I-Field2"]));
+            Assert.Equal(0, template._tblTaxSrc.Rows.Count);
+        }
+
+        [Fact]
         public void SwiftTemplateIsPreparedFromAnMtFile()
         {
             string source = Path.Combine(_dir, "mt103.txt");
