@@ -32,8 +32,6 @@ namespace Magic.Tests
                 ["AppConfigurations:Gnu147"] = "/usr/bin/gpg",
                 ["AppConfigurations:Gnu147PubKey"] = Path.Combine(_dir, "gpg", "OmakaseIndia_pub.asc"),
             }).Build());
-            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
-            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
         }
 
         public void Dispose()
