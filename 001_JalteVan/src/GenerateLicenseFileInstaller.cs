@@ -350,14 +350,12 @@ namespace JalteVan
             UpdateSetting(path, "CommonTemplateExcelFolder", ref jsonObj, "Common Excel");
             UpdateSetting(path, "CommonTemplateTextDraftFolder", ref jsonObj, "Common\\Draft");
             UpdateSetting(path, "CommonTemplateTextFolder", ref jsonObj, "Common");
-            UpdateSetting(path, "SwiftDraftFolder", ref jsonObj, "Swift\\Draft");
-            UpdateSetting(path, "SwiftFolder", ref jsonObj, "Swift");
+            UpdateSetting(path, "SwiftDraftFolder", ref jsonObj, "SWIFT\\Draft");
+            UpdateSetting(path, "SwiftFolder", ref jsonObj, "SWIFT");
             UpdateSetting(path, "MasterTemplateViewDraftFolder", ref jsonObj, "Master\\Draft");
             UpdateSetting(path, "MasterTemplateViewFolder", ref jsonObj, "Master");
             UpdateSetting(path, "ConvertCommonFolder", ref jsonObj, "Converted Common");
-            // Folder names are case-insensitive on Windows, so "Swift" and "Converted Swift" match
-            // the "SWIFT" folders created earlier.
-            UpdateSetting(path, "ConvertSWIFTFolder", ref jsonObj, "Converted Swift");
+            UpdateSetting(path, "ConvertSWIFTFolder", ref jsonObj, "Converted SWIFT");
             UpdateSetting(path, "SampleSourceFolder", ref jsonObj, "Sample Source");
             UpdateSetting(path, "IntermediateFile", ref jsonObj, "Intermediary\\MDTOutput.txt");
             UpdateSetting(path, "DefinitionFileFolder", ref jsonObj, "Definition");
