@@ -6,6 +6,8 @@ using System.Linq;
 using System.Reflection;
 using JalteVan;
 using Newtonsoft.Json.Linq;
+using SYRETEC.ZALVALIX.MAGIC.FileFormat;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using Xunit;
 
 namespace Magic.Tests
@@ -26,17 +28,12 @@ namespace Magic.Tests
         public InstallerTests()
         {
             _target = Path.Combine(_root, "app") + Path.DirectorySeparatorChar;
-            _setup = Path.Combine(_root, "setup");
             Directory.CreateDirectory(_target);
-            File.WriteAllText(Path.Combine(_target, "appsettings.json"),
-                "{ \"AppConfigurations\": { \"MasterTemplateViewFolder\": \"Master\", \"Sqlite\": \"Sqlite\" } }");
-            // The setup's source folder as the custom action reads it.
-            Directory.CreateDirectory(Path.Combine(_setup, "Help"));
-            File.WriteAllText(Path.Combine(_setup, "Help", "ZALVALIX-MAGIC-HK-Help.chm"), "");
-            string masters = Path.Combine(_setup, "Master Templates", "Hong Kong");
-            Directory.CreateDirectory(masters);
-            foreach (string name in MasterTemplates)
-                File.WriteAllText(Path.Combine(masters, name), name);
+            // The program's settings and the setup's source folder, as they ship beside the code.
+            string repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(repo, "002_SYRETEC", "Setup"))) repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
+            File.Copy(Path.Combine(repo, "002_SYRETEC", "appsettings.json"), Path.Combine(_target, "appsettings.json"));
+            _setup = Path.Combine(repo, "002_SYRETEC", "Setup");
         }
 
         public void Dispose()
@@ -46,7 +43,12 @@ namespace Magic.Tests
 
         private static GenerateLicenseFileInstaller Installer(params string[] parameters)
         {
-            return new GenerateLicenseFileInstaller { Context = new InstallContext(null, parameters) };
+            // Set by name, as the README's host does: Mono's InstallContext(string, string[])
+            // lower-cases the values it parses.
+            var installer = new GenerateLicenseFileInstaller { Context = new InstallContext() };
+            foreach (string parameter in parameters)
+                installer.Context.Parameters[parameter.Split('=')[0]] = parameter.Substring(parameter.IndexOf('=') + 1);
+            return installer;
         }
 
         /// <summary>
@@ -85,6 +87,8 @@ namespace Magic.Tests
             Assert.Equal(Path.Combine(_target, "Master"), (string)settings["MasterTemplateViewFolder"]);
             Assert.True(Directory.Exists((string)settings["Sqlite"]));
             Assert.Equal(Path.Combine(_target, "Definition"), (string)settings["DefinitionFileFolder"]);
+            foreach (JProperty folder in settings.Children<JProperty>().Where(p => p.Name.EndsWith("Folder")))
+                Assert.True(Directory.Exists((string)folder.Value), folder.Name + " " + folder.Value);
 
             Assert.Contains("[Pwd-dir]", File.ReadAllText(Path.Combine(_target, "Default", "Offline.ini")));
             foreach (string password in new[] { "pAdm.dat", "pCommon.dat", "pSuper.dat" })
@@ -95,6 +99,24 @@ namespace Magic.Tests
             Assert.Contains("Hong Kong", JObject.Parse(File.ReadAllText(_target + "magic.json"))["ServicePath"].Values<string>());
             Assert.True(File.Exists(Path.Combine(_target, "Help", "ZALVALIX-MAGIC-HK-Help.chm")));
             Assert.Equal(MasterTemplates.OrderBy(n => n), Directory.GetFiles(Path.Combine(_target, "Master"), "*.mmt").Select(Path.GetFileName).OrderBy(n => n));
+
+            // The six templates list as released non-fixed master templates, load as such, and
+            // hold the fields that their output format reads.
+            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_target, "Master");
+            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+            var listed = MasterTemplateSharedFunction.ListAllMasterTemplateList().Cast<MasterTemplateList>().ToList();
+            Assert.Equal(MasterTemplates.Select(Path.GetFileNameWithoutExtension).OrderBy(n => n), listed.Select(l => l.TemplateName).OrderBy(n => n));
+            foreach (MasterTemplateList item in listed)
+            {
+                Assert.False(item.IsFixed || item.IsDraft);
+                var master = new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(_target, "Master", item.TemplateName + ".mmt"));
+                Assert.Equal(item.OutputFormat, master.OutputFormat);
+                Assert.NotNull(BaseFileFormat.CreateFileFormat(master.OutputFormat));
+                var fields = master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().Select(d => d.FieldName).ToList();
+                Assert.Empty(BaseFileFormat.GetEditableFields(master.OutputFormat).Except(fields));
+                Assert.Equal("Consolidate Field", fields.Last());
+            }
+            Assert.Equal(new[] { "AutoCheque ACMS", "FPS", "FTI ACMS", "FTI ACMS ISO20022", "GCMSPlus", "GCMSPlus ISO20022" }, listed.Select(l => l.OutputFormat).OrderBy(f => f, StringComparer.Ordinal));
 
             installer.Uninstall(state);
 
