@@ -158,7 +158,7 @@ namespace Magic.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += Tick;
             timer.Start();
-            Answer(f => TextOf(f).Contains("The save folder did not exist") && Press(f, "OK"));
+            Answer(f => TextOf(f).Contains("folder did not exist") && Press(f, "OK"));
             if (!withTemplates) Answer(f => TextOf(f).Contains("template master file was not found") && Press(f, "OK"));
             _form.Show();
             Pump();

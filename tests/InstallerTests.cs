@@ -105,6 +105,7 @@ namespace Magic.Tests
             MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_target, "Master");
             MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
             var listed = MasterTemplateSharedFunction.ListAllMasterTemplateList().Cast<MasterTemplateList>().ToList();
+            MasterTemplateSharedFunction._masterTemplateViewFolder = null;
             Assert.Equal(MasterTemplates.Select(Path.GetFileNameWithoutExtension).OrderBy(n => n), listed.Select(l => l.TemplateName).OrderBy(n => n));
             foreach (MasterTemplateList item in listed)
             {
