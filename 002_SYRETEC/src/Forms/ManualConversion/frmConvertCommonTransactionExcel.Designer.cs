@@ -37,7 +37,7 @@ namespace SYRETEC.Forms.ManualConversion
             ValueDateLabel = new System.Windows.Forms.Label();
             WorksheetNameLabel = new System.Windows.Forms.Label();
             GroupBox1 = new System.Windows.Forms.GroupBox();
-            TransactionEndRowTextBox = new ZALVALIX.MAGIC.UI.CommonTemplate.NumberBox();
+            TransactionEndRowTextBox = new global::SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate.NumberBox();
             ValueDatePicker = new System.Windows.Forms.DateTimePicker();
             worksheetComboBox = new System.Windows.Forms.ComboBox();
             worksheetBindingSource = new System.Windows.Forms.BindingSource(components);
@@ -190,7 +190,7 @@ namespace SYRETEC.Forms.ManualConversion
             // 
             // commonTemplateBindingSource
             // 
-            commonTemplateBindingSource.DataSource = typeof(ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelListCollection);
+            commonTemplateBindingSource.DataSource = typeof(global::SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelListCollection);
             // 
             // UseValueDateCheckBox
             // 
@@ -294,7 +294,7 @@ namespace SYRETEC.Forms.ManualConversion
         private System.Windows.Forms.Label ValueDateLabel;
         private System.Windows.Forms.Label WorksheetNameLabel;
         private System.Windows.Forms.GroupBox GroupBox1;
-        internal ZALVALIX.MAGIC.UI.CommonTemplate.NumberBox TransactionEndRowTextBox;
+        internal global::SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate.NumberBox TransactionEndRowTextBox;
         private System.Windows.Forms.CheckBox UseValueDateCheckBox;
         private System.Windows.Forms.TextBox SourceFileNameTextBox;
         private System.Windows.Forms.TextBox SaveLocationTextBox;

@@ -1,13 +1,10 @@
-using SYRETEC.ZALVALIX.MAGIC.BeginHandler;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
-using SYRETEC.ZALVALIX.MAGIC.LogManager;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.UI.ManualConversion;
-using SYRETEC.Forms.AutomaticConversion;
 using System;
 using System.Data;
 using System.IO;
@@ -341,7 +338,7 @@ namespace SYRETEC.Forms.ManualConversion
         }
 
         /// <summary>
-        /// Returns false only when the hash dialog ends with Abort. Any other result, or a format
+        /// Returns false only when the hash dialog ends with Cancel. Any other result, or a format
         /// other than GCMS, lets the preview go on.
         /// </summary>
         private Boolean ShowHash()
@@ -352,7 +349,7 @@ namespace SYRETEC.Forms.ManualConversion
                 using (frmGCMSHashingView ofrm = new frmGCMSHashingView())
                 {
                     ofrm.GetHash(this.SourceFileNameTextBox.Text);
-                    if (ofrm.ShowDialog() == DialogResult.Abort)
+                    if (ofrm.ShowDialog() == DialogResult.Cancel)
                     {
                         return false;
                     }

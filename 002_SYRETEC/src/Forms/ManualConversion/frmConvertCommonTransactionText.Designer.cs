@@ -62,7 +62,6 @@ namespace SYRETEC.Forms.ManualConversion
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmConvertCommonTransactionText));
             this.btnPreview = new System.Windows.Forms.Button();
             this.GroupBox1 = new System.Windows.Forms.GroupBox();
             this.RemoveRowsTextBox = new NumberBox();
@@ -266,7 +265,7 @@ namespace SYRETEC.Forms.ManualConversion
             // 
             // commonTemplateBindingSource
             // 
-            this.commonTemplateBindingSource.DataSource = typeof(ZALVALIX.MAGIC.CommonTemplate.TextTemplateListCollection);
+            this.commonTemplateBindingSource.DataSource = typeof(global::SYRETEC.ZALVALIX.MAGIC.CommonTemplate.TextTemplateListCollection);
             // 
             // Label7
             // 
@@ -340,7 +339,6 @@ namespace SYRETEC.Forms.ManualConversion
             this.Controls.Add(this.GroupBox1);
             this.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frmConvertCommonTransactionText";

@@ -1,5 +1,3 @@
-using SYRETEC.ZALVALIX.MAGIC.Common.Constants;
-using SYRETEC.ZALVALIX.MAGIC.Common.HashGenerator;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
@@ -64,7 +62,7 @@ namespace SYRETEC.Forms.ManualConversion
         /// Puts earlier conversion settings back into the controls. A failure is only logged and
         /// shown, so some controls may keep their old values.
         /// </summary>
-        public void SetData(ref ZALVALIX.MAGIC.FileFormat.BaseFileFormat objPreview)
+        public void SetData(ref global::SYRETEC.ZALVALIX.MAGIC.FileFormat.BaseFileFormat objPreview)
         {
 
             try
@@ -89,7 +87,7 @@ namespace SYRETEC.Forms.ManualConversion
             }
             catch (Exception ex)
             {
-                ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error loading Text Template : ", ex.Message.ToString());
+                global::SYRETEC.ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error loading Text Template : ", ex.Message.ToString());
             }
 
         }
@@ -225,7 +223,7 @@ namespace SYRETEC.Forms.ManualConversion
                 }
 
                 // The definition file can be browsed only when the chosen template names one.
-                if (ZALVALIX.MAGIC.Common.HelperModule.IsNothingOrEmptyString(_datamodel.DefinitionFileName))
+                if (global::SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.IsNothingOrEmptyString(_datamodel.DefinitionFileName))
                 {
                     btnBrowseDefinitionFile.Enabled = false;
                     txtDefinitionFile.Text = "";
@@ -373,11 +371,11 @@ namespace SYRETEC.Forms.ManualConversion
                 // path. IntermediaryFileName is set only when the converter reports success.
                 if (!System.String.IsNullOrEmpty(_datamodel.DefinitionFileName))
                 {
-                    ZALVALIX.MAGIC.UnstructuredFileConverter.UnstructuredFileConverter objufc = new ZALVALIX.MAGIC.UnstructuredFileConverter.UnstructuredFileConverter(_loggerFactor);
+                    global::SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter.UnstructuredFileConverter objufc = new global::SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter.UnstructuredFileConverter(_loggerFactor);
                     objufc.DefinitionFile = _objPreview.DefinitionFile;
                     try
                     {
-                        IntermediaryFile = ZALVALIX.MAGIC.Common.HelperModule.getConfigValue("AppConfigurations", "IntermediateFile");
+                        IntermediaryFile = global::SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.getConfigValue("AppConfigurations", "IntermediateFile");
 
                         if (objufc.UnstructuredFileconverter(frmLogin.GsUserName, _objPreview.DefinitionFile, _objPreview.SourceFileName, IntermediaryFile, "D", ";", "{\"}") == true)
                             _objPreview.IntermediaryFileName = IntermediaryFile;
@@ -400,7 +398,7 @@ namespace SYRETEC.Forms.ManualConversion
             }
             catch (Exception ex)
             {
-                ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error on Preview : ", ex.Message);
+                global::SYRETEC.ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error on Preview : ", ex.Message);
             }
         }
 
@@ -433,7 +431,7 @@ namespace SYRETEC.Forms.ManualConversion
             }
             else
             {
-                ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error on Preview : ", strErrMessage);
+                global::SYRETEC.ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error on Preview : ", strErrMessage);
                 return false;
             }
         }
@@ -446,7 +444,7 @@ namespace SYRETEC.Forms.ManualConversion
         {
             if (_masterTemplateList.OutputFormat == "GCMS")
             {
-                if (ZALVALIX.MAGIC.Common.HelperModule.getConfigValue("AppConfigurations", "GCMSHashing") == "True")
+                if (global::SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.getConfigValue("AppConfigurations", "GCMSHashing") == "True")
                 {
                     frmGCMSHashingView frmHash = new frmGCMSHashingView();
 
@@ -510,7 +508,7 @@ namespace SYRETEC.Forms.ManualConversion
                 SourceFileTextBox.Clear();
                 txtDefinitionFile.Clear();
                 EliminateCharacterTextBox.Clear();
-                SaveLocationTextBox.Text = ZALVALIX.MAGIC.Common.HelperModule.getConfigValue("AppConfigurations", "ConvertCommonFolder");
+                SaveLocationTextBox.Text = global::SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.getConfigValue("AppConfigurations", "ConvertCommonFolder");
                 ValueDateCheckBox.Checked = true;
                 ValueDatePicker.Enabled = true;
                 ValueDatePicker.Value = DateTime.Now;
@@ -519,7 +517,7 @@ namespace SYRETEC.Forms.ManualConversion
             }
             catch (Exception ex)
             {
-                ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error loading Text Template : ", ex.Message.ToString());
+                global::SYRETEC.ZALVALIX.MAGIC.Common.MyException.ZALVALIXExceptionManager.LogAndShowError("Error loading Text Template : ", ex.Message.ToString());
             }
         }
 
