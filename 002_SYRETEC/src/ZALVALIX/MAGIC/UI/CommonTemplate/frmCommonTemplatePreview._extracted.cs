@@ -271,7 +271,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 }
                 // Both forms close only when the file was generated. On false the preview stays
                 // open.
-                if (ConversionModule.GenerateFile(_objDataModel, _objMasterTemplateList, false, _objPreview))
+                if (ConversionModule.GenerateFile(_objDataModel, _objMasterTemplateList, _isQuickConversion, _objPreview))
                 {
                     Form myFromPreview = Application.OpenForms["frmPreview"];
                     Form myFromConsolidate = Application.OpenForms["frmConsolidate"];
