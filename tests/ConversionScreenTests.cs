@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Extensions.Configuration;
+using NPOI.XSSF.UserModel;
+using SYRETEC;
+using SYRETEC.Forms.ManualConversion;
+using SYRETEC.ZALVALIX.MAGIC.Common;
+using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.FileFormat;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate;
+using Xunit;
+
+namespace Magic.Tests
+{
+    /// <summary>
+    /// Drives the conversion screens (MA3000, MA3010, SWIFT, quick conversion and its editor)
+    /// through their controls, with a GCMS Plus master template and common templates saved by the
+    /// program's own classes.
+    /// </summary>
+    public class ConversionScreenTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "cv" + Guid.NewGuid().ToString("N"));
+        private string Out => Path.Combine(_dir, "Out");
+        private readonly string _date = NextWeekday().ToString("dd/MM/yyyy");
+
+        /// <summary>Bank fields of the GCMS Plus master template (as FileFormatTests builds it).</summary>
+        private static readonly string[] Fields = GCMSPlusFormat.EditableFields.Concat(new[] { "Bene Name", "Bene Address", "Bene Country", "Bene Bank Name",
+            "Bene Bank Address", "Bene Bank Country", "Bene SWIFT BIC", "Bene National Clearing Code", "Intermediary Bank Name", "Intermediary Bank Address",
+            "Intermediary Bank Country", "Intm SWIFT BIC", "Intm National Clearing Code", "Local Country", "Temp1", "Temp2" }).ToArray();
+
+        private static readonly Dictionary<string, string> Row = new Dictionary<string, string>
+        {
+            ["Settlement Account No"] = "123456789012", ["Customer Reference"] = "CR1", ["Payment Type/Sector Selection"] = "1",
+            ["Currency"] = "HKD", ["Remittance Amount"] = "1500", ["Beneficiary Account No"] = "998877",
+            ["Beneficiary Name/Address"] = "PETER CHAN", ["Bank Charges"] = "OUR",
+        };
+
+        public ConversionScreenTests()
+        {
+            foreach (string d in new[] { "Master", "Excel", "Text", "Swift", "Out" }) Directory.CreateDirectory(Path.Combine(_dir, d));
+            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["AppConfigurations:MasterTemplateViewFolder"] = Path.Combine(_dir, "Master"),
+                ["AppConfigurations:CommonTemplateExcelFolder"] = Path.Combine(_dir, "Excel"),
+                ["AppConfigurations:CommonTemplateTextFolder"] = Path.Combine(_dir, "Text"),
+                ["AppConfigurations:SwiftFolder"] = Path.Combine(_dir, "Swift"),
+                ["AppConfigurations:ConvertCommonFolder"] = Out,
+                ["AppConfigurations:ConvertSWIFTFolder"] = Out,
+                ["AppConfigurations:IntermediateFile"] = Path.Combine(_dir, "MDTOutput.txt"),
+                ["AppConfigurations:GCMSHashing"] = "False",
+                ["AppConfigurations:Sqlite"] = Path.Combine(_dir, "Sqlite"),
+                ["AppConfigurations:MasterTemplateViewDraftFolder"] = Path.Combine(_dir, "Master", "Draft"),
+            }).Build());
+            SetMasterFolder(Path.Combine(_dir, "Master"));
+            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
+            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+            frmLogin.GsUserName = "tester";
+
+            var master = new MasterTemplateNonFixed { TemplateName = "T_GCMSPlus", OutputFormat = "GCMSPlus", CustomerOutputExtension = "csv", EnclosureCharacter = "", TemplateStatus = true };
+            foreach (string field in Fields.Concat(new[] { "Consolidate Field" }))
+                master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : null });
+            master.SaveToFile2(Path.Combine(_dir, "Master", "T_GCMSPlus.mmt"));
+        }
+
+        /// <summary>
+        /// MasterTemplateModule reads its folder once, from the settings of the first test that
+        /// touches it; kept in its own method so that Mono does not run that read before the
+        /// settings are made.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void SetMasterFolder(string folder)
+        {
+            MasterTemplateModule.MasterTemplateViewFolder = folder + Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            foreach (string log in new[] { "ConvertCommon.log", "ConvertSWIFT.log" }) File.Delete(Path.Combine(Application.StartupPath, log));
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        private static DateTime NextWeekday()
+        {
+            DateTime d = DateTime.Today.AddDays(7);
+            while (d.DayOfWeek == DayOfWeek.Saturday || d.DayOfWeek == DayOfWeek.Sunday) d = d.AddDays(1);
+            return d;
+        }
+
+        /// <summary>Maps every bank field to the source column of the same name.</summary>
+        private static void Map(ICommonTemplate template)
+        {
+            foreach (string field in Fields)
+            {
+                template.MapSourceFields.Add(new MapSourceField { SourceFieldName = field });
+                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
+                bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = field });
+                template.MapBankFields.Add(bank);
+            }
+        }
+
+        private string ExcelSource()
+        {
+            string source = Path.Combine(_dir, "source.xlsx");
+            var book = new XSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            var title = sheet.CreateRow(0);
+            var row = sheet.CreateRow(1);
+            for (int c = 0; c < Fields.Length; c++)
+            {
+                title.CreateCell(c).SetCellValue(Fields[c]);
+                string value;
+                row.CreateCell(c).SetCellValue(Row.TryGetValue(Fields[c], out value) ? value : "");
+            }
+            using (var fs = File.Create(source)) book.Write(fs);
+
+            var common = new CommonTemplateExcelDetail
+            {
+                CommonTemplateName = "CT_XL", OutputTemplate = "T_GCMSPlus", IsEnabled = true, SampleSourceFile = source, WorksheetName = "Sheet1",
+                StartColumn = "A", EndColumn = (Fields.Length > 26 ? ((char)('A' + Fields.Length / 26 - 1)).ToString() : "") + (char)('A' + (Fields.Length - 1) % 26), HeaderAtRow = "1", SampleRowNo = "2", TransactionStartingRow = "2",
+                DecimalSeparator = ".", ThousandSeparator = ",",
+            };
+            Map(common);
+            common.SaveToFile2(Path.Combine(_dir, "Excel", "CT_XL.mct"));
+            return source;
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>Moves the focus off a control, which the screens listen for.</summary>
+        private static void Leave(Control c)
+        {
+            typeof(Control).GetMethod("OnLostFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        private static void Pump()
+        {
+            for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        /// <summary>Presses the open preview's Convert; answers: consolidate, file name, result.</summary>
+        private static List<string> Convert(params DialogResult[] answers)
+        {
+            var preview = (frmPreview)Application.OpenForms["frmPreview"];
+            Assert.NotNull(preview);
+            return Ui.Answering(() => { preview.UcCommonTemplatePreview1.btnConvert.PerformClick(); Pump(); }, answers);
+        }
+
+        private string[] Outputs() => Directory.GetFiles(Out, "*.csv");
+
+        [Fact]
+        public void ExcelSourceConvertsIntoGcmsPlusAndIsRefusedTheSecondTime()
+        {
+            string source = ExcelSource();
+            Ui.Run(() =>
+            {
+                var form = new frmConvertCommonTransactionExcel();
+                form.Show();
+                var combo = Field<ComboBox>(form, "CommonTemplateNameComboBox");
+                combo.SelectedIndex = 0;
+                Leave(combo);
+                Assert.Equal("T_GCMSPlus", Field<TextBox>(form, "MasterTemplateNameTextBox").Text);
+                Field<TextBox>(form, "SourceFileNameTextBox").Text = source;
+                form.GetType().GetMethod("PopulateWorksheetNames", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                Field<TextBox>(form, "SaveLocationTextBox").Text = Out;
+                Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
+
+                var seen = Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); });
+                Assert.Empty(seen);
+                seen = Convert(DialogResult.No, DialogResult.OK, DialogResult.OK);
+                Assert.Contains(seen, s => s.Contains("successfully done"));
+                string text = File.ReadAllText(Assert.Single(Outputs()));
+                Assert.StartsWith("123456789012," + _date + ",CR1,1,HKD,1500.00,", text);
+                Assert.Contains(",998877,PETER CHAN,", text);
+
+                Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); });
+                seen = Convert(DialogResult.No, DialogResult.OK, DialogResult.No);
+                Assert.Contains(seen, s => s.Contains("already been converted"));
+                Assert.Single(Outputs());
+                form.Dispose();
+            });
+        }
+    }
+}
