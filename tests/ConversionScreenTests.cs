@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Logging.Abstractions;
 using NPOI.XSSF.UserModel;
 using SYRETEC;
 using SYRETEC.Forms.ManualConversion;
@@ -29,6 +30,7 @@ namespace Magic.Tests
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cv" + Guid.NewGuid().ToString("N"));
         private string Out => Path.Combine(_dir, "Out");
         private readonly string _date = NextWeekday().ToString("dd/MM/yyyy");
+        private readonly Dictionary<string, string> _settings;
 
         /// <summary>Bank fields of the GCMS Plus master template (as FileFormatTests builds it).</summary>
         private static readonly string[] Fields = GCMSPlusFormat.EditableFields.Concat(new[] { "Bene Name", "Bene Address", "Bene Country", "Bene Bank Name",
@@ -45,7 +47,7 @@ namespace Magic.Tests
         public ConversionScreenTests()
         {
             foreach (string d in new[] { "Master", "Excel", "Text", "Swift", "Out" }) Directory.CreateDirectory(Path.Combine(_dir, d));
-            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            _settings = new Dictionary<string, string>
             {
                 ["AppConfigurations:MasterTemplateViewFolder"] = Path.Combine(_dir, "Master"),
                 ["AppConfigurations:CommonTemplateExcelFolder"] = Path.Combine(_dir, "Excel"),
@@ -57,7 +59,8 @@ namespace Magic.Tests
                 ["AppConfigurations:GCMSHashing"] = "False",
                 ["AppConfigurations:Sqlite"] = Path.Combine(_dir, "Sqlite"),
                 ["AppConfigurations:MasterTemplateViewDraftFolder"] = Path.Combine(_dir, "Master", "Draft"),
-            }).Build());
+            };
+            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build());
             SetMasterFolder(Path.Combine(_dir, "Master"));
             MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
             MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
@@ -131,6 +134,20 @@ namespace Magic.Tests
             return source;
         }
 
+        private string TextSource()
+        {
+            string source = Path.Combine(_dir, "source.csv");
+            File.WriteAllLines(source, new[] { string.Join(",", Fields), string.Join(",", Fields.Select(f => Row.TryGetValue(f, out string v) ? v : "")) });
+            var common = new CommonTemplateTextDetail
+            {
+                CommonTemplateName = "CT_TXT", OutputTemplateName = "T_GCMSPlus", IsEnabled = true, SourceFileName = source, DelimiterCharacter = ",",
+                EnclosureCharacter = "None", HeaderRowNumber = "1", TransactionStartRowNumber = "2", SampleRowNumber = "2", DecimalSeparator = ".", ThousandSeparator = ",",
+            };
+            Map(common);
+            common.SaveToFile2(Path.Combine(_dir, "Text", "CT_TXT.mct"));
+            return source;
+        }
+
         private static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -186,6 +203,78 @@ namespace Magic.Tests
                 seen = Convert(DialogResult.No, DialogResult.OK, DialogResult.No);
                 Assert.Contains(seen, s => s.Contains("already been converted"));
                 Assert.Single(Outputs());
+                Application.OpenForms["frmPreview"].Close();
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void TextSourceConvertsIntoGcmsPlus()
+        {
+            string source = TextSource();
+            Ui.Run(() =>
+            {
+                var form = new frmConvertCommonTransactionText(NullLoggerFactory.Instance);
+                form.Show();
+                var combo = Field<ComboBox>(form, "CommonTemplateComboBox");
+                combo.SelectedIndex = 0;
+                Leave(combo);
+                Field<TextBox>(form, "SourceFileTextBox").Text = source;
+                Field<TextBox>(form, "SaveLocationTextBox").Text = Out;
+                Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
+
+                Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
+                Assert.Contains(Convert(DialogResult.No, DialogResult.OK, DialogResult.OK), s => s.Contains("successfully done"));
+                string text = File.ReadAllText(Assert.Single(Outputs()));
+                Assert.StartsWith("123456789012," + _date + ",CR1,1,HKD,1500.00,", text);
+                Assert.Contains(",998877,PETER CHAN,", text);
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void TextPreviewRefusesMissingFields()
+        {
+            TextSource();
+            Ui.Run(() =>
+            {
+                var form = new frmConvertCommonTransactionText(NullLoggerFactory.Instance);
+                form.Show();
+                var seen = Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); });
+                Assert.Contains("Common Template Name", Assert.Single(seen));
+                Assert.Contains("Source File Name", seen[0]);
+                Assert.Null(Application.OpenForms["frmPreview"]);
+                form.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// For GCMS output with GCMSHashing on, the source's SHA-512 is shown first, and Cancel
+        /// stops the preview.
+        /// </summary>
+        [Fact]
+        public void ExcelGcmsHashViewCancelStopsThePreview()
+        {
+            string source = ExcelSource();
+            var master = new MasterTemplateNonFixed { TemplateName = "T_GCMSPlus", OutputFormat = "GCMS", CustomerOutputExtension = "txt", EnclosureCharacter = "", TemplateStatus = true };
+            master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail { FieldName = "Settlement Account No", DataType = "Text", DataLength = 20, Detail = "Yes" });
+            master.SaveToFile2(Path.Combine(_dir, "Master", "T_GCMSPlus.mmt"));
+            _settings["AppConfigurations:GCMSHashing"] = "True";
+            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build());
+            string hash = HelperModule.ComputeHashAsHexString(File.ReadAllBytes(source), "SHA512");
+            Ui.Run(() =>
+            {
+                var form = new frmConvertCommonTransactionExcel();
+                form.Show();
+                var combo = Field<ComboBox>(form, "CommonTemplateNameComboBox");
+                combo.SelectedIndex = 0;
+                Leave(combo);
+                Field<TextBox>(form, "SourceFileNameTextBox").Text = source;
+                form.GetType().GetMethod("PopulateWorksheetNames", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+
+                var seen = Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }, DialogResult.Cancel);
+                Assert.Contains(hash, Assert.Single(seen));
+                Assert.Null(Application.OpenForms["frmPreview"]);
                 form.Dispose();
             });
         }
