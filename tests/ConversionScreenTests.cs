@@ -10,10 +10,12 @@ using Microsoft.Extensions.Logging.Abstractions;
 using NPOI.XSSF.UserModel;
 using SYRETEC;
 using SYRETEC.Forms.ManualConversion;
+using SYRETEC.Forms.ZALVALIX.Magic.UI;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UI;
 using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate;
 using Xunit;
@@ -174,38 +176,101 @@ namespace Magic.Tests
 
         private string[] Outputs() => Directory.GetFiles(Out, "*.csv");
 
+        /// <summary>Converts the Excel source from MA3010 as a user does; returns the output's text.</summary>
+        private string ConvertOnExcelScreen(string source, params DialogResult[] answers)
+        {
+            var form = new frmConvertCommonTransactionExcel();
+            form.Show();
+            var combo = Field<ComboBox>(form, "CommonTemplateNameComboBox");
+            combo.SelectedIndex = 0;
+            Leave(combo);
+            Assert.Equal("T_GCMSPlus", Field<TextBox>(form, "MasterTemplateNameTextBox").Text);
+            Field<TextBox>(form, "SourceFileNameTextBox").Text = source;
+            form.GetType().GetMethod("PopulateWorksheetNames", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+            Field<TextBox>(form, "SaveLocationTextBox").Text = Out;
+            Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
+
+            Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
+            var seen = Convert(answers);
+            form.Dispose();
+            string[] outputs = Outputs();
+            if (!seen.Any(s => s.Contains("successfully done"))) return string.Join("|", seen);
+            return File.ReadAllText(outputs.OrderBy(File.GetLastWriteTime).Last());
+        }
+
         [Fact]
         public void ExcelSourceConvertsIntoGcmsPlusAndIsRefusedTheSecondTime()
         {
             string source = ExcelSource();
             Ui.Run(() =>
             {
-                var form = new frmConvertCommonTransactionExcel();
-                form.Show();
-                var combo = Field<ComboBox>(form, "CommonTemplateNameComboBox");
-                combo.SelectedIndex = 0;
-                Leave(combo);
-                Assert.Equal("T_GCMSPlus", Field<TextBox>(form, "MasterTemplateNameTextBox").Text);
-                Field<TextBox>(form, "SourceFileNameTextBox").Text = source;
-                form.GetType().GetMethod("PopulateWorksheetNames", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
-                Field<TextBox>(form, "SaveLocationTextBox").Text = Out;
-                Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
-
-                var seen = Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); });
-                Assert.Empty(seen);
-                seen = Convert(DialogResult.No, DialogResult.OK, DialogResult.OK);
-                Assert.Contains(seen, s => s.Contains("successfully done"));
-                string text = File.ReadAllText(Assert.Single(Outputs()));
+                string text = ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.OK);
+                Assert.Single(Outputs());
                 Assert.StartsWith("123456789012," + _date + ",CR1,1,HKD,1500.00,", text);
                 Assert.Contains(",998877,PETER CHAN,", text);
 
-                Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); });
-                seen = Convert(DialogResult.No, DialogResult.OK, DialogResult.No);
-                Assert.Contains(seen, s => s.Contains("already been converted"));
+                Assert.Contains("already been converted", ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.No));
                 Assert.Single(Outputs());
                 Application.OpenForms["frmPreview"].Close();
-                form.Dispose();
             });
+        }
+
+        /// <summary>
+        /// A setup saved in the editor (MA0030) runs from the quick conversion screen without a
+        /// question but the already-converted one, and gives what MA3010 gave.
+        /// </summary>
+        [Fact]
+        public void SetupSavedInTheEditorRunsFromQuickConversion()
+        {
+            string source = ExcelSource();
+            string app = Path.Combine(_dir, "App");
+            Directory.CreateDirectory(app);
+            string magic = Path.Combine(app, "magic.json");
+            File.WriteAllText(magic, HelperModule.AESEncrypt("{}"));
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(app);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    string manual = ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.OK);
+
+                    var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
+                    editor.Show();
+                    Field<RadioButton>(editor, "SetUpBtn02").Checked = true;
+                    var format = Field<ComboBox>(editor, "SourceFormatComboBox");
+                    format.SelectedIndex = format.FindStringExact("EXCEL");
+                    var template = Field<ComboBox>(editor, "CommonTemplateComboBox");
+                    template.SelectedIndex = template.FindStringExact("CT_XL");
+                    Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
+                    Field<TextBox>(editor, "OutputFIleNameTextBox").Text = "QUICK";
+                    Field<CheckBox>(editor, "rjTValueDateCheck").Checked = true;
+                    Field<TextBox>(editor, "ValueDateTextBox").Text = "7";
+                    Assert.Equal("Payroll", Field<RadioButton>(editor, "SetUpBtn02").Text);
+                    string before = File.ReadAllText(magic);
+                    Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.No);
+                    Assert.Equal(before, File.ReadAllText(magic));
+                    Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
+                    editor.Dispose();
+
+                    // As at start: the quick conversion screen reads magic.json itself.
+                    GlobalModule.GBLConfigurationMaster = null;
+                    var quick = new frmQuickConversion(NullLoggerFactory.Instance);
+                    quick.Show();
+                    Button run = Assert.Single(quick.SetupPanel.Controls.OfType<Button>());
+                    Assert.Equal("Payroll", run.Text);
+                    var seen = Ui.Answering(() => { run.PerformClick(); Pump(); }, DialogResult.Yes, DialogResult.OK);
+                    Assert.Contains("already been converted", seen[0]);
+                    Assert.Contains("successfully done", seen[1]);
+                    Assert.Equal(manual, File.ReadAllText(Path.Combine(Out, "QUICK.csv")));
+                    quick.Dispose();
+                });
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                GlobalModule.GBLConfigurationMaster = null;
+            }
         }
 
         [Fact]

@@ -118,7 +118,8 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                 objPreview.EliminatedCharacter = setup.EliminateChar.Trim();
                 objPreview.ValueDate = ConversionModule.GetValueDate(setup.ValueDate);
                 objPreview.UseValueDate = setup.ValueDateCheck;
-                objPreview.SaveLocation = setup.SaveLocation;
+                // As the editor shows it: a ConvertCommonFolder setting wins over every setup's own.
+                objPreview.SaveLocation = HelperModule.getConfigValue("AppConfigurations", "ConvertCommonFolder") ?? setup.SaveLocation;
                 objPreview.OutputFileName = setup.OutputFileName.Trim();
                 objPreview.DefinitionFile = setup.DefinitionFile.Trim();
                 objPreview.ValidateBeforeConversion();

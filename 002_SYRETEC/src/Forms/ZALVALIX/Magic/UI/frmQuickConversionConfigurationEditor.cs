@@ -1654,10 +1654,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                 // same column, so WorksheetComboBox.Text is the sheet name. Binding selects the
                 // first sheet, and WorksheetComboBox_SelectedValueChanged stores it as the checked
                 // setup's SourceWorkSheet. Nothing in this class reads SourceWorkSheet back into
-                // the list, so a sheet saved earlier is not re-selected.
-                worksheetBindingSource.DataSource = worksheetNames;
+                // the list, so a sheet saved earlier is not re-selected. The members are set
+                // first: Mono raises no SelectedValueChanged when ValueMember changes.
                 WorksheetComboBox.DisplayMember = "WorksheetName";
                 WorksheetComboBox.ValueMember = "WorksheetName";
+                worksheetBindingSource.DataSource = worksheetNames;
                 WorksheetComboBox.SelectedValue = worksheetNames.Rows[0][0];
             }
             catch (Exception ex)
