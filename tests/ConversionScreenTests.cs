@@ -161,6 +161,16 @@ namespace Magic.Tests
             typeof(Control).GetMethod("OnLostFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>Runs a screen's steps on an STA thread; the forms they leave open are dropped.</summary>
+        private static void OnScreen(Action body)
+        {
+            Ui.Run(() =>
+            {
+                try { body(); }
+                finally { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose(); }
+            });
+        }
+
         private static void Pump()
         {
             for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
@@ -202,7 +212,7 @@ namespace Magic.Tests
         public void ExcelSourceConvertsIntoGcmsPlusAndIsRefusedTheSecondTime()
         {
             string source = ExcelSource();
-            Ui.Run(() =>
+            OnScreen(() =>
             {
                 string text = ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.OK);
                 Assert.Single(Outputs());
@@ -211,7 +221,6 @@ namespace Magic.Tests
 
                 Assert.Contains("already been converted", ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.No));
                 Assert.Single(Outputs());
-                Application.OpenForms["frmPreview"].Close();
             });
         }
 
@@ -231,7 +240,7 @@ namespace Magic.Tests
             Directory.SetCurrentDirectory(app);
             try
             {
-                Ui.Run(() =>
+                OnScreen(() =>
                 {
                     string manual = ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.OK);
 
@@ -277,7 +286,7 @@ namespace Magic.Tests
         public void TextSourceConvertsIntoGcmsPlus()
         {
             string source = TextSource();
-            Ui.Run(() =>
+            OnScreen(() =>
             {
                 var form = new frmConvertCommonTransactionText(NullLoggerFactory.Instance);
                 form.Show();
@@ -301,7 +310,7 @@ namespace Magic.Tests
         public void TextPreviewRefusesMissingFields()
         {
             TextSource();
-            Ui.Run(() =>
+            OnScreen(() =>
             {
                 var form = new frmConvertCommonTransactionText(NullLoggerFactory.Instance);
                 form.Show();
@@ -327,7 +336,7 @@ namespace Magic.Tests
             _settings["AppConfigurations:GCMSHashing"] = "True";
             HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build());
             string hash = HelperModule.ComputeHashAsHexString(File.ReadAllBytes(source), "SHA512");
-            Ui.Run(() =>
+            OnScreen(() =>
             {
                 var form = new frmConvertCommonTransactionExcel();
                 form.Show();
@@ -340,6 +349,58 @@ namespace Magic.Tests
                 var seen = Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }, DialogResult.Cancel);
                 Assert.Contains(hash, Assert.Single(seen));
                 Assert.Null(Application.OpenForms["frmPreview"]);
+                form.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// An MT103 converted through a SWIFT template from the SWIFT screen, then refused as
+        /// already converted (ConvertSWIFT.log).
+        /// </summary>
+        [Fact]
+        public void SwiftMessageConvertsIntoGcmsPlusAndIsRefusedTheSecondTime()
+        {
+            string source = Path.Combine(_dir, "mt103.txt");
+            File.WriteAllText(source, ":20:REF001\n:23B:CRED\n:32A:" + NextWeekday().ToString("yyMMdd") + "HKD1500,00\n:50K:/123456789012\nACME TRADING\n" +
+                ":59:/998877\nPETER CHAN\n:71A:OUR\n-\n");
+            var swift = new SwiftTemplate { SwiftTemplateName = "SW_103", OutputTemplateName = "T_GCMSPlus", IsEnabled = true, SourceFileName = source, DateType = "YYMMDD", DecimalSeparator = "," };
+            swift.PopulateSourceFields();
+            var map = new Dictionary<string, string>
+            {
+                ["Settlement Account No"] = "50K-1", ["Value Date"] = "32A-1", ["Customer Reference"] = "20-1", ["Payment Type/Sector Selection"] = "23B-1", ["Currency"] = "32A-2",
+                ["Remittance Amount"] = "32A-3", ["Beneficiary Account No"] = "59-1", ["Beneficiary Name/Address"] = "59-2", ["Bank Charges"] = "71A-1",
+            };
+            foreach (string field in Fields)
+            {
+                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
+                // The fields the message lacks take the empty fifth line of :59:.
+                bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = map.ContainsKey(field) ? map[field] : "59-5" });
+                swift.MapBankFields.Add(bank);
+            }
+            swift.TranslatorSettings.Add(new TranslatorSetting { BankFieldName = "Payment Type/Sector Selection", CustomerValue = "CRED", BankValue = "1" });
+            swift.SaveToFile2(Path.Combine(_dir, "Swift", "SW_103.mct"));
+
+            OnScreen(() =>
+            {
+                var form = new frmConvertCommonTransactionSWIFT();
+                form.Show();
+                var combo = Field<ComboBox>(form, "SWIFTTemplateComboBox");
+                combo.SelectedIndex = 0;
+                Leave(combo);
+                Assert.Equal("T_GCMSPlus", Field<TextBox>(form, "MasterTemplateTextBox").Text);
+                Field<TextBox>(form, "SWIFTFileTextBox").Text = source;
+                Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
+
+                Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
+                Assert.Contains(Convert(DialogResult.No, DialogResult.OK, DialogResult.OK), s => s.Contains("successfully done"));
+                string text = File.ReadAllText(Assert.Single(Outputs()));
+                Assert.StartsWith("123456789012," + _date + ",REF001,1,HKD,1500.00,", text);
+                Assert.Contains(",998877,PETER CHAN,", text);
+                Assert.True(File.Exists(Path.Combine(Application.StartupPath, "ConvertSWIFT.log")));
+
+                Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
+                Assert.Contains(Convert(DialogResult.No, DialogResult.OK, DialogResult.No), s => s.Contains("already been converted"));
+                Assert.Single(Outputs());
                 form.Dispose();
             });
         }
