@@ -63,9 +63,10 @@ namespace Magic.Tests
                 ["AppConfigurations:MasterTemplateViewDraftFolder"] = Path.Combine(_dir, "Master", "Draft"),
             };
             HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build());
-            SetMasterFolder(Path.Combine(_dir, "Master"));
-            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
-            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+            _oldMasterFolder = SetMasterFolder(Path.Combine(_dir, "Master") + Path.DirectorySeparatorChar);
+            // The shared master template folder follows the settings.
+            MasterTemplateSharedFunction._masterTemplateViewFolder = null;
+            MasterTemplateSharedFunction._masterTemplateFileExtension = null;
             frmLogin.GsUserName = "tester";
 
             var master = new MasterTemplateNonFixed { TemplateName = "T_GCMSPlus", OutputFormat = "GCMSPlus", CustomerOutputExtension = "csv", EnclosureCharacter = "", TemplateStatus = true };
@@ -76,17 +77,22 @@ namespace Magic.Tests
 
         /// <summary>
         /// MasterTemplateModule reads its folder once, from the settings of the first test that
-        /// touches it; kept in its own method so that Mono does not run that read before the
-        /// settings are made.
+        /// touches it, so each test sets it and puts it back; in its own method so that Mono does
+        /// not run that read before the settings are made.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void SetMasterFolder(string folder)
+        private static string SetMasterFolder(string folder)
         {
-            MasterTemplateModule.MasterTemplateViewFolder = folder + Path.DirectorySeparatorChar;
+            string old = MasterTemplateModule.MasterTemplateViewFolder;
+            MasterTemplateModule.MasterTemplateViewFolder = folder;
+            return old;
         }
+
+        private readonly string _oldMasterFolder;
 
         public void Dispose()
         {
+            SetMasterFolder(_oldMasterFolder);
             foreach (string log in new[] { "ConvertCommon.log", "ConvertSWIFT.log" }) File.Delete(Path.Combine(Application.StartupPath, log));
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
