@@ -23,6 +23,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
       CarriageReturn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
       bsMapBankCollection = new System.Windows.Forms.BindingSource(components);
       bsDetailCollection = new System.Windows.Forms.BindingSource(components);
+      // Set before the binding sources that take their lists from its items, which look up their
+      // DataMember among its item's properties (Mono does so at once).
+      bsDetailCollection.DataSource = typeof(SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail);
       dgvSource = new System.Windows.Forms.DataGridView();
       Sequence = new System.Windows.Forms.DataGridViewTextBoxColumn();
       dgvSourceSourceFieldNameText = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -411,10 +414,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
       bsMapBankCollection.DataMember = "MapBankFields";
       bsMapBankCollection.DataSource = bsDetailCollection;
       //
-      // bsDetailCollection
-      //
-      bsDetailCollection.DataSource = typeof(SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetailCollection);
-      //
       // dgvSource
       //
       dgvSource.AllowDrop = true;
@@ -614,7 +613,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
       // chkHeaderAsFieldName
       //
       chkHeaderAsFieldName.AutoSize = true;
-      chkHeaderAsFieldName.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", bsDetailCollection, "HeaderAsFieldName", true));
+      chkHeaderAsFieldName.DataBindings.Add(new System.Windows.Forms.Binding("Checked", bsDetailCollection, "HeaderAsFieldName", true));
       chkHeaderAsFieldName.Location = new System.Drawing.Point(6, 74);
       chkHeaderAsFieldName.Name = "chkHeaderAsFieldName";
       chkHeaderAsFieldName.Size = new System.Drawing.Size(131, 17);

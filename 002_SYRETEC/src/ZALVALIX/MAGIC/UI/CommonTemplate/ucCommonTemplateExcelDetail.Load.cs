@@ -57,12 +57,16 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         /// <summary>
         /// Binds the source field lists of the filter, lookup and calculation grids and the three
         /// duplicate reference combos. With record types only the P-Field entries are offered,
-        /// through copies, as in the text template editor.
+        /// through copies, as in the text template editor. Every caller has just put a template
+        /// into the detail list: the reset makes the lists that come from its collections
+        /// (worksheets, fields, settings) read them from it.
         /// </summary>
         private void setDataSourceToBindingSource()
         {
             if (_dataModel == null)
                 return;
+
+            bsDetailCollection.ResetBindings(true);
 
             if (IsFileFormatUsingRecordTypes())
             {

@@ -518,7 +518,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
             // 
             // bsDraftListCollection
             // 
-            this.bsDraftListCollection.DataSource = typeof(CommonTemplateExcelListCollection);
+            this.bsDraftListCollection.DataSource = typeof(CommonTemplateExcelList);
             // 
             // btnView
             // 
@@ -652,7 +652,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
             // 
             // bsViewListCollection
             // 
-            this.bsViewListCollection.DataSource = typeof(CommonTemplateExcelListCollection);
+            this.bsViewListCollection.DataSource = typeof(CommonTemplateExcelList);
             // 
             // pnlViewTop
             // 

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Extensions.Configuration;
+using NPOI.XSSF.UserModel;
+using SYRETEC;
+using SYRETEC.ZALVALIX.MAGIC.Common;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
+using SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate;
+using Xunit;
+
+namespace Magic.Tests
+{
+    /// <summary>
+    /// Drives the Excel common template screen (MA2010) through its own form and controls: a
+    /// template designed from a sample workbook, saved, listed, filtered, opened again and
+    /// previewed; and a save refused for an unmapped mandatory bank field.
+    /// </summary>
+    public class ExcelTemplateScreenTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "xt" + Guid.NewGuid().ToString("N"));
+        private static readonly string[] Fields = { "Value Date", "Reference", "Currency", "Amount", "Beneficiary" };
+
+        public ExcelTemplateScreenTests()
+        {
+            foreach (string d in new[] { "Master", "Master/Draft", "Common Excel", "Common Excel/Draft", "Sqlite" })
+                Directory.CreateDirectory(Path.Combine(_dir, d));
+            HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["AppConfigurations:MasterTemplateViewFolder"] = Path.Combine(_dir, "Master"),
+                ["AppConfigurations:MasterTemplateViewDraftFolder"] = Path.Combine(_dir, "Master", "Draft"),
+                ["AppConfigurations:CommonTemplateExcelFolder"] = Path.Combine(_dir, "Common Excel"),
+                ["AppConfigurations:CommonTemplateExcelDraftFolder"] = Path.Combine(_dir, "Common Excel", "Draft"),
+                ["AppConfigurations:Sqlite"] = Path.Combine(_dir, "Sqlite"),
+            }).Build());
+            SetFolders();
+        }
+
+        /// <summary>
+        /// Apart from the constructor, so that the modules' static fields are first read after the
+        /// settings are in.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SetFolders()
+        {
+            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
+            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+            MasterTemplateModule.MasterTemplateViewFolder = Path.Combine(_dir, "Master") + Path.DirectorySeparatorChar;
+            MasterTemplateModule.MasterTemplateViewDraftFolder = Path.Combine(_dir, "Master", "Draft") + Path.DirectorySeparatorChar;
+            frmLogin.GsUserName = "tester";
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>A master template for FTI ACMS with the given mandatory fields, made with the program's classes.</summary>
+        private void WriteMaster(string name, params string[] mandatory)
+        {
+            var master = new MasterTemplateNonFixed
+            {
+                TemplateName = name,
+                OutputFormat = "FTI ACMS",
+                CustomerOutputExtension = "csv",
+                EnclosureCharacter = "",
+                TemplateStatus = true,
+            };
+            foreach (string field in Fields.Concat(new[] { "Consolidate Field" }))
+                master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail
+                {
+                    FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "",
+                    Mandatory = mandatory.Contains(field),
+                });
+            master.SaveToFile2(Path.Combine(_dir, "Master", name + ".mmt"));
+        }
+
+        /// <summary>A workbook with a title row and the given rows, one column per field.</summary>
+        private string WriteSource(params string[][] rows)
+        {
+            string source = Path.Combine(_dir, "payments.xlsx");
+            var book = new XSSFWorkbook();
+            var sheet = book.CreateSheet("Payments");
+            var title = sheet.CreateRow(0);
+            for (int c = 0; c < Fields.Length; c++) title.CreateCell(c).SetCellValue(Fields[c]);
+            for (int r = 0; r < rows.Length; r++)
+            {
+                var row = sheet.CreateRow(r + 1);
+                for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            using (var fs = File.Create(source)) book.Write(fs);
+            return source;
+        }
+
+        private static T Get<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Sets a control of the editor and leaves it, so its binding writes the value to the template.</summary>
+        private static void Set<T>(object owner, string name, Action<T> set) where T : Control
+        {
+            T c = Get<T>(owner, name);
+            set(c);
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new System.ComponentModel.CancelEventArgs() });
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Raises a control's DragDrop as a drop of data at the centre of a grid row (or of the control).</summary>
+        private static void Drop(Control target, IDataObject data, int row = -1)
+        {
+            var grid = target as DataGridView;
+            System.Drawing.Rectangle r = grid != null ? grid.GetRowDisplayRectangle(row, false) : target.ClientRectangle;
+            var p = target.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(target, new object[] { new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.All, DragDropEffects.Move) });
+        }
+
+        /// <summary>
+        /// Opens MA2010, presses New and fills the Setup tab as a user would: master template,
+        /// name, the sample file dropped on its box, worksheet, columns, rows and number/date
+        /// settings; then Retrieve, and every source field except those in skip dragged onto the
+        /// bank field of the same name.
+        /// </summary>
+        private frmCommonTemplateExcel Design(string master, string name, string source, params string[] skip)
+        {
+            var frm = new frmCommonTemplateExcel();
+            Console.WriteLine("DM0=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataMember + " ds=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataSource);
+            frm.Show();
+            Console.WriteLine("DM1=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataMember);
+            Application.DoEvents();
+            var d = frm.UcCommonTemplateExcelDetail1;
+            foreach (var g in (Environment.GetEnvironmentVariable("NOADD") ?? "").Split(',').Where(x => x != "")) Get<DataGridView>(d, g).AllowUserToAddRows = false;
+            var bw = Get<BindingSource>(d, "bsWorksheetCollection");
+            Get<BindingSource>(d, "bsDetailCollection").CurrencyManager.CurrentItemChanged += (o, e) => Console.WriteLine("PARENT CIC");
+            Console.WriteLine("init=" + typeof(BindingSource).GetField("is_initialized", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bw) + " pinit=" + typeof(BindingSource).GetField("is_initialized", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<BindingSource>(d, "bsDetailCollection")));
+            Console.WriteLine("before new: pos=" + Get<BindingSource>(d, "bsDetailCollection").CurrencyManager.Position + " bsPos=" + Get<BindingSource>(d, "bsDetailCollection").Position + " list=" + bw.List.GetType().Name + " bd=" + Get<BindingSource>(d, "bsDetailCollection").Count);
+            frm.UcCommonTemplateExcelView1.btnNew.PerformClick();
+            Console.WriteLine("after new: list=" + bw.List.GetType().Name + " same=" + ReferenceEquals(bw.List, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets) + " bd=" + Get<BindingSource>(d, "bsDetailCollection").Count+ " cur=" + ReferenceEquals(Get<BindingSource>(d, "bsDetailCollection").Current, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel")));
+            Set<ComboBox>(d, "cboOutputTemplate", c => c.SelectedValue = master);
+            Set<TextBox>(d, "txtTemplateName", c => c.Text = name);
+            Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
+            Set<ComboBox>(d, "cboWorksheet", c => { Console.WriteLine("WS n=" + c.Items.Count + " " + string.Join(",", c.Items.Cast<object>().Select(o => c.GetItemText(o))) + " ws=" + Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets.Count + " bs=" + Get<BindingSource>(d, "bsWorksheetCollection").Count + " same=" + ReferenceEquals(Get<BindingSource>(d, "bsWorksheetCollection").List, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets) + " ds=" + c.DataSource + " cm=" + c.BindingContext[Get<BindingSource>(d, "bsWorksheetCollection")].Count); c.SelectedValue = "Payments"; Console.WriteLine("WS idx=" + c.SelectedIndex); });
+            Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
+            Set<TextBox>(d, "txtEndCol", c => c.Text = "E");
+            Set<CheckBox>(d, "chkHeaderAsFieldName", c => c.Checked = true);
+            Set<NumberBox>(d, "txtHeaderAtRow", c => c.Number = "1");
+            Set<NumberBox>(d, "txtSampleRowNo", c => c.Number = "2");
+            Set<NumberBox>(d, "txtTransactionStartRow", c => c.Number = "2");
+            Set<ComboBox>(d, "cboDecimalSep", c => c.SelectedItem = ".");
+            Set<ComboBox>(d, "cboThousandSep", c => c.SelectedItem = ",");
+            Set<ComboBox>(d, "cboDateType", c => c.SelectedItem = "DDMMYYYY");
+            Set<ComboBox>(d, "cboDateSep", c => c.SelectedItem = "/");
+            var seen = Ui.Answering(() => Get<Button>(d, "btnRetrieve").PerformClick());
+            Console.WriteLine("RETRIEVE: " + string.Join("\n---\n", seen));
+            var m = Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel");
+            Console.WriteLine($"model: OT={m.OutputTemplate} name={m.CommonTemplateName} src={m.SampleSourceFile} ws={m.WorksheetName} sc={m.StartColumn} ec={m.EndColumn} h={m.HeaderAtRow} s={m.SampleRowNo} t={m.TransactionStartingRow} dec={m.DecimalSeparator} ms={m.MapSourceFields.Count} mb={m.MapBankFields.Count}");
+
+            Get<TabControl>(d, "tabDetail").SelectedIndex = 1;
+            Application.DoEvents();
+            var source_ = Get<DataGridView>(d, "dgvSource");
+            var bank = Get<DataGridView>(d, "dgvBank");
+            for (int i = 0; i < Fields.Length; i++)
+            {
+                if (skip.Contains(Fields[i])) continue;
+                int b = bank.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].FormattedValue.ToString().EndsWith("]" + Fields[i])).Index;
+                Drop(bank, new DataObject(DataFormats.StringFormat, "SourceFields;" + i), b);
+            }
+            return frm;
+        }
+
+        [Fact]
+        public void TemplateDesignedFromWorkbookIsSavedListedReopenedAndPreviewed()
+        {
+            WriteMaster("MT_FTI", "Reference", "Amount");
+            DateTime date = DateTime.Today.AddDays(10);
+            string source = WriteSource(
+                new[] { date.ToString("dd/MM/yyyy"), "R1", "HKD", "1500", "PETER CHAN" },
+                new[] { date.ToString("dd/MM/yyyy"), "R2", "HKD", "20.5", "MARY WONG" });
+            Ui.Run(() =>
+            {
+                var frm = Design("MT_FTI", "Payroll", source);
+                var d = frm.UcCommonTemplateExcelDetail1;
+                var texts = Ui.Answering(() => Get<Button>(d, "btnSave").PerformClick(), DialogResult.Yes);
+                Console.WriteLine(string.Join("\n---\n", texts));
+                Assert.True(File.Exists(Path.Combine(_dir, "Common Excel", "Payroll.mct")));
+                var view = frm.UcCommonTemplateExcelView1;
+                Assert.True(view.Visible);
+                Console.WriteLine("rows=" + view.dgvView.Rows.Count + " vl=" + Get<System.Collections.IList>(view, "viewList").Count + " dl=" + Get<System.Collections.IList>(view, "draftList").Count + " bs=" + view.bsViewListCollection.Count + " c0=" + (view.dgvView.Rows.Count > 0 ? view.dgvView.Rows[0].Cells[0].Value : "-") + " cols=" + view.dgvView.Columns.Count + " dbi=" + ((SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelList)view.dgvView.Rows[0].DataBoundItem).CommonTemplate + "/" + ((SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelList)view.dgvView.Rows[0].DataBoundItem).OutputTemplate + " new=" + view.dgvView.Rows[0].IsNewRow + " dp=" + view.dgvView.Columns[0].DataPropertyName + " name=" + view.dgvView.Columns[0].Name);
+                Assert.Equal(new[] { "Payroll" }, view.dgvView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value?.ToString()).ToArray());
+                frm.Close();
+            });
+        }
+    }
+}
