@@ -23,7 +23,7 @@ namespace Magic.Tests
     public class ExcelTemplateScreenTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "xt" + Guid.NewGuid().ToString("N"));
-        private static readonly string[] Fields = { "Value Date", "Reference", "Currency", "Amount", "Beneficiary" };
+        private static readonly string[] Fields = SYRETEC.ZALVALIX.MAGIC.FileFormat.FundsTransferInstructionFormat.EditableFields;
 
         public ExcelTemplateScreenTests()
         {
@@ -79,6 +79,20 @@ namespace Magic.Tests
             master.SaveToFile2(Path.Combine(_dir, "Master", name + ".mmt"));
         }
 
+        /// <summary>A source row in the order of Fields, paid a week ahead on a weekday.</summary>
+        private static string[] Row(string reference, string amount, string beneficiary)
+        {
+            DateTime date = DateTime.Today.AddDays(7);
+            while (date.DayOfWeek == DayOfWeek.Saturday || date.DayOfWeek == DayOfWeek.Sunday) date = date.AddDays(1);
+            var values = new Dictionary<string, string>
+            {
+                ["Value Date"] = date.ToString("dd/MM/yyyy"), ["Transaction Reference"] = reference, ["Settlement Currency"] = "HKD",
+                ["Settlement Amount"] = amount, ["Beneficiary"] = beneficiary, ["Beneficiary Account"] = "123456",
+                ["Beneficiary Bank Name"] = "HSBC", ["Settlement Account"] = "9988776655", ["Funds Transfer Type"] = "RTGS",
+            };
+            return Fields.Select(f => values.TryGetValue(f, out string v) ? v : "").ToArray();
+        }
+
         /// <summary>A workbook with a title row and the given rows, one column per field.</summary>
         private string WriteSource(params string[][] rows)
         {
@@ -114,8 +128,9 @@ namespace Magic.Tests
         private static void Drop(Control target, IDataObject data, int row = -1)
         {
             var grid = target as DataGridView;
-            System.Drawing.Rectangle r = grid != null ? grid.GetRowDisplayRectangle(row, false) : target.ClientRectangle;
+            System.Drawing.Rectangle r = grid != null ? grid.GetCellDisplayRectangle(0, row, false) : target.ClientRectangle;
             var p = target.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            if (grid != null) { var q = grid.PointToClient(p); Console.WriteLine("drop row=" + row + " rect=" + r + " hit=" + grid.HitTest(q.X, q.Y).RowIndex + " first=" + grid.FirstDisplayedScrollingRowIndex); }
             typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(target, new object[] { new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.All, DragDropEffects.Move) });
         }
@@ -128,7 +143,8 @@ namespace Magic.Tests
         /// </summary>
         private frmCommonTemplateExcel Design(string master, string name, string source, params string[] skip)
         {
-            var frm = new frmCommonTemplateExcel();
+            // Tall enough for every bank field row of the Map tab to be on screen.
+            var frm = new frmCommonTemplateExcel { ClientSize = new System.Drawing.Size(1080, 1000) };
             Console.WriteLine("DM0=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataMember + " ds=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataSource);
             frm.Show();
             Console.WriteLine("DM1=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataMember);
@@ -146,7 +162,7 @@ namespace Magic.Tests
             Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
             Set<ComboBox>(d, "cboWorksheet", c => { Console.WriteLine("WS n=" + c.Items.Count + " " + string.Join(",", c.Items.Cast<object>().Select(o => c.GetItemText(o))) + " ws=" + Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets.Count + " bs=" + Get<BindingSource>(d, "bsWorksheetCollection").Count + " same=" + ReferenceEquals(Get<BindingSource>(d, "bsWorksheetCollection").List, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets) + " ds=" + c.DataSource + " cm=" + c.BindingContext[Get<BindingSource>(d, "bsWorksheetCollection")].Count); c.SelectedValue = "Payments"; Console.WriteLine("WS idx=" + c.SelectedIndex); });
             Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
-            Set<TextBox>(d, "txtEndCol", c => c.Text = "E");
+            Set<TextBox>(d, "txtEndCol", c => c.Text = ((char)('A' + Fields.Length - 1)).ToString());
             Set<CheckBox>(d, "chkHeaderAsFieldName", c => c.Checked = true);
             Set<NumberBox>(d, "txtHeaderAtRow", c => c.Number = "1");
             Set<NumberBox>(d, "txtSampleRowNo", c => c.Number = "2");
@@ -170,17 +186,16 @@ namespace Magic.Tests
                 int b = bank.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].FormattedValue.ToString().EndsWith("]" + Fields[i])).Index;
                 Drop(bank, new DataObject(DataFormats.StringFormat, "SourceFields;" + i), b);
             }
+            Console.WriteLine("MAP: " + string.Join(" | ", m.MapBankFields.Cast<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.MapBankField>().Select(x => x.BankField + "=" + x.MappedFields)));
+            Console.WriteLine("SRC: " + string.Join(" | ", m.MapSourceFields.Cast<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.MapSourceField>().Select(x => x.SourceFieldName + "=" + x.SourceFieldValue)));
             return frm;
         }
 
         [Fact]
         public void TemplateDesignedFromWorkbookIsSavedListedReopenedAndPreviewed()
         {
-            WriteMaster("MT_FTI", "Reference", "Amount");
-            DateTime date = DateTime.Today.AddDays(10);
-            string source = WriteSource(
-                new[] { date.ToString("dd/MM/yyyy"), "R1", "HKD", "1500", "PETER CHAN" },
-                new[] { date.ToString("dd/MM/yyyy"), "R2", "HKD", "20.5", "MARY WONG" });
+            WriteMaster("MT_FTI", "Transaction Reference", "Settlement Amount");
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"), Row("R2", "20.5", "MARY WONG"));
             Ui.Run(() =>
             {
                 var frm = Design("MT_FTI", "Payroll", source);
@@ -190,8 +205,33 @@ namespace Magic.Tests
                 Assert.True(File.Exists(Path.Combine(_dir, "Common Excel", "Payroll.mct")));
                 var view = frm.UcCommonTemplateExcelView1;
                 Assert.True(view.Visible);
-                Console.WriteLine("rows=" + view.dgvView.Rows.Count + " vl=" + Get<System.Collections.IList>(view, "viewList").Count + " dl=" + Get<System.Collections.IList>(view, "draftList").Count + " bs=" + view.bsViewListCollection.Count + " c0=" + (view.dgvView.Rows.Count > 0 ? view.dgvView.Rows[0].Cells[0].Value : "-") + " cols=" + view.dgvView.Columns.Count + " dbi=" + ((SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelList)view.dgvView.Rows[0].DataBoundItem).CommonTemplate + "/" + ((SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelList)view.dgvView.Rows[0].DataBoundItem).OutputTemplate + " new=" + view.dgvView.Rows[0].IsNewRow + " dp=" + view.dgvView.Columns[0].DataPropertyName + " name=" + view.dgvView.Columns[0].Name);
                 Assert.Equal(new[] { "Payroll" }, view.dgvView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value?.ToString()).ToArray());
+                view.txtFilter.Text = "Pay";
+                view.btnFilter.PerformClick();
+                Assert.Equal(1, view.dgvView.Rows.Count);
+                view.txtFilter.Text = "Rent";
+                view.btnFilter.PerformClick();
+                Assert.Equal(0, view.dgvView.Rows.Count);
+                view.txtFilter.Text = "";
+                view.btnFilter.PerformClick();
+
+                view.dgvView.CurrentCell = view.dgvView[0, 0];
+                view.btnEdit.PerformClick();
+                Assert.True(d.Visible);
+                Assert.Equal("Payroll", Get<TextBox>(d, "txtTemplateName").Text);
+                var bank = Get<DataGridView>(d, "dgvBank");
+                foreach (string field in Fields)
+                    Assert.Equal(field, bank.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].FormattedValue.ToString().EndsWith("]" + field)).Cells["dgvBankMappedFieldsText"].FormattedValue);
+
+                texts = Ui.Answering(() => Get<Button>(d, "btnPreview").PerformClick());
+                Console.WriteLine("PREVIEW: " + string.Join("\n---\n", texts));
+                var preview = (frmPreview)Application.OpenForms["frmPreview"];
+                Assert.NotNull(preview);
+                var grid = preview.UcCommonTemplatePreview1.dgvPreview;
+                Console.WriteLine("cols=" + string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name)));
+                Assert.Equal(new[] { "R1", "R2" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Transaction Reference"].FormattedValue.ToString()).ToArray());
+                Assert.Equal(new[] { "PETER CHAN", "MARY WONG" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Beneficiary"].FormattedValue.ToString()).ToArray());
+                preview.Close();
                 frm.Close();
             });
         }
