@@ -130,37 +130,27 @@ namespace Magic.Tests
             var grid = target as DataGridView;
             System.Drawing.Rectangle r = grid != null ? grid.GetCellDisplayRectangle(0, row, false) : target.ClientRectangle;
             var p = target.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
-            if (grid != null) { var q = grid.PointToClient(p); Console.WriteLine("drop row=" + row + " rect=" + r + " hit=" + grid.HitTest(q.X, q.Y).RowIndex + " first=" + grid.FirstDisplayedScrollingRowIndex); }
             typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(target, new object[] { new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.All, DragDropEffects.Move) });
         }
 
         /// <summary>
         /// Opens MA2010, presses New and fills the Setup tab as a user would: master template,
-        /// name, the sample file dropped on its box, worksheet, columns, rows and number/date
-        /// settings; then Retrieve, and every source field except those in skip dragged onto the
-        /// bank field of the same name.
+        /// name, the sample file dropped on its box, worksheet, columns, rows and number and date
+        /// settings; then Retrieve, and each source field but those in skip dragged onto the bank
+        /// field of the same name on the Map tab.
         /// </summary>
         private frmCommonTemplateExcel Design(string master, string name, string source, params string[] skip)
         {
             // Tall enough for every bank field row of the Map tab to be on screen.
             var frm = new frmCommonTemplateExcel { ClientSize = new System.Drawing.Size(1080, 1000) };
-            Console.WriteLine("DM0=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataMember + " ds=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataSource);
             frm.Show();
-            Console.WriteLine("DM1=" + Get<BindingSource>(frm.UcCommonTemplateExcelDetail1, "bsWorksheetCollection").DataMember);
-            Application.DoEvents();
-            var d = frm.UcCommonTemplateExcelDetail1;
-            foreach (var g in (Environment.GetEnvironmentVariable("NOADD") ?? "").Split(',').Where(x => x != "")) Get<DataGridView>(d, g).AllowUserToAddRows = false;
-            var bw = Get<BindingSource>(d, "bsWorksheetCollection");
-            Get<BindingSource>(d, "bsDetailCollection").CurrencyManager.CurrentItemChanged += (o, e) => Console.WriteLine("PARENT CIC");
-            Console.WriteLine("init=" + typeof(BindingSource).GetField("is_initialized", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bw) + " pinit=" + typeof(BindingSource).GetField("is_initialized", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<BindingSource>(d, "bsDetailCollection")));
-            Console.WriteLine("before new: pos=" + Get<BindingSource>(d, "bsDetailCollection").CurrencyManager.Position + " bsPos=" + Get<BindingSource>(d, "bsDetailCollection").Position + " list=" + bw.List.GetType().Name + " bd=" + Get<BindingSource>(d, "bsDetailCollection").Count);
             frm.UcCommonTemplateExcelView1.btnNew.PerformClick();
-            Console.WriteLine("after new: list=" + bw.List.GetType().Name + " same=" + ReferenceEquals(bw.List, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets) + " bd=" + Get<BindingSource>(d, "bsDetailCollection").Count+ " cur=" + ReferenceEquals(Get<BindingSource>(d, "bsDetailCollection").Current, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel")));
+            var d = frm.UcCommonTemplateExcelDetail1;
             Set<ComboBox>(d, "cboOutputTemplate", c => c.SelectedValue = master);
             Set<TextBox>(d, "txtTemplateName", c => c.Text = name);
             Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
-            Set<ComboBox>(d, "cboWorksheet", c => { Console.WriteLine("WS n=" + c.Items.Count + " " + string.Join(",", c.Items.Cast<object>().Select(o => c.GetItemText(o))) + " ws=" + Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets.Count + " bs=" + Get<BindingSource>(d, "bsWorksheetCollection").Count + " same=" + ReferenceEquals(Get<BindingSource>(d, "bsWorksheetCollection").List, Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel").Worksheets) + " ds=" + c.DataSource + " cm=" + c.BindingContext[Get<BindingSource>(d, "bsWorksheetCollection")].Count); c.SelectedValue = "Payments"; Console.WriteLine("WS idx=" + c.SelectedIndex); });
+            Set<ComboBox>(d, "cboWorksheet", c => c.SelectedValue = "Payments");
             Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
             Set<TextBox>(d, "txtEndCol", c => c.Text = ((char)('A' + Fields.Length - 1)).ToString());
             Set<CheckBox>(d, "chkHeaderAsFieldName", c => c.Checked = true);
@@ -171,24 +161,30 @@ namespace Magic.Tests
             Set<ComboBox>(d, "cboThousandSep", c => c.SelectedItem = ",");
             Set<ComboBox>(d, "cboDateType", c => c.SelectedItem = "DDMMYYYY");
             Set<ComboBox>(d, "cboDateSep", c => c.SelectedItem = "/");
-            var seen = Ui.Answering(() => Get<Button>(d, "btnRetrieve").PerformClick());
-            Console.WriteLine("RETRIEVE: " + string.Join("\n---\n", seen));
-            var m = Get<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.CommonTemplateExcelDetail>(d, "_dataModel");
-            Console.WriteLine($"model: OT={m.OutputTemplate} name={m.CommonTemplateName} src={m.SampleSourceFile} ws={m.WorksheetName} sc={m.StartColumn} ec={m.EndColumn} h={m.HeaderAtRow} s={m.SampleRowNo} t={m.TransactionStartingRow} dec={m.DecimalSeparator} ms={m.MapSourceFields.Count} mb={m.MapBankFields.Count}");
+            Assert.Empty(Ui.Answering(() => Get<Button>(d, "btnRetrieve").PerformClick()));
 
             Get<TabControl>(d, "tabDetail").SelectedIndex = 1;
             Application.DoEvents();
-            var source_ = Get<DataGridView>(d, "dgvSource");
             var bank = Get<DataGridView>(d, "dgvBank");
+            var sourceGrid = Get<DataGridView>(d, "dgvSource");
+            Assert.Equal(Fields, sourceGrid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvSourceSourceFieldNameText"].FormattedValue.ToString()));
             for (int i = 0; i < Fields.Length; i++)
             {
                 if (skip.Contains(Fields[i])) continue;
-                int b = bank.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].FormattedValue.ToString().EndsWith("]" + Fields[i])).Index;
-                Drop(bank, new DataObject(DataFormats.StringFormat, "SourceFields;" + i), b);
+                Drop(bank, new DataObject(DataFormats.StringFormat, "SourceFields;" + i), BankRow(bank, Fields[i]).Index);
             }
-            Console.WriteLine("MAP: " + string.Join(" | ", m.MapBankFields.Cast<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.MapBankField>().Select(x => x.BankField + "=" + x.MappedFields)));
-            Console.WriteLine("SRC: " + string.Join(" | ", m.MapSourceFields.Cast<SYRETEC.ZALVALIX.MAGIC.CommonTemplate.MapSourceField>().Select(x => x.SourceFieldName + "=" + x.SourceFieldValue)));
             return frm;
+        }
+
+        /// <summary>The Map tab row of a bank field, shown as "[M/O][kind]name".</summary>
+        private static DataGridViewRow BankRow(DataGridView bank, string field)
+        {
+            return bank.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].FormattedValue.ToString().EndsWith("]" + field));
+        }
+
+        private static string[] Column(DataGridView grid, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[column].FormattedValue.ToString()).ToArray();
         }
 
         [Fact]
@@ -200,12 +196,13 @@ namespace Magic.Tests
             {
                 var frm = Design("MT_FTI", "Payroll", source);
                 var d = frm.UcCommonTemplateExcelDetail1;
-                var texts = Ui.Answering(() => Get<Button>(d, "btnSave").PerformClick(), DialogResult.Yes);
-                Console.WriteLine(string.Join("\n---\n", texts));
+                Assert.Single(Ui.Answering(() => Get<Button>(d, "btnSave").PerformClick()));
                 Assert.True(File.Exists(Path.Combine(_dir, "Common Excel", "Payroll.mct")));
+
                 var view = frm.UcCommonTemplateExcelView1;
                 Assert.True(view.Visible);
-                Assert.Equal(new[] { "Payroll" }, view.dgvView.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value?.ToString()).ToArray());
+                Assert.Equal(new[] { "Payroll" }, Column(view.dgvView, "dgvViewCommonTemplateText"));
+                Assert.Equal(new[] { "MT_FTI" }, Column(view.dgvView, "dgvViewOutputTemplateText"));
                 view.txtFilter.Text = "Pay";
                 view.btnFilter.PerformClick();
                 Assert.Equal(1, view.dgvView.Rows.Count);
@@ -221,18 +218,35 @@ namespace Magic.Tests
                 Assert.Equal("Payroll", Get<TextBox>(d, "txtTemplateName").Text);
                 var bank = Get<DataGridView>(d, "dgvBank");
                 foreach (string field in Fields)
-                    Assert.Equal(field, bank.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].FormattedValue.ToString().EndsWith("]" + field)).Cells["dgvBankMappedFieldsText"].FormattedValue);
+                    Assert.Equal(field, BankRow(bank, field).Cells["dgvBankMappedFieldsText"].FormattedValue);
 
-                texts = Ui.Answering(() => Get<Button>(d, "btnPreview").PerformClick());
-                Console.WriteLine("PREVIEW: " + string.Join("\n---\n", texts));
+                Assert.Empty(Ui.Answering(() => Get<Button>(d, "btnPreview").PerformClick()));
                 var preview = (frmPreview)Application.OpenForms["frmPreview"];
-                Assert.NotNull(preview);
+                Assert.False(preview.UcCommonTemplatePreview1.btnConvert.Visible);
                 var grid = preview.UcCommonTemplatePreview1.dgvPreview;
-                Console.WriteLine("cols=" + string.Join(",", grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name)));
-                Assert.Equal(new[] { "R1", "R2" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Transaction Reference"].FormattedValue.ToString()).ToArray());
-                Assert.Equal(new[] { "PETER CHAN", "MARY WONG" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Beneficiary"].FormattedValue.ToString()).ToArray());
+                Assert.Equal(new[] { "R1", "R2" }, Column(grid, "Transaction Reference"));
+                Assert.Equal(new[] { "PETER CHAN", "MARY WONG" }, Column(grid, "Beneficiary"));
                 preview.Close();
-                frm.Close();
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        [Fact]
+        public void UnmappedMandatoryFieldIsRefusedWithTheModelsMessage()
+        {
+            WriteMaster("MT_FTI", "Transaction Reference", "Settlement Amount");
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            Ui.Run(() =>
+            {
+                var frm = Design("MT_FTI", "Payroll", source, "Settlement Amount");
+                var texts = Ui.Answering(() => Get<Button>(frm.UcCommonTemplateExcelDetail1, "btnSave").PerformClick());
+                Assert.Contains(texts, t => t.Contains("Bank field Settlement Amount is mandatory and must be mapped."));
+                Assert.DoesNotContain(texts, t => t.Contains("Bank field Transaction Reference"));
+                Assert.False(File.Exists(Path.Combine(_dir, "Common Excel", "Payroll.mct")));
+                Assert.True(frm.UcCommonTemplateExcelDetail1.Visible);
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
             });
         }
     }
