@@ -27,6 +27,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         public ucMasterTemplateFixedView()
         {
             InitializeComponent();
+            // The grids are bound to the lists from the start, so their columns find the
+            // template properties; PopulateViewGrid refills the same lists.
+            MasterTemplateFixedBindingSource.DataSource = lstMaster.DefaultView;
+            MasterTemplateFixedDraftBindingSource.DataSource = lstMasterDraft.DefaultView;
 
             // New and Close behave the same on both tabs, so each pair shares one handler. Each
             // Filter button has its own handler for its own text box and binding source.

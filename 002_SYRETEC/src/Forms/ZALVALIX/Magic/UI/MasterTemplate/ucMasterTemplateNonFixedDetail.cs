@@ -651,8 +651,16 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
             IsDraft = true;
             RecordState = "ADD";
+            // Both sources are suspended while the list is refilled, as in EditExisting; Mono's
+            // grid otherwise follows the position change into its new row and fails.
+            MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = false;
+            MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = false;
             lstMaster.Clear();
             lstMaster.Add(target);
+            MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = true;
+            MasterTemplateNonFixedCollectionBindingSource.ResetBindings(false);
+            MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = true;
+            MasterTemplateNonFixedDetailCollectionBindingSource.ResetBindings(false);
             ButtonState(_recordState);
 
             target.TemplateStatus = true;
@@ -1011,7 +1019,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             //
             this.EncryptCustomerOutputFileCheckBox.Checked = true;
             this.EncryptCustomerOutputFileCheckBox.CheckState = CheckState.Checked;
-            this.EncryptCustomerOutputFileCheckBox.DataBindings.Add(new Binding("CheckState", this.MasterTemplateNonFixedCollectionBindingSource, "EncryptCustomerOutputFile", true));
+            this.EncryptCustomerOutputFileCheckBox.DataBindings.Add(new Binding("Checked", this.MasterTemplateNonFixedCollectionBindingSource, "EncryptCustomerOutputFile", true));
             this.EncryptCustomerOutputFileCheckBox.Location = new Point(171, 104);
             this.EncryptCustomerOutputFileCheckBox.Name = "EncryptCustomerOutputFileCheckBox";
             this.EncryptCustomerOutputFileCheckBox.Size = new Size(170, 20);
@@ -1066,7 +1074,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             //
             // TemplateStatusCheckBox
             //
-            this.TemplateStatusCheckBox.DataBindings.Add(new Binding("CheckState", this.MasterTemplateNonFixedCollectionBindingSource, "TemplateStatus", true));
+            this.TemplateStatusCheckBox.DataBindings.Add(new Binding("Checked", this.MasterTemplateNonFixedCollectionBindingSource, "TemplateStatus", true));
             this.TemplateStatusCheckBox.Location = new Point(106, 74);
             this.TemplateStatusCheckBox.Name = "TemplateStatusCheckBox";
             this.TemplateStatusCheckBox.Size = new Size(201, 30);
@@ -1137,8 +1145,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             //
             // MasterTemplateNonFixedDetailCollectionBindingSource
             //
-            this.MasterTemplateNonFixedDetailCollectionBindingSource.DataMember = "MasterTemplateNonFixedDetailCollection";
+            // DataSource before DataMember: Mono drops a member that is set before its source.
             this.MasterTemplateNonFixedDetailCollectionBindingSource.DataSource = this.MasterTemplateNonFixedCollectionBindingSource;
+            this.MasterTemplateNonFixedDetailCollectionBindingSource.DataMember = "MasterTemplateNonFixedDetailCollection";
             //
             // pnlTop
             //

@@ -30,6 +30,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         public ucMasterTemplateNonFixedView()
         {
+            // The grids are bound to the lists from the start, so their columns find the
+            // template properties; PopulateViewGrid refills the same lists.
+            MasterTemplateNonFixedBindingSource.DataSource = lstMaster.DefaultView;
+            MasterTemplateNonFixedDraftBindingSource.DataSource = lstMasterDraft.DefaultView;
             InitializeComponent();
 
             Load += (s, e) => PopulateViewGrid();
@@ -106,11 +110,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             lstMasterDraft.Clear();
 
             MasterTemplateModule.LoadMasterTemplateList(MasterTemplateModule.MasterTemplateViewFolder, false, false, lstMaster, errorMsgAll, errorMsgNotLoad);
-            MasterTemplateNonFixedBindingSource.DataSource = lstMaster.DefaultView;
             MasterTemplateNonFixedBindingSource.ResetBindings(false);
 
             MasterTemplateModule.LoadMasterTemplateList(MasterTemplateModule.MasterTemplateViewDraftFolder, false, true, lstMasterDraft, errorMsgAll, errorMsgNotLoad);
-            MasterTemplateNonFixedDraftBindingSource.DataSource = lstMasterDraft.DefaultView;
             MasterTemplateNonFixedDraftBindingSource.ResetBindings(false);
 
             if (errorMsgAll.Length > 0)
@@ -138,9 +140,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.SuspendLayout();
             this.TabControl1.Dock = DockStyle.Fill;
             this.TabControl1.Name = "TabControl1";
-            this.TabControl1.TabPages.Add(CreateTab("tpList", "View", MasterTemplateNonFixedBindingSource, out MasterTemplateListDataGridView, out FilterTextBox,
+            this.TabControl1.TabPages.Add(CreateTab("tpList", "View", "", MasterTemplateNonFixedBindingSource, out MasterTemplateListDataGridView, out FilterTextBox,
                 out btnFilter, out btnAdd, out btnView, out btnEdit, out btnDuplicate, out btnClose));
-            this.TabControl1.TabPages.Add(CreateTab("TabPage1", "View Draft", MasterTemplateNonFixedDraftBindingSource, out MasterTemplateNonFixedDraftDataGridView, out FilterDraftTextBox,
+            this.TabControl1.TabPages.Add(CreateTab("TabPage1", "View Draft", "Draft", MasterTemplateNonFixedDraftBindingSource, out MasterTemplateNonFixedDraftDataGridView, out FilterDraftTextBox,
                 out btnFilterDraft, out btnAddDraft, out btnViewDraft, out btnEditDraft, out btnDuplicateDraft, out btnCloseDraft));
             this.Controls.Add(this.TabControl1);
             this.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
@@ -151,18 +153,20 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         /// <summary>
         /// One tab of the list: filter box and button on top, the read-only grid of templates,
-        /// and the New, View, Edit, Duplicate and Close buttons below.
+        /// and the New, View, Edit, Duplicate and Close buttons below. The controls are named as on
+        /// the fixed view, with suffix ("Draft" or "") after the kind.
         /// </summary>
-        private static TabPage CreateTab(string name, string text, BindingSource source, out DataGridView grid, out TextBox filterBox,
+        private static TabPage CreateTab(string name, string text, string suffix, BindingSource source, out DataGridView grid, out TextBox filterBox,
             out Button filter, out Button add, out Button view, out Button edit, out Button duplicate, out Button close)
         {
             TabPage page = new TabPage(text) { Name = name, Padding = new Padding(3), UseVisualStyleBackColor = true };
             page.Controls.Add(new Label { Text = "Filter By", AutoSize = true, Location = new Point(15, 17) });
             page.Controls.Add(new Label { Text = "Template Name:", AutoSize = true, Location = new Point(15, 43) });
-            filterBox = new TextBox { Location = new Point(153, 39), Size = new Size(600, 20), MaxLength = 100, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
-            filter = new Button { Text = "Filter", Location = new Point(760, 36), Size = new Size(87, 29), Anchor = AnchorStyles.Top | AnchorStyles.Right };
+            filterBox = new TextBox { Name = "Filter" + suffix + "TextBox", Location = new Point(153, 39), Size = new Size(600, 20), MaxLength = 100, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+            filter = new Button { Name = "btnFilter" + suffix, Text = "Filter", Location = new Point(760, 36), Size = new Size(87, 29), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             grid = new DataGridView
             {
+                Name = "MasterTemplate" + (suffix == "" ? "List" : "NonFixedDraft") + "DataGridView",
                 AllowUserToAddRows = false,
                 AllowUserToDeleteRows = false,
                 AllowUserToResizeRows = false,
@@ -181,11 +185,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "OutputFormat", HeaderText = "Output Format", Width = 150 });
             grid.Columns.Add(new DataGridViewCheckBoxColumn { DataPropertyName = "EncryptCustomerOutputFile", HeaderText = "Encrypt Output File", Width = 120 });
             grid.DataSource = source;
-            add = new Button { Text = "&New " };
-            view = new Button { Text = "&View" };
-            edit = new Button { Text = "E&dit" };
-            duplicate = new Button { Text = "Dupli&cate" };
-            close = new Button { Text = "Close" };
+            add = new Button { Name = "btnAdd" + suffix, Text = "&New " };
+            view = new Button { Name = "btnView" + suffix, Text = "&View" };
+            edit = new Button { Name = "btnEdit" + suffix, Text = "E&dit" };
+            duplicate = new Button { Name = "btnDuplicate" + suffix, Text = "Dupli&cate" };
+            close = new Button { Name = "btnClose" + suffix, Text = "Close" };
             Button[] bottom = { add, view, edit, duplicate, close };
             for (int i = 0; i < bottom.Length; i++)
             {
