@@ -651,8 +651,16 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
             IsDraft = true;
             RecordState = "ADD";
+            // Both sources are suspended while the list is refilled, as in EditExisting; Mono's
+            // grid otherwise follows the position change into its new row and fails.
+            MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = false;
+            MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = false;
             lstMaster.Clear();
             lstMaster.Add(target);
+            MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = true;
+            MasterTemplateNonFixedCollectionBindingSource.ResetBindings(false);
+            MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = true;
+            MasterTemplateNonFixedDetailCollectionBindingSource.ResetBindings(false);
             ButtonState(_recordState);
 
             target.TemplateStatus = true;
@@ -732,82 +740,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
             else
             {
-                // Builds the error dialog from the IDataErrorInfo.Error text, split on
-                // Environment.NewLine with blank lines skipped. The first non-blank line found
-                // becomes the summary, taken from the template or else from the first detail with
-                // an error. Every later line goes to the detail text. Template error "A\r\nB" plus
-                // a detail at Sequence 2 with error "C" gives summary "A", and detail "B" and
-                // "Template Detail (Position: 2) - C".
-                var iDEI = (IDataErrorInfo)objE;
-                string val = iDEI.Error;
-                string[] arr;
-                var strSummary = new System.Text.StringBuilder();
-                var strDetail = new System.Text.StringBuilder();
-                if (!HelperModule.IsNothingOrEmptyString(val))
-                {
-                    arr = val.Split(Environment.NewLine, StringSplitOptions.None);
-                    foreach (string s in arr)
-                    {
-                        if (strSummary.Length > 0)
-                        {
-                            if (s.Trim().Length > 0)
-                            {
-                                strDetail.AppendLine(string.Format("{0}", s));
-                            }
-                        }
-                        else
-                        {
-                            if (s.Trim().Length > 0)
-                            {
-                                strSummary.AppendLine(string.Format("{0}", s));
-                            }
-                        }
-                    }
-                }
-                foreach (MasterTemplateNonFixedDetail objChild in objE.MasterTemplateNonFixedDetailCollection)
-                {
-                    iDEI = (IDataErrorInfo)objChild;
-                    val = iDEI.Error;
-                    if (strSummary.Length == 0)
-                    {
-                        if (!HelperModule.IsNothingOrEmptyString(val))
-                        {
-                            arr = val.Split(Environment.NewLine, StringSplitOptions.None);
-                            foreach (string s in arr)
-                            {
-                                if (strSummary.Length > 0)
-                                {
-                                    if (s.Trim().Length > 0)
-                                    {
-                                        strDetail.AppendLine(string.Format("Template Detail (Position: {0}) - {1}", objChild.Sequence, s));
-                                    }
-                                }
-                                else
-                                {
-                                    if (s.Trim().Length > 0)
-                                    {
-                                        strSummary.AppendLine(string.Format("Template Detail (Position: {0}) - {1}", objChild.Sequence, s));
-                                    }
-                                }
-                            }
-                        }
-                    }
-                    else
-                    {
-                        if (!HelperModule.IsNothingOrEmptyString(val))
-                        {
-                            arr = val.Split(Environment.NewLine, StringSplitOptions.None);
-                            foreach (string s in arr)
-                            {
-                                if (s.Trim().Length > 0)
-                                {
-                                    strDetail.AppendLine(string.Format("Template Detail (Position: {0}) - {1}", objChild.Sequence, s));
-                                }
-                            }
-                        }
-                    }
-                }
-                MyException.ZALVALIXExceptionManager.LogAndShowError(strSummary.ToString(), strDetail.ToString());
+                MasterTemplateModule.ShowValidationErrors(objE, objE.MasterTemplateNonFixedDetailCollection);
                 // After the message, error icons are refreshed on every bound control.
                 ValidateAllControl(this);
                 return false;
@@ -1086,7 +1019,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             //
             this.EncryptCustomerOutputFileCheckBox.Checked = true;
             this.EncryptCustomerOutputFileCheckBox.CheckState = CheckState.Checked;
-            this.EncryptCustomerOutputFileCheckBox.DataBindings.Add(new Binding("CheckState", this.MasterTemplateNonFixedCollectionBindingSource, "EncryptCustomerOutputFile", true));
+            this.EncryptCustomerOutputFileCheckBox.DataBindings.Add(new Binding("Checked", this.MasterTemplateNonFixedCollectionBindingSource, "EncryptCustomerOutputFile", true));
             this.EncryptCustomerOutputFileCheckBox.Location = new Point(171, 104);
             this.EncryptCustomerOutputFileCheckBox.Name = "EncryptCustomerOutputFileCheckBox";
             this.EncryptCustomerOutputFileCheckBox.Size = new Size(170, 20);
@@ -1141,7 +1074,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             //
             // TemplateStatusCheckBox
             //
-            this.TemplateStatusCheckBox.DataBindings.Add(new Binding("CheckState", this.MasterTemplateNonFixedCollectionBindingSource, "TemplateStatus", true));
+            this.TemplateStatusCheckBox.DataBindings.Add(new Binding("Checked", this.MasterTemplateNonFixedCollectionBindingSource, "TemplateStatus", true));
             this.TemplateStatusCheckBox.Location = new Point(106, 74);
             this.TemplateStatusCheckBox.Name = "TemplateStatusCheckBox";
             this.TemplateStatusCheckBox.Size = new Size(201, 30);
@@ -1212,8 +1145,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             //
             // MasterTemplateNonFixedDetailCollectionBindingSource
             //
-            this.MasterTemplateNonFixedDetailCollectionBindingSource.DataMember = "MasterTemplateNonFixedDetailCollection";
+            // DataSource before DataMember: Mono drops a member that is set before its source.
             this.MasterTemplateNonFixedDetailCollectionBindingSource.DataSource = this.MasterTemplateNonFixedCollectionBindingSource;
+            this.MasterTemplateNonFixedDetailCollectionBindingSource.DataMember = "MasterTemplateNonFixedDetailCollection";
             //
             // pnlTop
             //
