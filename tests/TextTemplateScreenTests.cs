@@ -49,22 +49,30 @@ namespace Magic.Tests
             WriteMaster();
         }
 
+        private string[] _oldMasterFolders;
+
         /// <summary>
-        /// Apart from the constructor, so that the modules' static fields are first read after the
-        /// settings are in.
+        /// MasterTemplateModule reads its folders once, from the settings of the first test that
+        /// touches it, so they are set here and put back in Dispose; in a method of its own so that
+        /// Mono does not run that read before the settings are made. The shared function follows
+        /// the settings.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetFolders()
         {
-            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
-            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+            _oldMasterFolders = new[] { MasterTemplateModule.MasterTemplateViewFolder, MasterTemplateModule.MasterTemplateViewDraftFolder };
             MasterTemplateModule.MasterTemplateViewFolder = Path.Combine(_dir, "Master") + Path.DirectorySeparatorChar;
             MasterTemplateModule.MasterTemplateViewDraftFolder = Path.Combine(_dir, "Master", "Draft") + Path.DirectorySeparatorChar;
+            MasterTemplateSharedFunction._masterTemplateViewFolder = null;
+            MasterTemplateSharedFunction._masterTemplateFileExtension = null;
             frmLogin.GsUserName = "tester";
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Dispose()
         {
+            MasterTemplateModule.MasterTemplateViewFolder = _oldMasterFolders[0];
+            MasterTemplateModule.MasterTemplateViewDraftFolder = _oldMasterFolders[1];
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
