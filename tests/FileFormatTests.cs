@@ -168,7 +168,7 @@ namespace Magic.Tests
             string text = File.ReadAllText(output);
             string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
             Assert.Equal(2, lines.Length);
-            Assert.StartsWith(date.ToString("dd/MM/yyyy") + ",R1,HKD,1500.00,PETER CHAN,,123456,", lines[0]);
+            Assert.StartsWith("," + date.ToString("dd/MM/yyyy") + ",R1,HKD,1500.00,PETER CHAN,,123456,", lines[0]);
             Assert.Contains(",R2,HKD,20.50,", lines[1]);
             Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "fti.txt")));
         }

@@ -501,6 +501,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 foreach (DataRow dr in _PreviewTable.Rows)
                 {
                     sLine = "";
+                    bool isFirstField = true;
 
                     foreach (string sFieldName in TblBankFields.Keys)
                     {
@@ -552,7 +553,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // enclosure character is written as it is.
                                 if (sFieldEncloseChar.Trim() == string.Empty)
                                 {
-                                    if (sLine == "")
+                                    if (isFirstField)
                                     {
                                         sLine = sLine + dr[sFieldName].ToString();
                                     }
@@ -563,7 +564,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 }
                                 else
                                 {
-                                    if (sLine == "")
+                                    if (isFirstField)
                                     {
                                         sLine = sLine + sFieldEncloseChar + dr[sFieldName].ToString() + sFieldEncloseChar;
                                     }
@@ -572,6 +573,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                         sLine = sLine + "," + sFieldEncloseChar + dr[sFieldName].ToString() + sFieldEncloseChar;
                                     }
                                 }
+                                isFirstField = false;
                             }
                         }
                     }

@@ -2182,11 +2182,11 @@ public class iFTS2SingleLineFormat : BaseFileFormat
                     {
                         if (dr[i].ToString() == "")
                         {
-                            sLine = sLine + (sLine == "" ? "" : ",") + dr[i].ToString();
+                            sLine = sLine + (i == 1 ? "" : ",") + dr[i].ToString();
                         }
                         else
                         {
-                            sLine = sLine + (sLine == "" ? "" : ",") + sEnclosureChar + dr[i].ToString() + sEnclosureChar;
+                            sLine = sLine + (i == 1 ? "" : ",") + sEnclosureChar + dr[i].ToString() + sEnclosureChar;
                         }
 
                     }
