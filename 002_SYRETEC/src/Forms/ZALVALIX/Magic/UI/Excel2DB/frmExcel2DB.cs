@@ -696,6 +696,12 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
             // validated.
             foreach (Control childCtl in ctl.Controls)
             {
+                // Under Mono the error provider puts its icon beside each control it marks, in the
+                // same parent. The icon is not validated, or each pass would add an icon beside it.
+                if (childCtl.GetType().DeclaringType == typeof(ErrorProvider))
+                {
+                    continue;
+                }
                 if (childCtl.Controls.Count > 0)
                 {
                     ValidateAllControl(childCtl);
@@ -1586,6 +1592,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
             // are nested one level deeper and are never reported.
             foreach (Control ctl in groupCtl.Controls)
             {
+                // The error provider's own icons (see ValidateAllControl) hold no error.
+                if (ctl.GetType().DeclaringType == typeof(ErrorProvider))
+                {
+                    continue;
+                }
                 strError = ErrorProvider1.GetError(ctl).Trim();
                 if (!string.IsNullOrEmpty(strError))
                 {
