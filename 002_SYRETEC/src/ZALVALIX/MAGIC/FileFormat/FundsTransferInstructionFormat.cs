@@ -6,13 +6,9 @@ using System.Data;
 using System.Text.RegularExpressions;
 
 using SYRETEC.ZALVALIX.MAGIC.Common;
-using SYRETEC.ZALVALIX.MAGIC.DataModel;
-using SYRETEC.ZALVALIX.MAGIC.FileValidationProxy;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
-using SYRETEC.ZALVALIX.MAGIC.EncryptionProxy;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.Common.Security;
-using SYRETEC.ZALVALIX.MAGIC.Utilities;
 
 namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 {
@@ -598,7 +594,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 #region "Add header"
 
                 // The header line is always followed by CRLF, even when there are no rows.
-                sContent = sHeader + "\r\n" + sContent;
+                if (WritesHeaderLine(objMaster))
+                    sContent = sHeader + "\r\n" + sContent;
 
 
                 #endregion
@@ -661,6 +658,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             }
         }
         #endregion
+
+        /// <summary>
+        /// Whether GenerateFile puts the quoted column header line above the records.
+        /// </summary>
+        protected virtual bool WritesHeaderLine(MasterTemplateNonFixed objMaster)
+        {
+            return true;
+        }
 
         #region "GenerateOutputFormat"
         /// <summary>
