@@ -56,7 +56,8 @@ namespace Magic.Tests
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                // Only this thread's dialogs: other test classes may show theirs at the same time.
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired);
                 if (dialog == null)
                     return;
                 if (dialog.GetType().Name == "DialogForm")
