@@ -30,7 +30,10 @@ namespace Magic.Tests
             // missing, and refuses to open anything while that folder does not exist.
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _dir);
             HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new[] { new KeyValuePair<string, string>("AppConfigurations:Sqlite", SqliteDir) }).Build());
-            // A fresh database for each test; pooled connections would keep the old file open.
+            // The database path is fixed when frmExcel2DB is first touched, maybe by another test
+            // with another folder. A fresh database for each test; pooled connections would keep
+            // the old file open.
+            Directory.CreateDirectory(Path.GetDirectoryName(frmExcel2DB.DatabasePath));
             SqliteConnection.ClearAllPools();
             File.Delete(frmExcel2DB.DatabasePath);
         }
@@ -38,7 +41,10 @@ namespace Magic.Tests
         public void Dispose()
         {
             SqliteConnection.ClearAllPools();
+            File.Delete(frmExcel2DB.DatabasePath);
             Directory.Delete(_dir, true);
+            if (Directory.Exists(SqliteDir))
+                Directory.Delete(SqliteDir, true);
         }
 
         private static T Ctl<T>(Form form, string name) where T : Control
