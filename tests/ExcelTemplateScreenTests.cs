@@ -150,6 +150,7 @@ namespace Magic.Tests
             Set<ComboBox>(d, "cboOutputTemplate", c => c.SelectedValue = master);
             Set<TextBox>(d, "txtTemplateName", c => c.Text = name);
             Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
+            Assert.Equal(source, Get<TextBox>(d, "txtSource").Text);
             Set<ComboBox>(d, "cboWorksheet", c => c.SelectedValue = "Payments");
             Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
             Set<TextBox>(d, "txtEndCol", c => c.Text = ((char)('A' + Fields.Length - 1)).ToString());

@@ -101,8 +101,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         }
 
         /// <summary>
-        /// Lists the worksheets of the sample file in the worksheet combo. False when the file
-        /// cannot be read; the message is shown.
+        /// Lists the worksheets of the sample file in the worksheet combo and shows the file just
+        /// chosen (Browse, drag and drop) in its box. False when the file cannot be read; the
+        /// message is shown.
         /// </summary>
         private bool PopulateWorksheetNames()
         {
@@ -127,6 +128,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     WorksheetName = name["WorksheetName"].ToString()
                 });
             }
+            bsDetailCollection.ResetBindings(false);
             return true;
         }
 
