@@ -1,11 +1,15 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Extensions.DependencyInjection;
+using SYRETEC.Forms.ManualConversion;
+using SYRETEC.Forms.ZALVALIX.Magic.UI;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter;
 using SYRETEC.Forms.ZALVALIX.Magic.UI.ViewFromDB;
+using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
 
 namespace SYRETEC.Forms.Main
 {
@@ -73,6 +77,20 @@ namespace SYRETEC.Forms.Main
                 Item("&Reset Password", Open<frmResetPassword>),
                 new ToolStripSeparator(),
                 Item("E&xit", Close));
+            AddMenu("&Master Template",
+                Item("Non-Fixed Width Format (MA1000)", Open<frmMasterTemplateNonFixedBase>),
+                Item("Fixed Width Format (MA1010)", () => Open(() => new frmMasterTemplateFixedBase())));
+            AddMenu("&Common Template",
+                Item("Text (MA2000)", Open<frmCommonTemplateText>),
+                Item("Excel (MA2010)", Open<frmCommonTemplateExcel>),
+                Item("Unstructured Text (MA2030)", Open<frmCommonTemplateUnstructuredText>));
+            AddMenu("C&onversion",
+                Item("Convert Text (MA3000)", Open<frmConvertCommonTransactionText>),
+                Item("Convert Excel (MA3010)", Open<frmConvertCommonTransactionExcel>),
+                Item("Convert SWIFT", () => Open(() => new frmConvertCommonTransactionSWIFT())),
+                new ToolStripSeparator(),
+                Item("Quick Conversion", Open<frmQuickConversion>),
+                Item("Quick Conversion Configuration (MA0030)", Open<frmQuickConversionConfigurationEditor>));
             AddMenu("&Tools",
                 Item("GCMS Money Transfer (MA4000)", () => Open(() => new frmGCMSMTBase())),
                 Item("Unstructured File Definition (MA5000)", Open<frmMA5000>));
