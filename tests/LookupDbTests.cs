@@ -129,7 +129,7 @@ namespace Magic.Tests
         {
             string xlsx = WriteXlsx();
             string csv = Path.Combine(_dir, "countries.csv");
-            File.WriteAllText(csv, "JP,Japan,JAPAN\nKR,Korea,KOREA");
+            File.WriteAllText(csv, "JP,Japan,JAPAN\nKR,Korea,KOREA\n");
             Ui.Run(() =>
             {
                 var import = new frmExcel2DB();
@@ -137,7 +137,7 @@ namespace Magic.Tests
                 Assert.Contains("completed successfully", Import(import, xlsx, "Rates", "B", "C", "2", "Table1").Single());
                 Assert.Contains("completed successfully", Import(import, csv, null, "A", "C", "1", "CountryCode").Single());
 
-                File.WriteAllText(csv, "TH,Thailand,THAILAND\nSG,Singapore,\"SINGAPORE, REPUBLIC OF\"\nVN,Viet Nam,VIET NAM");
+                File.WriteAllText(csv, "TH,Thailand,THAILAND\nSG,Singapore,\"SINGAPORE, REPUBLIC OF\"\nVN,Viet Nam,VIET NAM\n");
                 // "No" to the overwrite prompt leaves the table as it was.
                 Assert.Contains("has data and it will be overwritten", Import(import, csv, null, "A", "C", "1", "CountryCode", DialogResult.No).Single());
                 var seen = Import(import, csv, null, "A", "C", "1", "CountryCode", DialogResult.Yes, DialogResult.OK);

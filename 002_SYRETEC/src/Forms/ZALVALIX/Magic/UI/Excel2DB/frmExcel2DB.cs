@@ -1078,7 +1078,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
                         {
                             string[] cols = HelperModule.Split(rowData, strDelimiter, strEnclosureChar, true);
 
-                            if (cols != null)
+                            // An empty line, such as the one after the file's last line break,
+                            // gives no fields and no row.
+                            if (cols != null && cols.Length > 0)
                             {
                                 // The first row that Split returns fixes the column count. A later
                                 // row with more fields throws on dr[i] and aborts the read. Fields
@@ -1110,7 +1112,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
                         {
                             string[] cols = HelperModule.Split(rowData, strDelimiter, null, true);
 
-                            if (cols != null)
+                            if (cols != null && cols.Length > 0)
                             {
                                 if (!flag)
                                 {

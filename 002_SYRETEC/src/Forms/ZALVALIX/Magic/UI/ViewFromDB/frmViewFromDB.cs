@@ -234,7 +234,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.ViewFromDB
 
         private void ShowDatabaseMissing()
         {
-            MessageBox.Show(string.Format("The database '{0}' does not exist. Import data with the Import Data from Excel Tool (MA0040) first.", frmExcel2DB.DatabasePath), "Magic Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(string.Format("The database '{0}' does not exist. Import data with the Import Data from Excel Tool (MA0040) first.", System.IO.Path.GetFullPath(frmExcel2DB.DatabasePath)), "Magic Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         #endregion
