@@ -57,12 +57,16 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         /// <summary>
         /// Binds the source field lists of the filter, lookup and calculation grids and the three
         /// duplicate reference combos. With record types only the P-Field entries are offered,
-        /// through copies, as in the text template editor.
+        /// through copies, as in the text template editor. Every caller has just put a template
+        /// into the detail list: the reset makes the lists that come from its collections
+        /// (worksheets, fields, settings) read them from it.
         /// </summary>
         private void setDataSourceToBindingSource()
         {
             if (_dataModel == null)
                 return;
+
+            bsDetailCollection.ResetBindings(true);
 
             if (IsFileFormatUsingRecordTypes())
             {
@@ -97,8 +101,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         }
 
         /// <summary>
-        /// Lists the worksheets of the sample file in the worksheet combo. False when the file
-        /// cannot be read; the message is shown.
+        /// Lists the worksheets of the sample file in the worksheet combo and shows the file just
+        /// chosen (Browse, drag and drop) in its box. False when the file cannot be read; the
+        /// message is shown.
         /// </summary>
         private bool PopulateWorksheetNames()
         {
@@ -123,6 +128,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     WorksheetName = name["WorksheetName"].ToString()
                 });
             }
+            bsDetailCollection.ResetBindings(false);
             return true;
         }
 
