@@ -47,15 +47,21 @@ namespace Magic.Tests
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetFolders()
         {
-            MasterTemplateSharedFunction._masterTemplateViewFolder = Path.Combine(_dir, "Master");
-            MasterTemplateSharedFunction._masterTemplateFileExtension = ".mmt";
+            // The models read the folder from the settings; the screens' module keeps its own copy.
+            MasterTemplateSharedFunction._masterTemplateViewFolder = null;
+            MasterTemplateSharedFunction._masterTemplateFileExtension = null;
+            _oldFolders = new[] { MasterTemplateModule.MasterTemplateViewFolder, MasterTemplateModule.MasterTemplateViewDraftFolder };
             MasterTemplateModule.MasterTemplateViewFolder = Path.Combine(_dir, "Master") + Path.DirectorySeparatorChar;
             MasterTemplateModule.MasterTemplateViewDraftFolder = Path.Combine(_dir, "Master", "Draft") + Path.DirectorySeparatorChar;
             frmLogin.GsUserName = "tester";
         }
 
+        private string[] _oldFolders;
+
         public void Dispose()
         {
+            MasterTemplateModule.MasterTemplateViewFolder = _oldFolders[0];
+            MasterTemplateModule.MasterTemplateViewDraftFolder = _oldFolders[1];
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
