@@ -229,6 +229,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
                 MasterTemplateFixedDetailCollectionDataGridView.Columns[e.ColumnIndex].HeaderText == "X" &&
                 e.RowIndex < MasterTemplateFixedDetailCollectionBindingSource.Count)
             {
+                MasterTemplateFixedDetailCollectionDataGridView.EndEdit();
                 var objE = (MasterTemplateFixedDetail)MasterTemplateFixedDetailCollectionBindingSource[e.RowIndex];
                 if (MessageBox.Show("Are you sure you want to remove field name: " + objE.FieldName + "?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
@@ -287,10 +288,15 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             {
                 return;
             }
+            // The source's notifications are held during the move and one reset follows, as when
+            // a template is loaded.
             MasterTemplateFixedDetail item = details[index];
+            MasterTemplateFixedDetailCollectionBindingSource.RaiseListChangedEvents = false;
             details.RemoveAt(index);
             details.Insert(index + step, item);
-            MasterTemplateFixedDetailCollectionBindingSource.Position = index + step;
+            MasterTemplateFixedDetailCollectionBindingSource.RaiseListChangedEvents = true;
+            MasterTemplateFixedDetailCollectionBindingSource.ResetBindings(false);
+            MasterTemplateFixedDetailCollectionDataGridView.CurrentCell = MasterTemplateFixedDetailCollectionDataGridView["FieldName", index + step];
         }
 
         /// <summary>
@@ -542,7 +548,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             EncryptCustomerOutputFileCheckBox.DataBindings.Add(new Binding("Checked", MasterTemplateFixedCollectionBindingSource, "EncryptCustomerOutputFile", true));
             NewLineRadioButton.DataBindings.Add(new Binding("Checked", MasterTemplateFixedCollectionBindingSource, "NewLine", true, DataSourceUpdateMode.OnPropertyChanged));
             DelimiterRadioButton.DataBindings.Add(new Binding("Checked", MasterTemplateFixedCollectionBindingSource, "Delimiter", true, DataSourceUpdateMode.OnPropertyChanged));
-            DelimiterCharacterTextBox.DataBindings.Add(new Binding("Text", MasterTemplateFixedCollectionBindingSource, "DelimiterCharacter", true));
+            // Written as typed: setting a character switches to Delimiter, so merely leaving the
+            // empty box must not write "" over a template that has none.
+            DelimiterCharacterTextBox.DataBindings.Add(new Binding("Text", MasterTemplateFixedCollectionBindingSource, "DelimiterCharacter", true, DataSourceUpdateMode.OnPropertyChanged));
 
             Panel pnlTop = Place(new Panel { Name = "pnlTop", Dock = DockStyle.Top }, 0, 0, 1030, 138);
             pnlTop.Controls.AddRange(new Control[] { grpTemplate, grpOutput });

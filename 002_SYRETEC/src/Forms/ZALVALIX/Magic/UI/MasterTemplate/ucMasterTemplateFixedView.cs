@@ -64,9 +64,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         private void btnEdit_Click(object sender, EventArgs e)
         {
-            // Without rows there is no selected row to read below, so the message is shown and
-            // nothing opens.
-            if (lstMaster.Count ==0)
+            // Without a selected row (none listed, or all filtered out) there is no row to read
+            // below, so the message is shown and nothing opens.
+            if (lstMaster.Count ==0 || MasterTemplateListDataGridView.SelectedRows.Count == 0)
             {
                 E01000000();
                 return;
@@ -91,7 +91,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         private void btnView_Click(object sender, EventArgs e)
         {
-            if (lstMaster.Count ==0)
+            if (lstMaster.Count ==0 || MasterTemplateListDataGridView.SelectedRows.Count == 0)
             {
                 E01000000();
                 return;
@@ -108,7 +108,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         private void btnDuplicate_Click(object sender, EventArgs e)
         {
-            if (lstMaster.Count ==0)
+            if (lstMaster.Count ==0 || MasterTemplateListDataGridView.SelectedRows.Count == 0)
             {
                 E01000000();
                 return;
@@ -122,7 +122,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         private void btnEditDraft_Click(object sender, EventArgs e)
         {
-            if (lstMasterDraft.Count ==0)
+            if (lstMasterDraft.Count ==0 || MasterTemplateFixedDraftDataGridView.SelectedRows.Count == 0)
             {
                 E01000000();
                 return;
@@ -140,7 +140,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         private void btnDuplicateDraft_Click(object sender, EventArgs e)
         {
-            if (lstMasterDraft.Count ==0)
+            if (lstMasterDraft.Count ==0 || MasterTemplateFixedDraftDataGridView.SelectedRows.Count == 0)
             {
                 E01000000();
                 return;
@@ -155,7 +155,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         private void btnViewDraft_Click(object sender, EventArgs e)
         {
-            if (lstMasterDraft.Count ==0)
+            if (lstMasterDraft.Count ==0 || MasterTemplateFixedDraftDataGridView.SelectedRows.Count == 0)
             {
                 E01000000();
                 return;
