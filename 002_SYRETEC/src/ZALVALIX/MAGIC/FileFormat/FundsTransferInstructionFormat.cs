@@ -6,13 +6,9 @@ using System.Data;
 using System.Text.RegularExpressions;
 
 using SYRETEC.ZALVALIX.MAGIC.Common;
-using SYRETEC.ZALVALIX.MAGIC.DataModel;
-using SYRETEC.ZALVALIX.MAGIC.FileValidationProxy;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
-using SYRETEC.ZALVALIX.MAGIC.EncryptionProxy;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.Common.Security;
-using SYRETEC.ZALVALIX.MAGIC.Utilities;
 
 namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 {
@@ -505,6 +501,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 foreach (DataRow dr in _PreviewTable.Rows)
                 {
                     sLine = "";
+                    bool isFirstField = true;
 
                     foreach (string sFieldName in TblBankFields.Keys)
                     {
@@ -556,7 +553,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // enclosure character is written as it is.
                                 if (sFieldEncloseChar.Trim() == string.Empty)
                                 {
-                                    if (sLine == "")
+                                    if (isFirstField)
                                     {
                                         sLine = sLine + dr[sFieldName].ToString();
                                     }
@@ -567,7 +564,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 }
                                 else
                                 {
-                                    if (sLine == "")
+                                    if (isFirstField)
                                     {
                                         sLine = sLine + sFieldEncloseChar + dr[sFieldName].ToString() + sFieldEncloseChar;
                                     }
@@ -576,6 +573,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                         sLine = sLine + "," + sFieldEncloseChar + dr[sFieldName].ToString() + sFieldEncloseChar;
                                     }
                                 }
+                                isFirstField = false;
                             }
                         }
                     }
@@ -598,7 +596,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 #region "Add header"
 
                 // The header line is always followed by CRLF, even when there are no rows.
-                sContent = sHeader + "\r\n" + sContent;
+                if (WritesHeaderLine(objMaster))
+                    sContent = sHeader + "\r\n" + sContent;
 
 
                 #endregion
@@ -661,6 +660,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             }
         }
         #endregion
+
+        /// <summary>
+        /// Whether GenerateFile puts the quoted column header line above the records.
+        /// </summary>
+        protected virtual bool WritesHeaderLine(MasterTemplateNonFixed objMaster)
+        {
+            return true;
+        }
 
         #region "GenerateOutputFormat"
         /// <summary>

@@ -1,4 +1,6 @@
 #region
+using System;
+using System.Collections.Generic;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
@@ -2180,11 +2182,11 @@ public class iFTS2SingleLineFormat : BaseFileFormat
                     {
                         if (dr[i].ToString() == "")
                         {
-                            sLine = sLine + (sLine == "" ? "" : ",") + dr[i].ToString();
+                            sLine = sLine + (i == 1 ? "" : ",") + dr[i].ToString();
                         }
                         else
                         {
-                            sLine = sLine + (sLine == "" ? "" : ",") + sEnclosureChar + dr[i].ToString() + sEnclosureChar;
+                            sLine = sLine + (i == 1 ? "" : ",") + sEnclosureChar + dr[i].ToString() + sEnclosureChar;
                         }
 
                     }

@@ -1,7 +1,6 @@
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.Configuration.models;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
-using SYRETEC.ZALVALIX.MAGIC.Common.Utils;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
@@ -22,7 +21,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
 
         private FileFormat.BaseFileFormat _objPreview;
         private ICommonTemplate _objDataModel;
-        private MasterTemplate.MasterTemplateList _objMasterTemplateList;
+        private MasterTemplateList _objMasterTemplateList;
         /// <summary>
         /// This control only ever sets the flag to true.
         /// </summary>
@@ -272,7 +271,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 }
                 // Both forms close only when the file was generated. On false the preview stays
                 // open.
-                if (ConversionModule.GenerateFile(_objDataModel, _objMasterTemplateList, false, _objPreview))
+                if (ConversionModule.GenerateFile(_objDataModel, _objMasterTemplateList, _isQuickConversion, _objPreview))
                 {
                     Form myFromPreview = Application.OpenForms["frmPreview"];
                     Form myFromConsolidate = Application.OpenForms["frmConsolidate"];

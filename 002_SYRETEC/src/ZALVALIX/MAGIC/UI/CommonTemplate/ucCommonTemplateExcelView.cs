@@ -11,6 +11,7 @@ using System.Xml.Serialization;
 using System.Xml.XPath;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
+using MyException = SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 
 namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
     /// <summary>
@@ -517,7 +518,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
             // 
             // bsDraftListCollection
             // 
-            this.bsDraftListCollection.DataSource = typeof(CommonTemplateExcelListCollection);
+            this.bsDraftListCollection.DataSource = typeof(CommonTemplateExcelList);
             // 
             // btnView
             // 
@@ -651,7 +652,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
             // 
             // bsViewListCollection
             // 
-            this.bsViewListCollection.DataSource = typeof(CommonTemplateExcelListCollection);
+            this.bsViewListCollection.DataSource = typeof(CommonTemplateExcelList);
             // 
             // pnlViewTop
             // 

@@ -155,11 +155,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
         {
             try
             {
-                // Current is read before AddNew. So f is the record that was current before the
-                // new row was added, or null when the list was empty, not the row just added.
-                GCMSMTTransactionDetail f = (GCMSMTTransactionDetail)GCMSMTTransactionDetailCollectionBindingSource.Current;
+                GCMSMTTransactionDetail f = (GCMSMTTransactionDetail)GCMSMTTransactionDetailCollectionBindingSource.AddNew();
 
-                GCMSMTTransactionDetailCollectionBindingSource.AddNew();
+                // The new row is made current, because Back discards it with RemoveCurrent. Mono's
+                // AddNew leaves the position on the row that was current before.
+                GCMSMTTransactionDetailCollectionBindingSource.Position = GCMSMTTransactionDetailCollectionBindingSource.IndexOf(f);
 
                 ContainerForm.UcGCMSMTTransDetail1.PopulateTransactionDetailNew(ref f);
 
@@ -2098,7 +2098,9 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
             // 
             // GCMSMTTransactionDetailCollectionBindingSource
             // 
-            this.GCMSMTTransactionDetailCollectionBindingSource.DataSource = typeof(GCMSMTTransactionDetailCollection);
+            // The item type, not the collection type: Mono's grid finds no column properties on a
+            // list type, and would show every row empty.
+            this.GCMSMTTransactionDetailCollectionBindingSource.DataSource = typeof(GCMSMTTransactionDetail);
             // 
             // BeneficiaryName1DataGridViewTextBoxColumn
             // 
