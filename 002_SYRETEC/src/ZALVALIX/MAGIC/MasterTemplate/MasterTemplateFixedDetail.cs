@@ -484,9 +484,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 				_curDateFormat = ReadXMLElement(reader, "_curDateFormat");
 				_oldDateFormat = ReadXMLElement(reader, "_oldDateFormat");
 				_oriDateFormat = ReadXMLElement(reader, "_oriDateFormat");
-				_curDataLength = int.Parse(ReadXMLElement(reader, "_curDataLength"));
-				_oldDataLength = int.Parse(ReadXMLElement(reader, "_oldDataLength"));
-				_oriDataLength = int.Parse(ReadXMLElement(reader, "_oriDataLength"));
+				// A length not yet typed when the row's edit began or was applied is written as
+				// null and stays null.
+				string curDataLength = ReadXMLElement(reader, "_curDataLength");
+				string oldDataLength = ReadXMLElement(reader, "_oldDataLength");
+				string oriDataLength = ReadXMLElement(reader, "_oriDataLength");
+				_curDataLength = curDataLength == null ? (int?)null : int.Parse(curDataLength);
+				_oldDataLength = oldDataLength == null ? (int?)null : int.Parse(oldDataLength);
+				_oriDataLength = oriDataLength == null ? (int?)null : int.Parse(oriDataLength);
 				_curMandatory = bool.Parse(ReadXMLElement(reader, "_curMandatory"));
 				_oldMandatory = bool.Parse(ReadXMLElement(reader, "_oldMandatory"));
 				_oriMandatory = bool.Parse(ReadXMLElement(reader, "_oriMandatory"));
