@@ -29,7 +29,7 @@ namespace Magic.Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = _oldDir;
-            Directory.Delete(_dir, true);
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
         private static ServiceProvider Services(string loginMode)
@@ -49,30 +49,74 @@ namespace Magic.Tests
             login.btnLogin.PerformClick();
         }
 
+        /// <summary>
+        /// Runs the program's own Main from a folder holding the shipped settings: a wrong
+        /// password is refused, the default one opens the main window, every menu entry opens its
+        /// screen, and closing the main window ends the program.
+        /// </summary>
         [Fact]
-        public void WrongPasswordIsRefusedAndTheDefaultOneOpensTheMainWindow()
+        public void ProgramLogsInAndEveryMenuEntryOpensItsScreen()
         {
+            foreach (string f in new[] { "appsettings.json", "magic.json" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(_dir, f));
+            Directory.CreateDirectory(Path.Combine(_dir, "Intermediary"));
+            var dialogs = new System.Collections.Generic.List<string>();
+            var opened = new System.Collections.Generic.List<string>();
+            int step = 0;
             Ui.Run(() =>
             {
-                using (var services = Services("False"))
+                var answerer = new Timer { Interval = 100 };
+                answerer.Tick += (s, e) =>
                 {
-                    var login = services.GetRequiredService<frmLogin>();
-                    login.Show();
-                    Assert.Equal(new[] { "Admin", "Super", "Common" }, login.cboUser.Items.Cast<string>());
-
-                    var seen = Ui.Answering(() => Login(login, "Admin", "bad"));
-                    Assert.Contains("incorrect", Assert.Single(seen));
-                    Assert.False(services.GetRequiredService<frmMain>().Visible);
-
-                    Login(login, "Admin", "000000");
-                    Assert.Equal("Admin", frmLogin.GsUserName);
-                    var main = services.GetRequiredService<frmMain>();
-                    Assert.True(main.Visible && main.IsMdiContainer);
-                    Assert.Same(main, Application.OpenForms["frmMain"]);
-                    main.Close();
-                    Assert.True(login.IsDisposed);
-                }
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (dialog == null) return;
+                    dialogs.Add(Ui.Texts(dialog));
+                    dialog.DialogResult = DialogResult.OK;
+                    dialog.Close();
+                };
+                var driver = new Timer { Interval = 300 };
+                driver.Tick += (s, e) =>
+                {
+                    var login = Application.OpenForms["frmLogin"] as frmLogin;
+                    if (step == 0 && login != null && login.Visible)
+                    {
+                        step = 1;
+                        // The lookup database's path is fixed when its form's type is first touched,
+                        // possibly by another test class in a folder it has removed since.
+                        Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB.frmExcel2DB.DatabasePath)));
+                        Login(login, "Admin", "wrong");
+                        Login(login, "Admin", "000000");
+                    }
+                    else if (step == 1 && Application.OpenForms["frmMain"] is frmMain main && main.Visible)
+                    {
+                        step = 2;
+                        driver.Stop();
+                        foreach (ToolStripMenuItem menu in main.mnuMain.Items)
+                            foreach (ToolStripMenuItem item in menu.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.Text != "E&xit"))
+                            {
+                                int before = dialogs.Count;
+                                item.PerformClick();
+                                Application.DoEvents();
+                                opened.Add(item.Text + " => " + (dialogs.Count > before && item.Text == "&About" ? "About" : main.ActiveMdiChild?.Text));
+                            }
+                        main.Close();
+                    }
+                };
+                answerer.Start();
+                driver.Start();
+                typeof(frmLogin).Assembly.GetType("SYRETEC.Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+                answerer.Stop();
             });
+
+            Assert.Equal(2, step);
+            Assert.Contains("incorrect", dialogs[0]);
+            Assert.Equal("Admin", frmLogin.GsUserName);
+            foreach (string code in new[] { "MA1000", "MA1010", "MA2000", "MA2010", "MA2030", "MA3000", "MA3010", "Quick Conversion", "MA0030", "MA5000", "MA0040", "View Data from Database", "MA0011", "Password" })
+                Assert.True(opened.Any(o => o.Split(new[] { " => " }, StringSplitOptions.None)[1]?.Contains(code) == true), code + ": " + string.Join(" | ", opened));
+            // MA4000 opens, then closes for want of its currency master file in the program folder.
+            Assert.Contains(dialogs, d => d.Contains("currency master file"));
+            Assert.Contains(opened, o => o == "Convert SWIFT => frmConvertCommonTransactionSWIFT");
+            Assert.Contains(opened, o => o == "&About => About");
         }
 
         [Fact]

@@ -200,8 +200,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
         #region Events
         public event PropertyChangedEventHandler PropertyChanged;
-        protected void OnPropertyChanged(string propertyName)
+        protected new void OnPropertyChanged(string propertyName)
         {
+            base.OnPropertyChanged(propertyName);
             if (PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
