@@ -72,8 +72,10 @@ namespace Magic.Tests
         /// the master template file and the common template, then runs preview and convert.
         /// </summary>
         private BaseFileFormat Convert(string outputFormat, string[] fields, IList<Dictionary<string, string>> rows,
-            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false)
+            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false, MasterTemplateNonFixed shipped = null)
         {
+            if (shipped != null)
+                fields = shipped.MasterTemplateNonFixedDetailCollection.Select(d => d.FieldName).Where(f => f != "Consolidate Field").ToArray();
             string source = Path.Combine(_dir, "source.xlsx");
             var book = new XSSFWorkbook();
             var sheet = book.CreateSheet("Sheet1");
@@ -90,7 +92,7 @@ namespace Magic.Tests
             }
             using (var fs = File.Create(source)) book.Write(fs);
 
-            var master = new MasterTemplateNonFixed
+            var master = shipped ?? new MasterTemplateNonFixed
             {
                 TemplateName = "T_" + outputFormat.Replace(" ", "_"),
                 OutputFormat = outputFormat,
@@ -99,19 +101,18 @@ namespace Magic.Tests
                 TemplateStatus = true,
                 EncryptCustomerOutputFile = encrypt,
             };
-            foreach (string field in fields.Concat(new[] { "Consolidate Field" }))
-            {
-                var detail = new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "" };
+            if (shipped == null)
+                foreach (string field in fields.Concat(new[] { "Consolidate Field" }))
+                    master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "" });
+            foreach (MasterTemplateNonFixedDetail detail in master.MasterTemplateNonFixedDetailCollection)
                 masterField?.Invoke(detail);
-                master.MasterTemplateNonFixedDetailCollection.Add(detail);
-            }
             master.SaveToFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
             master = new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
 
             var common = new CommonTemplateExcelDetail
             {
                 StartColumn = "A",
-                EndColumn = (fields.Length > 26 ? ((char)('A' + fields.Length / 26 - 1)).ToString() : "") + (char)('A' + (fields.Length - 1) % 26),
+                EndColumn = (fields.Length > 26 ? ((char)('A' + (fields.Length - 1) / 26 - 1)).ToString() : "") + (char)('A' + (fields.Length - 1) % 26),
                 HeaderAtRow = "1",
                 SampleRowNo = "2",
                 TransactionStartingRow = "2",
@@ -121,7 +122,8 @@ namespace Magic.Tests
             foreach (string field in fields)
             {
                 common.MapSourceFields.Add(new MapSourceField { SourceFieldName = field });
-                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
+                string dateFormat = master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().First(d => d.FieldName == field).DateFormat;
+                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = !string.IsNullOrEmpty(dateFormat) ? dateFormat : field == "Value Date" ? "DD/MM/YYYY" : "" };
                 bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = field });
                 common.MapBankFields.Add(bank);
             }
@@ -137,6 +139,12 @@ namespace Magic.Tests
         }
 
         private MasterTemplateNonFixed _master;
+
+        /// <summary>A master template that the installer ships for Hong Kong.</summary>
+        private static MasterTemplateNonFixed Shipped(string name)
+        {
+            return new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "002_SYRETEC", "Setup", "Master Templates", "Hong Kong", name + ".mmt"));
+        }
 
         private string Generate(BaseFileFormat format, string name)
         {
@@ -192,6 +200,25 @@ namespace Magic.Tests
             var format = Convert("FTI ACMS", FtiFields, new[] { FtiRow("R1", "100", DateTime.Today.AddDays(-3)) });
             Assert.True(format.IsErrorWithMandatoryFields);
             Assert.Contains(format.ValidationErrors.Cast<FileFormatError>(), e => e.ColumnName == "Value Date" && e.Description.Contains("past date"));
+        }
+
+        [Fact]
+        public void AutoChequeAcmsNumbersChequesAndWritesCrcFile()
+        {
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            Func<string, string, Dictionary<string, string>> cheque = (name, amount) => new Dictionary<string, string>
+            {
+                ["Group ID"] = "D123", ["Payment Date"] = date, ["Currency"] = "hkd", ["Principal Account Number"] = "12345678901",
+                ["Counter Party Name"] = name, ["Bank Number"] = "004", ["Transaction Amount"] = amount,
+            };
+            var format = Convert("AutoCheque ACMS", null, new[] { cheque("Peter Chan", "1500"), cheque("Mary Wong", "20.5") }, shipped: Shipped("Auto Cheque Import"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+
+            string text = File.ReadAllText(Generate(format, "cheque.csv"));
+            Assert.Equal(new[] {
+                "D123," + date + ",HKD,12345678901,,,,,A0000001,PETER CHAN,,,,1500.00,,,,,,BANK",
+                "D123," + date + ",HKD,12345678901,,,,,A0000002,MARY WONG,,,,20.50,,,,,,BANK" }, text.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "cheque.txt")));
         }
 
         /// <summary>Bank fields of the GCMS Plus master template that the preview does not offer for editing.</summary>
