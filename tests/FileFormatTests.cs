@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.Configuration;
 using NPOI.XSSF.UserModel;
 using SYRETEC.ZALVALIX.MAGIC.Common;
@@ -31,11 +33,13 @@ namespace Magic.Tests
                 ["AppConfigurations:GnuPGHome"] = Path.Combine(_dir, "gpg"),
                 ["AppConfigurations:Gnu147"] = "/usr/bin/gpg",
                 ["AppConfigurations:Gnu147PubKey"] = Path.Combine(_dir, "gpg", "OmakaseIndia_pub.asc"),
+                ["AppConfigurations:Sqlite"] = _dir,
             }).Build());
         }
 
         public void Dispose()
         {
+            SqliteConnection.ClearAllPools();
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
@@ -208,7 +212,7 @@ namespace Magic.Tests
             string date = NextWeekday().ToString("dd/MM/yyyy");
             Func<string, string, Dictionary<string, string>> cheque = (name, amount) => new Dictionary<string, string>
             {
-                ["Group ID"] = "D123", ["Payment Date"] = date, ["Currency"] = "hkd", ["Principal Account Number"] = "12345678901",
+                ["Template Name"] = "TPL1", ["Payment Date"] = date, ["Currency"] = "hkd", ["Principal Account Number"] = "12345678901",
                 ["Counter Party Name"] = name, ["Bank Number"] = "004", ["Transaction Amount"] = amount,
             };
             var format = Convert("AutoCheque ACMS", null, new[] { cheque("Peter Chan", "1500"), cheque("Mary Wong", "20.5") }, shipped: Shipped("Auto Cheque Import"));
@@ -216,8 +220,8 @@ namespace Magic.Tests
 
             string text = File.ReadAllText(Generate(format, "cheque.csv"));
             Assert.Equal(new[] {
-                "D123," + date + ",HKD,12345678901,,,,,A0000001,PETER CHAN,,,,1500.00,,,,,,BANK",
-                "D123," + date + ",HKD,12345678901,,,,,A0000002,MARY WONG,,,,20.50,,,,,,BANK" }, text.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+                "," + date + ",HKD,12345678901,,,,TPL1,A0000001,PETER CHAN,,,,1500.00,,,,,,BANK",
+                "," + date + ",HKD,12345678901,,,,TPL1,A0000002,MARY WONG,,,,20.50,,,,,,BANK" }, text.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
             Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "cheque.txt")));
         }
 
@@ -242,6 +246,45 @@ namespace Magic.Tests
             Assert.StartsWith("123456789012," + date + ",CR1,1,HKD,1500.00,", text);
             Assert.Contains(",998877,PETER CHAN,", text);
             Assert.DoesNotContain("\n", text);
+        }
+
+        /// <summary>
+        /// Fills a table of the lookup database (columns A, B, ... as frmExcel2DB imports them),
+        /// opened as HelperModule.QueryTable opens it.
+        /// </summary>
+        private static void Lookup(string table, params string[] values)
+        {
+            var connection = new SqliteConnection((string)typeof(HelperModule).GetProperty("LookupDatabaseConnectionString", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            using (connection)
+            {
+                connection.Open();
+                SqliteCommand command = connection.CreateCommand();
+                string[] columns = values.Select((v, i) => ((char)('A' + i)).ToString()).ToArray();
+                command.CommandText = "CREATE TABLE IF NOT EXISTS " + table + " (" + string.Join(",", columns.Select(c => c + " NVARCHAR(255)")) + "); INSERT INTO " + table
+                    + " (" + string.Join(",", columns) + ") VALUES (" + string.Join(",", columns.Select(c => "$" + c)) + ")";
+                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("$" + columns[i], values[i]);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void GcmsPlusIso20022WritesTheRecords()
+        {
+            Lookup("AccountCcyMapping", "12345678901", "HKD");
+            Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
+            string date = DateTime.Today.AddDays(3).ToString("yyMMdd");
+            var row = new Dictionary<string, string>
+            {
+                ["Settlement Account No - Other"] = "12345678901", ["Payment Type"] = "2", ["Value Date"] = date, ["Currency"] = "HKD", ["Amount"] = "1500",
+                ["Bank Charges"] = "SHARE", ["Beneficiary Name"] = "PETER CHAN", ["Beneficiary Account No"] = "998877",
+                ["Bene Postal Addr - City / Town Name"] = "KOWLOON", ["Bene Postal Addr - Country"] = "Hong Kong",
+            };
+            var format = Convert("GCMSPlus ISO20022", null, new[] { row }, shipped: Shipped("GCMS Plus - HONG KONG ISO20022"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            string text = File.ReadAllText(Generate(format, "gcmsiso.csv"));
+            Assert.StartsWith(",12345678901,,2," + date + ",HKD,1500.00,", text);
+            Assert.Contains(",Share,,12345678901,,PETER CHAN,,KOWLOON,Hong Kong,", text);
+            Assert.Equal(_master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().Count(d => d.Detail != "No") - 1, text.Split(',').Length);
         }
 
         private static string Gpg(string home, string arguments)

@@ -2089,7 +2089,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         continue;
                     }
 
-                    record = "";
+                    record = null; // null until the first field is written, so an empty first field keeps its comma
                     int fieldPosition = 0;
                     foreach (string key in TblBankFields.Keys)
                     {
@@ -2137,7 +2137,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // unchanged.
                                 if (EncloseChar.Trim() == String.Empty)
                                 {
-                                    if (record == "")
+                                    if (record == null)
                                     {
                                         record += row[key].ToString();
                                     }
@@ -2148,7 +2148,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 }
                                 else
                                 {
-                                    if (record == "")
+                                    if (record == null)
                                     {
                                         record = record + EncloseChar + row[key].ToString() + EncloseChar;
                                     }

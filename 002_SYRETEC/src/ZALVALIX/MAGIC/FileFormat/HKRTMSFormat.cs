@@ -151,7 +151,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 }
                 foreach (DataRow outEnum in _PreviewTable.Rows)
                 {
-                    recordBuffer = "";
+                    recordBuffer = null; // null until the first field is written, so an empty first field keeps its comma
                     // Fields are written in the key order of TblBankFields, not the column order
                     // of the preview table. Fields whose Detail is "NO" are left out, and so is
                     // the grouping helper column.
@@ -166,7 +166,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // field.
                                 if (enclosureCharacter.Trim() == "")
                                 {
-                                    if (recordBuffer == "")
+                                    if (recordBuffer == null)
                                     {
                                         recordBuffer += outEnum[_fieldname].ToString();
                                     }
@@ -177,7 +177,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 }
                                 else
                                 {
-                                    if (recordBuffer == "")
+                                    if (recordBuffer == null)
                                     {
                                         recordBuffer = recordBuffer + enclosureCharacter + outEnum[_fieldname].ToString() + enclosureCharacter;
                                     }
