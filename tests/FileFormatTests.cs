@@ -287,6 +287,25 @@ namespace Magic.Tests
             Assert.Equal(_master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().Count(d => d.Detail != "No") - 1, text.Split(',').Length);
         }
 
+        [Fact]
+        public void FtiAcmsIso20022WritesDataRowsAndCrcFile()
+        {
+            Lookup("AccountCcyMapping", "12345678901", "HKD");
+            Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            var row = new Dictionary<string, string>
+            {
+                ["Settlement Account"] = "12345678901", ["Payment Mode"] = "Book Transfer", ["Value Date"] = date, ["Transaction Currency"] = "HKD",
+                ["Transaction Amount"] = "1500", ["Beneficiary Name / Beneficiary Name and Address Line 1 and 2 (BT)"] = "PETER CHAN", ["Beneficiary account no"] = "998877665544", ["Beneficiary Country"] = "HONG KONG",
+            };
+            var format = Convert("FTI ACMS ISO20022", null, new[] { row }, shipped: Shipped("Funds Transfer Instruction ACMS ISO20022"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            string text = File.ReadAllText(Generate(format, "ftiiso.csv"));
+            Assert.StartsWith(",,,12345678901,Book Transfer," + date + ",HKD,1500.00,,,,,,,PETER CHAN,998877665544,,HONG KONG,", text);
+            Assert.Equal(_master.MasterTemplateNonFixedDetailCollection.Count - 1, text.Split(',').Length);
+            Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "ftiiso.txt")));
+        }
+
         private static string Gpg(string home, string arguments)
         {
             var info = new ProcessStartInfo("/usr/bin/gpg", "--homedir \"" + home + "\" --batch " + arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };

@@ -317,7 +317,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                 foreach (DataRow row in _PreviewTable.Rows)
                 {
-                    string strRow = "";
+                    string strRow = null; // null until the first field is written, so empty first fields keep their commas
                     // Output values follow the key order of TblBankFields, while the header line
                     // follows the preview table's column order. Only fields whose Detail is not
                     // "NO" are written.
@@ -356,11 +356,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // commas; with one, each value is wrapped in it.
                                 if (string.Compare(CTMEnclose.Trim(), string.Empty, false) == 0)
                                 {
-                                    strRow = string.Compare(strRow, "", false) != 0 ? strRow + "," + row[key].ToString() : strRow + row[key].ToString();
+                                    strRow = strRow != null ? strRow + "," + row[key].ToString() : strRow + row[key].ToString();
                                 }
                                 else
                                 {
-                                    if (string.Compare(strRow, "", false) == 0)
+                                    if (strRow == null)
                                     {
                                         strRow = strRow + CTMEnclose + row[key].ToString() + CTMEnclose;
                                     }
