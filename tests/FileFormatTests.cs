@@ -76,8 +76,10 @@ namespace Magic.Tests
         /// the master template file and the common template, then runs preview and convert.
         /// </summary>
         private BaseFileFormat Convert(string outputFormat, string[] fields, IList<Dictionary<string, string>> rows,
-            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false, MasterTemplateNonFixed shipped = null)
+            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false, MasterTemplateNonFixed shipped = null, MasterTemplateFixed fixedMaster = null)
         {
+            if (fixedMaster != null)
+                fields = fixedMaster.MasterTemplateFixedDetailCollection.Cast<MasterTemplateFixedDetail>().Select(d => d.FieldName).ToArray();
             if (shipped != null)
                 fields = shipped.MasterTemplateNonFixedDetailCollection.Select(d => d.FieldName).Where(f => f != "Consolidate Field").ToArray();
             string source = Path.Combine(_dir, "source.xlsx");
@@ -112,6 +114,14 @@ namespace Magic.Tests
                 masterField?.Invoke(detail);
             master.SaveToFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
             master = new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
+            var dateFormats = master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().ToDictionary(d => d.FieldName, d => d.DateFormat);
+            if (fixedMaster != null)
+            {
+                fixedMaster.TemplateName = master.TemplateName;
+                fixedMaster.SaveToFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"), "");
+                _fixedMaster = new MasterTemplateFixed().LoadFromFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
+                dateFormats = _fixedMaster.MasterTemplateFixedDetailCollection.Cast<MasterTemplateFixedDetail>().ToDictionary(d => d.FieldName, d => d.DateFormat);
+            }
 
             var common = new CommonTemplateExcelDetail
             {
@@ -126,14 +136,14 @@ namespace Magic.Tests
             foreach (string field in fields)
             {
                 common.MapSourceFields.Add(new MapSourceField { SourceFieldName = field });
-                string dateFormat = master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().First(d => d.FieldName == field).DateFormat;
+                string dateFormat = dateFormats[field];
                 var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = !string.IsNullOrEmpty(dateFormat) ? dateFormat : field == "Value Date" ? "DD/MM/YYYY" : "" };
                 bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = field });
                 common.MapBankFields.Add(bank);
             }
 
             ICommonTemplate model = common;
-            var list = new MasterTemplateList { TemplateName = master.TemplateName, OutputFormat = outputFormat, IsFixed = false };
+            var list = new MasterTemplateList { TemplateName = master.TemplateName, OutputFormat = outputFormat, IsFixed = fixedMaster != null };
             BaseFileFormat format = BaseFileFormat.CreateFileFormat(outputFormat);
             model.PrepareForPreview(outputFormat, source, "Sheet1", 0, 0);
             format.DoPreview(ref model, ref list, "");
@@ -143,6 +153,7 @@ namespace Magic.Tests
         }
 
         private MasterTemplateNonFixed _master;
+        private MasterTemplateFixed _fixedMaster;
 
         /// <summary>A master template that the installer ships for Hong Kong.</summary>
         private static MasterTemplateNonFixed Shipped(string name)
@@ -153,7 +164,7 @@ namespace Magic.Tests
         private string Generate(BaseFileFormat format, string name)
         {
             string output = Path.Combine(_dir, name);
-            Assert.True(format.GenerateFile("tester", Path.Combine(_dir, "source.xlsx"), output, _master));
+            Assert.True(format.GenerateFile("tester", Path.Combine(_dir, "source.xlsx"), output, (object)_fixedMaster ?? _master));
             return output;
         }
 
@@ -304,6 +315,52 @@ namespace Magic.Tests
             Assert.StartsWith(",,,12345678901,Book Transfer," + date + ",HKD,1500.00,,,,,,,PETER CHAN,998877665544,,HONG KONG,", text);
             Assert.Equal(_master.MasterTemplateNonFixedDetailCollection.Count - 1, text.Split(',').Length);
             Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "ftiiso.txt")));
+        }
+
+        /// <summary>A fixed master template; each field reads "name:length:H|D|T[:default[:date format]]".</summary>
+        private static MasterTemplateFixed Fixed(string outputFormat, bool encrypt, params string[] fields)
+        {
+            var master = new MasterTemplateFixed { OutputFormat = outputFormat, CustomerOutputExtension = "txt", TemplateStatus = true, NewLine = true, EncryptCustomerOutputFile = encrypt };
+            foreach (string[] f in fields.Select(f => f.Split(':')))
+                master.MasterTemplateFixedDetailCollection.Add(new MasterTemplateFixedDetail
+                {
+                    FieldName = f[0], DataLength = int.Parse(f[1]), DataType = "Text", Header = f[2] == "H", Detail = f[2] == "D" ? "Yes" : "No", Trailer = f[2] == "T",
+                    DefaultValue = f.Length > 3 ? f[3] : "", DateFormat = f.Length > 4 ? f[4] : "", IncludeDecimal = "No", DecimalSeparator = "",
+                });
+            return master;
+        }
+
+        [Fact]
+        public void EpsWritesHeaderRecordsTrailerEncrypted()
+        {
+            string home = Path.Combine(_dir, "gpg");
+            Gpg(home, "--passphrase \"\" --quick-gen-key OmakaseIndia default default never");
+            File.WriteAllText(Path.Combine(home, "gpg.conf"), "default-recipient OmakaseIndia\n");
+            string date = NextWeekday().ToString("ddMMyy");
+            var master = Fixed("EPS", true, "Record Type H:1:H", "Blank Field H1:17:H", "Reel Sequence:2:H", "Financial Institution:3:H", "Blank Field H2:7:H",
+                "Customer Name:26:H", "APCA ID:6:H", "Description of file:12:H", "Value Date:6:H::DDMMYY", "Blank Field H3:40:H",
+                "Record Type D:1:D", "BSB:7:D", "ACNO:9:D", "Indicator:1:D: ,N,W,X,Y", "Transaction Code:2:D:50,53", "Amount:10:D", "Beneficiary:32:D",
+                "Lodgement Reference:18:D", "Settlement Account BSB:7:D", "Settlement Account:9:D", "Remitter:16:D", "WHT:8:D",
+                "Record Type T:1:T", "Filler 1:7:T", "Blank Field T1:12:T", "Total Amount:10:T", "Credit Amount:10:T", "Debit Amount:10:T", "Blank Field T2:24:T",
+                "Record Count:6:T", "Blank Field T3:40:T");
+            Func<string, string, Dictionary<string, string>> payment = (name, amount) => new Dictionary<string, string>
+            {
+                ["Record Type H"] = "0", ["Reel Sequence"] = "01", ["Financial Institution"] = "WBC", ["Customer Name"] = "ACME PTY LTD", ["APCA ID"] = "123456",
+                ["Description of file"] = "PAYROLL", ["Value Date"] = date, ["Record Type D"] = "1", ["BSB"] = "032-000", ["ACNO"] = "123456789",
+                ["Transaction Code"] = "50", ["Amount"] = amount, ["Beneficiary"] = name, ["Lodgement Reference"] = "SALARY", ["Settlement Account BSB"] = "032-001",
+                ["Settlement Account"] = "987654321", ["Remitter"] = "ACME", ["WHT"] = "00000000", ["Record Type T"] = "7", ["Filler 1"] = "999-999", ["Debit Amount"] = "0",
+            };
+            var format = Convert("EPS", null, new[] { payment("PETER CHAN", "1500"), payment("MARY WONG", "20.5") }, fixedMaster: master);
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+
+            string output = Generate(format, "eps.txt");
+            Assert.StartsWith("-----BEGIN PGP MESSAGE-----", File.ReadAllText(output));
+            string plain = Gpg(home, "--decrypt \"" + output + "\"");
+            Assert.Equal(new[] {
+                "0" + "".PadRight(17) + "01WBC" + "".PadRight(7) + "ACME PTY LTD".PadRight(26) + "123456" + "PAYROLL".PadRight(12) + date + "".PadRight(40),
+                "1032-000123456789 500000150000" + "PETER CHAN".PadRight(32) + "SALARY".PadRight(18) + "032-001987654321" + "ACME".PadRight(16) + "00000000",
+                "1032-000123456789 500000002050" + "MARY WONG".PadRight(32) + "SALARY".PadRight(18) + "032-001987654321" + "ACME".PadRight(16) + "00000000",
+                "7999-999" + "".PadRight(12) + "0000152050" + "0000152050" + "0000000000" + "".PadRight(24) + "000002" + "".PadRight(40) }, plain.Split(new[] { "\r\n" }, StringSplitOptions.None));
         }
 
         private static string Gpg(string home, string arguments)

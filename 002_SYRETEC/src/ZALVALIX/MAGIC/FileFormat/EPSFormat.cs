@@ -355,7 +355,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     if (this._DataModel.IsAmountInDollars == true)
                     {
                         // Zero is set apart because "##########" formats zero as an empty string.
-                        if ((int)row["Amount"] == 0)
+                        if (Convert.ToDecimal(row["Amount"].ToString()) == 0)
                         {
                             row["Amount"] = 0;
                         }
@@ -447,7 +447,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 currentRowIndex = 0;
                 foreach (DataRow row in this._PreviewTable.Rows)
                 {
-                    if ((int)row["Amount"] == 0)
+                    if (Convert.ToDecimal(row["Amount"].ToString()) == 0)
                     {
                         row["Amount"] = 0;
                     }
