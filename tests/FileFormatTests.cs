@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.Configuration;
 using NPOI.XSSF.UserModel;
 using SYRETEC.ZALVALIX.MAGIC.Common;
@@ -31,11 +33,13 @@ namespace Magic.Tests
                 ["AppConfigurations:GnuPGHome"] = Path.Combine(_dir, "gpg"),
                 ["AppConfigurations:Gnu147"] = "/usr/bin/gpg",
                 ["AppConfigurations:Gnu147PubKey"] = Path.Combine(_dir, "gpg", "OmakaseIndia_pub.asc"),
+                ["AppConfigurations:Sqlite"] = _dir,
             }).Build());
         }
 
         public void Dispose()
         {
+            SqliteConnection.ClearAllPools();
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
@@ -72,8 +76,12 @@ namespace Magic.Tests
         /// the master template file and the common template, then runs preview and convert.
         /// </summary>
         private BaseFileFormat Convert(string outputFormat, string[] fields, IList<Dictionary<string, string>> rows,
-            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false)
+            Action<MasterTemplateNonFixedDetail> masterField = null, bool encrypt = false, MasterTemplateNonFixed shipped = null, MasterTemplateFixed fixedMaster = null)
         {
+            if (fixedMaster != null)
+                fields = fixedMaster.MasterTemplateFixedDetailCollection.Cast<MasterTemplateFixedDetail>().Select(d => d.FieldName).ToArray();
+            if (shipped != null)
+                fields = shipped.MasterTemplateNonFixedDetailCollection.Select(d => d.FieldName).Where(f => f != "Consolidate Field").ToArray();
             string source = Path.Combine(_dir, "source.xlsx");
             var book = new XSSFWorkbook();
             var sheet = book.CreateSheet("Sheet1");
@@ -90,7 +98,7 @@ namespace Magic.Tests
             }
             using (var fs = File.Create(source)) book.Write(fs);
 
-            var master = new MasterTemplateNonFixed
+            var master = shipped ?? new MasterTemplateNonFixed
             {
                 TemplateName = "T_" + outputFormat.Replace(" ", "_"),
                 OutputFormat = outputFormat,
@@ -99,19 +107,26 @@ namespace Magic.Tests
                 TemplateStatus = true,
                 EncryptCustomerOutputFile = encrypt,
             };
-            foreach (string field in fields.Concat(new[] { "Consolidate Field" }))
-            {
-                var detail = new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "" };
+            if (shipped == null)
+                foreach (string field in fields.Concat(new[] { "Consolidate Field" }))
+                    master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "" });
+            foreach (MasterTemplateNonFixedDetail detail in master.MasterTemplateNonFixedDetailCollection)
                 masterField?.Invoke(detail);
-                master.MasterTemplateNonFixedDetailCollection.Add(detail);
-            }
             master.SaveToFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
             master = new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
+            var dateFormats = master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().ToDictionary(d => d.FieldName, d => d.DateFormat);
+            if (fixedMaster != null)
+            {
+                fixedMaster.TemplateName = master.TemplateName;
+                fixedMaster.SaveToFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"), "");
+                _fixedMaster = new MasterTemplateFixed().LoadFromFile2(Path.Combine(_dir, "Master", master.TemplateName + ".mmt"));
+                dateFormats = _fixedMaster.MasterTemplateFixedDetailCollection.Cast<MasterTemplateFixedDetail>().ToDictionary(d => d.FieldName, d => d.DateFormat);
+            }
 
             var common = new CommonTemplateExcelDetail
             {
                 StartColumn = "A",
-                EndColumn = (fields.Length > 26 ? ((char)('A' + fields.Length / 26 - 1)).ToString() : "") + (char)('A' + (fields.Length - 1) % 26),
+                EndColumn = (fields.Length > 26 ? ((char)('A' + (fields.Length - 1) / 26 - 1)).ToString() : "") + (char)('A' + (fields.Length - 1) % 26),
                 HeaderAtRow = "1",
                 SampleRowNo = "2",
                 TransactionStartingRow = "2",
@@ -121,13 +136,14 @@ namespace Magic.Tests
             foreach (string field in fields)
             {
                 common.MapSourceFields.Add(new MapSourceField { SourceFieldName = field });
-                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
+                string dateFormat = dateFormats[field];
+                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = !string.IsNullOrEmpty(dateFormat) ? dateFormat : field == "Value Date" ? "DD/MM/YYYY" : "" };
                 bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = field });
                 common.MapBankFields.Add(bank);
             }
 
             ICommonTemplate model = common;
-            var list = new MasterTemplateList { TemplateName = master.TemplateName, OutputFormat = outputFormat, IsFixed = false };
+            var list = new MasterTemplateList { TemplateName = master.TemplateName, OutputFormat = outputFormat, IsFixed = fixedMaster != null };
             BaseFileFormat format = BaseFileFormat.CreateFileFormat(outputFormat);
             model.PrepareForPreview(outputFormat, source, "Sheet1", 0, 0);
             format.DoPreview(ref model, ref list, "");
@@ -137,11 +153,18 @@ namespace Magic.Tests
         }
 
         private MasterTemplateNonFixed _master;
+        private MasterTemplateFixed _fixedMaster;
+
+        /// <summary>A master template that the installer ships for Hong Kong.</summary>
+        private static MasterTemplateNonFixed Shipped(string name)
+        {
+            return new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "002_SYRETEC", "Setup", "Master Templates", "Hong Kong", name + ".mmt"));
+        }
 
         private string Generate(BaseFileFormat format, string name)
         {
             string output = Path.Combine(_dir, name);
-            Assert.True(format.GenerateFile("tester", Path.Combine(_dir, "source.xlsx"), output, _master));
+            Assert.True(format.GenerateFile("tester", Path.Combine(_dir, "source.xlsx"), output, (object)_fixedMaster ?? _master));
             return output;
         }
 
@@ -194,6 +217,25 @@ namespace Magic.Tests
             Assert.Contains(format.ValidationErrors.Cast<FileFormatError>(), e => e.ColumnName == "Value Date" && e.Description.Contains("past date"));
         }
 
+        [Fact]
+        public void AutoChequeAcmsNumbersChequesAndWritesCrcFile()
+        {
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            Func<string, string, Dictionary<string, string>> cheque = (name, amount) => new Dictionary<string, string>
+            {
+                ["Template Name"] = "TPL1", ["Payment Date"] = date, ["Currency"] = "hkd", ["Principal Account Number"] = "12345678901",
+                ["Counter Party Name"] = name, ["Bank Number"] = "004", ["Transaction Amount"] = amount,
+            };
+            var format = Convert("AutoCheque ACMS", null, new[] { cheque("Peter Chan", "1500"), cheque("Mary Wong", "20.5") }, shipped: Shipped("Auto Cheque Import"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+
+            string text = File.ReadAllText(Generate(format, "cheque.csv"));
+            Assert.Equal(new[] {
+                "," + date + ",HKD,12345678901,,,,TPL1,A0000001,PETER CHAN,,,,1500.00,,,,,,BANK",
+                "," + date + ",HKD,12345678901,,,,TPL1,A0000002,MARY WONG,,,,20.50,,,,,,BANK" }, text.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "cheque.txt")));
+        }
+
         /// <summary>Bank fields of the GCMS Plus master template that the preview does not offer for editing.</summary>
         private static readonly string[] GcmsPlusWorkFields = { "Bene Name", "Bene Address", "Bene Country", "Bene Bank Name", "Bene Bank Address", "Bene Bank Country",
             "Bene SWIFT BIC", "Bene National Clearing Code", "Intermediary Bank Name", "Intermediary Bank Address", "Intermediary Bank Country", "Intm SWIFT BIC",
@@ -215,6 +257,110 @@ namespace Magic.Tests
             Assert.StartsWith("123456789012," + date + ",CR1,1,HKD,1500.00,", text);
             Assert.Contains(",998877,PETER CHAN,", text);
             Assert.DoesNotContain("\n", text);
+        }
+
+        /// <summary>
+        /// Fills a table of the lookup database (columns A, B, ... as frmExcel2DB imports them),
+        /// opened as HelperModule.QueryTable opens it.
+        /// </summary>
+        private static void Lookup(string table, params string[] values)
+        {
+            var connection = new SqliteConnection((string)typeof(HelperModule).GetProperty("LookupDatabaseConnectionString", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            using (connection)
+            {
+                connection.Open();
+                SqliteCommand command = connection.CreateCommand();
+                string[] columns = values.Select((v, i) => ((char)('A' + i)).ToString()).ToArray();
+                command.CommandText = "CREATE TABLE IF NOT EXISTS " + table + " (" + string.Join(",", columns.Select(c => c + " NVARCHAR(255)")) + "); INSERT INTO " + table
+                    + " (" + string.Join(",", columns) + ") VALUES (" + string.Join(",", columns.Select(c => "$" + c)) + ")";
+                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("$" + columns[i], values[i]);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void GcmsPlusIso20022WritesTheRecords()
+        {
+            Lookup("AccountCcyMapping", "12345678901", "HKD");
+            Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
+            string date = DateTime.Today.AddDays(3).ToString("yyMMdd");
+            var row = new Dictionary<string, string>
+            {
+                ["Settlement Account No - Other"] = "12345678901", ["Payment Type"] = "2", ["Value Date"] = date, ["Currency"] = "HKD", ["Amount"] = "1500",
+                ["Bank Charges"] = "SHARE", ["Beneficiary Name"] = "PETER CHAN", ["Beneficiary Account No"] = "998877",
+                ["Bene Postal Addr - City / Town Name"] = "KOWLOON", ["Bene Postal Addr - Country"] = "Hong Kong",
+            };
+            var format = Convert("GCMSPlus ISO20022", null, new[] { row }, shipped: Shipped("GCMS Plus - HONG KONG ISO20022"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            string text = File.ReadAllText(Generate(format, "gcmsiso.csv"));
+            Assert.StartsWith(",12345678901,,2," + date + ",HKD,1500.00,", text);
+            Assert.Contains(",Share,,12345678901,,PETER CHAN,,KOWLOON,Hong Kong,", text);
+            Assert.Equal(_master.MasterTemplateNonFixedDetailCollection.Cast<MasterTemplateNonFixedDetail>().Count(d => d.Detail != "No") - 1, text.Split(',').Length);
+        }
+
+        [Fact]
+        public void FtiAcmsIso20022WritesDataRowsAndCrcFile()
+        {
+            Lookup("AccountCcyMapping", "12345678901", "HKD");
+            Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            var row = new Dictionary<string, string>
+            {
+                ["Settlement Account"] = "12345678901", ["Payment Mode"] = "Book Transfer", ["Value Date"] = date, ["Transaction Currency"] = "HKD",
+                ["Transaction Amount"] = "1500", ["Beneficiary Name / Beneficiary Name and Address Line 1 and 2 (BT)"] = "PETER CHAN", ["Beneficiary account no"] = "998877665544", ["Beneficiary Country"] = "HONG KONG",
+            };
+            var format = Convert("FTI ACMS ISO20022", null, new[] { row }, shipped: Shipped("Funds Transfer Instruction ACMS ISO20022"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            string text = File.ReadAllText(Generate(format, "ftiiso.csv"));
+            Assert.StartsWith(",,,12345678901,Book Transfer," + date + ",HKD,1500.00,,,,,,,PETER CHAN,998877665544,,HONG KONG,", text);
+            Assert.Equal(_master.MasterTemplateNonFixedDetailCollection.Count - 1, text.Split(',').Length);
+            Assert.Equal(Crc32(text), File.ReadAllText(Path.Combine(_dir, "ftiiso.txt")));
+        }
+
+        /// <summary>A fixed master template; each field reads "name:length:H|D|T[:default[:date format]]".</summary>
+        private static MasterTemplateFixed Fixed(string outputFormat, bool encrypt, params string[] fields)
+        {
+            var master = new MasterTemplateFixed { OutputFormat = outputFormat, CustomerOutputExtension = "txt", TemplateStatus = true, NewLine = true, EncryptCustomerOutputFile = encrypt };
+            foreach (string[] f in fields.Select(f => f.Split(':')))
+                master.MasterTemplateFixedDetailCollection.Add(new MasterTemplateFixedDetail
+                {
+                    FieldName = f[0], DataLength = int.Parse(f[1]), DataType = "Text", Header = f[2] == "H", Detail = f[2] == "D" ? "Yes" : "No", Trailer = f[2] == "T",
+                    DefaultValue = f.Length > 3 ? f[3] : "", DateFormat = f.Length > 4 ? f[4] : "", IncludeDecimal = "No", DecimalSeparator = "",
+                });
+            return master;
+        }
+
+        [Fact]
+        public void EpsWritesHeaderRecordsTrailerEncrypted()
+        {
+            string home = Path.Combine(_dir, "gpg");
+            Gpg(home, "--passphrase \"\" --quick-gen-key OmakaseIndia default default never");
+            File.WriteAllText(Path.Combine(home, "gpg.conf"), "default-recipient OmakaseIndia\n");
+            string date = NextWeekday().ToString("ddMMyy");
+            var master = Fixed("EPS", true, "Record Type H:1:H", "Blank Field H1:17:H", "Reel Sequence:2:H", "Financial Institution:3:H", "Blank Field H2:7:H",
+                "Customer Name:26:H", "APCA ID:6:H", "Description of file:12:H", "Value Date:6:H::DDMMYY", "Blank Field H3:40:H",
+                "Record Type D:1:D", "BSB:7:D", "ACNO:9:D", "Indicator:1:D: ,N,W,X,Y", "Transaction Code:2:D:50,53", "Amount:10:D", "Beneficiary:32:D",
+                "Lodgement Reference:18:D", "Settlement Account BSB:7:D", "Settlement Account:9:D", "Remitter:16:D", "WHT:8:D",
+                "Record Type T:1:T", "Filler 1:7:T", "Blank Field T1:12:T", "Total Amount:10:T", "Credit Amount:10:T", "Debit Amount:10:T", "Blank Field T2:24:T",
+                "Record Count:6:T", "Blank Field T3:40:T");
+            Func<string, string, Dictionary<string, string>> payment = (name, amount) => new Dictionary<string, string>
+            {
+                ["Record Type H"] = "0", ["Reel Sequence"] = "01", ["Financial Institution"] = "WBC", ["Customer Name"] = "ACME PTY LTD", ["APCA ID"] = "123456",
+                ["Description of file"] = "PAYROLL", ["Value Date"] = date, ["Record Type D"] = "1", ["BSB"] = "032-000", ["ACNO"] = "123456789",
+                ["Transaction Code"] = "50", ["Amount"] = amount, ["Beneficiary"] = name, ["Lodgement Reference"] = "SALARY", ["Settlement Account BSB"] = "032-001",
+                ["Settlement Account"] = "987654321", ["Remitter"] = "ACME", ["WHT"] = "00000000", ["Record Type T"] = "7", ["Filler 1"] = "999-999", ["Debit Amount"] = "0",
+            };
+            var format = Convert("EPS", null, new[] { payment("PETER CHAN", "1500"), payment("MARY WONG", "20.5") }, fixedMaster: master);
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+
+            string output = Generate(format, "eps.txt");
+            Assert.StartsWith("-----BEGIN PGP MESSAGE-----", File.ReadAllText(output));
+            string plain = Gpg(home, "--decrypt \"" + output + "\"");
+            Assert.Equal(new[] {
+                "0" + "".PadRight(17) + "01WBC" + "".PadRight(7) + "ACME PTY LTD".PadRight(26) + "123456" + "PAYROLL".PadRight(12) + date + "".PadRight(40),
+                "1032-000123456789 500000150000" + "PETER CHAN".PadRight(32) + "SALARY".PadRight(18) + "032-001987654321" + "ACME".PadRight(16) + "00000000",
+                "1032-000123456789 500000002050" + "MARY WONG".PadRight(32) + "SALARY".PadRight(18) + "032-001987654321" + "ACME".PadRight(16) + "00000000",
+                "7999-999" + "".PadRight(12) + "0000152050" + "0000152050" + "0000000000" + "".PadRight(24) + "000002" + "".PadRight(40) }, plain.Split(new[] { "\r\n" }, StringSplitOptions.None));
         }
 
         private static string Gpg(string home, string arguments)
