@@ -410,7 +410,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     // This tests the original value, not the scaled one. Zero is written as 0
                     // because the "#" pattern would give an empty string.
-                    if ((decimal)(dr["InvAmt"]) != 0)
+                    if (Convert.ToDecimal(dr["InvAmt"].ToString()) != 0)
                     {
                         dr["InvAmt"] = Math.Abs(invAmt).ToString("#############");
                     }
