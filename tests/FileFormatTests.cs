@@ -363,6 +363,32 @@ namespace Magic.Tests
                 "7999-999" + "".PadRight(12) + "0000152050" + "0000152050" + "0000000000" + "".PadRight(24) + "000002" + "".PadRight(40) }, plain.Split(new[] { "\r\n" }, StringSplitOptions.None));
         }
 
+        [Fact]
+        public void VpsWritesHeaderGroupAndInvoiceLinesTrailer()
+        {
+            DateTime day = NextWeekday();
+            // VPSFormat reads position: fields 0-7 the header, 8-22 the group record (RECP1), 23-28 the invoice record (RECP2), then the trailer.
+            var master = Fixed("VPS", false, "RECP (H):1:H:0", "ACNO:10:H", "Name:12:H", "PayType:2:H:01", "PayDate:10:H::YYYYMMDD", "GrandNo:3:H", "GrandAmtSign:1:H", "GrandAmt:10:H",
+                "RECP1.1:1:D", "RECP1.2:3:D", "RECP1.3:3:D", "PayMode:1:D:C", "DeliveryMode:1:D:0,1,2,3", "VenCode:5:D", "DocNum:6:D", "VenName1:10:D", "VenName2:10:D",
+                "VenAdd1:8:D", "VenAdd2:8:D", "VenAdd3:8:D", "VenAdd4:8:D", "TotInvAmtSign:1:D", "TotInvAmt:10:D",
+                "RECP2.1:1:D", "RECP2.2:3:D", "RECP2.3:3:D", "InvNum:6:D", "InvAmtSign:1:D", "InvAmt:10:D", "RECP (T):1:T:9");
+            Func<string, string, string, Dictionary<string, string>> invoice = (code, name, amount) => new Dictionary<string, string>
+            {
+                ["ACNO"] = "12345678", ["Name"] = "ACME LTD", ["PayDate"] = day.ToString("yyyyMMdd"), ["DeliveryMode"] = "1", ["VenCode"] = code,
+                ["DocNum"] = "D" + code, ["VenName1"] = name, ["VenAdd1"] = "MAIN ST", ["InvNum"] = "I" + code, ["InvAmt"] = amount,
+            };
+            var format = Convert("VPS", null, new[] { invoice("V01", "PETER CHAN", "1500"), invoice("V02", "MARY WONG", "20.5") }, fixedMaster: master);
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+
+            Assert.Equal(new[] {
+                "00012345678ACME LTD    01" + day.ToString("yyyy-MM-dd") + "002+0000152050",
+                "1001001C1V01  DV01  PETER CHAN" + "".PadRight(10) + "MAIN ST".PadRight(32) + "+0000150000",
+                "2001001IV01  +0000150000",
+                "1001002C1V02  DV02  MARY WONG " + "".PadRight(10) + "MAIN ST".PadRight(32) + "+0000002050",
+                "2001002IV02  +0000002050",
+                "9" }, File.ReadAllText(Generate(format, "vps.txt")).Split(new[] { "\r\n" }, StringSplitOptions.None));
+        }
+
         private static string Gpg(string home, string arguments)
         {
             var info = new ProcessStartInfo("/usr/bin/gpg", "--homedir \"" + home + "\" --batch " + arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };

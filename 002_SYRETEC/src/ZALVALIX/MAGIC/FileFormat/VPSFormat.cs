@@ -688,7 +688,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         DateTime dt;
-                        if (DateTime.TryParse(dr["PayDate"].ToString(), out dt))
+                        if (!DateTime.TryParse(dr["PayDate"].ToString(), out dt))
                         {
                             fferror = new FileFormatError();
                             fferror.ColumnName = "PayDate";
