@@ -1374,7 +1374,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // instead. Non-zero amounts lose their sign here, because the sign lives
                         // in InvAmtSign, and they are rounded to a whole number. For example,
                         // -1500 becomes "1500".
-                        if ((decimal)(row1["InvAmt"]) != 0)
+                        if (Convert.ToDecimal(row1["InvAmt"].ToString()) != 0)
                         {
                             row1["InvAmt"] = Math.Abs(Convert.ToDecimal(row1["InvAmt"].ToString())).ToString("#############");
                         }
