@@ -65,15 +65,6 @@ namespace Magic.Tests
             int step = 0;
             Ui.Run(() =>
             {
-                var answerer = new Timer { Interval = 100 };
-                answerer.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (dialog == null) return;
-                    dialogs.Add(Ui.Texts(dialog));
-                    dialog.DialogResult = DialogResult.OK;
-                    dialog.Close();
-                };
                 var driver = new Timer { Interval = 300 };
                 driver.Tick += (s, e) =>
                 {
@@ -102,10 +93,8 @@ namespace Magic.Tests
                         main.Close();
                     }
                 };
-                answerer.Start();
                 driver.Start();
-                typeof(frmLogin).Assembly.GetType("SYRETEC.Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
-                answerer.Stop();
+                Ui.Answering(dialogs, () => typeof(frmLogin).Assembly.GetType("SYRETEC.Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null));
             });
 
             Assert.Equal(2, step);

@@ -44,7 +44,15 @@ namespace Magic.Tests
         /// </summary>
         public static List<string> Answering(Action action, params DialogResult[] answers)
         {
-            var seen = new List<string>();
+            return Answering(new List<string>(), action, answers);
+        }
+
+        /// <summary>
+        /// The same, adding the dialogs' texts to seen as they come, for a caller that reads them
+        /// while action runs.
+        /// </summary>
+        public static List<string> Answering(List<string> seen, Action action, params DialogResult[] answers)
+        {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
