@@ -102,8 +102,8 @@ namespace Magic.Tests
             Assert.Equal("Admin", frmLogin.GsUserName);
             foreach (string code in new[] { "MA1000", "MA1010", "MA2000", "MA2010", "MA2030", "MA3000", "MA3010", "Quick Conversion", "MA0030", "MA5000", "MA0040", "View Data from Database", "MA0011", "Password" })
                 Assert.True(opened.Any(o => o.Split(new[] { " => " }, StringSplitOptions.None)[1]?.Contains(code) == true), code + ": " + string.Join(" | ", opened));
-            // MA4000 opens, or closes again for want of its master files in the program folder.
-            Assert.True(opened.Any(o => o.EndsWith("(MA4000)")) || dialogs.Any(d => d.Contains("master file was not found")), string.Join(" | ", dialogs));
+            // MA4000 opens, or closes again for want of its settings folder or master files in the program folder.
+            Assert.True(opened.Any(o => o.EndsWith("(MA4000)")) || dialogs.Any(d => d.Contains("master file was not found") || d.Contains("settings folder was not found")), string.Join(" | ", dialogs));
             Assert.Contains(opened, o => o == "Convert SWIFT => frmConvertCommonTransactionSWIFT");
             Assert.Contains(opened, o => o == "&About => About");
         }
