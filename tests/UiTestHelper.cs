@@ -39,6 +39,47 @@ namespace Magic.Tests
         }
 
         /// <summary>
+        /// Clicks a grid cell as the mouse does (down, up, click at its centre), scrolling its row
+        /// into view first.
+        /// </summary>
+        public static void Click(DataGridView grid, int column, int row)
+        {
+            if (!grid.Rows[row].Displayed)
+                grid.FirstDisplayedScrollingRowIndex = row;
+            var r = grid.GetCellDisplayRectangle(column, row, false);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { e });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks a cell and types into it through the grid's editing control (a combo takes the
+        /// entry of that text); the value reaches the row when the cell is left.
+        /// </summary>
+        public static void Type(DataGridView grid, int column, int row, string text)
+        {
+            Click(grid, column, row);
+            if (!grid.IsCurrentCellInEditMode)
+                grid.BeginEdit(true);
+            if (grid.EditingControl is ComboBox combo)
+                combo.SelectedIndex = combo.FindStringExact(text);
+            else
+                grid.EditingControl.Text = text;
+        }
+
+        /// <summary>
+        /// Clicks into the grid's new row and returns the index of the blank row that this gives
+        /// (under Mono one click adds more than one; see the README).
+        /// </summary>
+        public static int ClickNewRow(DataGridView grid)
+        {
+            int row = grid.NewRowIndex;
+            Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row);
+            return row;
+        }
+
+        /// <summary>
         /// Answers each modal dialog with the next result (the last repeats) and returns the texts
         /// of the dialogs seen while action ran.
         /// </summary>
