@@ -72,104 +72,150 @@ namespace Magic.Tests
             box.Parent.SelectNextControl(box, true, true, true, true);
         }
 
-        /// <summary>
-        /// Adds a field row through the grid's own source and returns its index. (Under Mono,
-        /// entering the grid's new row adds two rows and moves the cursor into the next new row,
-        /// so the row is added as the editors load theirs: grid unbound, row added, grid bound.)
-        /// </summary>
-        private static int AddRow(DataGridView grid)
+        private static int Column(DataGridView grid, string property)
         {
-            var source = (BindingSource)grid.DataSource;
-            grid.DataSource = null;
-            source.AddNew();
-            grid.DataSource = source;
-            return source.Count - 1;
+            return grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property && c.Visible).Index;
+        }
+
+        private static List<int> BlankRows(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow && string.IsNullOrEmpty(Convert.ToString(r.Cells[Column(grid, "FieldName")].Value))
+                && string.IsNullOrEmpty(Convert.ToString(r.Cells[Column(grid, "DataType")].Value))).Select(r => r.Index).ToList();
         }
 
         /// <summary>
-        /// Types a value into the grid cell of the bound property through the cell's editor.
+        /// Types a field's cells (property, value, ...) into the first blank row, clicking into
+        /// the grid's new row first when there is none, and leaves the cell; returns the row.
         /// </summary>
-        private static void Type(DataGridView grid, int row, string property, object value)
+        private static int AddField(DataGridView grid, params string[] cells)
         {
-            var column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property && c.Visible);
-            grid.CurrentCell = grid[column.Index, row];
-            // Mono's grid follows the first change of the list position to the row's first cell.
-            grid.CurrentCell = grid[column.Index, row];
-            grid.BeginEdit(true);
-            if (grid.EditingControl is ComboBox combo)
-                combo.SelectedItem = value;
-            else
-                grid.EditingControl.Text = value.ToString();
-            grid.NotifyCurrentCellDirty(true);
-            grid.EndEdit();
+            if (BlankRows(grid).Count == 0)
+                Ui.ClickNewRow(grid, Column(grid, "Sequence"));
+            int row = BlankRows(grid).First();
+            for (int i = 0; i < cells.Length; i += 2)
+                Ui.Type(grid, Column(grid, cells[i]), row, cells[i + 1]);
+            Ui.Click(grid, Column(grid, "Sequence"), row);
+            return row;
         }
 
         private static List<string> Rows(DataGridView grid, string property)
         {
-            var column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property);
-            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[column.Index].Value)).ToList();
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[Column(grid, property)].Value)).ToList();
         }
 
         /// <summary>
-        /// On one screen: New; a field row without a name is refused with the model's message and
-        /// nothing is written; with the name the template is saved with its activity-log entry,
-        /// listed, opens again read-only with its fields, and Duplicate opens it as a new copy.
+        /// The operation of the last activity-log entry naming the file.
         /// </summary>
-        private void MakeTemplate(Form form, Control view, Control detail, string gridName, string name, Action<DataGridView, int> amountRow, Func<string> recordState)
+        private static string LastLog(string file)
         {
-            form.Show();
-            Assert.True(view.Visible);
-            Click(view, "btnAdd");
-            Assert.True(detail.Visible);
-            Fill(detail, "TemplateNameTextBox", name);
-            Fill(detail, "DescriptionTextBox", name + " file");
-            Fill(detail, "CustomerOutputExtensionTextBox", "txt");
+            return HelperModule.ReadActivityLog(DateTime.Now.ToString("yyyyMMdd") + ".log", false, "").Last(e => e.Contains(file)).Split('\r')[0];
+        }
+
+        /// <summary>
+        /// On one screen, as a user does: New; fields typed into the grid (a field without a name
+        /// is refused with the model's message, the blank rows Mono adds are deleted with their
+        /// X); Save writes it with its activity-log entry; View shows the typed values; a New
+        /// cancelled without saving and a second New start blank. After a restart, Edit disables
+        /// it and Duplicate saves an enabled copy.
+        /// </summary>
+        private void MakeTemplate(Func<(Form form, Control view, Control detail, Func<string> state)> open, string gridName, string name, Action<Control, DataGridView> amountRow)
+        {
+            var (form, view, detail, recordState) = open();
             var grid = Find<DataGridView>(detail, gridName);
-            int account = AddRow(grid);
-            Type(grid, account, "DataType", "Text");
-            Type(grid, account, "DataLength", "10");
-            Type(grid, account, "Detail", "Yes");
-
             string file = MasterTemplateModule.MasterTemplateViewFolder + name + MasterTemplateModule.MasterTemplateFileExtension;
-            Assert.Contains("Field Name is required.", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
-            Assert.False(File.Exists(file));
-            Assert.True(detail.Visible);
+            using (form)
+            {
+                form.Show();
+                Assert.True(view.Visible);
+                Click(view, "btnAdd");
+                Assert.True(detail.Visible);
+                Fill(detail, "TemplateNameTextBox", name);
+                Fill(detail, "DescriptionTextBox", name + " file");
+                int account = AddField(grid, "DataType", "Text", "DataLength", "10", "Detail", "Yes");
+                Assert.Contains("Field Name is required.", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                Assert.False(File.Exists(file));
+                Assert.True(detail.Visible);
 
-            Type(grid, account, "FieldName", "Account");
-            amountRow(grid, AddRow(grid));
-            Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
-            Assert.True(File.Exists(file));
-            Assert.Contains(HelperModule.ReadActivityLog(DateTime.Now.ToString("yyyyMMdd") + ".log", false, ""),
-                entry => entry.StartsWith("Create Master Template") && entry.Contains(file));
-            Assert.True(view.Visible);
-            Assert.Equal(new[] { name }, Rows(Find<DataGridView>(view, "MasterTemplateListDataGridView"), "TemplateName"));
+                Ui.Type(grid, Column(grid, "FieldName"), account, "Account");
+                amountRow(detail, grid);
+                AddField(grid, "FieldName", "Payee", "DataType", "Text", "DataLength", "30", "Detail", "Yes");
+                // After the fields: a change of the template's settings makes Mono rebuild the grid's
+                // rows, which ends the blank row that its new row holds.
+                Fill(detail, "CustomerOutputExtensionTextBox", "txt");
+                foreach (int blank in Enumerable.Reverse(BlankRows(grid)))
+                    Assert.Contains("remove field name", Assert.Single(Ui.Answering(() => Ui.Click(grid, 0, blank), DialogResult.Yes)));
+                Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                Assert.True(File.Exists(file));
+                Assert.Equal("Create Master Template", LastLog(file));
+                Assert.True(view.Visible);
+                Assert.Equal(new[] { name }, Rows(Find<DataGridView>(view, "MasterTemplateListDataGridView"), "TemplateName"));
 
-            Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
-            Assert.Equal("VIEW", recordState());
-            Assert.Equal(name, Find<TextBox>(detail, "TemplateNameTextBox").Text);
-            Assert.Equal(new[] { "Account", "Amount" }, Rows(grid, "FieldName"));
-            Click(detail, "btnCancel");
+                Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
+                Assert.Equal("VIEW", recordState());
+                Assert.Equal(name, Find<TextBox>(detail, "TemplateNameTextBox").Text);
+                Assert.Equal(new[] { "Account", "Amount", "Payee" }, Rows(grid, "FieldName"));
+                Assert.Equal(new[] { "10", "12", "30" }, Rows(grid, "DataLength"));
+                Click(detail, "btnCancel");
 
-            Assert.Empty(Ui.Answering(() => Click(view, "btnDuplicate")));
-            Assert.Equal("ADD", recordState());
-            Assert.Equal(name + " Copy", Find<TextBox>(detail, "TemplateNameTextBox").Text);
-            Assert.Equal(new[] { "Account", "Amount" }, Rows(grid, "FieldName"));
+                Click(view, "btnAdd");
+                Fill(detail, "TemplateNameTextBox", name + " 2");
+                Assert.Contains("Data has been changed", Assert.Single(Ui.Answering(() => Click(detail, "btnCancel"), DialogResult.No)));
+                Assert.True(view.Visible);
+                Assert.Empty(Ui.Answering(() => Click(view, "btnAdd")));
+                Assert.Equal("", Find<TextBox>(detail, "TemplateNameTextBox").Text);
+                Assert.Empty(Rows(grid, "FieldName"));
+            }
+
+            (form, view, detail, recordState) = open();
+            grid = Find<DataGridView>(detail, gridName);
+            using (form)
+            {
+                form.Show();
+                Assert.Empty(Ui.Answering(() => Click(view, "btnEdit")));
+                var status = Find<CheckBox>(detail, "TemplateStatusCheckBox");
+                status.Focus();
+                status.Checked = false;
+                Find<TextBox>(detail, "DescriptionTextBox").Focus();
+                Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                Assert.Equal("Modify Master Template", LastLog(file));
+
+                Assert.Empty(Ui.Answering(() => Click(view, "btnDuplicate")));
+                Assert.Equal("ADD", recordState());
+                Assert.Equal(name + " Copy", Find<TextBox>(detail, "TemplateNameTextBox").Text);
+                Assert.Equal(new[] { "Account", "Amount", "Payee" }, Rows(grid, "FieldName"));
+                Assert.True(status.Checked);
+                Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                var list = Find<DataGridView>(view, "MasterTemplateListDataGridView");
+                Ui.Click(list, 0, Rows(list, "TemplateName").IndexOf(name + " Copy"));
+                Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
+                Assert.True(status.Checked);
+            }
         }
 
         [Fact]
         public void NonFixedTemplateIsSavedListedAndOpenedAgain()
         {
+            Func<(Form, Control, Control, Func<string>)> open = () =>
+            {
+                var form = new frmMasterTemplateNonFixedBase();
+                return (form, form.ucMTNonFixedView1, form.ucMTNonFixedDetail1, () => form.ucMTNonFixedDetail1.RecordState);
+            };
             Ui.Run(() =>
             {
-                using (var form = new frmMasterTemplateNonFixedBase())
+                MakeTemplate(open, "MasterTemplateNonFixedDetailCollectionDataGridView", "Payroll",
+                    (detail, grid) => AddField(grid, "FieldName", "Amount", "DataType", "Number", "DataLength", "12", "Detail", "Yes"));
+
+                // An installed template opens with its fields.
+                File.Copy(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "002_SYRETEC", "Setup", "Master Templates", "Hong Kong", "FPS.mmt"), MasterTemplateModule.MasterTemplateViewFolder + "FPS.mmt");
+                var (form, view, detail, state) = open();
+                using (form)
                 {
-                    MakeTemplate(form, form.ucMTNonFixedView1, form.ucMTNonFixedDetail1, "MasterTemplateNonFixedDetailCollectionDataGridView", "Payroll", (grid, row) =>
-                    {
-                        Type(grid, row, "FieldName", "Amount");
-                        Type(grid, row, "DataType", "Number");
-                        Type(grid, row, "DataLength", "12");
-                        Type(grid, row, "Detail", "Yes");
-                    }, () => form.ucMTNonFixedDetail1.RecordState);
+                    form.Show();
+                    var list = Find<DataGridView>(view, "MasterTemplateListDataGridView");
+                    Ui.Click(list, 0, Rows(list, "TemplateName").IndexOf("FPS"));
+                    Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
+                    var grid = Find<DataGridView>(detail, "MasterTemplateNonFixedDetailCollectionDataGridView");
+                    Assert.Equal(new[] { "Payment Mode", "Text", "3" }, new[] { "FieldName", "DataType", "DataLength" }.Select(p => Rows(grid, p)[0]));
                 }
             });
         }
@@ -177,25 +223,16 @@ namespace Magic.Tests
         [Fact]
         public void FixedTemplateIsSavedListedAndOpenedAgain()
         {
-            Ui.Run(() =>
+            Ui.Run(() => MakeTemplate(() =>
             {
-                using (var form = new frmMasterTemplateFixedBase())
-                {
-                    var detail = form.ucMTFixedDetail1;
-                    MakeTemplate(form, form.ucMTFixedView1, detail, "MasterTemplateFixedDetailCollectionDataGridView", "Salary", (grid, row) =>
-                    {
-                        Fill(detail, "OutputFormatCombo", "EPS");
-                        detail.NewLineRadioButton.Checked = true;
-                        Type(grid, row, "FieldName", "Amount");
-                        Type(grid, row, "DataType", "Currency");
-                        Type(grid, row, "DataLength", "12");
-                        Type(grid, row, "IncludeDecimal", "Yes");
-                        Type(grid, row, "Detail", "Yes");
-                    }, () => detail.RecordState);
-                    Assert.Equal("EPS", detail.OutputFormatCombo.SelectedValue);
-                    Assert.Equal(new[] { "", "Yes" }, Rows(detail.MasterTemplateFixedDetailCollectionDataGridView, "IncludeDecimal"));
-                }
-            });
+                var form = new frmMasterTemplateFixedBase();
+                return (form, form.ucMTFixedView1, form.ucMTFixedDetail1, () => form.ucMTFixedDetail1.RecordState);
+            }, "MasterTemplateFixedDetailCollectionDataGridView", "Salary", (detail, grid) =>
+            {
+                Fill(detail, "OutputFormatCombo", "EPS");
+                ((RadioButton)Find<Control>(detail, "NewLineRadioButton")).Checked = true;
+                AddField(grid, "FieldName", "Amount", "DataType", "Currency", "DataLength", "12", "IncludeDecimal", "Yes", "Detail", "Yes");
+            }));
         }
     }
 }

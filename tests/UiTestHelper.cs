@@ -60,6 +60,13 @@ namespace Magic.Tests
         public static void Type(DataGridView grid, int column, int row, string text)
         {
             Click(grid, column, row);
+            if (grid.EditingControl == null)
+            {
+                // Mono may leave the cell of a row it added in edit mode without its editor: the
+                // user clicks another cell and back.
+                Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && c.Index != column && !(c is DataGridViewButtonColumn)).Index, row);
+                Click(grid, column, row);
+            }
             if (!grid.IsCurrentCellInEditMode)
                 grid.BeginEdit(true);
             if (grid.EditingControl is ComboBox combo)
@@ -69,13 +76,19 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// Clicks into the grid's new row and returns the index of the blank row that this gives
-        /// (under Mono one click adds more than one; see the README).
+        /// Clicks into a cell of the grid's new row and returns the index of the blank row that
+        /// this gives (under Mono one click adds more than one; see the README).
         /// </summary>
-        public static int ClickNewRow(DataGridView grid)
+        public static int ClickNewRow(DataGridView grid, int column)
         {
             int row = grid.NewRowIndex;
-            Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row);
+            Click(grid, column, row);
+            // Mono sometimes adds no row for the click; the user clicks another row and back.
+            if (grid.NewRowIndex == row && row > 0)
+            {
+                Click(grid, column, 0);
+                Click(grid, column, row);
+            }
             return row;
         }
 

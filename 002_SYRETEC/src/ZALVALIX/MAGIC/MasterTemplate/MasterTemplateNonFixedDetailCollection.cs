@@ -63,9 +63,5 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			}
 			writer.WriteEndElement();
 		}
-
-		protected override void OnListChanged(System.ComponentModel.ListChangedEventArgs e)
-		{
-		}
 	}
 }

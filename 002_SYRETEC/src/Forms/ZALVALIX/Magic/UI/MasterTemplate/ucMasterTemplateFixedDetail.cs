@@ -122,11 +122,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         {
             if (RecordState == "ADD")
             {
-                HelperModule.Log_CreateMasterTemplate(frmLogin.GsUserName, TemplatePath(folder), IsDraft);
+                HelperModule.Log_CreateMasterTemplate(frmLogin.GsUserName, TemplatePath(folder), ((MasterTemplateFixed)MasterTemplateFixedCollectionBindingSource.Current).IsDraft);
             }
             else if (RecordState == "EDIT")
             {
-                HelperModule.Log_ModifyMasterTemplate(frmLogin.GsUserName, TemplatePath(folder), IsDraft);
+                HelperModule.Log_ModifyMasterTemplate(frmLogin.GsUserName, TemplatePath(folder), ((MasterTemplateFixed)MasterTemplateFixedCollectionBindingSource.Current).IsDraft);
             }
         }
 
@@ -355,12 +355,14 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         }
 
         /// <summary>
-        /// Puts objE alone in the list and rebinds the settings and the grid to it.
+        /// Puts objE alone in the list and rebinds the settings and the grid to it (Mono binds the
+        /// grid's columns only when its DataSource is set).
         /// </summary>
         private void Bind(MasterTemplateFixed objE)
         {
             MasterTemplateFixedCollectionBindingSource.RaiseListChangedEvents = false;
             MasterTemplateFixedDetailCollectionBindingSource.RaiseListChangedEvents = false;
+            MasterTemplateFixedDetailCollectionDataGridView.DataSource = null;
             lstMaster.Clear();
             lstMaster.Add(objE);
             MasterTemplateFixedCollectionBindingSource.RaiseListChangedEvents = true;
@@ -382,10 +384,12 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
                 if (copy)
                 {
                     objE.TemplateName = objE.TemplateName + " Copy";
+                    objE.TemplateStatus = true;
                 }
                 Bind(objE);
                 objE.Validate();
                 ButtonState(RecordState);
+                MasterTemplateFixedDetailCollectionDataGridView.DataSource = MasterTemplateFixedDetailCollectionBindingSource;
             }
             catch (Exception ex)
             {
@@ -395,7 +399,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         /// <summary>
         /// Loads a template as a new record named with " Copy" appended, so the new name is
-        /// checked for clashes on save.
+        /// checked for clashes on save; the copy starts enabled, as ADD shows it.
         /// </summary>
         public void DuplicateExisting(string fileName)
         {
@@ -423,6 +427,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             var target = new MasterTemplateFixed();
             Bind(target);
             ButtonState(RecordState);
+            MasterTemplateFixedDetailCollectionDataGridView.DataSource = MasterTemplateFixedDetailCollectionBindingSource;
             target.TemplateStatus = true;
         }
 

@@ -257,11 +257,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
                 // Logging uses the draft path. A RecordState other than ADD or EDIT logs nothing.
                 if (RecordState == "ADD")
                 {
-                    global::SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.Log_CreateMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewDraftFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, IsDraft);
+                    global::SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.Log_CreateMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewDraftFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, objE.IsDraft);
                 }
                 else if (RecordState == "EDIT")
                 {
-                    HelperModule.Log_ModifyMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewDraftFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, IsDraft);
+                    HelperModule.Log_ModifyMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewDraftFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, objE.IsDraft);
                 }
 
                 MessageBox.Show("Master Template saved successfully", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -560,6 +560,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         /// Loads a template as a new record named with " Copy" appended, so "Payroll" becomes
         /// "Payroll Copy". ADD state enables the name box, so the new name is checked for clashes
         /// on save. The text box is written as well as the object while list notifications are off.
+        /// The copy starts enabled, as ADD shows it.
         /// </summary>
         public void DuplicateExisting(string fileName)
         {
@@ -567,17 +568,20 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             {
                 RecordState = "ADD";
                 MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = false;
+                MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = null;
                 lstMaster.Clear();
                 var objE =
                     new MasterTemplateNonFixed().LoadFromFile2(fileName);
                 lstMaster.Add(objE);
                 objE.TemplateName = objE.TemplateName + " Copy";
+                objE.TemplateStatus = true;
 
                 TemplateNameTextBox.Text = objE.TemplateName;
                 objE.Validate();
 
                 MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = true;
                 MasterTemplateNonFixedCollectionBindingSource.ResetBindings(false);
+                MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = MasterTemplateNonFixedDetailCollectionBindingSource;
                 ButtonState(_recordState);
 
             }
@@ -597,6 +601,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
                 // the grid rebinds to the new detail collection.
                 MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = false;
                 MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = false;
+                MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = null;
                 lstMaster.Clear();
                 var objE =
                     new MasterTemplateNonFixed().LoadFromFile2(fileName);
@@ -607,6 +612,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
                 MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = true;
                 MasterTemplateNonFixedDetailCollectionBindingSource.ResetBindings(false);
+                MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = MasterTemplateNonFixedDetailCollectionBindingSource;
                 objE.Validate();
                 ButtonState(_recordState);
                
@@ -626,6 +632,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
                 // appears.
                 ButtonState(_recordState);
                 MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = false;
+                MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = null;
                 lstMaster.Clear();
                 var objE = new MasterTemplateNonFixed().LoadFromFile2(fileName);
                 lstMaster.Add(objE);
@@ -633,6 +640,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
                 MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = true;
                 MasterTemplateNonFixedCollectionBindingSource.ResetBindings(false);
+                MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = MasterTemplateNonFixedDetailCollectionBindingSource;
             }
             catch (Exception ex)
             {
@@ -652,15 +660,19 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             IsDraft = true;
             RecordState = "ADD";
             // Both sources are suspended while the list is refilled, as in EditExisting; Mono's
-            // grid otherwise follows the position change into its new row and fails.
+            // grid otherwise follows the position change into its new row and fails. The grid is
+            // unbound meanwhile (here and in the other entry points), since Mono binds its columns
+            // only when its DataSource is set.
             MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = false;
             MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = false;
+            MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = null;
             lstMaster.Clear();
             lstMaster.Add(target);
             MasterTemplateNonFixedCollectionBindingSource.RaiseListChangedEvents = true;
             MasterTemplateNonFixedCollectionBindingSource.ResetBindings(false);
             MasterTemplateNonFixedDetailCollectionBindingSource.RaiseListChangedEvents = true;
             MasterTemplateNonFixedDetailCollectionBindingSource.ResetBindings(false);
+            MasterTemplateNonFixedDetailCollectionDataGridView.DataSource = MasterTemplateNonFixedDetailCollectionBindingSource;
             ButtonState(_recordState);
 
             target.TemplateStatus = true;
@@ -728,11 +740,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
                 if (RecordState == "ADD")
                 {
-                    HelperModule.Log_CreateMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, IsDraft);
+                    HelperModule.Log_CreateMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, objE.IsDraft);
                 }
                 else if (RecordState == "EDIT")
                 {
-                    HelperModule.Log_ModifyMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, IsDraft);
+                    HelperModule.Log_ModifyMasterTemplate(frmLogin.GsUserName, MasterTemplateModule.MasterTemplateViewFolder + TemplateNameTextBox.Text + MasterTemplateModule.MasterTemplateFileExtension, objE.IsDraft);
                 }
 
                 return true;
