@@ -37,11 +37,11 @@ namespace Magic.Tests
         /// <summary>Bank fields of the GCMS Plus master template (as FileFormatTests builds it).</summary>
         private static readonly string[] Fields = GCMSPlusFormat.EditableFields.Concat(new[] { "Bene Name", "Bene Address", "Bene Country", "Bene Bank Name",
             "Bene Bank Address", "Bene Bank Country", "Bene SWIFT BIC", "Bene National Clearing Code", "Intermediary Bank Name", "Intermediary Bank Address",
-            "Intermediary Bank Country", "Intm SWIFT BIC", "Intm National Clearing Code", "Local Country", "Temp1", "Temp2" }).ToArray();
+            "Intermediary Bank Country", "Intm SWIFT BIC", "Intm National Clearing Code", "Local Country", "Temp1", "Temp2", "Consolidate Field" }).ToArray();
 
         private static readonly Dictionary<string, string> Row = new Dictionary<string, string>
         {
-            ["Settlement Account No"] = "123456789012", ["Customer Reference"] = "CR1", ["Payment Type/Sector Selection"] = "1",
+            ["Settlement Account No"] = "123456789012", ["Value Date"] = NextWeekday().ToString("dd/MM/yyyy"), ["Customer Reference"] = "CR1", ["Payment Type/Sector Selection"] = "1",
             ["Currency"] = "HKD", ["Remittance Amount"] = "1500", ["Beneficiary Account No"] = "998877",
             ["Beneficiary Name/Address"] = "PETER CHAN", ["Bank Charges"] = "OUR",
         };
@@ -70,7 +70,7 @@ namespace Magic.Tests
             frmLogin.GsUserName = "tester";
 
             var master = new MasterTemplateNonFixed { TemplateName = "T_GCMSPlus", OutputFormat = "GCMSPlus", CustomerOutputExtension = "csv", EnclosureCharacter = "", TemplateStatus = true };
-            foreach (string field in Fields.Concat(new[] { "Consolidate Field" }))
+            foreach (string field in Fields)
                 master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : null });
             master.SaveToFile2(Path.Combine(_dir, "Master", "T_GCMSPlus.mmt"));
         }
@@ -116,18 +116,19 @@ namespace Magic.Tests
             }
         }
 
-        private string ExcelSource()
+        /// <summary>Saves CT_XL on a source of the given rows (Row when none), with Row's values where a row has none.</summary>
+        private string ExcelSource(params Dictionary<string, string>[] rows)
         {
+            if (rows.Length == 0) rows = new[] { Row };
             string source = Path.Combine(_dir, "source.xlsx");
             var book = new XSSFWorkbook();
             var sheet = book.CreateSheet("Sheet1");
             var title = sheet.CreateRow(0);
-            var row = sheet.CreateRow(1);
             for (int c = 0; c < Fields.Length; c++)
             {
                 title.CreateCell(c).SetCellValue(Fields[c]);
-                string value;
-                row.CreateCell(c).SetCellValue(Row.TryGetValue(Fields[c], out value) ? value : "");
+                for (int r = 0; r < rows.Length; r++)
+                    (sheet.GetRow(r + 1) ?? sheet.CreateRow(r + 1)).CreateCell(c).SetCellValue(rows[r].TryGetValue(Fields[c], out string value) || Row.TryGetValue(Fields[c], out value) ? value : "");
             }
             using (var fs = File.Create(source)) book.Write(fs);
 
@@ -192,10 +193,10 @@ namespace Magic.Tests
 
         private string[] Outputs() => Directory.GetFiles(Out, "*.csv");
 
-        /// <summary>Converts the Excel source from MA3010 as a user does; returns the output's text.</summary>
-        private string ConvertOnExcelScreen(string source, params DialogResult[] answers)
+        /// <summary>Opens MA3010 on the Excel source and presses Preview.</summary>
+        private frmConvertCommonTransactionExcel PreviewOnExcelScreen(string source, Form main = null)
         {
-            var form = new frmConvertCommonTransactionExcel();
+            var form = new frmConvertCommonTransactionExcel { MdiParent = main };
             form.Show();
             var combo = Field<ComboBox>(form, "CommonTemplateNameComboBox");
             combo.SelectedIndex = 0;
@@ -204,9 +205,15 @@ namespace Magic.Tests
             Field<TextBox>(form, "SourceFileNameTextBox").Text = source;
             form.GetType().GetMethod("PopulateWorksheetNames", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
             Field<TextBox>(form, "SaveLocationTextBox").Text = Out;
-            Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
 
             Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
+            return form;
+        }
+
+        /// <summary>Converts the Excel source from MA3010 as a user does; returns the output's text.</summary>
+        private string ConvertOnExcelScreen(string source, params DialogResult[] answers)
+        {
+            var form = PreviewOnExcelScreen(source);
             var seen = Convert(answers);
             form.Dispose();
             string[] outputs = Outputs();
@@ -301,7 +308,6 @@ namespace Magic.Tests
                 Leave(combo);
                 Field<TextBox>(form, "SourceFileTextBox").Text = source;
                 Field<TextBox>(form, "SaveLocationTextBox").Text = Out;
-                Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
 
                 Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
                 Assert.Contains(Convert(DialogResult.No, DialogResult.OK, DialogResult.OK), s => s.Contains("successfully done"));
@@ -378,7 +384,7 @@ namespace Magic.Tests
             };
             foreach (string field in Fields)
             {
-                var bank = new MapBankField { BankField = field, DataType = "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
+                var bank = new MapBankField { BankField = field, DataType = field == "Value Date" ? "DateTime" : "Text", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" };
                 // The fields the message lacks take the empty fifth line of :59:.
                 bank.MappedSourceFields.Add(new MapSourceField { SourceFieldName = map.ContainsKey(field) ? map[field] : "59-5" });
                 swift.MapBankFields.Add(bank);
@@ -395,7 +401,6 @@ namespace Magic.Tests
                 Leave(combo);
                 Assert.Equal("T_GCMSPlus", Field<TextBox>(form, "MasterTemplateTextBox").Text);
                 Field<TextBox>(form, "SWIFTFileTextBox").Text = source;
-                Field<DateTimePicker>(form, "ValueDatePicker").Value = NextWeekday();
 
                 Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
                 Assert.Contains(Convert(DialogResult.No, DialogResult.OK, DialogResult.OK), s => s.Contains("successfully done"));
@@ -407,6 +412,74 @@ namespace Magic.Tests
                 Assert.Empty(Ui.Answering(() => { Field<Button>(form, "btnPreview").PerformClick(); Pump(); }));
                 Assert.Contains(Convert(DialogResult.No, DialogResult.OK, DialogResult.No), s => s.Contains("already been converted"));
                 Assert.Single(Outputs());
+                form.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// Four rows in two groups of the Consolidate Field, consolidated from the preview's own
+        /// question (a Consolidate Field group and no reference field by default), then again with
+        /// Customer Reference picked in the reference grid's new row.
+        /// </summary>
+        [Fact]
+        public void ConsolidationGroupsTheRecordsWithAndWithoutAReferenceField()
+        {
+            string later = NextWeekday().AddDays(2).ToString("dd/MM/yyyy");
+            string source = ExcelSource(Enumerable.Range(1, 4).Select(i => new Dictionary<string, string>
+            {
+                ["Customer Reference"] = "CR" + i, ["Remittance Amount"] = (100 * i).ToString(), ["Consolidate Field"] = i <= 2 ? "A" : "B",
+                ["Value Date"] = i <= 2 ? _date : later,
+            }).ToArray());
+            OnScreen(() =>
+            {
+                var main = new SYRETEC.Forms.Main.frmMain(null);
+                main.Show();
+                var form = PreviewOnExcelScreen(source, main);
+                Convert(DialogResult.Yes);
+                var consolidate = Field<ucCommonTemplateConsolidate>(Application.OpenForms["frmConsolidate"], "UcCommonTemplateConlidate1");
+                Assert.Empty(Ui.Answering(() => { Field<Button>(consolidate, "btnConsolidate").PerformClick(); Pump(); }));
+                var preview = ((frmPreview)Application.OpenForms["frmPreview"]).UcCommonTemplatePreview1;
+                Assert.Equal("2", preview.labelValueConsolidatedRecords.Text);
+                Assert.Contains(Convert(DialogResult.OK, DialogResult.OK), s => s.Contains("successfully done"));
+                string[] lines = File.ReadAllLines(Assert.Single(Outputs()));
+                Assert.StartsWith("123456789012," + _date + ",CR1,1,HKD,300.00,", lines[0]);
+                Assert.StartsWith("123456789012," + later + ",CR3,1,HKD,700.00,", lines[1]);
+
+                form.Dispose();
+                form = PreviewOnExcelScreen(source, main);
+                Convert(DialogResult.Yes);
+                consolidate = Field<ucCommonTemplateConsolidate>(Application.OpenForms["frmConsolidate"], "UcCommonTemplateConlidate1");
+                var references = Field<DataGridView>(consolidate, "dgvReferenceFields");
+                int row = references.NewRowIndex;
+                Ui.Type(references, 2, row, "Customer Reference");
+                // Clicking its Append Field leaves the cell, which puts the pick in the row.
+                Ui.Click(references, 1, row);
+                Assert.Empty(Ui.Answering(() => { Field<Button>(consolidate, "btnConsolidate").PerformClick(); Pump(); }));
+                preview = ((frmPreview)Application.OpenForms["frmPreview"]).UcCommonTemplatePreview1;
+                var rows = Field<DataGridView>(preview, "dgvPreview").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["Customer Reference"].Value + " " + r.Cells["Remittance Amount"].Value + " " + r.Cells["Value Date"].Value);
+                Assert.Equal(new[] { "CR1,CR2 300.00 " + _date, "CR3,CR4 700.00 " + later }, rows);
+                form.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// Value dates in the past or not dates at all are reported, in the preview's Validation
+        /// Errors grid, with its counters.
+        /// </summary>
+        [Fact]
+        public void PreviewListsTheValidationErrors()
+        {
+            string source = ExcelSource(new Dictionary<string, string> { ["Value Date"] = DateTime.Today.AddDays(-1).ToString("dd/MM/yyyy") },
+                new Dictionary<string, string> { ["Value Date"] = "31/02/2026" });
+            OnScreen(() =>
+            {
+                var form = PreviewOnExcelScreen(source);
+                var preview = ((frmPreview)Application.OpenForms["frmPreview"]).UcCommonTemplatePreview1;
+                var errors = Field<BaseFileFormat>(preview, "_objPreview").ValidationErrors.Select(e => e.Description).ToList();
+                Assert.Equal(2, errors.Count);
+                Assert.Equal(errors, Field<DataGridView>(preview, "dgvValidationErrors").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["DescriptionDataGridViewTextBoxColumn"].Value));
+                Assert.Equal(new[] { "2", "2" }, new[] { preview.labelValueTotalRecords.Text, preview.labelValueErrors.Text });
                 form.Dispose();
             });
         }

@@ -1238,8 +1238,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
             string[] groupByField = new string[(GroupByFields.Count == 0) ? 0 : GroupByFields.Count];
             string[,] referenceField = new string[(ReferenceFields.Count == 0) ? 0 : ReferenceFields.Count, 2];
-            referenceField[0, 0] = "";
-            referenceField[0, 1] = "";
+            if (ReferenceFields.Count > 0)
+            {
+                referenceField[0, 0] = "";
+                referenceField[0, 1] = "";
+            }
 
             string key;
             List<string> tempKey;

@@ -761,9 +761,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             }
             string[] _consolidatedDataFields = new string[(GroupByFields.Count == 0) ? 0 : GroupByFields.Count];
             string[,] _consolidatedReferenceFields = new string[(ReferenceFields.Count == 0) ? 0 : ReferenceFields.Count, 2];
-            // This indexes row 0, so an empty ReferenceFields list throws here.
-            _consolidatedReferenceFields[0, 0] = "";
-            _consolidatedReferenceFields[0, 1] = "";
+            if (ReferenceFields.Count > 0)
+            {
+                _consolidatedReferenceFields[0, 0] = "";
+                _consolidatedReferenceFields[0, 1] = "";
+            }
 
             for (int i = 0; i <= GroupByFields.Count - 1; i++)
             {

@@ -158,8 +158,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
             string[] groupFieldArray = new string[(GroupByFields.Count == 0) ? 0 : GroupByFields.Count];
             string[,] refrenceFieldArray = new string[(ReferenceFields.Count == 0) ? 0 : ReferenceFields.Count, 2];
-            refrenceFieldArray[0, 0] = "";
-            refrenceFieldArray[0, 1] = "";
+            if (ReferenceFields.Count > 0)
+            {
+                refrenceFieldArray[0, 0] = "";
+                refrenceFieldArray[0, 1] = "";
+            }
             for (int x = 0; x <= GroupByFields.Count - 1; x++)
             {
                 groupFieldArray[x] = GroupByFields[x];

@@ -1148,8 +1148,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             ValidateGroupByAndReferenceFields(ref GroupByFields, ref ReferenceFields);
             string[] strGroupfields = new string[GroupByFields.Count == 0 ? 0 : GroupByFields.Count];
             string[,] strRefFields = new string[ReferenceFields.Count == 0 ? 0 : ReferenceFields.Count, 2];
-            strRefFields[0, 0] = "";
-            strRefFields[0, 1] = "";
+            if (ReferenceFields.Count > 0)
+            {
+                strRefFields[0, 0] = "";
+                strRefFields[0, 1] = "";
+            }
 
             for (int i = 0; i <= GroupByFields.Count - 1; i++)
             {

@@ -1846,10 +1846,11 @@ public class iFTS2SingleLineFormat : BaseFileFormat
         string[] sGroupBy = new string[GroupByFields.Count == 0 ? 0 : GroupByFields.Count];
         string[,] sReferenceFields = new string[ReferenceFields.Count == 0 ? 0 : ReferenceFields.Count, 2];
 
-        // Slot 0 is written unconditionally, so at least one reference field must remain after
-        // validation.
-        sReferenceFields[0, 0] = "";//#:=# Group By Clause appended text against Reference Field
-        sReferenceFields[0, 1] = "";//#:=# Group By Clause Reference Field Name
+        if (ReferenceFields.Count > 0)
+        {
+            sReferenceFields[0, 0] = "";//#:=# Group By Clause appended text against Reference Field
+            sReferenceFields[0, 1] = "";//#:=# Group By Clause Reference Field Name
+        }
         for (int i = 0; i <= GroupByFields.Count - 1; i++)
         {
             sGroupBy[i] = GroupByFields[i];

@@ -339,6 +339,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             _previewDataBindingSource.DataSource = _objPreview.PreviewDataTable;
             bindingSrcFileFormat.Clear();
             bindingSrcFileFormat.Add(_objPreview);
+            // Mono drops this DataMember in InitializeComponent, where bindingSrcFileFormat does not
+            // know its item type yet, and then lists the format itself instead of its errors.
+            ValidationErrorsBindingSource.DataMember = "ValidationErrors";
 
             dgvPreview.Columns.Clear();
             // Sorting is disabled on every column and the row filter is cleared above. This keeps

@@ -106,6 +106,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             dgvReferenceCellFieldCombo.DataSource = _referenceFields;
             dgvReferenceCellFieldCombo.DisplayMember = "Fields";
             dgvReferenceCellFieldCombo.ValueMember = "Fields";
+            // Mono gives a column's DataSource to its cell template only, so the new rows, made
+            // before, are made again from it to offer the fields.
+            foreach (DataGridView grid in new[] { dgvGroupBy, dgvReferenceFields })
+            {
+                grid.AllowUserToAddRows = false;
+                grid.AllowUserToAddRows = true;
+            }
 
 
             if (_objMasterTemplateList.OutputFormat.Trim().ToUpper() == "VPS")

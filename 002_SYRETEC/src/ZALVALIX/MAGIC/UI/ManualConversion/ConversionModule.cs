@@ -30,6 +30,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.ManualConversion
             switch (ObjMasterTemplateList.OutputFormat)
             {
                 case "GCMS":
+                case "GCMSPlus":
+                case "GCMSPlus ISO20022":
                 case "EPS":
                 case "BULKVN":
                 case "iRTMSCI":
