@@ -268,6 +268,22 @@ namespace Magic.Tests
                     Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
                     editor.Dispose();
 
+                    // The template's sample file changes; the saved setup, shown again in a new
+                    // editor (the program restarted), keeps its own source file, and the unnamed
+                    // setups show their default names.
+                    string sample = Path.Combine(_dir, "sample.xlsx");
+                    File.Copy(source, sample);
+                    CommonTemplateExcelDetail common = CommonTemplateModule.LoadExcelCommonTemplate("CT_XL");
+                    common.SampleSourceFile = sample;
+                    common.SaveToFile2(Path.Combine(_dir, "Excel", "CT_XL.mct"));
+                    editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
+                    editor.Show();
+                    Assert.Equal(new[] { "Setup 1", "Payroll", "Setup 3", "Setup 4", "Setup 5", "Setup 6" }, Enumerable.Range(1, 6).Select(i => Field<RadioButton>(editor, "SetUpBtn0" + i).Text));
+                    Field<RadioButton>(editor, "SetUpBtn02").Checked = true;
+                    Assert.Equal(source, Field<TextBox>(editor, "SourceFIleNameTextBox").Text);
+                    Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK);
+                    editor.Dispose();
+
                     // As at start: the quick conversion screen reads magic.json itself.
                     GlobalModule.GBLConfigurationMaster = null;
                     var quick = new frmQuickConversion(NullLoggerFactory.Instance);

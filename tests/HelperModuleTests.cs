@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Logging.Abstractions;
+using SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using Xunit;
 
@@ -81,6 +84,18 @@ namespace Magic.Tests
                 Assert.StartsWith("User : Super", lines[1]);
                 Assert.Equal(new[] { "Source File : in put.txt", "Output File : out.txt", "Total Records : 2", "Total Amount (HKD) : 1,234.50" }, lines.Skip(2));
                 Assert.Empty(HelperModule.ReadActivityLog(logFile, true, "Super"));
+
+                // Each viewer (MA0010, MA0011), opened and Display pressed, lists today's entries.
+                Ui.Run(() =>
+                {
+                    foreach (Form viewer in new Form[] { new frmLogActivitySuper(), new frmLogActivityAdmin(NullLoggerFactory.Instance) })
+                    {
+                        viewer.Show();
+                        ((Button)viewer.Controls.Find("DisplayButton", true).Single()).PerformClick();
+                        Assert.Contains(((ListView)viewer.Controls.Find("ActivityListView", true).Single()).Items.Cast<ListViewItem>(), item => item.SubItems[2].Text == "Convert Source File");
+                        viewer.Dispose();
+                    }
+                });
             }
             finally
             {

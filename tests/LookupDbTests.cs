@@ -137,7 +137,8 @@ namespace Magic.Tests
                 Assert.Contains("completed successfully", Import(import, xlsx, "Rates", "B", "C", "2", "Table1").Single());
                 Assert.Contains("completed successfully", Import(import, csv, null, "A", "C", "1", "CountryCode").Single());
 
-                File.WriteAllText(csv, "TH,Thailand,THAILAND\nSG,Singapore,\"SINGAPORE, REPUBLIC OF\"\nVN,Viet Nam,VIET NAM\n");
+                // This time with CRLF line ends, which leave no '\r' in the last field.
+                File.WriteAllText(csv, "TH,Thailand,THAILAND\r\nSG,Singapore,\"SINGAPORE, REPUBLIC OF\"\r\nVN,Viet Nam,VIET NAM\r\n");
                 // "No" to the overwrite prompt leaves the table as it was.
                 Assert.Contains("has data and it will be overwritten", Import(import, csv, null, "A", "C", "1", "CountryCode", DialogResult.No).Single());
                 var seen = Import(import, csv, null, "A", "C", "1", "CountryCode", DialogResult.Yes, DialogResult.OK);

@@ -112,8 +112,9 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// MA5000 New → MA5001 (source and type) → MA5003 (identifiers and columns, Save) → MA5000
-        /// shows it → Edit renames a column → Preview shows the rows and the bad amount in MA5002.
+        /// MA5000 New → MA5001 → MA5003 Close, with no column yet, returns to MA5000; New again →
+        /// MA5001 (source and type) → MA5003 (identifiers and columns, Save) → MA5000 shows it →
+        /// Edit renames a column → Preview shows the rows and the bad amount in MA5002.
         /// </summary>
         [Fact]
         public void ADefinitionIsMadeSavedEditedAndPreviewedThroughTheScreens()
@@ -124,7 +125,7 @@ namespace Magic.Tests
             string total = null, errorCount = null, errorLog = null;
             List<string> headers = null;
             Color badCell = Color.Empty;
-            string description = null, definitionPath = null;
+            string description = null, definitionPath = null, closedNew = null;
 
             Ui.Run(() =>
             {
@@ -146,7 +147,9 @@ namespace Magic.Tests
                             Find<TextBox>(dialog, "DefinitionDescriptionTextBox").Text = "Statement";
                             Find<Button>(dialog, "btnNext").PerformClick();
                         }
-                        else if (dialog is frmMA5003 editor && editorVisits++ == 0)
+                        else if (dialog is frmMA5003 && ++editorVisits == 1)
+                            Find<Button>(dialog, "btnClose").PerformClick();
+                        else if (dialog is frmMA5003 editor && editorVisits == 2)
                         {
                             Identifier(editor, "ACCOUNT", "Header");
                             Column(editor, "ID1", "Account", 9, 7);
@@ -193,6 +196,9 @@ namespace Magic.Tests
                 timer.Start();
                 ma5000.Show();
                 Find<Button>(ma5000, "btnNew").PerformClick();
+                closedNew = ma5000.Visible + "|" + Find<TextBox>(ma5000, "DefinationFileTextBox").Text;
+                handled.Clear();
+                Find<Button>(ma5000, "btnNew").PerformClick();
                 definitionPath = Find<TextBox>(ma5000, "DefinationFileTextBox").Text;
                 Find<Button>(ma5000, "btnEdit").PerformClick();
                 description = Find<TextBox>(ma5000, "DefinitionDescriptionTextBox").Text;
@@ -201,6 +207,7 @@ namespace Magic.Tests
                 ma5000.Dispose();
             });
 
+            Assert.Equal("True|", closedNew);
             Assert.Equal(Path.Combine(_dir, "report.mdt"), definitionPath);
             Assert.False(File.Exists(Path.Combine(_dir, "report.mdt.new")));
             Assert.False(File.Exists(definitionPath + ".edit"));

@@ -202,6 +202,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                 // binding result from throwing.
                 var appConfig = _configuration.GetRequiredSection("AppConfigurations").Get<AppConfigurations>();
                 var ConvertCommonFolder = appConfig?.ConvertCommonFolder;
+                // Read before the combos below are set: their handlers put the common template's
+                // sample file into the setup, and the setup's own source file is what is shown.
+                string sourceFileName = new[] { configurationMasterModel.Setup1, configurationMasterModel.Setup2, configurationMasterModel.Setup3,
+                    configurationMasterModel.Setup4, configurationMasterModel.Setup5, configurationMasterModel.Setup6 }.ElementAtOrDefault(setup - 1)?.SourceFileName;
 
                 switch (setup)
                 {
@@ -219,15 +223,14 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
 
                         // Selecting a template raises CommonTemplateComboBox_SelectedIndexChanged.
                         // That handler stores the name in this setup and can replace
-                        // SourceFIleNameTextBox with the template's sample file. Through
-                        // SourceFIleNameTextBox_TextChanged the sample path also lands in this
-                        // setup's SourceFileName before the next lines read the model. A name not
-                        // in the list falls back to index 0, the blank entry, and that blank is
-                        // what gets stored.
+                        // SourceFIleNameTextBox, and through SourceFIleNameTextBox_TextChanged this
+                        // setup's SourceFileName, with the template's sample file; the next line
+                        // puts back the source file read above. A name not in the list falls back
+                        // to index 0, the blank entry, and that blank is what gets stored.
                         selectedCommonTemplateindex = CommonTemplateComboBox.FindStringExact(configurationMasterModel.Setup1.CommonTemplateName);
                         CommonTemplateComboBox.SelectedIndex = selectedCommonTemplateindex < 0 ? 0 : selectedCommonTemplateindex;
 
-                        SourceFIleNameTextBox.Text = configurationMasterModel.Setup1.SourceFileName;
+                        SourceFIleNameTextBox.Text = sourceFileName;
                         TemplateNameTextBox.Text = configurationMasterModel.Setup1.TemplateName;
                         // A ConvertCommonFolder set in AppConfigurations wins over the stored
                         // SaveLocation of every setup. When the shown text changes,
@@ -282,7 +285,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                         selectedCommonTemplateindex = CommonTemplateComboBox.FindStringExact(configurationMasterModel.Setup2.CommonTemplateName);
                         CommonTemplateComboBox.SelectedIndex = selectedCommonTemplateindex < 0 ? 0 : selectedCommonTemplateindex;
 
-                        SourceFIleNameTextBox.Text = configurationMasterModel.Setup2.SourceFileName;
+                        SourceFIleNameTextBox.Text = sourceFileName;
                         TemplateNameTextBox.Text = configurationMasterModel.Setup2.TemplateName;
                         SaveLocationTextBox.Text = ConvertCommonFolder ?? configurationMasterModel.Setup2.SaveLocation;
                         OutputFIleNameTextBox.Text = configurationMasterModel.Setup2.OutputFileName;
@@ -323,7 +326,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                         selectedCommonTemplateindex = CommonTemplateComboBox.FindStringExact(configurationMasterModel.Setup3.CommonTemplateName);
                         CommonTemplateComboBox.SelectedIndex = selectedCommonTemplateindex < 0 ? 0 : selectedCommonTemplateindex;
 
-                        SourceFIleNameTextBox.Text = configurationMasterModel.Setup3.SourceFileName;
+                        SourceFIleNameTextBox.Text = sourceFileName;
                         TemplateNameTextBox.Text = configurationMasterModel.Setup3.TemplateName;
                         SaveLocationTextBox.Text = ConvertCommonFolder ?? configurationMasterModel.Setup3.SaveLocation;
                         OutputFIleNameTextBox.Text = configurationMasterModel.Setup3.OutputFileName;
@@ -364,7 +367,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                         selectedCommonTemplateindex = CommonTemplateComboBox.FindStringExact(configurationMasterModel.Setup4.CommonTemplateName);
                         CommonTemplateComboBox.SelectedIndex = selectedCommonTemplateindex < 0 ? 0 : selectedCommonTemplateindex;
 
-                        SourceFIleNameTextBox.Text = configurationMasterModel.Setup4.SourceFileName;
+                        SourceFIleNameTextBox.Text = sourceFileName;
                         TemplateNameTextBox.Text = configurationMasterModel.Setup4.TemplateName;
                         SaveLocationTextBox.Text = ConvertCommonFolder ?? configurationMasterModel.Setup4.SaveLocation;
                         OutputFIleNameTextBox.Text = configurationMasterModel.Setup4.OutputFileName;
@@ -406,7 +409,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                         selectedCommonTemplateindex = CommonTemplateComboBox.FindStringExact(configurationMasterModel.Setup5.CommonTemplateName);
                         CommonTemplateComboBox.SelectedIndex = selectedCommonTemplateindex < 0 ? 0 : selectedCommonTemplateindex;
 
-                        SourceFIleNameTextBox.Text = configurationMasterModel.Setup5.SourceFileName;
+                        SourceFIleNameTextBox.Text = sourceFileName;
                         TemplateNameTextBox.Text = configurationMasterModel.Setup5.TemplateName;
                         SaveLocationTextBox.Text = ConvertCommonFolder ?? configurationMasterModel.Setup5.SaveLocation;
                         OutputFIleNameTextBox.Text = configurationMasterModel.Setup5.OutputFileName;
@@ -447,7 +450,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                         selectedCommonTemplateindex = CommonTemplateComboBox.FindStringExact(configurationMasterModel.Setup6.CommonTemplateName);
                         CommonTemplateComboBox.SelectedIndex = selectedCommonTemplateindex < 0 ? 0 : selectedCommonTemplateindex;
 
-                        SourceFIleNameTextBox.Text = configurationMasterModel.Setup6.SourceFileName;
+                        SourceFIleNameTextBox.Text = sourceFileName;
                         TemplateNameTextBox.Text = configurationMasterModel.Setup6.TemplateName;
                         SaveLocationTextBox.Text = ConvertCommonFolder ?? configurationMasterModel.Setup6.SaveLocation;
                         OutputFIleNameTextBox.Text = configurationMasterModel.Setup6.OutputFileName;
@@ -1612,12 +1615,12 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
 
         /// <summary>
         /// Caption for a setup button: the text in TemplateNameTextBox, or defaultName when that
-        /// box is empty. It reads the box, not the model, so it reflects whatever the box shows at
+        /// box is blank. It reads the box, not the model, so it reflects whatever the box shows at
         /// the moment of the call.
         /// </summary>
         private string GetSetupBtnName(string defaultName)
         {
-            var btnName = !string.IsNullOrEmpty(TemplateNameTextBox.Text) ? TemplateNameTextBox.Text : defaultName;
+            var btnName = !string.IsNullOrWhiteSpace(TemplateNameTextBox.Text) ? TemplateNameTextBox.Text : defaultName;
             return btnName;
         }
 
@@ -1811,23 +1814,23 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
 
         /// <summary>
         /// Sets all six captions from the model: each setup's TemplateName, or "Setup N" when it is
-        /// empty or null. It reads configurationMasterModel directly, so it needs a loaded model.
+        /// blank or null. It reads configurationMasterModel directly, so it needs a loaded model.
         /// </summary>
         private void SetAllSetupBtnName()
         {
             var btnName = "";
 
-            btnName = !string.IsNullOrEmpty(configurationMasterModel.Setup1.TemplateName) ? configurationMasterModel.Setup1.TemplateName : "Setup 1";
+            btnName = !string.IsNullOrWhiteSpace(configurationMasterModel.Setup1.TemplateName) ? configurationMasterModel.Setup1.TemplateName : "Setup 1";
             SetUpBtn01.Text = btnName;
-            btnName = !string.IsNullOrEmpty(configurationMasterModel.Setup2.TemplateName) ? configurationMasterModel.Setup2.TemplateName : "Setup 2";
+            btnName = !string.IsNullOrWhiteSpace(configurationMasterModel.Setup2.TemplateName) ? configurationMasterModel.Setup2.TemplateName : "Setup 2";
             SetUpBtn02.Text = btnName;
-            btnName = !string.IsNullOrEmpty(configurationMasterModel.Setup3.TemplateName) ? configurationMasterModel.Setup3.TemplateName : "Setup 3";
+            btnName = !string.IsNullOrWhiteSpace(configurationMasterModel.Setup3.TemplateName) ? configurationMasterModel.Setup3.TemplateName : "Setup 3";
             SetUpBtn03.Text = btnName;
-            btnName = !string.IsNullOrEmpty(configurationMasterModel.Setup4.TemplateName) ? configurationMasterModel.Setup4.TemplateName : "Setup 4";
+            btnName = !string.IsNullOrWhiteSpace(configurationMasterModel.Setup4.TemplateName) ? configurationMasterModel.Setup4.TemplateName : "Setup 4";
             SetUpBtn04.Text = btnName;
-            btnName = !string.IsNullOrEmpty(configurationMasterModel.Setup5.TemplateName) ? configurationMasterModel.Setup5.TemplateName : "Setup 5";
+            btnName = !string.IsNullOrWhiteSpace(configurationMasterModel.Setup5.TemplateName) ? configurationMasterModel.Setup5.TemplateName : "Setup 5";
             SetUpBtn05.Text = btnName;
-            btnName = !string.IsNullOrEmpty(configurationMasterModel.Setup6.TemplateName) ? configurationMasterModel.Setup6.TemplateName : "Setup 6";
+            btnName = !string.IsNullOrWhiteSpace(configurationMasterModel.Setup6.TemplateName) ? configurationMasterModel.Setup6.TemplateName : "Setup 6";
             SetUpBtn06.Text = btnName;
         }
 

@@ -1050,7 +1050,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
                     string text = csvContents.ReadToEnd();
                     csvContents.Close();
                     csvContents.Dispose();
-                    string[] row = text.Split('\n');
+                    string[] row = text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
                     string strDelimiter;
                     switch (cboDelimiter.Text)
                     {

@@ -352,7 +352,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
             DatePicker.Name = "DatePicker";
             DatePicker.Size = new Size(120, 20);
             DatePicker.TabIndex = 1;
-            DatePicker.Value = new DateTime(2024, 11, 13, 0, 0, 0, 0);
+            DatePicker.Value = DateTime.Today;
             DatePicker.ValueChanged += DatePicker_ValueChanged;
             // 
             // CurrentRadioButton

@@ -309,7 +309,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
         {
             // Every handler casts this to frmMA5003, so the control has to be hosted on that form.
             // Before Load it is null, which is why the constructor's FillData relies on the fill
-            // flag.
+            // flag, and why the boxes that closing the form validates while the control is still
+            // hidden (Line, Start, Length, Column No) skip the refresh.
             _parentForm = ParentForm;
         }
 
@@ -340,7 +341,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
             if (_isStillFillData) return;
             column.Start = (UnstructureFileConverterCommonFunc.IntegerParse(StartTextBox.Text) - 1).ToString();
 
-            ((frmMA5003)_parentForm).RefreshPaintScreen();
+            ((frmMA5003)_parentForm)?.RefreshPaintScreen();
         }
         private void LengthPointChange(object sender, EventArgs e)
         {
@@ -371,7 +372,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
             // what blocks on that error.
             column.ColLength = UnstructureFileConverterCommonFunc.IntegerParse(LengthTextBox.Text).ToString();
 
-            ((frmMA5003)_parentForm).RefreshPaintScreen();
+            ((frmMA5003)_parentForm)?.RefreshPaintScreen();
         }
         private void ColumnNameChnage(object sender, EventArgs e)
         {
@@ -421,14 +422,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
         {
             if (_isStillFillData) return;
             column.ColLineNo = UnstructureFileConverterCommonFunc.IntegerParse(LineTextBox.Text).ToString();
-            ((frmMA5003)_parentForm).RefreshPaintScreen();
+            ((frmMA5003)_parentForm)?.RefreshPaintScreen();
 
         }
         private void ColumnNoChanged(object sender, EventArgs e)
         {
             if (_isStillFillData) return;
             column.ColNo = UnstructureFileConverterCommonFunc.IntegerParse(ColumnNoTextbox.Text).ToString();
-            ((frmMA5003)_parentForm).RefreshPaintScreen();
+            ((frmMA5003)_parentForm)?.RefreshPaintScreen();
         }
         private void DelimColNoTextBox_TextChanged(object sender, EventArgs e)
         {
