@@ -5,8 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
 using NPOI.XSSF.UserModel;
 using SYRETEC;
+using SYRETEC.Forms.Main;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate;
@@ -27,7 +31,7 @@ namespace Magic.Tests
 
         public ExcelTemplateScreenTests()
         {
-            foreach (string d in new[] { "Master", "Master/Draft", "Common Excel", "Common Excel/Draft", "Sqlite" })
+            foreach (string d in new[] { "Master", "Master/Draft", "Common Excel", "Common Excel/Draft", "Common Text/Draft", "Sqlite" })
                 Directory.CreateDirectory(Path.Combine(_dir, d));
             HelperModule.Initialize(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
             {
@@ -35,6 +39,8 @@ namespace Magic.Tests
                 ["AppConfigurations:MasterTemplateViewDraftFolder"] = Path.Combine(_dir, "Master", "Draft"),
                 ["AppConfigurations:CommonTemplateExcelFolder"] = Path.Combine(_dir, "Common Excel"),
                 ["AppConfigurations:CommonTemplateExcelDraftFolder"] = Path.Combine(_dir, "Common Excel", "Draft"),
+                ["AppConfigurations:CommonTemplateTextFolder"] = Path.Combine(_dir, "Common Text"),
+                ["AppConfigurations:CommonTemplateTextDraftFolder"] = Path.Combine(_dir, "Common Text", "Draft"),
                 ["AppConfigurations:Sqlite"] = Path.Combine(_dir, "Sqlite"),
             }).Build());
             SetFolders();
@@ -66,7 +72,7 @@ namespace Magic.Tests
         }
 
         /// <summary>A master template for FTI ACMS with the given mandatory fields, made with the program's classes.</summary>
-        private void WriteMaster(string name, params string[] mandatory)
+        private void WriteMaster(string name, IDictionary<string, string> defaults, params string[] mandatory)
         {
             var master = new MasterTemplateNonFixed
             {
@@ -79,7 +85,7 @@ namespace Magic.Tests
             foreach (string field in Fields.Concat(new[] { "Consolidate Field" }))
                 master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail
                 {
-                    FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "",
+                    FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = defaults != null && defaults.TryGetValue(field, out string d) ? d : "",
                     Mandatory = mandatory.Contains(field),
                 });
             master.SaveToFile2(Path.Combine(_dir, "Master", name + ".mmt"));
@@ -141,18 +147,17 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// Opens MA2010, presses New and fills the Setup tab as a user would: master template,
+        /// Presses New on MA2010, picks the Setup tab (New leaves the last tab shown) and fills it as
+        /// a user would: master template,
         /// name, the sample file dropped on its box, worksheet, columns, rows and number and date
         /// settings; then Retrieve, and each source field but those in skip dragged onto the bank
         /// field of the same name on the Map tab.
         /// </summary>
-        private frmCommonTemplateExcel Design(string master, string name, string source, params string[] skip)
+        private static frmCommonTemplateExcel Design(frmCommonTemplateExcel frm, string master, string name, string source, params string[] skip)
         {
-            // Tall enough for every bank field row of the Map tab to be on screen.
-            var frm = new frmCommonTemplateExcel { ClientSize = new System.Drawing.Size(1080, 1000) };
-            frm.Show();
             frm.UcCommonTemplateExcelView1.btnNew.PerformClick();
             var d = frm.UcCommonTemplateExcelDetail1;
+            Get<TabControl>(d, "tabDetail").SelectedIndex = 0;
             Set<ComboBox>(d, "cboOutputTemplate", c => c.SelectedValue = master);
             Set<TextBox>(d, "txtTemplateName", c => c.Text = name);
             Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
@@ -183,6 +188,14 @@ namespace Magic.Tests
             return frm;
         }
 
+        /// <summary>MA2010 shown on its own, tall enough for every bank field row of the Map tab to be on screen.</summary>
+        private static frmCommonTemplateExcel Open()
+        {
+            var frm = new frmCommonTemplateExcel { ClientSize = new System.Drawing.Size(1080, 1000) };
+            frm.Show();
+            return frm;
+        }
+
         /// <summary>The Map tab row of a bank field, shown as "[M/O][kind]name".</summary>
         private static DataGridViewRow BankRow(DataGridView bank, string field)
         {
@@ -197,11 +210,11 @@ namespace Magic.Tests
         [Fact]
         public void TemplateDesignedFromWorkbookIsSavedListedReopenedAndPreviewed()
         {
-            WriteMaster("MT_FTI", "Transaction Reference", "Settlement Amount");
+            WriteMaster("MT_FTI", null, "Transaction Reference", "Settlement Amount");
             string source = WriteSource(Row("R1", "1500", "PETER CHAN"), Row("R2", "20.5", "MARY WONG"));
             Ui.Run(() =>
             {
-                var frm = Design("MT_FTI", "Payroll", source);
+                var frm = Design(Open(), "MT_FTI", "Payroll", source);
                 var d = frm.UcCommonTemplateExcelDetail1;
                 Assert.Single(Ui.Answering(() => Get<Button>(d, "btnSave").PerformClick()));
                 Assert.True(File.Exists(Path.Combine(_dir, "Common Excel", "Payroll.mct")));
@@ -242,11 +255,11 @@ namespace Magic.Tests
         [Fact]
         public void UnmappedMandatoryFieldIsRefusedWithTheModelsMessage()
         {
-            WriteMaster("MT_FTI", "Transaction Reference", "Settlement Amount");
+            WriteMaster("MT_FTI", null, "Transaction Reference", "Settlement Amount");
             string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
             Ui.Run(() =>
             {
-                var frm = Design("MT_FTI", "Payroll", source, "Settlement Amount");
+                var frm = Design(Open(), "MT_FTI", "Payroll", source, "Settlement Amount");
                 var texts = Ui.Answering(() => Get<Button>(frm.UcCommonTemplateExcelDetail1, "btnSave").PerformClick());
                 Assert.Contains(texts, t => t.Contains("Bank field Settlement Amount is mandatory and must be mapped."));
                 Assert.DoesNotContain(texts, t => t.Contains("Bank field Transaction Reference"));
@@ -254,6 +267,183 @@ namespace Magic.Tests
                 Assert.True(frm.UcCommonTemplateExcelDetail1.Visible);
                 Ui.Answering(frm.Close, DialogResult.No);
                 frm.Dispose();
+            });
+        }
+
+        /// <summary>Bank fields with choices, for which Retrieve adds translation rows.</summary>
+        private static readonly Dictionary<string, string> Choices = new Dictionary<string, string> { ["Settlement Currency"] = "HKD,USD", ["Funds Transfer Type"] = "RTGS,CHATS" };
+
+        private static DataGridView Grid(ucCommonTemplateExcelDetail d, int tab, string name)
+        {
+            Get<TabControl>(d, "tabDetail").SelectedIndex = tab;
+            Application.DoEvents();
+            return Get<DataGridView>(d, name);
+        }
+
+        private static int Col(DataGridView grid, string name)
+        {
+            return grid.Columns[name].Index;
+        }
+
+        /// <summary>Types a value into each named cell of a row, then leaves the row.</summary>
+        private static void TypeRow(DataGridView grid, int row, params string[] cellsAndValues)
+        {
+            for (int i = 0; i < cellsAndValues.Length; i += 2)
+                Ui.Type(grid, Col(grid, cellsAndValues[i]), row, cellsAndValues[i + 1]);
+            Ui.Click(grid, Col(grid, cellsAndValues[0]), row);
+        }
+
+        private static void Translate(DataGridView grid, int row, string sourceValue, string bankValue)
+        {
+            TypeRow(grid, row, "dgvTranslatorCustomerValueText", sourceValue, "dgvTranslatorCellBankValueEditCbo", bankValue);
+        }
+
+        private static List<string> Save(ucCommonTemplateExcelDetail d)
+        {
+            return Ui.Answering(() => Get<Button>(d, "btnSave").PerformClick());
+        }
+
+        private static void Reopen(frmCommonTemplateExcel frm, int row)
+        {
+            frm.UcCommonTemplateExcelView1.dgvView.CurrentCell = frm.UcCommonTemplateExcelView1.dgvView[0, row];
+            frm.UcCommonTemplateExcelView1.btnEdit.PerformClick();
+        }
+
+        /// <summary>
+        /// Retrieve adds a translation row for each bank field with choices, and nothing else; the
+        /// Bank Values are typed through the grid's combo, saved and shown again on reopening.
+        /// </summary>
+        [Fact]
+        public void TranslationBankValuesAreTypedThroughTheGridAndSaved()
+        {
+            WriteMaster("MT_FTI", Choices);
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            Ui.Run(() =>
+            {
+                var frm = Design(Open(), "MT_FTI", "Payroll", source);
+                var d = frm.UcCommonTemplateExcelDetail1;
+                var grid = Grid(d, 2, "dgvTranslator");
+                Assert.Equal(new[] { "Settlement Currency", "Funds Transfer Type" }, Column(grid, "dgvTranslatorBankFieldNameCombo"));
+                Translate(grid, 0, "HK", "HKD");
+                Translate(grid, 1, "R", "RTGS");
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                Reopen(frm, 0);
+                grid = Grid(d, 2, "dgvTranslator");
+                Assert.Equal(new[] { "HKD", "RTGS" }, Column(grid, "dgvTranslatorCellBankValueEditCbo"));
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>Deleting the last translation row, the current one, leaves the other as it was.</summary>
+        [Fact]
+        public void LastTranslationRowIsDeleted()
+        {
+            WriteMaster("MT_FTI", Choices);
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            Ui.Run(() =>
+            {
+                var frm = Design(Open(), "MT_FTI", "Payroll", source);
+                var d = frm.UcCommonTemplateExcelDetail1;
+                var grid = Grid(d, 2, "dgvTranslator");
+                Ui.Click(grid, Col(grid, "dgvTranslatorCustomerValueText"), 1);
+                Assert.Single(Ui.Answering(() => Ui.Click(grid, 0, 1), DialogResult.Yes));
+                Assert.Equal(new[] { "Settlement Currency" }, Column(grid, "dgvTranslatorBankFieldNameCombo"));
+                Translate(grid, 0, "HK", "HKD");
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// A row is added to the Editable, Calculation (A + B) and String Manipulation grids by
+        /// clicking the new row and typing into the row that gives; the extra blank rows that Mono
+        /// adds are deleted, and the template is saved with the three settings.
+        /// </summary>
+        [Fact]
+        public void SettingsGridsTakeRowsTypedIntoTheirNewRow()
+        {
+            WriteMaster("MT_FTI", null);
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            Ui.Run(() =>
+            {
+                var frm = Design(Open(), "MT_FTI", "Payroll", source);
+                var d = frm.UcCommonTemplateExcelDetail1;
+                var grids = new[]
+                {
+                    Tuple.Create(2, "dgvEditable", new[] { "dgvEditableBankFieldNameCombo", "Beneficiary" }),
+                    Tuple.Create(4, "dgvCalc", new[] { "dgvCalcBankFieldNameCombo", "Settlement Amount", "dgvCalcOperand1Combo", "Settlement Amount", "dgvCalOperator1Combo", "+", "dgvCalcOperand2Combo", "Transaction Reference", "dgvCalcOperator2Combo", "None" }),
+                    Tuple.Create(5, "dgvStrManip", new[] { "dgvStrManipBankFieldNameCombo", "Beneficiary", "dgvStrManipFunctionNameCombo", "LEFT", "dgvStrManipNoOfCharactersText", "5" }),
+                };
+                foreach (var g in grids)
+                {
+                    var grid = Grid(d, g.Item1, g.Item2);
+                    Assert.Empty(Ui.Answering(() => TypeRow(grid, Ui.ClickNewRow(grid), g.Item3)));
+                    for (int r; (r = Array.LastIndexOf(Column(grid, g.Item3[0]), "")) >= 0; )
+                        Assert.Single(Ui.Answering(() => Ui.Click(grid, 0, r), DialogResult.Yes));
+                    Assert.Equal(new[] { g.Item3[1] }, Column(grid, g.Item3[0]));
+                }
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                Reopen(frm, 0);
+                foreach (var g in grids)
+                    Assert.Equal(new[] { g.Item3.Last() }, Column(Grid(d, g.Item1, g.Item2), g.Item3[g.Item3.Length - 2]));
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// After a template with translation rows, New in the same screen designs and saves a
+        /// second template.
+        /// </summary>
+        [Fact]
+        public void SecondNewDesignsAnotherTemplate()
+        {
+            WriteMaster("MT_FTI", Choices);
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                foreach (string name in new[] { "Payroll", "Rent" })
+                {
+                    var d = Design(frm, "MT_FTI", name, source).UcCommonTemplateExcelDetail1;
+                    var grid = Grid(d, 2, "dgvTranslator");
+                    Translate(grid, 0, "HK", "HKD");
+                    Translate(grid, 1, "R", "RTGS");
+                    Assert.Contains("saved", Assert.Single(Save(d)));
+                }
+                Assert.Equal(new[] { "Payroll", "Rent" }, Column(frm.UcCommonTemplateExcelView1.dgvView, "dgvViewCommonTemplateText").OrderBy(n => n));
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// MA2010 opened through the main menu while MA2000 is open takes its Setup tab: the
+        /// dropped sample shows, Retrieve reads it and the template is saved.
+        /// </summary>
+        [Fact]
+        public void OpenedFromTheMainMenuAfterAnotherScreenTakesItsSetup()
+        {
+            WriteMaster("MT_FTI", null);
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            Ui.Run(() =>
+            {
+                using (var services = new ServiceCollection().AddSingleton<ILoggerFactory>(NullLoggerFactory.Instance)
+                    .AddSingleton<frmMain>().AddSingleton<frmCommonTemplateText>().AddSingleton<frmCommonTemplateExcel>().BuildServiceProvider())
+                {
+                    var main = services.GetRequiredService<frmMain>();
+                    main.Show();
+                    var menu = main.mnuMain.Items.Cast<ToolStripMenuItem>().Single(m => m.Text == "&Common Template").DropDownItems.Cast<ToolStripItem>();
+                    Assert.Empty(Ui.Answering(menu.Single(i => i.Text == "Text (MA2000)").PerformClick));
+                    menu.Single(i => i.Text == "Excel (MA2010)").PerformClick();
+                    var frm = (frmCommonTemplateExcel)main.ActiveMdiChild;
+                    Design(frm, "MT_FTI", "Payroll", source);
+                    Assert.Contains("saved", Assert.Single(Save(frm.UcCommonTemplateExcelDetail1)));
+                    Assert.True(File.Exists(Path.Combine(_dir, "Common Excel", "Payroll.mct")));
+                    Ui.Answering(main.Close, DialogResult.No);
+                }
             });
         }
     }

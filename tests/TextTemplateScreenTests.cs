@@ -76,12 +76,15 @@ namespace Magic.Tests
             try { Directory.Delete(_dir, true); } catch (IOException) { }
         }
 
-        /// <summary>An FTI ACMS master template with all of the format's fields, made with the program's classes.</summary>
-        private void WriteMaster()
+        /// <summary>
+        /// An FTI ACMS master template with all of the format's fields, made with the program's
+        /// classes; the fields in choices get those default values.
+        /// </summary>
+        private void WriteMaster(string name = "FTI Master", IDictionary<string, string> choices = null)
         {
             var master = new MasterTemplateNonFixed
             {
-                TemplateName = "FTI Master",
+                TemplateName = name,
                 OutputFormat = "FTI ACMS",
                 CustomerOutputExtension = "csv",
                 EnclosureCharacter = "",
@@ -89,8 +92,8 @@ namespace Magic.Tests
             };
             foreach (string field in FundsTransferInstructionFormat.EditableFields.Concat(new[] { "Consolidate Field" }))
                 master.MasterTemplateNonFixedDetailCollection.Add(new MasterTemplateNonFixedDetail
-                { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = "", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" });
-            master.SaveToFile2(Path.Combine(_dir, "Master", "FTI Master.mmt"));
+                { FieldName = field, DataType = "Text", DataLength = 200, Detail = "Yes", DefaultValue = choices != null && choices.TryGetValue(field, out string d) ? d : "", DateFormat = field == "Value Date" ? "DD/MM/YYYY" : "" });
+            master.SaveToFile2(Path.Combine(_dir, "Master", name + ".mmt"));
         }
 
         private static string[] Row(string reference, string amount, string name)
@@ -177,12 +180,12 @@ namespace Magic.Tests
         /// New on the list, then the Setup tab as a user fills it: master template, name, the
         /// sample file dropped on its box, rows, number and date settings; Get Sample Row.
         /// </summary>
-        private static void Design(frmCommonTemplateText frm, string name, string sample, bool fixedWidth)
+        private static void Design(frmCommonTemplateText frm, string name, string sample, bool fixedWidth, string master = "FTI Master")
         {
             Control d = frm.UcCommonTemplateTextDetail1;
             frm.UcCommonTemplateTextView1.btnNew.PerformClick();
             Pump();
-            Pick(d, "cboOutputTemplate", "FTI Master");
+            Pick(d, "cboOutputTemplate", master);
             Set<TextBox>(d, "txtCommonTemplateName", c => c.Text = name);
             DropFile(Find<TextBox>(d, "txtSourceFileName"), sample);
             Set<CheckBox>(d, "chkFixedWidth", c => c.Checked = fixedWidth);
@@ -342,6 +345,176 @@ namespace Magic.Tests
             Assert.True(editorShown);
             Assert.Equal(intermediary, source);
             Assert.Equal("\"123-456\";\"001\";\"JOHN SMITH\";\"1234.50\"", sampleRow);
+        }
+
+        /// <summary>Bank fields with choices, for which Separate adds translation rows.</summary>
+        private static readonly Dictionary<string, string> Choices = new Dictionary<string, string> { ["Settlement Currency"] = "HKD,USD", ["Funds Transfer Type"] = "RTGS,CHATS" };
+
+        private static DataGridView Grid(Control detail, int tab, string name)
+        {
+            Find<TabControl>(detail, "tabDetail").SelectedIndex = tab;
+            Pump();
+            return Find<DataGridView>(detail, name);
+        }
+
+        /// <summary>Types a value into each named cell of a row, then leaves the row.</summary>
+        private static void TypeRow(DataGridView grid, int row, params string[] cellsAndValues)
+        {
+            for (int i = 0; i < cellsAndValues.Length; i += 2)
+                Ui.Type(grid, grid.Columns[cellsAndValues[i]].Index, row, cellsAndValues[i + 1]);
+            Ui.Click(grid, grid.Columns[cellsAndValues[0]].Index, row);
+        }
+
+        /// <summary>
+        /// Picks the Bank Value of a translation row; a mapped bank field (one of the sample's)
+        /// also gets a Source Value, which an unmapped one may not have.
+        /// </summary>
+        private static void Translate(DataGridView grid, int row, string sourceValue, string bankValue)
+        {
+            if (sourceValue != null)
+                TypeRow(grid, row, "CustomerValueDataGridViewTextBoxColumn", sourceValue, "dgvTranslatorCellCboDefaultValues", bankValue);
+            else
+                TypeRow(grid, row, "dgvTranslatorCellCboDefaultValues", bankValue);
+        }
+
+        /// <summary>MA2000 shown with a template designed from the delimited sample on the master with choices.</summary>
+        private frmCommonTemplateText DesignWithChoices(string name)
+        {
+            WriteMaster("FTI Choices", Choices);
+            var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
+            frm.Show();
+            Pump();
+            Assert.Empty(Ui.Answering(() =>
+            {
+                Design(frm, name, WriteSample(false), false, "FTI Choices");
+                Find<Button>(frm.UcCommonTemplateTextDetail1, "btnSeparate").PerformClick();
+                Pump();
+                MapByName(frm.UcCommonTemplateTextDetail1);
+            }));
+            return frm;
+        }
+
+        private static List<string> Save(Control detail)
+        {
+            return Ui.Answering(() => { Find<Button>(detail, "btnSave").PerformClick(); Pump(); });
+        }
+
+        /// <summary>
+        /// Separate adds a translation row for each bank field with choices, and nothing else; the
+        /// Bank Values are picked through the grid's combo, saved and shown again on reopening.
+        /// </summary>
+        [Fact]
+        public void TranslationBankValuesAreTypedThroughTheGridAndSaved()
+        {
+            Ui.Run(() =>
+            {
+                var frm = DesignWithChoices("Payments");
+                var d = frm.UcCommonTemplateTextDetail1;
+                DataGridView grid = Grid(d, 2, "dgvTranslator");
+                Assert.Equal(new[] { "Settlement Currency", "Funds Transfer Type" }, Column(grid, "dgvTranslatorSettingsCellCmbBankField"));
+                Translate(grid, 0, "HK", "HKD");
+                Translate(grid, 1, null, "RTGS");
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                frm.UcCommonTemplateTextView1.dgvView.CurrentCell = frm.UcCommonTemplateTextView1.dgvView[0, 0];
+                Assert.Empty(Ui.Answering(() => { frm.UcCommonTemplateTextView1.btnEdit.PerformClick(); Pump(); }));
+                Assert.Equal(new[] { "HKD", "RTGS" }, Column(Grid(d, 2, "dgvTranslator"), "dgvTranslatorCellCboDefaultValues"));
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>Deleting the last translation row, the current one, leaves the other as it was.</summary>
+        [Fact]
+        public void LastTranslationRowIsDeleted()
+        {
+            Ui.Run(() =>
+            {
+                var frm = DesignWithChoices("Payments");
+                var d = frm.UcCommonTemplateTextDetail1;
+                DataGridView grid = Grid(d, 2, "dgvTranslator");
+                Ui.Click(grid, grid.Columns["CustomerValueDataGridViewTextBoxColumn"].Index, 1);
+                Assert.Single(Ui.Answering(() => { Ui.Click(grid, 0, 1); Pump(); }, DialogResult.Yes));
+                Assert.Equal(new[] { "Settlement Currency" }, Column(grid, "dgvTranslatorSettingsCellCmbBankField"));
+                Translate(grid, 0, "HK", "HKD");
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// A row is added to the Editable, Calculation (A + B) and String Manipulation grids by
+        /// clicking the new row and typing into the row that gives; the extra blank rows that Mono
+        /// adds are deleted, and the template is saved with the three settings.
+        /// </summary>
+        [Fact]
+        public void SettingsGridsTakeRowsTypedIntoTheirNewRow()
+        {
+            string sample = WriteSample(false);
+            Ui.Run(() =>
+            {
+                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
+                frm.Show();
+                var d = frm.UcCommonTemplateTextDetail1;
+                Assert.Empty(Ui.Answering(() =>
+                {
+                    Design(frm, "Payments", sample, false);
+                    Find<Button>(d, "btnSeparate").PerformClick();
+                    Pump();
+                    MapByName(d);
+                }));
+                var grids = new[]
+                {
+                    Tuple.Create(2, "dgvEditable", new[] { "dgvTranslatorEditableSettingCellBankField", "Beneficiary" }),
+                    Tuple.Create(4, "dgvCalculated", new[] { "dgvCalculatedFieldsCellCmbBankField", "Settlement Amount", "dgvCalculatedFieldsOperand1", "Settlement Amount", "dgvCalculatedFieldsCellOperator1", "+", "dgvCalculatedFieldsOperand2", "Transaction Reference", "dgvCalculatedFieldsCellOperator2", "None" }),
+                    Tuple.Create(5, "dgvStringManipulation", new[] { "dgvStringManipulationCellCmbBankField", "Beneficiary", "dgvStringManipulationCellStringFunction", "LEFT", "numberOfCharactersDataGridViewTextBoxColumn", "5" }),
+                };
+                foreach (var g in grids)
+                {
+                    DataGridView grid = Grid(d, g.Item1, g.Item2);
+                    Assert.Empty(Ui.Answering(() => TypeRow(grid, Ui.ClickNewRow(grid), g.Item3)));
+                    for (int r; (r = Array.LastIndexOf(Column(grid, g.Item3[0]), "")) >= 0; )
+                        Assert.Single(Ui.Answering(() => { Ui.Click(grid, 0, r); Pump(); }, DialogResult.Yes));
+                    Assert.Equal(new[] { g.Item3[1] }, Column(grid, g.Item3[0]));
+                }
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                frm.UcCommonTemplateTextView1.dgvView.CurrentCell = frm.UcCommonTemplateTextView1.dgvView[0, 0];
+                Assert.Empty(Ui.Answering(() => { frm.UcCommonTemplateTextView1.btnEdit.PerformClick(); Pump(); }));
+                foreach (var g in grids)
+                    Assert.Equal(new[] { g.Item3.Last() }, Column(Grid(d, g.Item1, g.Item2), g.Item3[g.Item3.Length - 2]));
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>
+        /// After a template with translation rows, New again takes a sample file dropped on its
+        /// box (as Browse gives it) and designs and saves a second template.
+        /// </summary>
+        [Fact]
+        public void SecondNewTakesItsSampleAndIsSaved()
+        {
+            Ui.Run(() =>
+            {
+                var frm = DesignWithChoices("Payments");
+                var d = frm.UcCommonTemplateTextDetail1;
+                DataGridView grid = Grid(d, 2, "dgvTranslator");
+                Translate(grid, 0, "HK", "HKD");
+                Translate(grid, 1, null, "RTGS");
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                Assert.Empty(Ui.Answering(() =>
+                {
+                    Design(frm, "Rent", WriteSample(false), false);
+                    Find<Button>(d, "btnSeparate").PerformClick();
+                    Pump();
+                    MapByName(d);
+                }));
+                Assert.Equal(Path.Combine(_dir, "payments.csv"), Find<TextBox>(d, "txtSourceFileName").Text);
+                Assert.Contains("saved", Assert.Single(Save(d)));
+                Assert.True(File.Exists(Path.Combine(_dir, "Common", "Rent.mct")));
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
         }
     }
 }

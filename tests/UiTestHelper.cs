@@ -69,13 +69,14 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// Clicks into the grid's new row and returns the index of the blank row that this gives
-        /// (under Mono one click adds more than one; see the README).
+        /// Clicks into the grid's new row, in its first column that is no button (a delete button
+        /// there would ask to delete the row it gives), and returns the index of the blank row that
+        /// this gives (under Mono one click adds more than one; see the README).
         /// </summary>
         public static int ClickNewRow(DataGridView grid)
         {
             int row = grid.NewRowIndex;
-            Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row);
+            Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && !(c is DataGridViewButtonColumn)).Index, row);
             return row;
         }
 

@@ -453,12 +453,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         private bool ValidateOperator2(object target, ValidationArgs args)
         {
-            if (Operand3 == string.Empty && this.Operator2 != "None")
+            if (string.IsNullOrEmpty(Operand3) && this.Operator2 != "None")
             {
                 args.Description = MsgReader.GetString("E10000016");
                 return false;
             }
-            else if (Operand3 != string.Empty && this.Operator2 == "None")
+            else if (!string.IsNullOrEmpty(Operand3) && this.Operator2 == "None")
             {
                 args.Description = MsgReader.GetString("E10000017");
                 return false;

@@ -67,10 +67,4 @@ Common.BusinessBaseCollection<CalculatedField>, IXmlSerializable
 		writer.WriteEndElement();
 	}
 #endregion //IXmlSerializable
-	/// <summary>
-	/// Empty override, so base list-change handling does not run for this collection.
-	/// </summary>
-	protected override	void OnListChanged(ListChangedEventArgs e)
-	{
-	} 
 }

@@ -103,12 +103,5 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         }
 
         #endregion
-        /// <summary>
-        /// Overridden with an empty body, so list change notifications from this collection are not
-        /// passed on to the base handler.
-        /// </summary>
-        protected override void OnListChanged(ListChangedEventArgs e)
-        {
-        }
     }
 }

@@ -195,13 +195,5 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
             return false;
         }
-
-        /// <summary>
-        /// Overridden with an empty body, so list-change notifications from this collection are not
-        /// raised.
-        /// </summary>
-        protected override void OnListChanged(System.ComponentModel.ListChangedEventArgs e)
-        {
-        }
     }
 }

@@ -79,13 +79,5 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
 			writer.WriteEndElement();
 		}
-
-        /// <summary>
-        /// Left empty so list-change notices are not raised.
-        /// </summary>
-        protected override void OnListChanged(System.ComponentModel.ListChangedEventArgs e)
-        {
-             
-        }
     }
 }

@@ -64,13 +64,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         }
 
         /// <summary>
-        /// Empty override, so the base list change handling never runs for this collection.
-        /// </summary>
-        protected override void OnListChanged(ListChangedEventArgs e)
-        {
-        }
-
-        /// <summary>
         /// Removes a setting, then revalidates every field mapping that used its bank field name.
         /// </summary>
         protected override void RemoveItem(int index)

@@ -60,11 +60,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         public bool EditingControlValueChanged
         {
             get { return _valueChanged; }
-            // Needs EditingControlDataGridView to be set, or this throws on the first text change.
             set
             {
                 _valueChanged = value;
-                EditingControlDataGridView.NotifyCurrentCellDirty(true);
+                EditingControlDataGridView?.NotifyCurrentCellDirty(true);
             }
         }
 

@@ -12,6 +12,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         public frmCommonTemplateExcel()
         {
             InitializeComponent();
+            // A context of its own reaches every bound control; one that Mono takes from the main
+            // window, when another screen is open, never reaches those of the Setup tab.
+            BindingContext = new BindingContext();
         }
 
         private void frmCommonTemplateExcel_FormClosing(object sender, FormClosingEventArgs e)

@@ -420,6 +420,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
                         // Events are held back during removal so the grid does not react to a
                         // half-updated list, then one reset redraws it.
                         bsDetailCollection.RaiseListChangedEvents = false;
+                        // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                        dgvFilter.CurrentCell = null;
                         _dataModel.Filters.RemoveAt(e.RowIndex);
                         bsDetailCollection.RaiseListChangedEvents = true;
                         bsDetailCollection.ResetBindings(false);
@@ -454,6 +456,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
                     if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "Translation Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
                     {
                         bsDetailCollection.RaiseListChangedEvents = false;
+                        // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                        dgvTranslator.CurrentCell = null;
                         _dataModel.TranslatorSettings.RemoveAt(e.RowIndex);
                         bsDetailCollection.RaiseListChangedEvents = true;
                         bsDetailCollection.ResetBindings(false);
@@ -488,6 +492,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
                     if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "Editable Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
                     {
                         bsDetailCollection.RaiseListChangedEvents = false;
+                        // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                        dgvEditable.CurrentCell = null;
                         _dataModel.EditableSettings.RemoveAt(e.RowIndex);
                         bsDetailCollection.RaiseListChangedEvents = true;
                         bsDetailCollection.ResetBindings(false);
@@ -556,6 +562,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
                     if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "Calculation Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
                     {
                         bsDetailCollection.RaiseListChangedEvents = false;
+                        // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                        dgvCalc.CurrentCell = null;
                         _dataModel.CalculatedFields.RemoveAt(e.RowIndex);
                         bsDetailCollection.RaiseListChangedEvents = true;
                         bsDetailCollection.ResetBindings(false);
@@ -590,6 +598,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
                     if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "String Manipulation Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
                     {
                         bsDetailCollection.RaiseListChangedEvents = false;
+                        // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                        dgvStrManip.CurrentCell = null;
                         _dataModel.StringManipulations.RemoveAt(e.RowIndex);
                         bsDetailCollection.RaiseListChangedEvents = true;
                         bsDetailCollection.ResetBindings(false);

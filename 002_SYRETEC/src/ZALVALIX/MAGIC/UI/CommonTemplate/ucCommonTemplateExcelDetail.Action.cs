@@ -204,6 +204,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         #region "Methods"
         public void AddNew()
         {
+            // The last template's lists are emptied while the grids still show them, so that their
+            // positions do not stay for the new template's lists.
+            if (_dataModel != null) ClearCollection();
             _templateObj.Clear();
             _dataModel = new CommonTemplateExcelDetail();
             // The new model must be in _templateObj before FillEditableTable runs, because that

@@ -413,7 +413,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     });
                 }
                 bsTranslatorCollection.RaiseListChangedEvents = true;
-                bsTranslatorCollection.ResetBindings(false);
+                // With the metadata the grid rebuilds its rows before its position moves, so Mono does
+                // not take the new row of an empty grid for one the user entered.
+                bsTranslatorCollection.ResetBindings(true);
                 _dataModel.SetDefaultTranslation();
             }
             catch (Exception ex)

@@ -262,6 +262,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     // index directly. Events stay off until one ResetBindings redraws the
                     // shortened list.
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
+                    // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                    dgvFilterSettings.CurrentCell = null;
                     _dataModel.Filters.RemoveAt(e.RowIndex);
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                     bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
@@ -291,6 +293,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "Translation Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
+                    // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                    dgvTranslator.CurrentCell = null;
                     _dataModel.TranslatorSettings.RemoveAt(e.RowIndex);
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                     bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
@@ -320,6 +324,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "Editable Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
+                    // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                    dgvEditable.CurrentCell = null;
                     _dataModel.EditableSettings.RemoveAt(e.RowIndex);
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                     bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
@@ -378,6 +384,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 if (MessageBox.Show(string.Format(MsgReader.GetString("E10000045"), "Calculation Setting", e.RowIndex + 1), "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
+                    // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                    dgvCalculated.CurrentCell = null;
                     _dataModel.CalculatedFields.RemoveAt(e.RowIndex);
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                     bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);

@@ -560,9 +560,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     }
                 }
 
-                // Change notifications are paused while translator rows are added in bulk.
-                // ResetBindings then refreshes the grid once.
-                this.bindingSrcTranslatorSettingCollection.RaiseListChangedEvents = false;
+                // Change notifications of the grid's source are paused while translator rows are
+                // added in bulk. ResetBindings then refreshes the grid once; with the metadata it
+                // rebuilds its rows before its position moves, so Mono does not take the new row of
+                // an empty grid for one the user entered.
+                this.translatorSettingsBindingSource.RaiseListChangedEvents = false;
 
                 foreach (MapBankField collclNew in this._dataModel.MapBankFields)
                 {
@@ -577,8 +579,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     this._dataModel.TranslatorSettings.Add(translatorSetting);
                 }
 
-                this.bindingSrcTranslatorSettingCollection.RaiseListChangedEvents = true;
-                this.bindingSrcTranslatorSettingCollection.ResetBindings(false);
+                this.translatorSettingsBindingSource.RaiseListChangedEvents = true;
+                this.translatorSettingsBindingSource.ResetBindings(true);
                 this._dataModel.SetDefaultTranslation();
             }
             catch (Exception ex)

@@ -25,6 +25,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     // Mute list-changed events during removal so the grid isn't notified
                     // mid-change; ResetBindings(false) then redraws it once, schema unchanged.
                     bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
+                    // Off the row first, or Mono moves the current cell onto the new row and adds an item.
+                    dgvStringManipulation.CurrentCell = null;
                     // The grid row index is used as the list index, so rows must stay in list
                     // order.
                     _dataModel.StringManipulations.RemoveAt(e.RowIndex);

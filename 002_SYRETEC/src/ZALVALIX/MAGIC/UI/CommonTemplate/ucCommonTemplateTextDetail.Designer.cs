@@ -304,6 +304,9 @@ public partial class ucCommonTemplateTextDetail : ucCommonTemplateTextBase
     #region AddNew
     public void AddNew()
     {
+        // The last template's lists are emptied while the grids still show them, so that their
+        // positions do not stay for the new template's lists.
+        _dataModel?.ClearSourceFieldDependantCollections();
         _dataList.Clear();
         _dataModel = new CommonTemplateTextDetail() { };
         _dataList.Add(_dataModel);
