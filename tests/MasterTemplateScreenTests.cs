@@ -90,7 +90,7 @@ namespace Magic.Tests
         private static int AddField(DataGridView grid, params string[] cells)
         {
             if (BlankRows(grid).Count == 0)
-                Ui.ClickNewRow(grid, Column(grid, "Sequence"));
+                Ui.ClickNewRow(grid);
             int row = BlankRows(grid).First();
             for (int i = 0; i < cells.Length; i += 2)
                 Ui.Type(grid, Column(grid, cells[i]), row, cells[i + 1]);

@@ -59,16 +59,16 @@ namespace Magic.Tests
         /// </summary>
         public static void Type(DataGridView grid, int column, int row, string text)
         {
-            Click(grid, column, row);
-            if (grid.EditingControl == null)
+            for (int i = 0; i < 2 && (i == 0 || grid.EditingControl == null); i++)
             {
-                // Mono may leave the cell of a row it added in edit mode without its editor: the
-                // user clicks another cell and back.
-                Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && c.Index != column && !(c is DataGridViewButtonColumn)).Index, row);
+                // Mono may leave the cell of a row it added without its editor: the user clicks
+                // another cell and back.
+                if (i > 0)
+                    Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && c.Index != column && !(c is DataGridViewButtonColumn)).Index, row);
                 Click(grid, column, row);
+                if (!grid.IsCurrentCellInEditMode)
+                    grid.BeginEdit(true);
             }
-            if (!grid.IsCurrentCellInEditMode)
-                grid.BeginEdit(true);
             if (grid.EditingControl is ComboBox combo)
                 combo.SelectedIndex = combo.FindStringExact(text);
             else
@@ -76,12 +76,14 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// Clicks into a cell of the grid's new row and returns the index of the blank row that
+        /// Clicks into the grid's new row, in its first column that is no button (a delete button
+        /// there would ask to delete the row it gives), and returns the index of the blank row that
         /// this gives (under Mono one click adds more than one; see the README).
         /// </summary>
-        public static int ClickNewRow(DataGridView grid, int column)
+        public static int ClickNewRow(DataGridView grid)
         {
             int row = grid.NewRowIndex;
+            int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && !(c is DataGridViewButtonColumn)).Index;
             Click(grid, column, row);
             // Mono sometimes adds no row for the click; the user clicks another row and back.
             if (grid.NewRowIndex == row && row > 0)
