@@ -895,13 +895,5 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             writer.WriteEndElement();
         }
-
-        /// <summary>
-        /// Overridden with an empty body, so list change notifications from the base class are not
-        /// raised.
-        /// </summary>
-        protected override void OnListChanged(System.ComponentModel.ListChangedEventArgs e)
-        {
-        }
     }
 }
