@@ -276,19 +276,10 @@ namespace Magic.Tests
         [Fact]
         public void SaveWithNoTemplateNameIsRefused()
         {
-            string sample = WriteSample(false);
             Ui.Run(() =>
             {
-                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
-                frm.Show();
+                var frm = ShowDesigned("");
                 var d = frm.UcCommonTemplateTextDetail1;
-                Assert.Empty(Ui.Answering(() =>
-                {
-                    Design(frm, "", sample, false);
-                    Find<Button>(d, "btnSeparate").PerformClick();
-                    Pump();
-                    MapByName(d);
-                }));
                 List<string> texts = Ui.Answering(() => { Find<Button>(d, "btnSave").PerformClick(); Pump(); });
                 Assert.Contains(texts, t => t.Contains("Common Template Name is required"));
                 Assert.Empty(Directory.GetFiles(Path.Combine(_dir, "Common"), "*", SearchOption.AllDirectories));
@@ -381,17 +372,29 @@ namespace Magic.Tests
         private frmCommonTemplateText DesignWithChoices(string name)
         {
             WriteMaster("FTI Choices", Choices);
+            return ShowDesigned(name, "FTI Choices");
+        }
+
+        /// <summary>MA2000 shown with a template designed from the delimited sample, separated and mapped by name.</summary>
+        private frmCommonTemplateText ShowDesigned(string name, string master = "FTI Master")
+        {
             var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
             frm.Show();
             Pump();
+            DesignAndMap(frm, name, master);
+            return frm;
+        }
+
+        /// <summary>New, then a template designed from the delimited sample, separated and mapped by name, with no message.</summary>
+        private void DesignAndMap(frmCommonTemplateText frm, string name, string master = "FTI Master")
+        {
             Assert.Empty(Ui.Answering(() =>
             {
-                Design(frm, name, WriteSample(false), false, "FTI Choices");
+                Design(frm, name, WriteSample(false), false, master);
                 Find<Button>(frm.UcCommonTemplateTextDetail1, "btnSeparate").PerformClick();
                 Pump();
                 MapByName(frm.UcCommonTemplateTextDetail1);
             }));
-            return frm;
         }
 
         private static List<string> Save(Control detail)
@@ -450,19 +453,10 @@ namespace Magic.Tests
         [Fact]
         public void SettingsGridsTakeRowsTypedIntoTheirNewRow()
         {
-            string sample = WriteSample(false);
             Ui.Run(() =>
             {
-                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
-                frm.Show();
+                var frm = ShowDesigned("Payments");
                 var d = frm.UcCommonTemplateTextDetail1;
-                Assert.Empty(Ui.Answering(() =>
-                {
-                    Design(frm, "Payments", sample, false);
-                    Find<Button>(d, "btnSeparate").PerformClick();
-                    Pump();
-                    MapByName(d);
-                }));
                 var grids = new[]
                 {
                     Tuple.Create(2, "dgvEditable", new[] { "dgvTranslatorEditableSettingCellBankField", "Beneficiary" }),
@@ -502,13 +496,7 @@ namespace Magic.Tests
                 Translate(grid, 0, "HK", "HKD");
                 Translate(grid, 1, null, "RTGS");
                 Assert.Contains("saved", Assert.Single(Save(d)));
-                Assert.Empty(Ui.Answering(() =>
-                {
-                    Design(frm, "Rent", WriteSample(false), false);
-                    Find<Button>(d, "btnSeparate").PerformClick();
-                    Pump();
-                    MapByName(d);
-                }));
+                DesignAndMap(frm, "Rent");
                 Assert.Equal(Path.Combine(_dir, "payments.csv"), Find<TextBox>(d, "txtSourceFileName").Text);
                 Assert.Contains("saved", Assert.Single(Save(d)));
                 Assert.True(File.Exists(Path.Combine(_dir, "Common", "Rent.mct")));
