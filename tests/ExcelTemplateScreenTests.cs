@@ -335,9 +335,12 @@ namespace Magic.Tests
             });
         }
 
-        /// <summary>Deleting the last translation row, the current one, leaves the other as it was.</summary>
+        /// <summary>
+        /// Deleting the last translation row, the current one, leaves the other as it was; a
+        /// translation typed into the new row then adds that one row.
+        /// </summary>
         [Fact]
-        public void LastTranslationRowIsDeleted()
+        public void LastTranslationRowIsDeletedAndAnotherTypedIntoTheNewRow()
         {
             WriteMaster("MT_FTI", Choices);
             string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
@@ -350,7 +353,12 @@ namespace Magic.Tests
                 Assert.Single(Ui.Answering(() => Ui.Click(grid, 0, 1), DialogResult.Yes));
                 Assert.Equal(new[] { "Settlement Currency" }, Column(grid, "dgvTranslatorBankFieldNameCombo"));
                 Translate(grid, 0, "HK", "HKD");
+                int row = Ui.ClickNewRow(grid);
+                TypeRow(grid, row, "dgvTranslatorBankFieldNameCombo", "Funds Transfer Type", "dgvTranslatorCustomerValueText", "R", "dgvTranslatorCellBankValueEditCbo", "RTGS");
+                Assert.Equal(new[] { "Settlement Currency", "Funds Transfer Type" }, Column(grid, "dgvTranslatorBankFieldNameCombo"));
                 Assert.Contains("saved", Assert.Single(Save(d)));
+                Reopen(frm, 0);
+                Assert.Equal(new[] { "HKD", "RTGS" }, Column(Grid(d, 2, "dgvTranslator"), "dgvTranslatorCellBankValueEditCbo"));
                 Ui.Answering(frm.Close, DialogResult.No);
                 frm.Dispose();
             });
@@ -358,8 +366,8 @@ namespace Magic.Tests
 
         /// <summary>
         /// A row is added to the Editable, Calculation (A + B) and String Manipulation grids by
-        /// clicking the new row and typing into the row that gives; the extra blank rows that Mono
-        /// adds are deleted, and the template is saved with the three settings.
+        /// clicking the new row and typing into the row that gives, which adds no other row, and
+        /// the template is saved with the three settings.
         /// </summary>
         [Fact]
         public void SettingsGridsTakeRowsTypedIntoTheirNewRow()
@@ -380,8 +388,6 @@ namespace Magic.Tests
                 {
                     var grid = Grid(d, g.Item1, g.Item2);
                     Assert.Empty(Ui.Answering(() => TypeRow(grid, Ui.ClickNewRow(grid), g.Item3)));
-                    for (int r; (r = Array.LastIndexOf(Column(grid, g.Item3[0]), "")) >= 0; )
-                        Assert.Single(Ui.Answering(() => Ui.Click(grid, 0, r), DialogResult.Yes));
                     Assert.Equal(new[] { g.Item3[1] }, Column(grid, g.Item3[0]));
                 }
                 Assert.Contains("saved", Assert.Single(Save(d)));

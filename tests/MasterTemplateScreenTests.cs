@@ -59,17 +59,17 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// Types into a box (or picks from a list) and tabs on, which writes it to the template.
+        /// Clicks into a box and types into it (or picks from a list); the next click elsewhere
+        /// writes it to the template.
         /// </summary>
         private static void Fill(Control root, string name, string text)
         {
             var box = Find<Control>(root, name);
-            box.Focus();
+            box.Select();
             if (box is ComboBox combo)
                 combo.SelectedItem = combo.Items.Cast<object>().First(i => combo.GetItemText(i) == text);
             else
                 box.Text = text;
-            box.Parent.SelectNextControl(box, true, true, true, true);
         }
 
         private static int Column(DataGridView grid, string property)
@@ -77,25 +77,16 @@ namespace Magic.Tests
             return grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property && c.Visible).Index;
         }
 
-        private static List<int> BlankRows(DataGridView grid)
-        {
-            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow && string.IsNullOrEmpty(Convert.ToString(r.Cells[Column(grid, "FieldName")].Value))
-                && string.IsNullOrEmpty(Convert.ToString(r.Cells[Column(grid, "DataType")].Value))).Select(r => r.Index).ToList();
-        }
-
         /// <summary>
-        /// Types a field's cells (property, value, ...) into the first blank row, clicking into
-        /// the grid's new row first when there is none, and leaves the cell; returns the row.
+        /// Clicks into the grid's new row, types a field's cells (property, value, ...) into the
+        /// row that gives and leaves the cell.
         /// </summary>
-        private static int AddField(DataGridView grid, params string[] cells)
+        private static void AddField(DataGridView grid, params string[] cells)
         {
-            if (BlankRows(grid).Count == 0)
-                Ui.ClickNewRow(grid);
-            int row = BlankRows(grid).First();
+            int row = Ui.ClickNewRow(grid);
             for (int i = 0; i < cells.Length; i += 2)
                 Ui.Type(grid, Column(grid, cells[i]), row, cells[i + 1]);
             Ui.Click(grid, Column(grid, "Sequence"), row);
-            return row;
         }
 
         private static List<string> Rows(DataGridView grid, string property)
@@ -112,43 +103,42 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// On one screen, as a user does: New; fields typed into the grid (a field without a name
-        /// is refused with the model's message, the blank rows Mono adds are deleted with their
-        /// X); Save writes it with its activity-log entry; View shows the typed values; a New
-        /// cancelled without saving and a second New start blank. After a restart, Edit disables
-        /// it and Duplicate saves an enabled copy.
+        /// On one screen, as a user does: New, the template's settings, then three fields typed
+        /// into the grid's new row; Save writes it with its activity-log entry and View shows the
+        /// typed values. A New cancelled without saving starts blank again. A second New with two
+        /// fields, the first refused without its name until it is typed; Edit of the first keeps
+        /// its three rows, disables it and takes a fourth; Duplicate saves an enabled copy.
         /// </summary>
-        private void MakeTemplate(Func<(Form form, Control view, Control detail, Func<string> state)> open, string gridName, string name, Action<Control, DataGridView> amountRow)
+        private void MakeTemplate(Func<(Form form, Control view, Control detail, Func<string> state)> open, string gridName, string name, Action<Control> settings, string[] amount)
         {
             var (form, view, detail, recordState) = open();
             var grid = Find<DataGridView>(detail, gridName);
+            var list = Find<DataGridView>(view, "MasterTemplateListDataGridView");
+            var status = Find<CheckBox>(detail, "TemplateStatusCheckBox");
             string file = MasterTemplateModule.MasterTemplateViewFolder + name + MasterTemplateModule.MasterTemplateFileExtension;
+            Action<string> header = templateName =>
+            {
+                Fill(detail, "TemplateNameTextBox", templateName);
+                Fill(detail, "DescriptionTextBox", templateName + " file");
+                Fill(detail, "CustomerOutputExtensionTextBox", "txt");
+                settings(detail);
+            };
+            Action<string> select = templateName => Ui.Click(list, 0, Rows(list, "TemplateName").IndexOf(templateName));
             using (form)
             {
                 form.Show();
                 Assert.True(view.Visible);
                 Click(view, "btnAdd");
                 Assert.True(detail.Visible);
-                Fill(detail, "TemplateNameTextBox", name);
-                Fill(detail, "DescriptionTextBox", name + " file");
-                int account = AddField(grid, "DataType", "Text", "DataLength", "10", "Detail", "Yes");
-                Assert.Contains("Field Name is required.", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
-                Assert.False(File.Exists(file));
-                Assert.True(detail.Visible);
-
-                Ui.Type(grid, Column(grid, "FieldName"), account, "Account");
-                amountRow(detail, grid);
+                header(name);
+                AddField(grid, "FieldName", "Account", "DataType", "Text", "DataLength", "10", "Detail", "Yes");
+                AddField(grid, amount);
                 AddField(grid, "FieldName", "Payee", "DataType", "Text", "DataLength", "30", "Detail", "Yes");
-                // After the fields: a change of the template's settings makes Mono rebuild the grid's
-                // rows, which ends the blank row that its new row holds.
-                Fill(detail, "CustomerOutputExtensionTextBox", "txt");
-                foreach (int blank in Enumerable.Reverse(BlankRows(grid)))
-                    Assert.Contains("remove field name", Assert.Single(Ui.Answering(() => Ui.Click(grid, 0, blank), DialogResult.Yes)));
                 Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
                 Assert.True(File.Exists(file));
                 Assert.Equal("Create Master Template", LastLog(file));
                 Assert.True(view.Visible);
-                Assert.Equal(new[] { name }, Rows(Find<DataGridView>(view, "MasterTemplateListDataGridView"), "TemplateName"));
+                Assert.Equal(new[] { name }, Rows(list, "TemplateName"));
 
                 Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
                 Assert.Equal("VIEW", recordState());
@@ -164,29 +154,36 @@ namespace Magic.Tests
                 Assert.Empty(Ui.Answering(() => Click(view, "btnAdd")));
                 Assert.Equal("", Find<TextBox>(detail, "TemplateNameTextBox").Text);
                 Assert.Empty(Rows(grid, "FieldName"));
-            }
+                header(name + " 2");
+                AddField(grid, "DataType", "Text", "DataLength", "8", "Detail", "Yes");
+                Assert.Contains("Field Name is required.", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                Ui.Type(grid, Column(grid, "FieldName"), 0, "Reference");
+                AddField(grid, "FieldName", "Name", "DataType", "Text", "DataLength", "20", "Detail", "Yes");
+                Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                Assert.Equal(new[] { name, name + " 2" }, Rows(list, "TemplateName"));
 
-            (form, view, detail, recordState) = open();
-            grid = Find<DataGridView>(detail, gridName);
-            using (form)
-            {
-                form.Show();
+                select(name);
                 Assert.Empty(Ui.Answering(() => Click(view, "btnEdit")));
-                var status = Find<CheckBox>(detail, "TemplateStatusCheckBox");
-                status.Focus();
+                Assert.Equal(new[] { "Account", "Amount", "Payee" }, Rows(grid, "FieldName"));
+                status.Select();
                 status.Checked = false;
-                Find<TextBox>(detail, "DescriptionTextBox").Focus();
+                AddField(grid, "FieldName", "Remark", "DataType", "Text", "DataLength", "40", "Detail", "Yes");
                 Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
                 Assert.Equal("Modify Master Template", LastLog(file));
+                select(name);
+                Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
+                Assert.Equal(new[] { "Account", "Amount", "Payee", "Remark" }, Rows(grid, "FieldName"));
+                Assert.False(status.Checked);
+                Click(detail, "btnCancel");
 
+                select(name);
                 Assert.Empty(Ui.Answering(() => Click(view, "btnDuplicate")));
                 Assert.Equal("ADD", recordState());
                 Assert.Equal(name + " Copy", Find<TextBox>(detail, "TemplateNameTextBox").Text);
-                Assert.Equal(new[] { "Account", "Amount", "Payee" }, Rows(grid, "FieldName"));
+                Assert.Equal(new[] { "Account", "Amount", "Payee", "Remark" }, Rows(grid, "FieldName"));
                 Assert.True(status.Checked);
                 Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
-                var list = Find<DataGridView>(view, "MasterTemplateListDataGridView");
-                Ui.Click(list, 0, Rows(list, "TemplateName").IndexOf(name + " Copy"));
+                select(name + " Copy");
                 Assert.Empty(Ui.Answering(() => Click(view, "btnView")));
                 Assert.True(status.Checked);
             }
@@ -202,8 +199,8 @@ namespace Magic.Tests
             };
             Ui.Run(() =>
             {
-                MakeTemplate(open, "MasterTemplateNonFixedDetailCollectionDataGridView", "Payroll",
-                    (detail, grid) => AddField(grid, "FieldName", "Amount", "DataType", "Number", "DataLength", "12", "Detail", "Yes"));
+                MakeTemplate(open, "MasterTemplateNonFixedDetailCollectionDataGridView", "Payroll", detail => { },
+                    new[] { "FieldName", "Amount", "DataType", "Number", "DataLength", "12", "Detail", "Yes" });
 
                 // An installed template opens with its fields.
                 File.Copy(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "002_SYRETEC", "Setup", "Master Templates", "Hong Kong", "FPS.mmt"), MasterTemplateModule.MasterTemplateViewFolder + "FPS.mmt");
@@ -227,12 +224,11 @@ namespace Magic.Tests
             {
                 var form = new frmMasterTemplateFixedBase();
                 return (form, form.ucMTFixedView1, form.ucMTFixedDetail1, () => form.ucMTFixedDetail1.RecordState);
-            }, "MasterTemplateFixedDetailCollectionDataGridView", "Salary", (detail, grid) =>
+            }, "MasterTemplateFixedDetailCollectionDataGridView", "Salary", detail =>
             {
                 Fill(detail, "OutputFormatCombo", "EPS");
                 ((RadioButton)Find<Control>(detail, "NewLineRadioButton")).Checked = true;
-                AddField(grid, "FieldName", "Amount", "DataType", "Currency", "DataLength", "12", "IncludeDecimal", "Yes", "Detail", "Yes");
-            }));
+            }, new[] { "FieldName", "Amount", "DataType", "Currency", "DataLength", "12", "IncludeDecimal", "Yes", "Detail", "Yes" }));
         }
     }
 }

@@ -178,6 +178,23 @@ namespace Magic.Tests
             Assert.False(master.IsValid);
         }
 
+        /// <summary>
+        /// A binding's CancelEdit restores what its BeginEdit saw, and keeps a field it never
+        /// began to edit (a grid may cancel such a row).
+        /// </summary>
+        [Fact]
+        public void CancelEditRestoresOnlyWhatBeginEditSaw()
+        {
+            MasterTemplateNonFixedDetail field = NonFixedField("Account", "Text", 10);
+            System.ComponentModel.IEditableObject binding = field;
+            binding.CancelEdit();
+            Assert.Equal("Account", field.FieldName);
+            binding.BeginEdit();
+            field.FieldName = "Payee";
+            binding.CancelEdit();
+            Assert.Equal("Account", field.FieldName);
+        }
+
         [Fact]
         public void ExcelTemplateIsSavedLoadedAndPreparedFromAWorkbook()
         {

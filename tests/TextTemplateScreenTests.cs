@@ -447,8 +447,8 @@ namespace Magic.Tests
 
         /// <summary>
         /// A row is added to the Editable, Calculation (A + B) and String Manipulation grids by
-        /// clicking the new row and typing into the row that gives; the extra blank rows that Mono
-        /// adds are deleted, and the template is saved with the three settings.
+        /// clicking the new row and typing into the row that gives, which adds no other row, and
+        /// the template is saved with the three settings.
         /// </summary>
         [Fact]
         public void SettingsGridsTakeRowsTypedIntoTheirNewRow()
@@ -467,8 +467,6 @@ namespace Magic.Tests
                 {
                     DataGridView grid = Grid(d, g.Item1, g.Item2);
                     Assert.Empty(Ui.Answering(() => TypeRow(grid, Ui.ClickNewRow(grid), g.Item3)));
-                    for (int r; (r = Array.LastIndexOf(Column(grid, g.Item3[0]), "")) >= 0; )
-                        Assert.Single(Ui.Answering(() => { Ui.Click(grid, 0, r); Pump(); }, DialogResult.Yes));
                     Assert.Equal(new[] { g.Item3[1] }, Column(grid, g.Item3[0]));
                 }
                 Assert.Contains("saved", Assert.Single(Save(d)));

@@ -39,11 +39,12 @@ namespace Magic.Tests
         }
 
         /// <summary>
-        /// Clicks a grid cell as the mouse does (down, up, click at its centre), scrolling its row
-        /// into view first.
+        /// Clicks a grid cell as the mouse does (the grid is selected, then down, up, click at the
+        /// cell's centre), scrolling its row into view first.
         /// </summary>
         public static void Click(DataGridView grid, int column, int row)
         {
+            grid.Select();
             if (!grid.Rows[row].Displayed)
                 grid.FirstDisplayedScrollingRowIndex = row;
             var r = grid.GetCellDisplayRectangle(column, row, false);
@@ -59,16 +60,9 @@ namespace Magic.Tests
         /// </summary>
         public static void Type(DataGridView grid, int column, int row, string text)
         {
-            for (int i = 0; i < 2 && (i == 0 || grid.EditingControl == null); i++)
-            {
-                // Mono may leave the cell of a row it added without its editor: the user clicks
-                // another cell and back.
-                if (i > 0)
-                    Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && c.Index != column && !(c is DataGridViewButtonColumn)).Index, row);
-                Click(grid, column, row);
-                if (!grid.IsCurrentCellInEditMode)
-                    grid.BeginEdit(true);
-            }
+            Click(grid, column, row);
+            if (!grid.IsCurrentCellInEditMode)
+                grid.BeginEdit(true);
             if (grid.EditingControl is ComboBox combo)
                 combo.SelectedIndex = combo.FindStringExact(text);
             else
@@ -77,21 +71,13 @@ namespace Magic.Tests
 
         /// <summary>
         /// Clicks into the grid's new row, in its first column that is no button (a delete button
-        /// there would ask to delete the row it gives), and returns the index of the blank row that
-        /// this gives (under Mono one click adds more than one; see the README).
+        /// there would ask to delete the row it gives), and returns the index of the row that this
+        /// gives.
         /// </summary>
         public static int ClickNewRow(DataGridView grid)
         {
-            int row = grid.NewRowIndex;
-            int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && !(c is DataGridViewButtonColumn)).Index;
-            Click(grid, column, row);
-            // Mono sometimes adds no row for the click; the user clicks another row and back.
-            if (grid.NewRowIndex == row && row > 0)
-            {
-                Click(grid, column, 0);
-                Click(grid, column, row);
-            }
-            return row;
+            Click(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && !(c is DataGridViewButtonColumn)).Index, grid.NewRowIndex);
+            return grid.CurrentCell.RowIndex;
         }
 
         /// <summary>

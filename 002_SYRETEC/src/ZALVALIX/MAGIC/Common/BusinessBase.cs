@@ -25,6 +25,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
         private int _editLevel;
 
+        private bool _bindingEdit;
+
         private int _sequence;
 
         [NonSerialized]
@@ -114,8 +116,26 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
             _isDirty = false;
         }
 
+        /// <summary>
+        /// A binding's CancelEdit restores the snapshot of its BeginEdit; without one (a grid may
+        /// cancel a row it never began to edit) there is nothing to restore, and the values stay.
+        /// </summary>
+        void IEditableObject.BeginEdit()
+        {
+            _bindingEdit = true;
+            BeginEdit();
+        }
+
+        void IEditableObject.CancelEdit()
+        {
+            if (_bindingEdit)
+                CancelEdit();
+            _bindingEdit = false;
+        }
+
         void IEditableObject.EndEdit()
         {
+            _bindingEdit = false;
             ApplyEdit();
         }
 

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.MyException;
 using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using SYRETEC.ZALVALIX.MAGIC.FileFormat;
@@ -35,6 +36,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         public ucCommonTemplateConsolidate()
         {
             InitializeComponent();
+            HelperModule.AddRowsThroughNewRow(dgvGroupBy);
+            HelperModule.AddRowsThroughNewRow(dgvReferenceFields);
             // The lookup by form name happens once, at construction. The preview form must already
             // be open when this control is created.
             _frmPreview = (frmPreview)Application.OpenForms["frmPreview"];

@@ -16,6 +16,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         public ucCommonTemplateExcelDetail()
         {
             InitializeComponent();
+            foreach (DataGridView grid in new[] { dgvFilter, dgvTranslator, dgvEditable, dgvLookup, dgvCalc, dgvStrManip })
+                HelperModule.AddRowsThroughNewRow(grid);
         }
 
         protected override void Dispose(bool disposing)

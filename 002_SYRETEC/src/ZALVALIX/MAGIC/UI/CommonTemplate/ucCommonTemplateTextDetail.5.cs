@@ -18,6 +18,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         public ucCommonTemplateTextDetail(ILoggerFactory loggerFactory)
         {
             InitializeComponent();
+            foreach (DataGridView grid in new[] { dgvFilterSettings, dgvTranslator, dgvEditable, dgvLookup, dgvCalculated, dgvStringManipulation })
+                HelperModule.AddRowsThroughNewRow(grid);
 
             _logger = loggerFactory.CreateLogger<ucCommonTemplateTextDetail>();
         }

@@ -65,6 +65,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             btnDown.Click += btnDown_Click;
             MasterTemplateFixedDetailCollectionDataGridView.CellContentClick += MasterTemplateFixedDetailCollectionDataGridView_CellContentClick;
             MasterTemplateFixedDetailCollectionDataGridView.EditingControlShowing += MasterTemplateFixedDetailCollectionDataGridView_EditingControlShowing;
+            HelperModule.AddRowsThroughNewRow(MasterTemplateFixedDetailCollectionDataGridView);
 
             // The fixed-width output formats.
             _outputFormatList.Columns.Add("OutputFormat", typeof(string));

@@ -160,6 +160,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             MasterTemplateNonFixedDetailCollectionDataGridView.EditingControlShowing += MasterTemplateNonFixedDetailCollectionDataGridView_EditingControlShowing;
             btnUp.Click += btnUp_Click;
             btnDown.Click += btnDown_Click;
+            HelperModule.AddRowsThroughNewRow(MasterTemplateNonFixedDetailCollectionDataGridView);
             ucMasterTemplateNonFixedDetail_Load();
         }
 
