@@ -104,8 +104,8 @@ namespace Magic.Tests
 
         /// <summary>
         /// On one screen, as a user does: New, the template's settings, then three fields typed
-        /// into the grid's new row; Save writes it with its activity-log entry and View shows the
-        /// typed values. A New cancelled without saving starts blank again. A second New with two
+        /// into the grid's new row (a new row left untouched adds none); Save writes it with its
+        /// activity-log entry and View shows the typed values. A New cancelled without saving starts blank again. A second New with two
         /// fields, the first refused without its name until it is typed; Edit of the first keeps
         /// its three rows, disables it and takes a fourth; Duplicate saves an enabled copy.
         /// </summary>
@@ -134,6 +134,8 @@ namespace Magic.Tests
                 AddField(grid, "FieldName", "Account", "DataType", "Text", "DataLength", "10", "Detail", "Yes");
                 AddField(grid, amount);
                 AddField(grid, "FieldName", "Payee", "DataType", "Text", "DataLength", "30", "Detail", "Yes");
+                Ui.ClickNewRow(grid);
+                Ui.Click(grid, Column(grid, "FieldName"), 0);
                 Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
                 Assert.True(File.Exists(file));
                 Assert.Equal("Create Master Template", LastLog(file));
