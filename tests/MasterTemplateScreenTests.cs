@@ -219,6 +219,73 @@ namespace Magic.Tests
             });
         }
 
+        /// <summary>
+        /// MA1000's list in its form, at the form's size and larger: on each tab Filter stands
+        /// beside its box and New, View, Edit, Duplicate and Close below the grid, inside the
+        /// window; New, pressed where it shows, opens the editor.
+        /// </summary>
+        [Fact]
+        public void NonFixedListShowsItsButtonsBelowTheGrid()
+        {
+            Ui.Run(() =>
+            {
+                using (var form = new frmMasterTemplateNonFixedBase())
+                {
+                    form.Show();
+                    var tabs = Find<TabControl>(form.ucMTNonFixedView1, "TabControl1");
+                    foreach (var size in new[] { form.Size, new System.Drawing.Size(1500, 950) })
+                    {
+                        form.Size = size;
+                        foreach (TabPage page in tabs.TabPages)
+                        {
+                            tabs.SelectedTab = page;
+                            Application.DoEvents();
+                            var grid = page.Controls.OfType<DataGridView>().Single();
+                            var box = page.Controls.OfType<TextBox>().Single();
+                            foreach (var button in page.Controls.OfType<Button>())
+                            {
+                                Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(button.RectangleToScreen(button.ClientRectangle))), button.Name + " " + button.Bounds);
+                                Assert.True(button.Text == "Filter" ? button.Left > box.Right && button.Bottom < grid.Top : button.Top >= grid.Bottom, button.Name + " " + button.Bounds);
+                            }
+                        }
+                    }
+                    tabs.SelectedIndex = 0;
+                    var add = Find<Button>(form.ucMTNonFixedView1, "btnAdd");
+                    var at = tabs.SelectedTab.GetChildAtPoint(new System.Drawing.Point(add.Left + add.Width / 2, add.Top + add.Height / 2));
+                    ((Button)at).PerformClick();
+                    Assert.True(form.ucMTNonFixedDetail1.Visible);
+                    Assert.Equal("ADD", form.ucMTNonFixedDetail1.RecordState);
+                }
+            });
+        }
+
+        /// <summary>
+        /// MA1000 New: the Output Format combo, entered and left for another box with nothing
+        /// chosen, lets the focus go on to it and to Cancel, which closes the editor.
+        /// </summary>
+        [Fact]
+        public void NonFixedOutputFormatLeftUnchosenLetsTheFocusGo()
+        {
+            Ui.Run(() =>
+            {
+                using (var form = new frmMasterTemplateNonFixedBase())
+                {
+                    form.Show();
+                    var detail = form.ucMTNonFixedDetail1;
+                    Click(form.ucMTNonFixedView1, "btnAdd");
+                    Find<ComboBox>(detail, "OutputFormatCombo").Select();
+                    var description = Find<TextBox>(detail, "DescriptionTextBox");
+                    description.Select();
+                    Assert.True(description.Focused);
+                    var cancel = Find<Button>(detail, "btnCancel");
+                    cancel.Select();
+                    Assert.True(cancel.Focused);
+                    Ui.Answering(() => cancel.PerformClick(), DialogResult.No);
+                    Assert.True(form.ucMTNonFixedView1.Visible);
+                }
+            });
+        }
+
         [Fact]
         public void FixedTemplateIsSavedListedAndOpenedAgain()
         {

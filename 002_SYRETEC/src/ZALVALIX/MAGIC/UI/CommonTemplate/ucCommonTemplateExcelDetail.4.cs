@@ -18,6 +18,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             InitializeComponent();
             foreach (DataGridView grid in new[] { dgvFilter, dgvTranslator, dgvEditable, dgvLookup, dgvCalc, dgvStrManip })
                 HelperModule.AddRowsThroughNewRow(grid);
+            HelperModule.KeepValueOfUnchosenCombos(this);
         }
 
         protected override void Dispose(bool disposing)

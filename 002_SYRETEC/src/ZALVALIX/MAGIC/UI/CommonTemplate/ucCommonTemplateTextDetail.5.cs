@@ -20,6 +20,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
             InitializeComponent();
             foreach (DataGridView grid in new[] { dgvFilterSettings, dgvTranslator, dgvEditable, dgvLookup, dgvCalculated, dgvStringManipulation })
                 HelperModule.AddRowsThroughNewRow(grid);
+            HelperModule.KeepValueOfUnchosenCombos(this);
 
             _logger = loggerFactory.CreateLogger<ucCommonTemplateTextDetail>();
         }

@@ -10,6 +10,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
         public ucGCMSMTTransDetail()
         {
             InitializeComponent();
+            SYRETEC.ZALVALIX.MAGIC.Common.HelperModule.KeepValueOfUnchosenCombos(this);
 
             this.Load += new System.EventHandler(this.ucGCMSMTTransDetail_Load);
 

@@ -66,6 +66,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             MasterTemplateFixedDetailCollectionDataGridView.CellContentClick += MasterTemplateFixedDetailCollectionDataGridView_CellContentClick;
             MasterTemplateFixedDetailCollectionDataGridView.EditingControlShowing += MasterTemplateFixedDetailCollectionDataGridView_EditingControlShowing;
             HelperModule.AddRowsThroughNewRow(MasterTemplateFixedDetailCollectionDataGridView);
+            HelperModule.KeepValueOfUnchosenCombos(this);
 
             // The fixed-width output formats.
             _outputFormatList.Columns.Add("OutputFormat", typeof(string));

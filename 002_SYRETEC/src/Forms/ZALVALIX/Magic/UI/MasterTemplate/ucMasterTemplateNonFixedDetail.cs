@@ -161,6 +161,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             btnUp.Click += btnUp_Click;
             btnDown.Click += btnDown_Click;
             HelperModule.AddRowsThroughNewRow(MasterTemplateNonFixedDetailCollectionDataGridView);
+            HelperModule.KeepValueOfUnchosenCombos(this);
             ucMasterTemplateNonFixedDetail_Load();
         }
 

@@ -140,6 +140,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
             this.SuspendLayout();
             this.TabControl1.Dock = DockStyle.Fill;
             this.TabControl1.Name = "TabControl1";
+            this.TabControl1.Size = new Size(1031, 609);
             this.TabControl1.TabPages.Add(CreateTab("tpList", "View", "", MasterTemplateNonFixedBindingSource, out MasterTemplateListDataGridView, out FilterTextBox,
                 out btnFilter, out btnAdd, out btnView, out btnEdit, out btnDuplicate, out btnClose));
             this.TabControl1.TabPages.Add(CreateTab("TabPage1", "View Draft", "Draft", MasterTemplateNonFixedDraftBindingSource, out MasterTemplateNonFixedDraftDataGridView, out FilterDraftTextBox,
@@ -154,12 +155,13 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
         /// <summary>
         /// One tab of the list: filter box and button on top, the read-only grid of templates,
         /// and the New, View, Edit, Duplicate and Close buttons below. The controls are named as on
-        /// the fixed view, with suffix ("Draft" or "") after the kind.
+        /// the fixed view, with suffix ("Draft" or "") after the kind. The page is given its size in
+        /// TabControl1 before its controls are anchored, so that they follow it when it grows.
         /// </summary>
         private static TabPage CreateTab(string name, string text, string suffix, BindingSource source, out DataGridView grid, out TextBox filterBox,
             out Button filter, out Button add, out Button view, out Button edit, out Button duplicate, out Button close)
         {
-            TabPage page = new TabPage(text) { Name = name, Padding = new Padding(3), UseVisualStyleBackColor = true };
+            TabPage page = new TabPage(text) { Name = name, Padding = new Padding(3), UseVisualStyleBackColor = true, Size = new Size(1023, 582) };
             page.Controls.Add(new Label { Text = "Filter By", AutoSize = true, Location = new Point(15, 17) });
             page.Controls.Add(new Label { Text = "Template Name:", AutoSize = true, Location = new Point(15, 43) });
             filterBox = new TextBox { Name = "Filter" + suffix + "TextBox", Location = new Point(153, 39), Size = new Size(600, 20), MaxLength = 100, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
