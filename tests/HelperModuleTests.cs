@@ -85,14 +85,19 @@ namespace Magic.Tests
                 Assert.Equal(new[] { "Source File : in put.txt", "Output File : out.txt", "Total Records : 2", "Total Amount (HKD) : 1,234.50" }, lines.Skip(2));
                 Assert.Empty(HelperModule.ReadActivityLog(logFile, true, "Super"));
 
-                // Each viewer (MA0010, MA0011), opened and Display pressed, lists today's entries.
+                // Each viewer (MA0010, MA0011), opened and Display pressed, lists today's entries,
+                // also with its editable day count box cleared first.
                 Ui.Run(() =>
                 {
                     foreach (Form viewer in new Form[] { new frmLogActivitySuper(), new frmLogActivityAdmin(NullLoggerFactory.Instance) })
                     {
                         viewer.Show();
+                        var items = ((ListView)viewer.Controls.Find("ActivityListView", true).Single()).Items;
                         ((Button)viewer.Controls.Find("DisplayButton", true).Single()).PerformClick();
-                        Assert.Contains(((ListView)viewer.Controls.Find("ActivityListView", true).Single()).Items.Cast<ListViewItem>(), item => item.SubItems[2].Text == "Convert Source File");
+                        Assert.Contains(items.Cast<ListViewItem>(), item => item.SubItems[2].Text == "Convert Source File");
+                        viewer.Controls.Find("NoLogNumericComboBox", true).Single().Text = "";
+                        ((Button)viewer.Controls.Find("DisplayButton", true).Single()).PerformClick();
+                        Assert.Contains(items.Cast<ListViewItem>(), item => item.SubItems[2].Text == "Convert Source File");
                         viewer.Dispose();
                     }
                 });

@@ -56,7 +56,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
             string sFileName;
 
             // The list holds "1" to "10", so at most ten daily files are read.
-            int iNoOfLog = (NoLogNumericComboBox.Text == null) ? 1 : Convert.ToInt32(NoLogNumericComboBox.Text);
+            int iNoOfLog = int.TryParse(NoLogNumericComboBox.Text, out int iParsed) ? iParsed : 1;
 
             // check check box on which file to access
             bArchive = ArchiveRadioButton.Checked;
@@ -103,7 +103,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
                     {
                         ActivityListView.Items.Add(lvwData);
                     }
-                    if (strdata.Length > 2)
+                    if (strdata.Length >= 2)
                     {
                         lvwData.SubItems.Add(strdata[1]);
                         ActivityListView.Items.Add(lvwData);
