@@ -41,7 +41,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
 
         private void DisplayButton_Click(object sender, EventArgs e)
         {
-            var noOfLogToShow = Convert.ToInt32(NoLogNumericComboBox.Text == null ? 1 : Convert.ToInt32(NoLogNumericComboBox.Text));
+            var noOfLogToShow = int.TryParse(NoLogNumericComboBox.Text, out var days) ? days : 1;
             ActivityListView.BeginUpdate();
             ActivityListView.Items.Clear();
             var n = 0;
@@ -69,7 +69,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.LogActivity
                     li.SubItems.Add(oneLog[0]);
                     ActivityListView.SmallImageList = imgList;
                     if (oneLog.Length == 1) ActivityListView.Items.Add(li);
-                    if (oneLog.Length > 2)
+                    if (oneLog.Length >= 2)
                     {
                         li.SubItems.Add(oneLog[1]);
                         ActivityListView.Items.Add(li);
