@@ -286,6 +286,30 @@ namespace Magic.Tests
             });
         }
 
+        /// <summary>
+        /// MA1000 New with a name typed, then the window closed: the editor asks to save first,
+        /// and Cancel keeps the window on the editor with the typed name.
+        /// </summary>
+        [Fact]
+        public void NonFixedCloseAsksToSaveTheOpenEdit()
+        {
+            Ui.Run(() =>
+            {
+                using (var form = new frmMasterTemplateNonFixedBase())
+                {
+                    form.Show();
+                    var detail = form.ucMTNonFixedDetail1;
+                    Click(form.ucMTNonFixedView1, "btnAdd");
+                    Fill(detail, "TemplateNameTextBox", "Payroll");
+                    Find<TextBox>(detail, "DescriptionTextBox").Select();
+                    Assert.Contains("Data has been changed", Assert.Single(Ui.Answering(() => form.Close(), DialogResult.Cancel)));
+                    Assert.True(form.Visible);
+                    Assert.True(detail.Visible);
+                    Assert.Equal("Payroll", Find<TextBox>(detail, "TemplateNameTextBox").Text);
+                }
+            });
+        }
+
         [Fact]
         public void FixedTemplateIsSavedListedAndOpenedAgain()
         {

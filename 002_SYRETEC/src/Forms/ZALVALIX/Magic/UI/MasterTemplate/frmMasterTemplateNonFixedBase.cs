@@ -62,17 +62,21 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.MasterTemplate
 
         /// <summary>
         /// Except at Windows shutdown, closing only hides the window, returns it to the list and
-        /// cancels, so this instance is reused; the base call still raises FormClosing.
+        /// cancels, so this instance is reused. The base call runs first, so the FormClosing
+        /// prompt still sees the editor; a close it cancels leaves the window as it is.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
+            base.OnFormClosing(e);
             if (!(e.CloseReason == CloseReason.WindowsShutDown))
             {
-                this.Visible = false;
-                ReSet();
+                if (!e.Cancel)
+                {
+                    this.Visible = false;
+                    ReSet();
+                }
                 e.Cancel = true;
             }
-            base.OnFormClosing(e);
         }
     }
 }
