@@ -256,10 +256,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.UnstructuredFileConverter
             frmMA5002 _frmMA5002 = new frmMA5002(_loggerFactory);
             _frmMA5002.UserID = UserID;
             _frmMA5002.lblConvertMessage = lblConvertMessage;
-            // Paths come from the converter, not the text boxes, so Preview uses the last loaded
-            // or edited definition.
+            // The definition path comes from the converter, not the text box, so Preview uses the
+            // last loaded or edited definition; the source path is the one in the text box.
             _frmMA5002.DefinitionFile = unstructuredFileConverter.DefinitionFile;
-            _frmMA5002.SourceFile = unstructuredFileConverter.SourceFile;
+            _frmMA5002.SourceFile = SourceFileTextBox.Text;
             _frmMA5002.ShowDialog();
         }
         private void btnNew_Click(object sender, EventArgs e)
