@@ -71,7 +71,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                 _list = value;
 
                 // Determine if the underlying list supports change notification
-                if (_list.GetType() == typeof(IBindingList))
+                if (_list is IBindingList)
                 {
                     _supportsBinding = true;
                     _bindingList = (IBindingList)_list;
@@ -183,6 +183,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                     {
                         position = e.NewIndex;
                         newItem = this._list[position];
+                        foreach (var listItem in _viewIndex)
+                        {
+                            if (listItem.BaseIndex >= position)
+                            {
+                                listItem.BaseIndex = listItem.BaseIndex + 1;
+                            }
+                        }
                         // The new item is appended at the end of the view whether or not it passes
                         // the filter or fits the sort order. A later rebuild puts it in place.
                         _viewIndex.Add(new ListItem(newItem, position, sortProperties));
@@ -195,7 +202,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
                 case ListChangedType.ItemChanged:
                     {
-                        position = e.OldIndex;
+                        position = e.NewIndex;
                         originalPosition = GetViewPosition(position);
 
                         // Re-read the object
@@ -203,12 +210,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                         {
                             newItem = this._list[position];
                             _viewIndex[originalPosition] = new ListItem(newItem, position, sortProperties);
-                        }
-                        else
-                        {
-                            // Reached only when originalPosition is -1, so this indexes the list
-                            // with -1.
-                            _viewIndex[originalPosition].CachePropertyValues(sortProperties);
                         }
 
                         if (originalPosition != -1)
@@ -415,7 +416,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
         public void CopyTo(T[] array, int arrayIndex)
         {
-            _list.CopyTo(array, arrayIndex);
+            for (int i = 0; i < _viewIndex.Count; i++)
+                array[arrayIndex + i] = this[i];
         }
 
         public int Count
@@ -468,7 +470,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
             get
             {
                 ListItem li = _viewIndex[index];
-                return li.Item;
+                return _list[li.BaseIndex];
             }
 
             set
@@ -659,7 +661,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                 // if values implement ICompare then use the IComparable interface
                 IComparable icX = xValue as IComparable;
                 // Comparison uses x's IComparable if it has one. Otherwise it uses y's, with the
-                // result not negated, so that path flips the order.
+                // result negated, so both paths give the same order.
                 if (icX is object)
                 {
                     result = icX.CompareTo(yValue);
@@ -671,7 +673,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                     IComparable icY = yValue as IComparable;
                     if (icY is object)
                     {
-                        result = icY.CompareTo(xValue);
+                        result = -icY.CompareTo(xValue);
                         valueCompared = true;
                     }
                 }
@@ -680,8 +682,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                 if (!valueCompared)
                 {
                     // This path is reached only when neither value is IComparable. A null value
-                    // here throws.
-                    result = xValue.ToString().CompareTo(yValue.ToString());
+                    // sorts first here.
+                    result = string.Compare(xValue?.ToString(), yValue?.ToString());
                 }
 
                 // If descending sort then reverse comparison
@@ -1035,8 +1037,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
             for (int i = 0; i < this.Count; i++)
             {
                 T item = this[i];
-                // A null property value throws here, because Equals is called on it.
-                if (property.GetValue(item).Equals(key))
+                // A null property value is compared safely and does not throw.
+                if (object.Equals(property.GetValue(item), key))
                 {
                     return i;
                 }
