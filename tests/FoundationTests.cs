@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Linq;
 using SYRETEC.ZALVALIX.MAGIC.Common;
 using SYRETEC.ZALVALIX.MAGIC.Common.Validation;
+using SYRETEC.ZALVALIX.MAGIC.MasterTemplate;
 using Xunit;
 
 namespace Magic.Tests
@@ -75,6 +76,22 @@ namespace Magic.Tests
 
             view.Filter = "Name LIKE 'A[%]%'";
             Assert.Equal("A%B", Assert.Single(view.Cast<Item>()).Name);
+        }
+
+        [Fact]
+        public void TemplateListSortsOnAColumnWithEmptyValues()
+        {
+            var list = new MasterTemplateListCollection
+            {
+                new MasterTemplateList { TemplateName = "A" },
+                new MasterTemplateList { TemplateName = "B", Description = "Payroll" },
+                new MasterTemplateList { TemplateName = "C" }
+            };
+
+            list.DefaultView.Sort = "Description DESC";
+            Assert.Equal("B", list.DefaultView[0].TemplateName);
+            list.DefaultView.Sort = "Description ASC";
+            Assert.Equal("B", list.DefaultView[2].TemplateName);
         }
 
         [Fact]

@@ -157,8 +157,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
             /// <summary>
             /// The left value's CompareTo is tried first. If only the right value is IComparable,
-            /// its result is used as it stands and is not negated. When neither is comparable, both
-            /// sides are compared as strings, and a null value on both sides throws there.
+            /// its result is negated. When neither is comparable, both sides are compared as
+            /// strings, and a null value sorts first there.
             /// Descending flips the sign after the comparison.
             /// </summary>
             private int CompareValues(object xValue, object yValue, ListSortDirection direction)
@@ -181,7 +181,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
                     if (yObj != null)
                     {
-                        retValue = yObj.CompareTo(xValue);
+                        retValue = -yObj.CompareTo(xValue);
 
                         isComparable = true;
                     }
@@ -189,7 +189,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
                 if (isComparable == false)
                 {
-                    retValue = xValue.ToString().CompareTo(yValue.ToString());
+                    retValue = string.Compare(xValue?.ToString(), yValue?.ToString());
                 }
 
                 if (direction == ListSortDirection.Descending)
@@ -520,6 +520,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
             {
                 case ListChangedType.ItemAdded:
                     baseIndex = e.NewIndex;
+                    foreach (ListItem viewItem in this._viewIndex)
+                    {
+                        if (viewItem.BaseIndex >= baseIndex)
+                        {
+                            viewItem.BaseIndex++;
+                        }
+                    }
                     item = this._list[baseIndex];
                     this._viewIndex.Add(new ListItem(item, baseIndex, sortProperties));
                     viewIndex = this._viewIndex.Count - 1;
@@ -527,11 +534,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                     this.OnListChanged(new ListChangedEventArgs(e.ListChangedType, viewIndex));
                     break;
 
-                // A changed record is looked up by OldIndex, and its entry is rebuilt so the
+                // A changed record is looked up by NewIndex, and its entry is rebuilt so the
                 // cached sort values are read again. The view is not re-sorted here, so the edited
                 // row keeps its place until the next sort or rebuild.
                 case ListChangedType.ItemChanged:
-                    baseIndex = e.OldIndex;
+                    baseIndex = e.NewIndex;
                     viewIndex = this.GetViewPosition(baseIndex);
 
                     if (viewIndex != -1)
@@ -797,12 +804,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
 
         public void CopyTo(T[] array, int arrayIndex)
         {
-            this._list.CopyTo(array, arrayIndex);
+            for (int i = 0; i < this._viewIndex.Count; i++)
+                array[arrayIndex + i] = this[i];
         }
 
         /// <summary>
-        /// Counts the visible rows only. Contains, CopyTo, Clear and Remove act on the whole
-        /// wrapped list.
+        /// Counts the visible rows only, as CopyTo copies them. Contains, Clear and Remove act on
+        /// the whole wrapped list.
         /// </summary>
         public int Count
         {
@@ -856,7 +864,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
             get
             {
                 ListItem viewItem = this._viewIndex[index];
-                return viewItem.Item;
+                return this._list[viewItem.BaseIndex];
             }
             set
             {
@@ -972,15 +980,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
         }
 
         /// <summary>
-        /// Searches the visible rows in view order and returns a view position. A null property
-        /// value throws here.
+        /// Searches the visible rows in view order and returns a view position.
         /// </summary>
         public int Find1(PropertyDescriptor property, object key)
         {
             for (int i = 0; i < Count; i++)
             {
                 T obj = this[i];
-                if (property.GetValue(obj)!.Equals(key))
+                if (object.Equals(property.GetValue(obj), key))
                 {
                     return i;
                 }
