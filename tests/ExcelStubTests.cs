@@ -56,5 +56,28 @@ namespace Magic.Tests
             Assert.Equal("3", table.Rows[4][1]);
             Assert.Null(ExcelReaderInterop.ExcelOpenSpreadsheets(_file, "Missing"));
         }
+
+        [Fact]
+        public void ACommonTemplateSheetRightOfColumnAKeepsAllItsColumns()
+        {
+            IWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Payments");
+            for (int r = 1; r <= 2; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                row.CreateCell(2).SetCellValue("Name" + r);
+                row.CreateCell(3).SetCellValue("Account" + r);
+                row.CreateCell(4).SetCellValue("Currency" + r);
+            }
+            using (var stream = File.Create(_file))
+            {
+                book.Write(stream);
+            }
+
+            DataTable table = ExcelReaderInterop.ExcelOpenSpreadsheets(_file, "Payments", true);
+
+            Assert.Equal(5, table.Columns.Count);
+            Assert.Equal(new object[] { DBNull.Value, DBNull.Value, "Name2", "Account2", "Currency2" }, table.Rows[2].ItemArray);
+        }
     }
 }

@@ -68,6 +68,14 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
+        /// The number of the first column.
+        /// </summary>
+        public int Column
+        {
+            get { return _firstCol; }
+        }
+
+        /// <summary>
         /// The values of the range: one cell gives its value alone; more give a 1-based
         /// object[rows, columns]. Empty cells are null, numbers double, date-formatted numbers
         /// DateTime, text string and logical values bool.

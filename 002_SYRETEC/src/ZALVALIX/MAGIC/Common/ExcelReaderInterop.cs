@@ -66,6 +66,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                 {
                     // Releasing the COM objects and forcing a collection lets the Excel process
                     // end; the workbook is released before the application.
+                    xlApp.Quit();
                     Marshal.ReleaseComObject(xlApp);
                     xlApp = null;
                     GC.Collect();
@@ -204,7 +205,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                         // Widens the read to start at A1 so leading empty rows and columns keep
                         // their positions; for a used range starting at row 3 with 10 rows, the
                         // end row is 10 + 3 - 1 = 12.
-                        excelRange = workSheet.get_Range("A1", GetColumnString(workSheet.UsedRange.Rows.Columns.Count) + (workSheet.UsedRange.Rows.Count + workSheet.UsedRange.Row - 1));
+                        excelRange = workSheet.get_Range("A1", GetColumnString(workSheet.UsedRange.Rows.Columns.Count + workSheet.UsedRange.Column - 1) + (workSheet.UsedRange.Rows.Count + workSheet.UsedRange.Row - 1));
                     }
 
                     object[,] xlValues = (object[,])excelRange.get_Value(Microsoft.Office.Interop.Excel.XlRangeValueDataType.xlRangeValueDefault);
