@@ -44,7 +44,7 @@ Common.BusinessBaseCollection<CalculatedField>, IXmlSerializable
 			((IXmlSerializable)c).ReadXml(reader);
 			Add(c);
 			while (reader.NodeType == XmlNodeType.Whitespace){reader.Skip();}
-			while (reader.NodeType == XmlNodeType.EndElement) {reader.Skip();}
+			while (reader.NodeType == XmlNodeType.EndElement && reader.LocalName != "CalculatedFieldCollection") {reader.Skip();}
 			while (reader.NodeType == XmlNodeType.Whitespace){reader.Skip();}
 		}
 		// The collection end tag is consumed only when an item was read; an empty collection
