@@ -310,6 +310,35 @@ namespace Magic.Tests
                 Rows(loaded.SourceData));
         }
 
+        /// <summary>
+        /// A stored setting that lacks its last element (as written before that element existed)
+        /// stops the load with an error, instead of the settings loop reading the setting's end
+        /// tag as a new setting again and again.
+        /// </summary>
+        [Fact]
+        public void TextTemplateWhoseSettingLacksAnElementFailsToLoad()
+        {
+            CommonTemplateTextDetail template = NewTextTemplate(Path.Combine(_dir, "payments.csv"));
+            EditableSetting editable = new EditableSetting();
+            editable.BankFieldName = "Name";
+            template.EditableSettings.Add(editable);
+            string file = Path.Combine(_dir, template.CommonTemplateName + ".mct");
+            template.SaveToFile2(file);
+            System.Xml.XmlDocument stored = new System.Xml.XmlDocument();
+            stored.Load(file);
+            System.Xml.XmlNode detail = stored.SelectSingleNode("/MagicFileTemplate/DetailValue");
+            detail.InnerText = HelperModule.AESEncrypt(System.Text.RegularExpressions.Regex.Replace(HelperModule.AESDecrypt(detail.InnerText),
+                "<_oriBankFieldName null=\"true\" />\\s*</EditableSetting>", "</EditableSetting>"));
+            stored.Save(file);
+
+            Exception error = null;
+            List<string> dialogs = null;
+            Ui.Run(() => dialogs = Ui.Answering(() => error = Record.Exception(() => CommonTemplateTextDetail.LoadFromFile2(file))));
+
+            Assert.NotNull(error);
+            Assert.Single(dialogs);
+        }
+
         [Fact]
         public void FixedWidthTextTemplateIsSavedLoadedAndPreparedAtTheFieldWidths()
         {

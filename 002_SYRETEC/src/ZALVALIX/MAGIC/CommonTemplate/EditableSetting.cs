@@ -143,6 +143,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             catch (System.Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

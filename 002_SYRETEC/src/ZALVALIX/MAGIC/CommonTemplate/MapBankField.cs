@@ -643,9 +643,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             catch (Exception ex)
             {
-                // Any read error is shown to the user and not rethrown. The entry keeps whatever
-                // was read before the failure, and the reader may be left mid-element.
+                // Any read error is shown to the user and then rethrown, so the caller does not
+                // continue with a partly read entry.
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

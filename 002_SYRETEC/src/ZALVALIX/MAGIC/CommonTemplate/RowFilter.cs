@@ -331,7 +331,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             try
             {
                 // Fields are read in the same order WriteXml writes them. Errors are shown to the
-                // user and not rethrown, so fields read before a failure keep their new values.
+                // user and then rethrown, so the caller does not continue with a partly read filter.
                 base.ReadXml(reader);
 
                 _curFilterField= ReadXMLElement(reader, "_curFilterField");
@@ -352,6 +352,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

@@ -317,9 +317,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             catch (Exception e)
             {
-                // A read failure is shown to the user and not rethrown, so the object keeps
-                // whatever fields were read before the failure.
+                // A read failure is shown to the user and then rethrown, so the caller does not
+                // continue with a partly read object.
                 System.Windows.Forms.MessageBox.Show(e.Message);
+                throw;
             }                       
         }
 
