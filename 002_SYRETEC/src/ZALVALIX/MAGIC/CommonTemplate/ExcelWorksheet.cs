@@ -155,6 +155,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             catch (System.Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
