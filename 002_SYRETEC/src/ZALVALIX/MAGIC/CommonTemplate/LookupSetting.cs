@@ -398,6 +398,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             catch (Exception ex)
             {
                 MessageBox.Show (ex.Message );
+                throw;
             }
         }
 
