@@ -206,9 +206,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 			}
 			catch (Exception ex)
 			{
-				// Errors are shown to the user and not rethrown, so fields read before the failure
-				// keep their new values and the caller sees a normal return.
+				// Errors are shown to the user and then rethrown, so the caller does not continue
+				// with a partly read object.
 				MessageBox.Show(ex.Message);
+				throw;
 			}
 		}
 
