@@ -70,7 +70,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             if (HasItem)
             {
-                Items.RemoveAt(indx);
+                RemoveAt(indx);
             }
             return HasItem;
         }
