@@ -76,12 +76,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
         /// <summary>
         /// Example with ConditionOperator "AND": filters A&lt;&gt;1, A=2, A=3, B=4 give " 1 = 1 AND
-        /// ((a1) AND (a2 OR a3)) AND (b4)", with extra spaces. The "1 = 1 AND" prefix keeps the
-        /// result valid when there are no filters, but then it ends in a dangling AND.
+        /// ((a1) AND (a2 OR a3)) AND (b4)", with extra spaces. The "1 = 1" prefix keeps the
+        /// result valid when there are no filters.
         /// </summary>
         public string ConditionString(string ConditionOperator)
         {
-            string sRetVal = " 1 = 1 AND ";
+            string sRetVal = " 1 = 1 ";
             Dictionary<string, string> dictFinal = new Dictionary<string, string>();
             Dictionary<string, string> dictMinus = new Dictionary<string, string>();    //Not equal and not contain
             Dictionary<string, string> dictPlus = new Dictionary<string, string>();     //All other operators
@@ -145,7 +145,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             foreach (string item in LCondtring)
             {
                 if (iCtr == 0)
-                    sRetVal = string.Format(" {0} {1} ", sRetVal, item);
+                    sRetVal = string.Format(" {0} AND {1} ", sRetVal, item);
                 else
                     sRetVal = string.Format(" {0} {1} {2} ", sRetVal, ConditionOperator, item);
                 iCtr++;
