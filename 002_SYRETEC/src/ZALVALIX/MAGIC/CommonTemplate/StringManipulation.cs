@@ -356,9 +356,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             catch (Exception ex)
             {
-                // The error is shown and swallowed, so fields after the failing element keep their
-                // earlier values and the end tag may be left unread.
+                // The error is shown and then passed on to the caller, so a partial load is not
+                // taken as a completed one.
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
@@ -467,7 +468,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             ValidationEngine.AddValidationRule(CommonRules.StringRequired,
                 new ValidationArgs("FunctionName", "Manipulation Function"));
             ValidationEngine.AddValidationRule(ValidateStartPosition,
-                new ValidationArgs("StartPosition", "Start Position"));
+                new ValidationArgs("StartingPosition", "Start Position"));
             // The duplicate check is attached to BankFieldName, so it is reported against the bank
             // field.
             ValidationEngine.AddValidationRule(ValidateDuplicateStringManipEntry,
