@@ -339,6 +339,40 @@ namespace Magic.Tests
             Assert.Single(dialogs);
         }
 
+        /// <summary>
+        /// A filter value the filter expression cannot take stops the preview, and the thread's
+        /// culture is the one it was before, not the template's separators.
+        /// </summary>
+        [Fact]
+        public void FailedTextFilterPutsTheCultureBack()
+        {
+            string source = Path.Combine(_dir, "payments.csv");
+            File.WriteAllLines(source, new[] { "Name;Amount", "Alice;1250,50", "Bob;99" });
+            CommonTemplateTextDetail template = NewTextTemplate(source);
+            template.DelimiterCharacter = ";";
+            template.EnclosureCharacter = "None";
+            template.DecimalSeparator = ",";
+            template.ThousandSeparator = ".";
+            template.MapSourceFields.Add(Source("Name", "Alice"));
+            template.MapSourceFields.Add(Source("Amount", "1250,50"));
+            RowFilter filter = new RowFilter();
+            filter.FilterField = "Amount";
+            filter.FilterType = "Numeric";
+            filter.FilterOperator = ">";
+            filter.FilterValue = "100,50";
+            template.Filters.Add(filter);
+            System.Globalization.CultureInfo before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => template.PrepareForPreview("GCMS", source));
+                Assert.Same(before, System.Threading.Thread.CurrentThread.CurrentCulture);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
         [Fact]
         public void FixedWidthTextTemplateIsSavedLoadedAndPreparedAtTheFieldWidths()
         {
@@ -439,6 +473,38 @@ namespace Magic.Tests
             Assert.Equal(string.Join("|", names), string.Join("|", template.MapSourceFields.Select(f => f.SourceFieldName)));
             Assert.Equal(new[] { "REF0001", "REF0002" }, template.SourceData.Rows.Cast<DataRow>().Select(r => r["20-1"]));
             Assert.Equal(new[] { "2024-03-07", "2023-12-31" }, template.SourceData.Rows.Cast<DataRow>().Select(r => r["32A-1"]));
+        }
+
+        /// <summary>
+        /// A filter value written with the template's decimal comma, which the filter expression
+        /// cannot take, stops the preview; the thread's culture is the one it was before.
+        /// </summary>
+        [Fact]
+        public void FailedSwiftFilterPutsTheCultureBack()
+        {
+            string source = Path.Combine(_dir, "mt103.txt");
+            File.WriteAllText(source, string.Join(Environment.NewLine, new[] { ":20:REF0001", ":32A:240307USD1250,50", "-", "" }));
+            SwiftTemplate template = new SwiftTemplate();
+            template.RetrieveSampleRow(source);
+            template.GetSourceFields(source, new List<string>(), template.MapSourceFields);
+            template.DateType = "YYMMDD";
+            template.DecimalSeparator = ",";
+            RowFilter filter = new RowFilter();
+            filter.FilterField = "32A-3";
+            filter.FilterType = "Numeric";
+            filter.FilterOperator = ">";
+            filter.FilterValue = "100,50";
+            template.Filters.Add(filter);
+            System.Globalization.CultureInfo before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => template.PrepareForPreview("GCMS", source));
+                Assert.Same(before, System.Threading.Thread.CurrentThread.CurrentCulture);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
         }
     }
 }

@@ -352,13 +352,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         internal static DataTable ApplyRowFilters(ICommonTemplate t, DataTable data)
         {
+            object OldCulture = Thread.CurrentThread.CurrentCulture;
             try
             {
                 // The template's separators and date pattern are put into the thread culture, so
                 // the RowFilter expression and decimal.TryParse read values the way the worksheet
                 // writes them. The old culture is put back once the filter string has been
                 // assigned.
-                object OldCulture = Thread.CurrentThread.CurrentCulture;
 
                 // Get US culture and set to Thread.CurrentCulture
                 CultureInfo UsCulture = new CultureInfo("en-US", (true));
@@ -501,6 +501,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             catch (Exception ex)
             {
+                Thread.CurrentThread.CurrentCulture = (CultureInfo)OldCulture;
                 throw (new Exception("Error applying Filter Settings : " + Environment.NewLine + ex.Message.ToString()));
             }
         }

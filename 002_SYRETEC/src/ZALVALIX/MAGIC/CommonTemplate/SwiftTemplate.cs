@@ -2857,13 +2857,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         private void ApplyRowFilters()
         {
 
+            System.Globalization.CultureInfo current = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
                 // Swaps the thread culture so that string-to-number and string-to-date conversion,
                 // and the filter expression, use the template's separators and date pattern. With
                 // the getters as they are, the group separator is always "" and the date pattern
                 // is built from "No Space".
-                System.Globalization.CultureInfo current = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Globalization.CultureInfo custom = new System.Globalization.CultureInfo("en-US", true);
 
                 // "No Separator" maps to "." so that decimal parsing still has a valid separator.
@@ -2937,7 +2937,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                 _FilteredSourceData.RowFilter = this.Filters.ConditionString(this.IsFilterConditionAND == true ? "AND" : "OR");
 
                 // The culture is put back here, on the success path. If an exception is thrown
-                // before this line, the custom culture stays on the thread.
+                // before this line, the catch block puts it back.
                 System.Threading.Thread.CurrentThread.CurrentCulture = current;
 
                 foreach (RowFilter rowfilter in Filters)
@@ -2962,6 +2962,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             catch (Exception ex)
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = current;
                 throw new Exception("Error applying Filter Settings : " + Environment.NewLine + ex.Message.ToString());
             }
         }
