@@ -272,6 +272,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             _oldBankFieldName = _curBankFieldName;
             _oldCustomerValue = _curCustomerValue;
             _oldBankValue = _curBankValue;
+            _oldBankValueEmpty = _curBankValueEmpty;
         }
 
         /// <summary>
@@ -283,6 +284,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             _curBankFieldName = _oldBankFieldName;
             _curCustomerValue = _oldCustomerValue;
             _curBankValue = _oldBankValue;
+            _curBankValueEmpty = _oldBankValueEmpty;
         }
 
         /// <param name="reader"></param>
