@@ -256,9 +256,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // Remove last Char "," 
                     string _showedstr = string.Join("\n", _listoflines.ToArray());
 
-                    // This strips the trailing comma added to the last piece. Text of two
-                    // characters or fewer keeps it, so an empty advice stays as ",".
-                    if (_showedstr.Length > 2)
+                    // This strips the trailing comma added to the last piece, so an empty advice
+                    // becomes empty again.
+                    if (_showedstr.EndsWith(","))
                     {
                         _showedstr = _showedstr.Substring(0, _showedstr.Length - 1);
                     }
