@@ -429,5 +429,90 @@ namespace Magic.Tests
             Assert.Contains("PETER CHAN", plain);
             Assert.Contains("88.50", plain);
         }
+
+        [Fact]
+        public void CarrotCustomerKeepsTheColumnOfAnEmptyFirstField()
+        {
+            var row = new Dictionary<string, string> { ["Customer Code"] = "", ["Customer Name"] = "ACME", ["Account No"] = "123", ["Currency"] = "HKD" };
+            var format = Convert("CARROTCustomer", CarrotCustomerDataFormat.EditableFields, new[] { row });
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            Assert.StartsWith(",ACME,123,HKD,", File.ReadAllText(Generate(format, "carrot.csv")));
+        }
+
+        [Fact]
+        public void FtiWritesANegativeThreeDecimalAmountWithOneMinus()
+        {
+            var row = FtiRow("R1", "-5.5", NextWeekday());
+            row["Settlement Currency"] = "KWD";
+            var format = Convert("FTI", FtiFields, new[] { row });
+            Assert.Contains(",R1,KWD,-5.500,PETER CHAN,", File.ReadAllText(Generate(format, "fti.csv")));
+        }
+
+        [Fact]
+        public void FtiAcmsIso20022AcceptsAThreeDecimalTndAmount()
+        {
+            Lookup("AccountCcyMapping", "12345678901", "TND");
+            Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            var row = new Dictionary<string, string>
+            {
+                ["Settlement Account"] = "12345678901", ["Payment Mode"] = "Book Transfer", ["Value Date"] = date, ["Transaction Currency"] = "TND",
+                ["Transaction Amount"] = "1500.125", ["Beneficiary Name / Beneficiary Name and Address Line 1 and 2 (BT)"] = "PETER CHAN", ["Beneficiary account no"] = "998877665544", ["Beneficiary Country"] = "HONG KONG",
+            };
+            var format = Convert("FTI ACMS ISO20022", null, new[] { row }, shipped: Shipped("Funds Transfer Instruction ACMS ISO20022"));
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            Assert.StartsWith(",,,12345678901,Book Transfer," + date + ",TND,1500.125,", File.ReadAllText(Generate(format, "ftiiso.csv")));
+        }
+
+        [Fact]
+        public void AutoChequeAcmsConsolidationLeavesABlankAdviceBlank()
+        {
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            Func<string, Dictionary<string, string>> cheque = amount => new Dictionary<string, string>
+            {
+                ["Template Name"] = "TPL1", ["Payment Date"] = date, ["Currency"] = "HKD", ["Principal Account Number"] = "12345678901",
+                ["Counter Party Name"] = "Peter Chan", ["Bank Number"] = "004", ["Transaction Amount"] = amount,
+            };
+            var format = Convert("AutoCheque ACMS", null, new[] { cheque("1500"), cheque("20.5") }, shipped: Shipped("Auto Cheque Import"));
+            format.GenerateConsolidatedData(new List<string> { "Counter Party Name" }, new List<string>(), new List<string>());
+
+            Assert.Equal(1, format.ConsolidatedRecords);
+            Assert.Equal("," + date + ",HKD,12345678901,,,,TPL1,A0000001,PETER CHAN,,,,1520.50,,,,,,BANK", File.ReadAllText(Generate(format, "cheque.csv")));
+        }
+
+        [Fact]
+        public void AutoChequeAcmsWritesAYenAmountWithoutDecimals()
+        {
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            var master = Shipped("Auto Cheque Import");
+            master.MasterTemplateNonFixedDetailCollection.Single(d => d.FieldName == "Currency").DefaultValue = "HKD,JPY";
+            var row = new Dictionary<string, string>
+            {
+                ["Template Name"] = "TPL1", ["Payment Date"] = date, ["Currency"] = "JPY", ["Principal Account Number"] = "12345678901",
+                ["Counter Party Name"] = "Peter Chan", ["Bank Number"] = "004", ["Transaction Amount"] = "1500",
+            };
+            var format = Convert("AutoCheque ACMS", null, new[] { row }, shipped: master);
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            Assert.Equal("," + date + ",JPY,12345678901,,,,TPL1,A0000001,PETER CHAN,,,,1500,,,,,,BANK", File.ReadAllText(Generate(format, "cheque.csv")));
+        }
+
+        [Fact]
+        public void FpsWritesAnAmountWithATrailingZeroWithTwoDecimals()
+        {
+            string date = NextWeekday().ToString("dd/MM/yyyy");
+            string[] fields = { "Payment Mode", "Payment Date", "Currency", "Principal Account Number", "Principal Reference", "Instruction Remarks",
+                "Purpose of Transfer", "Charges Borne By", "Charge Account", "Security Group", "Template Name",
+                "Beneficiary / Debtor ID", "Counter Party Name", "Bank Number", "Account Number", "Transaction Amount",
+                "Our Reference", "Message to Beneficiary", "Email Address", "Notification Detail" };
+            var row = new Dictionary<string, string>
+            {
+                ["Payment Mode"] = "FPS", ["Payment Date"] = date, ["Currency"] = "HKD", ["Principal Account Number"] = "123456789012",
+                ["Template Name"] = "TPL1", ["Beneficiary / Debtor ID"] = "ID1", ["Counter Party Name"] = "PETER CHAN",
+                ["Transaction Amount"] = "88.500", ["Our Reference"] = "REF1",
+            };
+            var format = Convert("FPS", fields, new[] { row }, d => { if (d.FieldName == "Payment Date") d.DateFormat = "DD/MM/YYYY"; });
+            Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
+            Assert.Contains(",88.50,", File.ReadAllText(Generate(format, "fps.csv")));
+        }
     }
 }

@@ -197,7 +197,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         string _newappendTxt = string.Join("\n", _lines.ToArray());
-                        if (_newappendTxt.Length > (2))
+                        if (_newappendTxt.EndsWith(","))
                             _newappendTxt = _newappendTxt.Substring(0, _newappendTxt.Length - 1);
                         _row["AutoCheque Advice Information"] = _newappendTxt;
                     }
@@ -287,9 +287,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // caught below with the record number.
                         if (!_DataModel.IsAmountInDollars)
                             _row["Transaction Amount"] = (Convert.ToDecimal(_row["Transaction Amount"].ToString()) / 100);
-                        // The "0.00" format always writes two decimals, so zero-decimal and
-                        // three-decimal currencies are changed again by Validate, not here.
-                        _row["Transaction Amount"] = Convert.ToDecimal(_row["Transaction Amount"].ToString()).ToString("########0.00");
+                        // The "0.00" format writes two decimals, three for KWD, so zero-decimal
+                        // currencies are changed again by Validate, not here.
+                        _row["Transaction Amount"] = Convert.ToDecimal(_row["Transaction Amount"].ToString()).ToString(_row["Currency"].ToString() == "KWD" ? "########0.000" : "########0.00");
 
                     }
                     string _counterPartyAddress = string.Empty;
@@ -882,10 +882,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (NumberOfDecimalPlaces(_row["Transaction Amount"].ToString()) <= 3)
                                 {
-                                    // The "0.000" format on a negative value already writes '-',
-                                    // so adding the sign again gives "--". This path only follows
-                                    // the error above for amounts of zero or less.
-                                    _row["Transaction Amount"] = (_row["Transaction Amount"].ToString().StartsWith("-") ? "-" : "") + _x.ToString("###########0.000");
+                                    _row["Transaction Amount"] = _x.ToString("###########0.000");
 
                                 }
                                 else
@@ -903,10 +900,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             else if (_chkCurrency == "JPY" | _chkCurrency == "KRW" |
                             _chkCurrency == "IDR" | _chkCurrency == "ARS")
                             {
-                                // Any non-digit, '.' included, is reported for these currencies.
-                                // GenerateOutputFormat always writes two decimals, so an amount
-                                // that went through it, such as "100.00", is reported here.
-                                if (_isNonDigits.IsMatch(_row["Transaction Amount"].ToString()))
+                                // An amount with a fractional part is reported for these
+                                // currencies. A whole amount, such as "100.00" written by
+                                // GenerateOutputFormat, is rewritten with no decimals.
+                                if (decimal.Truncate(_x) != _x)
                                 {
                                     _ValidationErrors.Add(new FileFormatError()
                                     {
@@ -917,10 +914,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     });
                                     _ErrorAtMandatoryField = true;
                                 }
+                                else
+                                    _row["Transaction Amount"] = _x.ToString("###########0");
                             }
                             else if (NumberOfDecimalPlaces(_row["Transaction Amount"].ToString()) <= 2)
                             {
-                                _row["Transaction Amount"] = (_row["Transaction Amount"].ToString().StartsWith("-")== true ? "-": "") + _x.ToString("###########0.00");
+                                _row["Transaction Amount"] = _x.ToString("###########0.00");
                             }
                             else
                             {
