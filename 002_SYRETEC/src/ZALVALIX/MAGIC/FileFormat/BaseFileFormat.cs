@@ -838,8 +838,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                         File.Copy(fileName, backupFileName);
 
-                        //Get the existing text in Big5 Encoding
-                        StreamReader TIS_620 = new StreamReader(fileName, Encoding.GetEncoding("Big5"));
+                        //Get the existing text in code page 874 Encoding
+                        StreamReader TIS_620 = new StreamReader(fileName, Encoding.GetEncoding(874));
                         string strExistText = TIS_620.ReadToEnd();
                         TIS_620.Close();
 
