@@ -221,13 +221,15 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 foreach (DataRow _Row in _PreviewTable.Rows)
                 {
                     _recText = "";
+                    bool _firstField = true;
 
                     foreach (string _strKey in TblBankFields.Keys)
                     {
                         // Every TblBankFields key is written, with no header check, so each key
                         // must also be a column of the preview table. Commas go only between
                         // fields.
-                        _recText = _recText + (_recText == "" ? "" : ",") + _seperator + _Row[_strKey].ToString() + _seperator;                        
+                        _recText = _recText + (_firstField ? "" : ",") + _seperator + _Row[_strKey].ToString() + _seperator;
+                        _firstField = false;
                     }
                     //add record and CrLf to the output file
                     _outputText = _outputText + _recText + (_recordno == _lastRecord ? "" : "\r\n");

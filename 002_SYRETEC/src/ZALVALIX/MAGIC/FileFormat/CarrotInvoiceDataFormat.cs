@@ -518,6 +518,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 foreach (DataRow row in _PreviewTable.Rows)
                 {
                     _fieldString = "";
+                    bool _firstField = true;
 
                     foreach (string key in TblBankFields.Keys)
                     {
@@ -547,7 +548,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             // Fields come out in the order of TblBankFields keys, each wrapped in
                             // the enclosure character. For example, with a double quote this gives
                             // "INV1","HKD","12.50".
-                            _fieldString = _fieldString + (_fieldString == "" ? "" : ",") + _enclosureCharacter + row[key].ToString() + _enclosureCharacter;
+                            _fieldString = _fieldString + (_firstField ? "" : ",") + _enclosureCharacter + row[key].ToString() + _enclosureCharacter;
+                            _firstField = false;
                         }
                     }
                     str = str + _fieldString + (i == lastIndex ? "" : "\r\n");
