@@ -617,10 +617,7 @@ public class FPSFormat : BaseFileFormat
                             // three. For example, "5.5" becomes "5.500", and "5.1234" is rejected.
                             if (NumberOfDecimalPlaces(dataRow["Transaction Amount"].ToString()) <= 3)
                             {
-                                dataRow["Transaction Amount"] =
-                                    !dataRow["Transaction Amount"].ToString().StartsWith("-")
-                                        ? amount.ToString("###########0.000")
-                                        : "-" + amount.ToString("###########0.000");
+                                dataRow["Transaction Amount"] = amount.ToString("###########0.000");
                             }
                             else
                             {
@@ -642,10 +639,10 @@ public class FPSFormat : BaseFileFormat
                                  (Operators.CompareString(currencyCode, "IDR", false) == 0) |
                                  (Operators.CompareString(currencyCode, "ARS", false) == 0))
                         {
-                            // For these currencies, any character other than a digit fails. That
-                            // includes a decimal point, a sign or a separator, so "100.0" and "-5"
-                            // are both rejected. The value is otherwise left as typed.
-                            if (nonDigitRegex.IsMatch(dataRow["Transaction Amount"].ToString()))
+                            // An amount with a fractional part is reported for these currencies.
+                            // A whole amount, such as "100.00" written by GenerateOutputFormat, is
+                            // rewritten with no decimals.
+                            if (decimal.Truncate(amount) != amount)
                             {
                                 _ValidationErrors.Add(new FileFormatError
                                 {
@@ -659,12 +656,14 @@ public class FPSFormat : BaseFileFormat
                                 });
                                 _ErrorAtMandatoryField = true;
                             }
+                            else
+                            {
+                                dataRow["Transaction Amount"] = amount.ToString("###########0");
+                            }
                         }
                         else if (NumberOfDecimalPlaces(dataRow["Transaction Amount"].ToString()) <= 2)
                         {
-                            dataRow["Transaction Amount"] = !dataRow["Transaction Amount"].ToString().StartsWith("-")
-                                ? amount.ToString("###########0.00")
-                                : "-" + amount.ToString("###########0.00");
+                            dataRow["Transaction Amount"] = amount.ToString("###########0.00");
                         }
                         else
                         {
@@ -1004,10 +1003,10 @@ public class FPSFormat : BaseFileFormat
                                 new decimal(100));
                     }
 
-                    // The written amount always has two decimals, for example 123.4 becomes
-                    // "123.40". It has no thousands separators and at least one integer digit.
+                    // The written amount always has two decimals, three for KWD, for example 123.4
+                    // becomes "123.40". It has no thousands separators and at least one integer digit.
                     dataRow["Transaction Amount"] =
-                        Convert.ToDecimal(dataRow["Transaction Amount"].ToString()).ToString("########0.00");
+                        Convert.ToDecimal(dataRow["Transaction Amount"].ToString()).ToString(dataRow["Currency"].ToString().ToUpper() == "KWD" ? "########0.000" : "########0.00");
                 }
             }
         }
