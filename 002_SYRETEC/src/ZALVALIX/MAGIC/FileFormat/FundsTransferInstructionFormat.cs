@@ -329,10 +329,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     string result = string.Join("\n", iListStringResult.ToArray());
                     // Removes the last character, which is the comma appended to the final piece.
-                    // For example, "PAY INV 1, PAY INV 2," becomes "PAY INV 1, PAY INV 2". Results
-                    // of 2 characters or fewer keep their trailing comma. An empty message stays
-                    // ",".
-                    if (result.Length > 2)
+                    // For example, "PAY INV 1, PAY INV 2," becomes "PAY INV 1, PAY INV 2", and an
+                    // empty message becomes empty again.
+                    if (result.EndsWith(","))
                     {
                         result = result.Substring(0, result.Length - 1);
                     }
@@ -403,7 +402,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
 
                     string result = string.Join("\n", iListStringResult.ToArray());
-                    if (result.Length > 2)
+                    if (result.EndsWith(","))
                     {
                         result = result.Substring(0, result.Length - 1);
                     }
@@ -523,19 +522,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 {
                                     case "TND":
                                     case "KWD":
-                                        if (decSetdAmt.ToString().StartsWith("-"))
-                                            dr["Settlement Amount"] = "-" + Math.Round(decSetdAmt, 3).ToString("###########0.000");
-                                        else
-                                            dr["Settlement Amount"] = Math.Round(decSetdAmt, 3).ToString("###########0.000");
+                                        dr["Settlement Amount"] = Math.Round(decSetdAmt, 3).ToString("###########0.000");
                                         break;
                                     case "TWD":
                                     case "JPY":
                                     case "KRW":
                                     case "VND":
-                                        if (decSetdAmt.ToString().StartsWith("-"))
-                                            dr["Settlement Amount"] = "-" + Math.Round(decSetdAmt).ToString("###########0");
-                                        else
-                                            dr["Settlement Amount"] = Math.Round(decSetdAmt).ToString("###########0");
+                                        dr["Settlement Amount"] = Math.Round(decSetdAmt).ToString("###########0");
                                         break;
                                     default:
                                         // The format has no thousands separator, so the amount
