@@ -238,8 +238,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     string adjMB = string.Join("\n", adjMBAry);
                     // The last character removed here is the comma that line 148 appended after
                     // the final piece. This keeps the written text from ending in a stray comma.
-                    // Results of two characters or fewer are left as they are.
-                    if (adjMB.Length > 2) adjMB = adjMB.Substring(0, adjMB.Length - 1);
+                    // An empty result is left as it is.
+                    if (adjMB.EndsWith(",")) adjMB = adjMB.Substring(0, adjMB.Length - 1);
                     dr["Message to Beneficiary"] = adjMB;
                 }
 
@@ -335,7 +335,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     //###########0.000
                                     if (NumberOfDecimalPlaces(row["Transaction Amount"].ToString()) < 3)
                                     {
-                                        row["Transaction Amount"] = !row["Transaction Amount"].ToString().StartsWith("-") ? dblAmount.ToString("###########0.000") : "-" + dblAmount.ToString("###########0.000");
+                                        row["Transaction Amount"] = dblAmount.ToString("###########0.000");
                                     }
                                 }
                                 else
@@ -343,7 +343,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     //###########0.00
                                     if (NumberOfDecimalPlaces(row["Transaction Amount"].ToString()) < 2)
                                     {
-                                        row["Transaction Amount"] = !row["Transaction Amount"].ToString().StartsWith("-") ? dblAmount.ToString("###########0.00") : "-" + dblAmount.ToString("###########0.00");
+                                        row["Transaction Amount"] = dblAmount.ToString("###########0.00");
                                     }
                                 }
                             }
@@ -830,15 +830,15 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             decimal iTmp;
                             decimal.TryParse(dr["Transaction Amount"].ToString(), out iTmp);
                             string ccy = dr["Transaction Currency"].ToString().ToUpper();
-                            // A KWD amount with at most three decimals is rewritten to exactly
-                            // three, e.g. "5.5" becomes "5.500"; more than three decimals is an
-                            // error. The value written is the one parsed by TryParse.
-                            if (string.Compare(ccy, "KWD", false) == 0)
+                            // A KWD or TND amount with at most three decimals is rewritten to
+                            // exactly three, e.g. "5.5" becomes "5.500"; more than three decimals is
+                            // an error. The value written is the one parsed by TryParse.
+                            if (string.Compare(ccy, "KWD", false) == 0 || string.Compare(ccy, "TND", false) == 0)
                             {
                                 if (!(NumberOfDecimalPlaces(dr["Transaction Amount"].ToString()) > 3))
                                 {
                                     //###########0.000
-                                    dr["Transaction Amount"] = !dr["Transaction Amount"].ToString().StartsWith("-") ? iTmp.ToString("###########0.000") : "-" + iTmp.ToString("###########0.000");
+                                    dr["Transaction Amount"] = iTmp.ToString("###########0.000");
                                 }
                                 else
                                 {
@@ -869,7 +869,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 //###########0.00
                                 if (!(NumberOfDecimalPlaces(dr["Transaction Amount"].ToString()) > 2))
                                 {
-                                    dr["Transaction Amount"] = !dr["Transaction Amount"].ToString().StartsWith("-") ? iTmp.ToString("###########0.00") : "-" + iTmp.ToString("###########0.00");
+                                    dr["Transaction Amount"] = iTmp.ToString("###########0.00");
                                 }
                                 else
                                 {
