@@ -209,6 +209,83 @@ namespace Magic.Tests
             Assert.Contains(",REF:R1,R2,R3,HKD,357.25,", lines[0]);
         }
 
+        private static Dictionary<string, string> GcmsRow(string name, string amount)
+        {
+            return new Dictionary<string, string>
+            {
+                ["Settlement Account No"] = "123456789012", ["Value Date"] = NextWeekday().ToString("dd/MM/yyyy"), ["Currency"] = "HKD",
+                ["Remittance Amount"] = amount, ["Beneficiary Name"] = name, ["Beneficiary Bank"] = "HSBC",
+            };
+        }
+
+        [Fact]
+        public void GcmsConsolidationCountsNamesInAnyCaseOnce()
+        {
+            var format = Convert("GCMS", GCMSFormat.EditableFields, new[] { GcmsRow("Peter Chan", "100"), GcmsRow("PETER CHAN", "50") });
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Name" }, new List<string>(), new List<string>());
+
+            Assert.Equal(1, format.ConsolidatedRecords);
+            Assert.Equal("150.00", format.PreviewDataTable.Rows[0]["Remittance Amount"]);
+        }
+
+        [Fact]
+        public void GcmsConsolidationByAmountCountsEachRowOnce()
+        {
+            var format = Convert("GCMS", GCMSFormat.EditableFields, new[] { GcmsRow("A", "10"), GcmsRow("B", "10"), GcmsRow("C", "20") });
+            format.GenerateConsolidatedData(new List<string> { "Remittance Amount" }, new List<string>(), new List<string>());
+
+            Assert.Equal(new[] { "20.00", "20.00" }, format.PreviewDataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["Remittance Amount"].ToString()));
+        }
+
+        [Fact]
+        public void IftsChecksNoInTheFormOnlyWhenFilled()
+        {
+            Func<string, bool, Dictionary<string, string>> row = (number, tax) =>
+            {
+                var r = new Dictionary<string, string> { ["Beneficiary Name"] = "PETER CHAN", ["Account No."] = "1234567890", ["Bank Code"] = "004", ["Branch Code"] = "001", ["Gross Amount"] = "1500", ["No. in the form"] = number };
+                if (tax)
+                    foreach (var f in new Dictionary<string, string> { ["W/H Tax No."] = "W1", ["Name (TH)"] = "PETER", ["Address (TH)"] = "BANGKOK", ["Tax ID"] = "1234567890", ["Tax Form"] = "1",
+                        ["The Payer of Income"] = "1", ["Type of Income"] = "1", ["Date"] = DateTime.Today.ToString("yyMMdd"), ["Amount Paid"] = "1000", ["WHT Amount"] = "30" })
+                        r[f.Key] = f.Value;
+                return r;
+            };
+            var format = Convert("iFTS", iFTSFormat.EditableFields, new[] { row("", false), row("12", true), row("", true), row("1A", true) });
+
+            Assert.Equal(new[] { 4 }, format.ValidationErrors.Cast<FileFormatError>().Where(e => e.ColumnName == "No. in the form").Select(e => e.RecordNo));
+        }
+
+        [Fact]
+        public void OmakaseIndiaIIConsolidationMergesRows()
+        {
+            string[] header = { "File Type-H", "Account No", "Value Date", "No. of Record", "Total Amount", "Debit Type", "Fax Area Code", "Fax No.", "E-mail Address", "Contact Person", "Customer ID", "Batch ID", "Reserve-H" };
+            Func<string, string, Dictionary<string, string>> row = (name, amount) => new Dictionary<string, string>
+            {
+                ["File Type-H"] = "H", ["Account No"] = "0123456789012345INR", ["Value Date"] = NextWeekday().ToString("dd/MM/yyyy"), ["Customer ID"] = "C1",
+                ["File Type-P"] = "P", ["Transaction Type"] = "2", ["Beneficiary A/C No."] = "123456", ["Beneficiary Name"] = name, ["Transaction Amount"] = amount,
+                ["Notice By"] = "1", ["Bene Address 1 / Payee Address 1"] = "MUMBAI", ["Customer Reference 1 / Detail of Payment 1"] = "INV1",
+            };
+            var format = Convert("Mr.Omakase India II", header.Concat(OMAKASEFormatII.EditableFields).ToArray(), new[] { row("PETER", "100"), row("PETER", "50") });
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Name" }, new List<string>(), new List<string>());
+
+            Assert.Equal(1, format.ConsolidatedRecords);
+            Assert.Equal("150.00", format.PreviewDataTable.Rows[0]["Transaction Amount"]);
+        }
+
+        [Fact]
+        public void Ifts2SingleLineConsolidatesAndFormatsEveryTaxAmount()
+        {
+            Func<string, Dictionary<string, string>> row = amount => new Dictionary<string, string>
+            {
+                ["File Format Type"] = "F2", ["Record Type-P"] = "P", ["Beneficiary Name"] = "PETER CHAN", ["Account No."] = "1234567890", ["Bank Code"] = "004",
+                ["Branch Code"] = "0001", ["Gross Amount"] = amount, ["W1-Record Type-W"] = "W", ["W1-Amount Paid (2)"] = "1000.5", ["W1-Tax Rate (2)"] = "3",
+            };
+            var format = Convert("iFTS-2 SingleLine", new[] { "File Format Type" }.Concat(iFTS2SingleLineFormat.EditableFields.Select(f => f.Trim())).ToArray(), new[] { row("100"), row("50") });
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Name" }, new List<string>(), new List<string>());
+
+            string text = File.ReadAllText(Generate(format, "ifts2.csv"));
+            Assert.Contains(",1000.50,3.00,30.02,", text);
+        }
+
         [Fact]
         public void PastValueDateStopsTheConversion()
         {

@@ -1352,7 +1352,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     // Each distinct key is kept once and the list is re-sorted, so groups come out
                     // in key-string order, not in input order.
-                    if (tempKey.IndexOf(key) == -1)
+                    if (!tempKey.Exists(d => string.Compare(d, key, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
                     {
                         tempKey.Add(key);
                         tempKey.Sort();
@@ -1415,10 +1415,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         DataRow row = _consolidatedData.NewRow();
-
-                        // The summed amount is also written back into the first matching preview
-                        // row, and the consolidated row is copied from that row.
-                        _consolidatedDataView[0][_amountFieldName] = amount.ToString();
 
                         foreach (string BankField in this.TblBankFields.Keys)
                         {

@@ -1467,7 +1467,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // Rows with the same filter text belong to one group. The list is kept sorted,
                     // so the output groups come out in the alphabetical order of their filter
                     // text, not in input order.
-                    if (distinctRows.IndexOf(strFilter) == -1)
+                    if (!distinctRows.Exists(d => string.Compare(d, strFilter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
                     {
                         distinctRows.Add(strFilter);
                         distinctRows.Sort();
@@ -1547,9 +1547,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     DataRow drConsolidated = _consolidatedData.NewRow();
 
-                    // The sum is also written into the first source row of the group, so that
-                    // row's amount in the preview table changes as well.
-                    _consolidatedDataView[0][_amountFieldName] = decsum.ToString();
                     foreach (string fieldname in TblBankFields.Keys)
                     {
                         // Every field except the amount and the reference fields is copied from

@@ -853,7 +853,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         continue;
                     }
-                    else if (_filterOptions.IndexOf(_strFilter) == -1)
+                    else if (!_filterOptions.Exists(d => string.Compare(d, _strFilter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
                     {
                         _filterOptions.Add(_strFilter);
                         _filterOptions.Sort();
@@ -922,9 +922,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
 
                     DataRow newRow = _consolidatedData.NewRow();
-                    // This writes the total back into the first source row of the group as well as
-                    // into the new row.
-                    _consolidatedDataView[0][GCMSPlusCreditDataFormat._amountFieldName] = totalAmount.ToString();
                     foreach (string col in TblBankFields.Keys)
                     {
                         // Non-amount fields come from the first row of the group, so their values

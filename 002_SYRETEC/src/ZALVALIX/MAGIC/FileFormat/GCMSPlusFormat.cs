@@ -236,7 +236,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         continue;
                     }
-                    if (uniqueFilter.IndexOf(tempFilter).Equals(-1))
+                    if (!uniqueFilter.Exists(d => string.Compare(d, tempFilter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
                     {
                         uniqueFilter.Add(tempFilter);
                         uniqueFilter.Sort();
@@ -311,7 +311,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
                     newRow = _consolidatedData.NewRow();
 
-                    _consolidatedDataView[0][_amountFieldName] = TotalAmount.ToString();
                     foreach (string eachrow in TblBankFields.Keys)
                     {
                         newRow[eachrow] = _consolidatedDataView[0][eachrow];

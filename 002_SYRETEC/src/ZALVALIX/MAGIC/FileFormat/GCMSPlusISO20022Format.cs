@@ -2313,7 +2313,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         continue;
                     }
 
-                    if (_TempGroup.IndexOf(s) == -1)
+                    if (!_TempGroup.Exists(d => string.Compare(d, s, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
                     {
                         _TempGroup.Add(s);
                         // Sorting keeps the consolidated output in filter-string order, not in
@@ -2380,9 +2380,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
                         }
                     }
-
-                    // The sum is also written back to the first source row of the group.
-                    _consolidatedDataView[0][_amountFieldName] = sum.ToString();
 
                     DataRow row = _consolidatedData.NewRow();
 
