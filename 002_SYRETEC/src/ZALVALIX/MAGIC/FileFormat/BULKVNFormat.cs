@@ -215,7 +215,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 //1. EffectiveDate
                 DateTime _dateResult = new DateTime(0);
                 //If effective date is not future, then warning
-                if (_Row["Value Date"] != "")
+                if (_Row["Value Date"].ToString() != "")
                 {
                     // Dates are parsed with the bank field's pattern and "/" as separator, which
                     // matches the slashes added in GenerateOutputFormat.
@@ -253,7 +253,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
                 }
                 //Debit Amount
-                if (_Row["Amount"] != "")
+                if (_Row["Amount"].ToString() != "")
                 {
                     // An empty amount is not reported here; only a non-numeric one is.
                     if (!Decimal.TryParse(_Row["Amount"].ToString(), out amountValue))

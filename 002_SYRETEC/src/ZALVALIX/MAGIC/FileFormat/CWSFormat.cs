@@ -201,7 +201,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             {
                 // Rows that already have an ID are skipped, so each cheque group gets its number
                 // from the first row where it appears.
-                if (_PreviewTable.Rows[i]["Reference ID (D)"] != "")
+                if (_PreviewTable.Rows[i]["Reference ID (D)"].ToString() != "")
                 {
                     i++;
                     continue;
@@ -223,7 +223,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // Name gets the same ID. The outer loop then skips those rows.
                     while (_id <= _PreviewTable.Rows.Count - 1)
                     {
-                        if (_PreviewTable.Rows[_id]["Reference ID (D)"] != "")
+                        if (_PreviewTable.Rows[_id]["Reference ID (D)"].ToString() != "")
                         {
                             _id++;
                             continue;
@@ -271,7 +271,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         AddValidationError("Invoice Date", _PreviewTable.Columns["Invoice Date"].Ordinal + 1, string.Format(MsgReader.GetString("E09040020"), "Record", _recordNo + 1, "Invoice Date"), _recordNo + 1, true);
                     }
 
-                    if (_row["Check Amount"] != "")
+                    if (_row["Check Amount"].ToString() != "")
                     {
                         if (decimal.TryParse(_row["Check Amount"].ToString(), out _decResult))
                         {
@@ -291,7 +291,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    if (_row["Total Invoice No."] != "")
+                    if (_row["Total Invoice No."].ToString() != "")
                     {
                         if (!decimal.TryParse(_row["Total Invoice No."].ToString(), out _decResult))
                         {
@@ -299,7 +299,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    if (_row["Total Invoice Amount"] != "")
+                    if (_row["Total Invoice Amount"].ToString() != "")
                     {
                         if (decimal.TryParse(_row["Total Invoice Amount"].ToString(), out _decResult))
                         {
@@ -317,7 +317,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    if (_row["Invoice Amount"] != "")
+                    if (_row["Invoice Amount"].ToString() != "")
                     {
                         if (decimal.TryParse(_row["Invoice Amount"].ToString(), out _decResult))
                         {
@@ -418,7 +418,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     //---------------------Validate Field for Header & Trailer Start---------------------
                     if (_recordNo == 0)
                     {
-                        if (_row["Total Check Amount (H)"] != "")
+                        if (_row["Total Check Amount (H)"].ToString() != "")
                         {
                             if (decimal.TryParse(_row["Total Check Amount (H)"].ToString(), out _decResult))
                             {
@@ -436,7 +436,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
                         }
 
-                        if (_row["Total Check Amount (T)"] != "")
+                        if (_row["Total Check Amount (T)"].ToString() != "")
                         {
                             if (decimal.TryParse(_row["Total Check Amount (T)"].ToString(), out _decResult))
                             {
@@ -630,7 +630,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 int i = 0;
                 while (i <= _PreviewTable.Rows.Count - 1)
                 {
-                    if (_PreviewTable.Rows[i]["Reference ID (D)"] != "")
+                    if (_PreviewTable.Rows[i]["Reference ID (D)"].ToString() != "")
                     {
                         i++;
                         continue;
@@ -646,7 +646,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         _id = i + 1;
                         while (_id <= _PreviewTable.Rows.Count - 1)
                         {
-                            if (_PreviewTable.Rows[_id]["Reference ID (D)"] != "")
+                            if (_PreviewTable.Rows[_id]["Reference ID (D)"].ToString() != "")
                             {
                                 _id++;
                                 continue;

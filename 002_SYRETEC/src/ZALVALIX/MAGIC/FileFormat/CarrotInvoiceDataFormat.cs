@@ -368,7 +368,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             AddValidationError("Due Date", _PreviewTable.Columns["Due Date"].Ordinal + 1, string.Format(MsgReader.GetString("E09040020"), "Record", i + 1, "Due Date"), i + 1, true);
                         }
                     }
-                    if (row["Amount of Invoice"] != "")
+                    if (row["Amount of Invoice"].ToString() != "")
                     {
                         if (!decimal.TryParse(row["Amount of Invoice"].ToString(), out d))
                         {

@@ -1699,7 +1699,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     #endregion
                     #region Validation of BENE EMAIL
 
-                    if (row["Bene e-mail Addr"] != "")
+                    if (row["Bene e-mail Addr"].ToString() != "")
                     {
                         // Up to two addresses separated by ";". A trailing ";" produces an empty
                         // entry that fails the pattern.

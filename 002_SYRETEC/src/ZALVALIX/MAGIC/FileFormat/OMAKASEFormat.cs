@@ -601,20 +601,20 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
 
                     //update mailing name if empty to beneficiary name
-                    if(dr["Mailing Name"] == "")
+                    if(dr["Mailing Name"].ToString() == "")
                     {
                         dr["Mailing Name"] = dr["Beneficiary Name"];
                     }
                     //update mailing address if empty to beneficiary address
-                    if (dr["Mailing Address1"] == "")
+                    if (dr["Mailing Address1"].ToString() == "")
                     {
                         dr["Mailing Address1"] = dr["Bene Address 1"];
                     }
-                    if (dr["Mailing Address2"] == "")
+                    if (dr["Mailing Address2"].ToString() == "")
                     {
                         dr["Mailing Address2"] = dr["Bene Address 2"];
                     }
-                    if (dr["Mailing Address3"] == "")
+                    if (dr["Mailing Address3"].ToString() == "")
                     {
                         dr["Mailing Address3"] = dr["Bene Address 3"];
                     }                   

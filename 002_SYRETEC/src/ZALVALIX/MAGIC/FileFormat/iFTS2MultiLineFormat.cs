@@ -825,7 +825,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
                         }
 
-                        if (!(_dr["Bank Charge"] == string.Empty))
+                        if (!(_dr["Bank Charge"].ToString() == string.Empty))
                         {
                             if (!(_dr["Bank Charge"].ToString().ToUpper() == "BEN") && !(_dr["Bank Charge"].ToString().ToUpper() == "OUR"))
                             {
@@ -833,7 +833,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
                         }
 
-                        if (!(_dr["Service Type"] == string.Empty))
+                        if (!(_dr["Service Type"].ToString() == string.Empty))
                         {
                             bool blnServiceType = false;
 
@@ -855,7 +855,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //If Not Empty, Must Be Numeric
-                        if (!(_dr["Gross Amount"] == string.Empty))
+                        if (!(_dr["Gross Amount"].ToString() == string.Empty))
                         {
                             // Digits are counted on decimal.ToString(), which keeps the parsed
                             // scale. "12.50" has two decimals and passes, while "12.345" fails the
@@ -897,7 +897,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //If Not Empty, Must Be C, R or M
-                        if (!(_dr["WHT Delivery Method"] == string.Empty))
+                        if (!(_dr["WHT Delivery Method"].ToString() == string.Empty))
                         {
                             if (!(_dr["WHT Delivery Method"].ToString().ToUpper() == "C") && !(_dr["WHT Delivery Method"].ToString().ToUpper() == "R") && !(_dr["WHT Delivery Method"].ToString().ToUpper() == "M"))
                             {
@@ -917,7 +917,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //E-mail Address Validation
-                        if (!(_dr["E-mail Address"] == string.Empty))
+                        if (!(_dr["E-mail Address"].ToString() == string.Empty))
                         {
                             foreach (string mailAddress in _dr["E-mail Address"].ToString().Split(';'))
                             {
@@ -940,7 +940,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //If Not Empty, Must Be Numeric
-                        if (!(_dr["Tax ID/ID Card No."] == string.Empty))
+                        if (!(_dr["Tax ID/ID Card No."].ToString() == string.Empty))
                         {
                             if (nonNumericFilter.IsMatch(_dr["Tax ID/ID Card No."].ToString()))
                             {
@@ -964,7 +964,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //Must Be Value 1 to 7
-                        if (!(_dr["Tax Form"] == string.Empty))
+                        if (!(_dr["Tax Form"].ToString() == string.Empty))
                         {
                             if (decimal.TryParse(_dr["Tax Form"].ToString(), out parsedNumeric))
                             {
@@ -980,7 +980,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //Must Be Value 1 to 4
-                        if (!(_dr["The Payer of Income"] == string.Empty))
+                        if (!(_dr["The Payer of Income"].ToString() == string.Empty))
                         {
                             // Payer code 4 requires a description. Codes 1 to 3 must leave the
                             // description blank.
@@ -1014,7 +1014,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         for (int iSetID = 1; iSetID <= 3; iSetID++)
                         {
                             _fieldname = string.Format("Type of Income ({0})", iSetID);
-                            if (!(_dr[_fieldname] == string.Empty))
+                            if (!(_dr[_fieldname].ToString() == string.Empty))
                             {
                                 if (decimal.TryParse(_dr[_fieldname].ToString(), out parsedNumeric))
                                 {
@@ -1110,7 +1110,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                             //Must Be Value 0.01 to 100.00
                             _fieldname = string.Format("Tax Rate ({0})", iSetID);
-                            if (!(_dr[_fieldname] == string.Empty))
+                            if (!(_dr[_fieldname].ToString() == string.Empty))
                             {
                                 if (decimal.TryParse(_dr[_fieldname].ToString(), out parsedNumeric))
                                 {
@@ -1149,7 +1149,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                             //Must Not Exceed Amount Paid, 13 integer digits, 2 decimals
                             _fieldname = string.Format("WHT Amount ({0})", iSetID);
-                            if (!(_dr[_fieldname] == string.Empty))
+                            if (!(_dr[_fieldname].ToString() == string.Empty))
                             {
                                 if (decimal.TryParse(_dr[_fieldname].ToString(), out parsedNumeric))
                                 {
@@ -1190,7 +1190,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                             //Must Be a Valid Date
                             _fieldname = string.Format("Date ({0})", iSetID);
-                            if (!(_dr[_fieldname] == string.Empty))
+                            if (!(_dr[_fieldname].ToString() == string.Empty))
                             {
                                 // The date is accepted in the bank field's configured format or in
                                 // "yMMdd", whichever parses.
@@ -1202,7 +1202,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
 
                             _fieldname = string.Format("Amount Paid ({0})", iSetID);
-                            if (!(_dr[_fieldname] == string.Empty))
+                            if (!(_dr[_fieldname].ToString() == string.Empty))
                             {
                                 if (decimal.TryParse(_dr[_fieldname].ToString(), out parsedNumeric))
                                 {
@@ -1263,7 +1263,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //Must Be a Valid Date
-                        if (!(_dr["Invoice Date"] == string.Empty))
+                        if (!(_dr["Invoice Date"].ToString() == string.Empty))
                         {
                             if (!(HelperModule.IsDateDataType(_dr["Invoice Date"].ToString(), "", (string)TblBankFields["Invoice Date"].DateFormat, ref dtTest, true)) &&
                                     !(HelperModule.IsDateDataType(_dr["Invoice Date"].ToString(), "", "yMMdd", ref dtTest, true)))
@@ -1273,7 +1273,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //If Not Empty, Must Be Numeric
-                        if (!(_dr["Invoice Amount"] == string.Empty))
+                        if (!(_dr["Invoice Amount"].ToString() == string.Empty))
                         {
                             if (decimal.TryParse(_dr["Invoice Amount"].ToString(), out parsedNumeric))
                             {
@@ -1303,7 +1303,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //If Not Empty, Must Be Numeric
-                        if (!(_dr["VAT"] == string.Empty))
+                        if (!(_dr["VAT"].ToString() == string.Empty))
                         {
                             if (decimal.TryParse(_dr["VAT"].ToString(), out parsedNumeric))
                             {
@@ -1333,7 +1333,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         //If Not Empty, Must Be Numeric
-                        if (!(_dr["Net Amount"] == string.Empty))
+                        if (!(_dr["Net Amount"].ToString() == string.Empty))
                         {
                             if (decimal.TryParse(_dr["Net Amount"].ToString(), out parsedNumeric))
                             {

@@ -162,7 +162,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 }
 
                 //Validate Amount
-                if (row[_amountFieldName] != "")
+                if (row[_amountFieldName].ToString() != "")
                 {
                     // Non-numeric amounts are reported by the else branch below. An empty amount
                     // skips the precision checks.
