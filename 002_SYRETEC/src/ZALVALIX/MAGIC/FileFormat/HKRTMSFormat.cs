@@ -292,7 +292,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 {
                     if (dr["Group ID"].ToString().Trim() != string.Empty)
                     {
-                        if (rowNo == 0)
+                        if (rowNo == 0 || _PrevGroupID == string.Empty)
                         {
                             _PrevGroupID = dr["Group ID"].ToString().Trim();
                         }
