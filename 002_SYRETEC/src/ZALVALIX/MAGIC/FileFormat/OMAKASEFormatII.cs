@@ -154,7 +154,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     // After consolidation the header count must not exceed the number of merged
                     // rows.
-                    if ((_consolidatedRecordCount > 0) && ((int)_row["No. of Record"] > _consolidatedRecordCount))
+                    if ((_consolidatedRecordCount > 0) && (Convert.ToInt32(_row["No. of Record"]) > _consolidatedRecordCount))
                         _row["No. of Record"] = _consolidatedRecordCount;
 
                     if ((_row["Total Amount"] != "") && (decimal.TryParse(_row["Total Amount"].ToString(), out _transactionamount)))
@@ -605,6 +605,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             Regex _patternCheckNumeric = new Regex("[^0-9]", RegexOptions.Compiled);
             Regex _emailRegex = new System.Text.RegularExpressions.Regex(@"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*", RegexOptions.Compiled);
             string strValueDate = "";
+            _IsSameDateValue = true;
 
             string strAccountNo = "";
 
@@ -846,7 +847,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     #region Markup
                     if (_row["Transaction Type"] != "")
                     {
-                        if (_row["Transaction Type"] == "3" || _row["Transaction Type"] == "4")
+                        if (_row["Transaction Type"].ToString() == "3" || _row["Transaction Type"].ToString() == "4")
                         {
                             // For types 3 and 4 the IFSC code must be present and start with
                             // "BOTM".
@@ -904,7 +905,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
 
                         // For types 3 and 4, the account number may be at most 6 characters.
-                        if ((_row["Transaction Type"] == "3" || _row["Transaction Type"] == "4") && _row["Beneficiary A/C No."].ToString().Length > 6)
+                        if ((_row["Transaction Type"].ToString() == "3" || _row["Transaction Type"].ToString() == "4") && _row["Beneficiary A/C No."].ToString().Length > 6)
                         {
                             AddValidationError("Beneficiary A/C No.", _PreviewTable.Columns["Beneficiary A/C No."].Ordinal + 1,
                                                 string.Format(MsgReader.GetString("E09020040"), "Record", _recordCount + 1, "Beneficiary A/C No.", "6 digits"), _recordCount + 1, true);
@@ -938,7 +939,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                             //SGXCC_OMAKASEINDIA-1
                             //Transaction Type 1 (NEFT) - Minimum transaction amount is the bank sample value.
-                            if (_row["Transaction Type"] == "1")
+                            if (_row["Transaction Type"].ToString() == "1")
                             {
                                 // Only type 1 enforces the minimum amount taken from the bank
                                 // sample value.
@@ -1142,9 +1143,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     #region Validation logic for 'Value Date'  -Request V3_20 #55
                     if (!_row["Value Date"].ToString().Equals(strValueDate))
                     {
-                        // _IsSameDateValue is static and is only ever set to false in this class.
-                        // Once one file has differing dates, the flag stays false for later
-                        // instances.
+                        // _IsSameDateValue is static. Validate sets it to true before checking
+                        // each file, so it reflects only the current file.
                         _IsSameDateValue = false;
                     }
                     #endregion
@@ -1464,7 +1464,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     strGroup = strGroup.Replace("1=1 AND ", "");
                     strGroup = strGroup.Replace("1=1", "");
                     if (strGroup == "") continue;
-                    if (arrGroup.IndexOf(strGroup) == -1)
+                    if (!arrGroup.Exists(d => string.Compare(d, strGroup, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
                     {
                         arrGroup.Add(strGroup);
                         // Re-sorting after each insert keeps the groups in sorted filter-string
@@ -1532,10 +1532,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
                     DataRow rw = _consolidatedData.NewRow();
-
-                    // The group sum is also written back into the first matching source row before
-                    // its fields are copied.
-                    _consolidatedDataView[0][_amountFieldName] = amount.ToString();
 
                     foreach (string fieldName in TblBankFields.Keys)
                     {
@@ -1662,7 +1658,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     //but as to the language specifications, the amount from the extracted data
                     //will be multiple by 100.
                     //e.g: 110 = Rs 1.10
-                    if (_row["File Type-P"].ToString() == "P")
+                    if (_row["File Type-P"].ToString().ToUpper() == "P")
                     {
                         if (_row["Transaction Amount"].ToString() != "")
                         {
