@@ -2015,7 +2015,7 @@ public class iFTS2SingleLineFormat : BaseFileFormat
                                 sOldReference[i] = sReferenceFields[i, 0].ToString();//#:=#Even Index = appended text string
                             }
                         }
-                        if (drRow[AmountFieldName].ToString() != "" && (int)drRow[AmountFieldName] != 0)
+                        if (drRow[AmountFieldName].ToString() != "" && Convert.ToDecimal(drRow[AmountFieldName].ToString()) != 0)
                         {
                             drRow[AmountFieldName] = Convert.ToDecimal(drRow[AmountFieldName].ToString());
                         }
@@ -2193,19 +2193,20 @@ public class iFTS2SingleLineFormat : BaseFileFormat
                     }
                     #region Amount Format
                     for (int i = 1; i <= 3; i++)
+                    for (int j = 1; j <= 3; j++)
                     {
             
-                        sFieldName = string.Format("W{0}-Amount Paid ({0})", i);
+                        sFieldName = string.Format("W{0}-Amount Paid ({1})", i, j);
                         if (dr[sFieldName].ToString() != string.Empty)
                         {
                             dr[sFieldName] = Math.Round(Math.Abs(Convert.ToDecimal(dr[sFieldName])), 2).ToString("############0.00");
                         }
-                        sFieldName = string.Format("W{0}-Tax Rate ({0})", i);
+                        sFieldName = string.Format("W{0}-Tax Rate ({1})", i, j);
                         if (dr[sFieldName].ToString() != string.Empty)
                         {
                             dr[sFieldName] = Math.Round(Math.Abs(Convert.ToDecimal(dr[sFieldName])), 2).ToString("##0.00");
                         }
-                        sFieldName = string.Format("W{0}-WHT Amount ({0})", i);
+                        sFieldName = string.Format("W{0}-WHT Amount ({1})", i, j);
                         if (dr[sFieldName].ToString() != string.Empty)
                         {
                             dr[sFieldName] = Math.Round(Math.Abs(Convert.ToDecimal(dr[sFieldName])), 2).ToString("############0.00");
