@@ -273,7 +273,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    if (dr["Less Charge"] != "")
+                    if (dr["Less Charge"].ToString() != "")
                     {
                         if (dr["Less Charge"].ToString().ToUpper() != "BEN" && dr["Less Charge"].ToString().ToUpper() != "OUR")
                         {
@@ -282,7 +282,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
 
                     // Validate Service Type BTMAGIC-8960
-                    if (dr["Service Type"] != "")
+                    if (dr["Service Type"].ToString() != "")
                     {
                         blnFlag = false;
 
@@ -315,7 +315,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     }
 
-                    if (dr["Gross Amount"] != "")
+                    if (dr["Gross Amount"].ToString() != "")
                     {
                         if (!decimal.TryParse(dr["Gross Amount"].ToString(), out decTestValue))
                         {
@@ -325,7 +325,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
 
                     //Validate Fax Notice
-                    if (dr["Fax Notice"] != "")
+                    if (dr["Fax Notice"].ToString() != "")
                     {
                         if (dr["Fax Notice"].ToString().ToUpper() != "F" && dr["Fax Notice"].ToString().ToUpper() != "N")
                         {
@@ -355,7 +355,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
 
 
-                    if (dr["Tax ID"] != "")
+                    if (dr["Tax ID"].ToString() != "")
                     {
                         if (rgxNumberOnly.IsMatch(dr["Tax ID"].ToString()))
                         {
@@ -369,22 +369,17 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    if (dr["No. in the form"] != "")
+                    if (dr["No. in the form"].ToString() != "")
                     {
-                        // An error is raised when the value parses as a number and when it is
-                        // empty, so only a non-numeric value passes this check as written.
-                        if (decimal.TryParse(dr["No. in the form"].ToString(), out decTestValue))
+                        // An error is raised when the value is not a number from 1 to 9999999999.
+                        if (!decimal.TryParse(dr["No. in the form"].ToString(), out decTestValue) || decTestValue < 1 || decTestValue > 9999999999)
                         {
                             AddValidationError("No. in the form", _PreviewTable.Columns["No. in the form"].Ordinal + 1, string.Format(MsgReader.GetString("E09050050"), "Record", intCounter + 1, ("No. in the form"), "1", "9999999999"), intCounter + 1, true);
                         }
                     }
-                    else
-                    {
-                        AddValidationError("No. in the form", _PreviewTable.Columns["No. in the form"].Ordinal + 1, string.Format(MsgReader.GetString("E09050030"), "Record", intCounter + 1, ("No. in the form")), intCounter + 1, true);
-                    }
 
 
-                    if (dr["Tax Form"] != "")
+                    if (dr["Tax Form"].ToString() != "")
                     {
                         if (decimal.TryParse(dr["Tax Form"].ToString(), out decTestValue))
                         {
@@ -499,14 +494,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     else
                     {
-                        if (dr["Amount Paid"] != "")
+                        if (dr["Amount Paid"].ToString() != "")
                         {
                             if (!decimal.TryParse(dr["Amount Paid"].ToString(), out decTestValue))
                             {
                                 AddValidationError("Amount Paid", _PreviewTable.Columns["Amount Paid"].Ordinal + 1, string.Format(MsgReader.GetString("E09030020"), "Record", intCounter + 1, ("Amount Paid")), intCounter + 1, true);
                             }
                         }
-                        if (dr["WHT Amount"] != "")
+                        if (dr["WHT Amount"].ToString() != "")
                         {
                             if (!decimal.TryParse(dr["WHT Amount"].ToString(), out decTestValue))
                             {
