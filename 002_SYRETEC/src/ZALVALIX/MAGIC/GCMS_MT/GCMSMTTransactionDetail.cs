@@ -436,8 +436,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.GCMS_MT
         public bool IntermediaryBankOptionD
         {
             get { return _curIntermediaryBankOptionD; }
-            // Changing this flag raises only its own name. The intermediary bank rules run under
-            // IntermediaryBank and are not re-run by it.
+            // Changing this flag also re-raises IntermediaryBank, so the intermediary bank rules
+            // run again.
             set { if(_curIntermediaryBankOptionD != value) { _curIntermediaryBankOptionD = value; this.OnPropertyChanged("IntermediaryBankOptionD"); } }
         }
         public bool IntermediaryBankOptionA
@@ -1139,7 +1139,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.GCMS_MT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
-                return;
+                throw;
             }
         }
         /// <summary>
@@ -1759,6 +1759,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.GCMS_MT
             {
                 OnPropertyChanged("ExchangeMethod");
             }
+            else if (propertyName == "IntermediaryBankOptionD" || propertyName == "IntermediaryBankOptionA" || propertyName == "IntermediaryBankOptionC")
+            {
+                OnPropertyChanged("IntermediaryBank");
+            }
+            else if (propertyName == "BeneficiaryBankOptionD" || propertyName == "BeneficiaryBankOptionA" || propertyName == "BeneficiaryBankOptionC")
+            {
+                OnPropertyChanged("BeneficiaryBank");
+            }
 
         }
         /// <summary>
@@ -1798,8 +1806,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.GCMS_MT
             ValidationEngine.AddValidationRule(E04000390, new ValidationArgs("ContractNo", "Contract No"));
             ValidationEngine.AddValidationRule(E04000400, new ValidationArgs("ContractNo", "Contract No"));
             // These rules run under the IntermediaryBank name but also read the option flags.
-            // Changing an option flag raises only its own name, and OnPropertyChanged does not
-            // pass it on to IntermediaryBank.
+            // Changing an option flag re-raises IntermediaryBank in OnPropertyChanged.
             ValidationEngine.AddValidationRule(E04000410, new ValidationArgs("IntermediaryBank", "Intermediary Bank/Branch/Address"));
             ValidationEngine.AddValidationRule(E04000420, new ValidationArgs("IntermediaryBank", "Intermediary Bank/Branch/Address"));
             // Same pair as the intermediary bank, run under the BeneficiaryBank name and reading
