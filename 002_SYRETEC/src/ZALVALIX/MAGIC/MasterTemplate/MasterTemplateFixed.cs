@@ -856,7 +856,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
             reader.ReadStartElement("MasterTemplateFixedCollection");
             // Reads children while the current element is named MasterTemplateFixed; each child's
             // ReadXml is expected to consume through its own end element.
-            while (reader.LocalName == "MasterTemplateFixed")
+            while (reader.MoveToContent() == System.Xml.XmlNodeType.Element && reader.LocalName == "MasterTemplateFixed")
             {
                 MasterTemplateFixed child = new MasterTemplateFixed();
                 ((System.Xml.Serialization.IXmlSerializable)child).ReadXml(reader);

@@ -40,13 +40,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
         }
 
         /// <summary>
-        /// Unlike the fixed detail collection, whitespace is not skipped here, so it relies on the
-        /// input having none between elements.
+        /// Whitespace between elements is skipped before each template element is checked.
         /// </summary>
         void IXmlSerializable.ReadXml(XmlReader reader)
         {
             reader.ReadStartElement("MasterTemplateNonFixedCollection");
-            while (reader.LocalName == "MasterTemplateNonFixed")
+            while (reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == "MasterTemplateNonFixed")
             {
                 MasterTemplateNonFixed obj = new MasterTemplateNonFixed();
                 obj.ReadXml(reader);
