@@ -127,6 +127,7 @@ namespace Magic.Tests
             Assert.Equal(12, loaded.MasterTemplateNonFixedDetailCollection[1].DataLength);
             Assert.True(MasterTemplateSharedFunction.IsNonFixedMasterTemplate("Payments"));
             Assert.False(MasterTemplateSharedFunction.IsFixedMasterTemplate("Payments"));
+            Assert.False(loaded.MasterTemplateNonFixedDetailCollection[0].CarriageReturn);
             Assert.Equal("Payments", MasterTemplateSharedFunction.ListAllMasterTemplateList().Single().TemplateName);
         }
 
@@ -158,6 +159,7 @@ namespace Magic.Tests
             Assert.Equal("iFTS", loaded.OutputFormat);
             Assert.Equal(new[] { "Account", "Amount" }, loaded.MasterTemplateFixedDetailCollection.Select(f => f.FieldName));
             Assert.Equal(new int?[] { 10, 15 }, loaded.MasterTemplateFixedDetailCollection.Select(f => f.DataLength));
+            Assert.False(loaded.MasterTemplateFixedDetailCollection[0].CarriageReturn);
             Assert.True(MasterTemplateSharedFunction.IsFixedMasterTemplate("Fixed"));
         }
 

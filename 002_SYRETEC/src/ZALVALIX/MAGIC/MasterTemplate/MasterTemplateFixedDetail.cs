@@ -501,19 +501,19 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 				if (s == null)
 					_curCarriageReturn = false;
 				else
-					_curCarriageReturn = true;
+					_curCarriageReturn = bool.Parse(s);
 
 				s = ReadXMLElement(reader, "_oldCarriageReturn");
 				if (s == null)
 					_oldCarriageReturn = false;
 				else
-					_oldCarriageReturn = true;
+					_oldCarriageReturn = bool.Parse(s);
 
 				s = ReadXMLElement(reader, "_oriCarriageReturn");
 				if (s == null)
 					_oriCarriageReturn = false;
 				else
-					_oriCarriageReturn = true;
+					_oriCarriageReturn = bool.Parse(s);
 
 
 				_curDefaultValue = ReadXMLElement(reader, "_curDefaultValue");

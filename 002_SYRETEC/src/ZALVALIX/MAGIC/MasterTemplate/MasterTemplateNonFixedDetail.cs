@@ -335,11 +335,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
                 _oriMandatory = bool.Parse(ReadXMLElement(reader, "_oriMandatory"));
 
                 string curCarriageReturn = ReadXMLElement(reader, "_curCarriageReturn");
-                if (curCarriageReturn is null) _curCarriageReturn = false; else _curCarriageReturn = true;
+                if (curCarriageReturn is null) _curCarriageReturn = false; else _curCarriageReturn = bool.Parse(curCarriageReturn);
                 string oldCarriageReturn = ReadXMLElement(reader, "_oldCarriageReturn");
-                if (oldCarriageReturn is null) _oldCarriageReturn = false; else _oldCarriageReturn = true;
+                if (oldCarriageReturn is null) _oldCarriageReturn = false; else _oldCarriageReturn = bool.Parse(oldCarriageReturn);
                 string oriCarriageReturn = ReadXMLElement(reader, "_oriCarriageReturn");
-                if (oriCarriageReturn is null) _oriCarriageReturn = false; else _oriCarriageReturn = true;
+                if (oriCarriageReturn is null) _oriCarriageReturn = false; else _oriCarriageReturn = bool.Parse(oriCarriageReturn);
 
                 _curDefaultValue = Conversions.ToString(ReadXMLElement(reader, "_curDefaultValue"));
                 _oldDefaultValue = Conversions.ToString(ReadXMLElement(reader, "_oldDefaultValue"));
