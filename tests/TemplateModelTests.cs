@@ -132,6 +132,18 @@ namespace Magic.Tests
         }
 
         [Fact]
+        public void AMasterTemplateFileThatCannotBeReadDoesNotHideTheOthers()
+        {
+            // The folder's own files are listed before those of its subfolders.
+            SaveMaster();
+            Directory.CreateDirectory(Path.Combine(_masterFolder, "Hong Kong"));
+            File.Move(MasterPath("Payments"), Path.Combine(_masterFolder, "Hong Kong", "Payments.mmt"));
+            File.WriteAllText(Path.Combine(_masterFolder, "Broken.mmt"), "not a template");
+
+            Assert.Equal("Payments", MasterTemplateSharedFunction.ListAllMasterTemplateList().Single().TemplateName);
+        }
+
+        [Fact]
         public void FixedMasterTemplateIsSavedAndLoadedBackWithItsFields()
         {
             MasterTemplateFixed master = new MasterTemplateFixed();

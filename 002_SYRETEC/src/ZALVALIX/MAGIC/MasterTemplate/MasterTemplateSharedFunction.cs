@@ -44,12 +44,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
                 // Searches subfolders too, so a template nested at any depth is listed.
                 foreach (string fileName in Directory.GetFiles(oMT.MasterTemplateViewFolder, "*" + oMT.MasterTemplateFileExtension, SearchOption.AllDirectories))
                 {
+                    try
+                    {
                     XPathDocument doc = new XPathDocument(fileName);
                     XPathNavigator nav = doc.CreateNavigator();
                     XPathNodeIterator listValue = nav.Select("/MagicFileTemplate/ListValue");
                     MasterTemplateList itemObj = new MasterTemplateList();
                     // Assumes every file has a ListValue node; if one lacks it, Current is not on
-                    // a match and the catch below ends the scan.
+                    // a match and the catch below skips that file.
                     listValue.MoveNext();
                     strListValueEncrypted = listValue.Current.Value;
                     // ListValue holds AES-encrypted XML for a MasterTemplateList; it is decrypted,
@@ -58,14 +60,17 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
                     ms_data.Position = 0;
                     itemObj = (MasterTemplateList)xls.Deserialize(ms_data);
                     oMasterTemplateList.Add(itemObj);
-
+                    }
+                    catch (Exception)
+                    {
+                        // A file that cannot be read, decrypted or deserialized is skipped and the scan goes on.
+                    }
                 }
                 return oMasterTemplateList;
             }
             catch (Exception e)
             {
-                // Any failure stops the scan and returns the templates read before it, so one bad
-                // file hides all later ones.
+                // A folder that cannot be listed gives an empty list.
                 return oMasterTemplateList;
             }
 
