@@ -799,8 +799,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                         if (_dataModel.MapBankFields.Count > 34)
                         {
                             // Mr.Omakase India offers MapBankFields entries at indexes 13 through
-                            // 42, which is 30 names for the lookup and calculation combos.
-                            for (i = 13; i <= 42; i++)
+                            // 42, which is up to 30 names for the lookup and calculation combos.
+                            for (i = 13; i <= 42 && i < _dataModel.MapBankFields.Count; i++)
                             {
                                 dtPaymentBankFields.Rows.Add(_dataModel.MapBankFields[i].BankField);
                             }
