@@ -569,8 +569,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     MapSourceField mapSrcField = new MapSourceField();
                     mapSrcField.SourceFieldName = item;
                     mapSrcField.SourceFieldValue = _listSampleRowData[k];
+                    MapSourceField renamedSrcField = new MapSourceField();
+                    renamedSrcField.SourceFieldName = string.Format("{0}_{1}", item, k + 1);
 
-                    if (_dataModel.MapSourceFields.IsFound(mapSrcField))
+                    if (_dataModel.MapSourceFields.IsFound(mapSrcField) || _dataModel.MapSourceFields.IsFound(renamedSrcField))
                     {
                         _dataModel.MapSourceFields[k].SourceFieldValue = _listSampleRowData[k];
                     }
