@@ -290,6 +290,41 @@ namespace Magic.Tests
         }
 
         /// <summary>
+        /// A fixed width file whose records follow one another on one line: the slice the user
+        /// gives may end at the line's last character.
+        /// </summary>
+        [Fact]
+        public void RecordsCutByCharacterCountMayEndAtTheLastCharacter()
+        {
+            string line = Fixed(Row("R1", "1500", "PETER CHAN"));
+            string sample = Path.Combine(_dir, "oneline.txt");
+            File.WriteAllText(sample, line);
+            Ui.Run(() =>
+            {
+                var frm = new frmCommonTemplateText(NullLoggerFactory.Instance) { ClientSize = new Size(1240, 860) };
+                frm.Show();
+                Pump();
+                var d = frm.UcCommonTemplateTextDetail1;
+                Ui.Answering(() => Design(frm, "Payments", sample, true));
+                List<string> texts = Ui.Answering(() =>
+                {
+                    Set<RadioButton>(d, "rdoDelimited", c => c.Checked = true);
+                    Set<NumberBox>(d, "txtStartingChar", c => c.Number = "1");
+                    Set<NumberBox>(d, "txtLenOfChar", c => c.Number = line.Length.ToString());
+                    Find<Button>(d, "btnRetrieve").PerformClick();
+                    Pump();
+                    Find<TextBox>(d, "txtSampleRowData").Text = Fixed(Row("R1", "1500", "PETER CHAN"), ";");
+                    Find<Button>(d, "btnSeparate").PerformClick();
+                    Pump();
+                });
+                Assert.Empty(texts);
+                Assert.Equal(Fields.Length, Find<DataGridView>(d, "dgvSource").Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
+        /// <summary>
         /// MA2030: a fixed width report and its definition are converted into the intermediary
         /// file, which the text template editor then opens as its sample.
         /// </summary>

@@ -408,7 +408,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     {
                         throw new MyException.MagicException(ucCommonTemplateTextDetail.MsgReader.GetString("E10000055"));
                     }
-                    else if (Convert.ToInt32(this.txtStartingChar.Number) + Convert.ToInt32(this.txtLenOfChar.Number) > sLine.Length)
+                    else if (Convert.ToInt32(this.txtStartingChar.Number) - 1 + Convert.ToInt32(this.txtLenOfChar.Number) > sLine.Length)
                     {
                         throw new MyException.MagicException(ucCommonTemplateTextDetail.MsgReader.GetString("E10000056"));
                     }
