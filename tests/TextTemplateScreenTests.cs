@@ -289,6 +289,22 @@ namespace Magic.Tests
             });
         }
 
+        [Fact]
+        public void SaveAsDraftWithAnInvalidTemplateNameIsRefused()
+        {
+            Ui.Run(() =>
+            {
+                var frm = ShowDesigned("Pay.roll");
+                var d = frm.UcCommonTemplateTextDetail1;
+                List<string> texts = Ui.Answering(() => { Find<Button>(d, "btnSaveAsDraft").PerformClick(); Pump(); });
+                Assert.Contains(texts, t => t.Contains("contains invalid characters"));
+                Assert.Empty(Directory.GetFiles(Path.Combine(_dir, "Common"), "*", SearchOption.AllDirectories));
+                Assert.True(d.Visible);
+                Ui.Answering(() => frm.Close(), DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
         /// <summary>
         /// A fixed width file whose records follow one another on one line: the slice the user
         /// gives may end at the line's last character.

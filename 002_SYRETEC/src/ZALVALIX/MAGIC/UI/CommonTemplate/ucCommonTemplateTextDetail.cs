@@ -739,7 +739,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     strErrMsg = strErrMsg + MsgReader.GetString("E10000073") + Environment.NewLine;
                 }
 
-                ValidateCommonTemplateName();
+                if (!ValidateCommonTemplateName())
+                {
+                    return false;
+                }
 
                 // The new name is checked against both the draft and the final folders, the same
                 // rule as the final save.
