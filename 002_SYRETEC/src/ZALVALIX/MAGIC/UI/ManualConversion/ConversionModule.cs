@@ -315,6 +315,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.ManualConversion
                                 filename = i == 0 ? 
                                     ObjPreview.OutputFileName.Substring(ObjPreview.OutputFileName.LastIndexOf("\\") + 1) :
                                     filename + ", " + ObjPreview.OutputFileName.Substring(ObjPreview.OutputFileName.LastIndexOf("\\") + 1);
+                                if (!isSuccessful)
+                                {
+                                    break;
+                                }
                             }
                             outputFile = filename;
                         }
