@@ -204,6 +204,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate
                 {
                     foreach (string sFile in filesInFolder)
                     {
+                        try
+                        {
                         var xpathDoc = new XPathDocument(sFile);
                         var nav = xpathDoc.CreateNavigator();
                         var nodeIter = nav.Select("/MagicFileTemplate/ListValue");
@@ -217,6 +219,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate
                         MasterTemplateList vMasterTemplateList = (MasterTemplateList)_serializeList.Deserialize(vMemStrm);
 
                         returnMasterTmpList.Add(vMasterTemplateList);
+                        }
+                        catch (Exception)
+                        {
+                            // Skip a file that cannot be read and continue with the remaining files.
+                        }
                     }
                 }
 
