@@ -159,9 +159,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
             decide:
             if (blnMatch == false)
             {
-                // e.Handled stays false on every path, so the key is never suppressed here. A
-                // rejected key only produces the beep.
-                e.Handled = false;
+                // A rejected character is suppressed so it is not inserted, and a beep is
+                // produced. Control keys such as Ctrl+C and Ctrl+V still reach the box.
+                e.Handled = !char.IsControl(e.KeyChar);
 
                 //Provide an audible tone to notify the user.
                 System.Console.Beep();
@@ -302,7 +302,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
                                 // 3,2>", lines 3, 5, 7 and so on match, because (line − 3) % 2 ==
                                 // 0. A non-numeric value or a step of 0 throws, and the catch
                                 // returns false.
-                                if (((int.Parse(lineIndexParameter) + 1) - (int.Parse(splitStr[0]))) % (int.Parse(splitStr[1])) == 0)
+                                if ((int.Parse(lineIndexParameter) + 1) >= int.Parse(splitStr[0]) && ((int.Parse(lineIndexParameter) + 1) - (int.Parse(splitStr[0]))) % (int.Parse(splitStr[1])) == 0)
                                 {
                                     return true;
                                 }
