@@ -262,6 +262,29 @@ namespace Magic.Tests
             Assert.StartsWith("Line 2 Column 'Column2' is not a valid number", errors);
         }
 
+        /// <summary>
+        /// An empty CSV opens in the grid editor, with no columns.
+        /// </summary>
+        [Fact]
+        public void AnEmptyCsvOpensInTheGridEditor()
+        {
+            string source = Path.Combine(_dir, "empty.csv");
+            File.WriteAllText(source, "");
+            var definition = new Converter(NullLoggerFactory.Instance) { SourceFile = source, SourceFileType = "D", Delimiter = "{,}" };
+            int columns = -1;
+
+            Ui.Run(() =>
+            {
+                using (var editor = new frmMA5003(NullLoggerFactory.Instance) { unstructuredFileConverter = definition, definationFilePath = Path.Combine(_dir, "empty.mdt.new") })
+                {
+                    editor.Show();
+                    columns = Find<DataGridView>(editor, "EditWorkShopGirdView").ColumnCount;
+                }
+            });
+
+            Assert.Equal(0, columns);
+        }
+
         /// <summary>Adds an identifier the way the text editor does, then types its pattern and picks its type.</summary>
         private static void Identifier(frmMA5003 editor, string pattern, string type)
         {

@@ -247,6 +247,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
                 if (this.is_Remove_First_Line)
                 {
                     this.editDataTable.Rows.InsertAt(r, 0);
+                    this.is_Remove_First_Line = false;
                 }
 
             }
@@ -661,8 +662,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.UnstructuredFileConverter.UserControls
         {
             this.editDataTable.Columns.Clear();
             this.editDataTable.Rows.Clear();
-            // Needs at least one line in the raw text, or Lines[0] throws. DoingDelimiter checks
+            // Empty raw text leaves the table with no columns. DoingDelimiter checks
             // for empty text before calling this.
+            if (this.RawTextRickTextBox.Lines.Length == 0)
+            {
+                return;
+            }
             string sParameters = this.RawTextRickTextBox.Lines[0];
 
             this.GetDelimiterCode();
