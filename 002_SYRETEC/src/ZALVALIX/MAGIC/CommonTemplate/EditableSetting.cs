@@ -217,28 +217,28 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         private bool ValidateDuplicateEditableBankField(object target, ValidationArgs args)
         {
             int count = 0;
-            ICommonTemplate sourceList;
+            ICommonTemplate container;
 
             // Finds the container whose list is this setting's own collection, matched by
             // reference. A setting in none of them fails the rule.
             if (CommonTemplateTextDetail.DataContainer != null && CommonTemplateTextDetail.DataContainer.EditableSettings == this.MyCollection)
             {
-                sourceList = CommonTemplateTextDetail.DataContainer;
+                container = CommonTemplateTextDetail.DataContainer;
             }
             else if (CommonTemplateExcelDetail.DataContainer != null && CommonTemplateExcelDetail.DataContainer.EditableSettings == this.MyCollection)
             {
-                sourceList = CommonTemplateExcelDetail.DataContainer;
+                container = CommonTemplateExcelDetail.DataContainer;
             }
             else if (SwiftTemplate.DataContainer != null && SwiftTemplate.DataContainer.EditableSettings == this.MyCollection)
             {
-                sourceList = SwiftTemplate.DataContainer;
+                container = SwiftTemplate.DataContainer;
             }
             else
             {
                 return false;
             }
 
-            foreach (EditableSetting item in sourceList.EditableSettings)
+            foreach (EditableSetting item in container.EditableSettings)
             {
                 // The loop also reaches this item, so the first match is itself and a second means
                 // a duplicate. With names A, B, A, both A entries fail. Matching is

@@ -982,19 +982,19 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         /// </summary>
         private bool IsTranslated(string _BankField)
         {
-            ICommonTemplate Journal;
+            ICommonTemplate container;
             if (CommonTemplateTextDetail.DataContainer != null && CommonTemplateTextDetail.DataContainer.MapBankFields == MyCollection)
-                Journal = (ICommonTemplate)CommonTemplateTextDetail.DataContainer;
+                container = (ICommonTemplate)CommonTemplateTextDetail.DataContainer;
             else if (CommonTemplateExcelDetail.DataContainer != null && CommonTemplateExcelDetail.DataContainer.MapBankFields == MyCollection)
-                Journal = (ICommonTemplate)CommonTemplateExcelDetail.DataContainer;
+                container = (ICommonTemplate)CommonTemplateExcelDetail.DataContainer;
             else if (SwiftTemplate.DataContainer != null && SwiftTemplate.DataContainer.MapBankFields == MyCollection)
-                Journal = (ICommonTemplate)SwiftTemplate.DataContainer;
+                container = (ICommonTemplate)SwiftTemplate.DataContainer;
             else
             {
                 return false;
             }
 
-            foreach (TranslatorSetting ts in Journal.TranslatorSettings)
+            foreach (TranslatorSetting ts in container.TranslatorSettings)
             {
                 // Exact, case-sensitive name match against the template's translator settings.
                 if (ts.BankFieldName == _BankField)

@@ -901,9 +901,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             int iRecordNo = 0;
             DataTable dtSelected = new DataTable();
             string Text;
-            // The name says alphanumeric, but the pattern matches any non-digit. A match therefore
-            // means the value is not purely digits.
-            Regex AlphaNumeric = new Regex("[^0-9]", RegexOptions.Compiled);
+            // A match means the value is not purely digits.
+            Regex NonDigit = new Regex("[^0-9]", RegexOptions.Compiled);
 
             iRecordNo = 0;
             try
@@ -1083,7 +1082,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // When GL is given it must be digits only.
                     if (drow["Beneficiary Account GL"].ToString().Trim() != string.Empty)
                     {
-                        if (AlphaNumeric.IsMatch(drow["Beneficiary Account GL"].ToString()))
+                        if (NonDigit.IsMatch(drow["Beneficiary Account GL"].ToString()))
                         {
                             err = new FileFormatError();
                             err.ColumnName = "Beneficiary Account GL";
@@ -1130,7 +1129,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // Charge Account, Funds Transfer Type and Exchange Method.
                     if (drow["Settlement Account"].ToString().Trim() != string.Empty)
                     {
-                        if (AlphaNumeric.IsMatch(drow["Settlement Account"].ToString()))
+                        if (NonDigit.IsMatch(drow["Settlement Account"].ToString()))
                         {
                             err = new FileFormatError();
                             err.ColumnName = "Settlement Account";
@@ -1157,7 +1156,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // been defaulted to the settlement account.
                         if (drow["Charge Account"].ToString().Trim() != string.Empty)
                         {
-                            if (AlphaNumeric.IsMatch(drow["Charge Account"].ToString()))
+                            if (NonDigit.IsMatch(drow["Charge Account"].ToString()))
                             {
                                 err = new FileFormatError();
                                 err.ColumnName = "Charge Account";

@@ -202,7 +202,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     _loopCount++;
                 }
                 success1 = SaveTextToFile(ref outBuffer, _outputFile);
-                FHK_CRC32 objFHK_CRC12 = new FHK_CRC32();
+                FHK_CRC32 crc = new FHK_CRC32();
                 // This is a CRC-32 taken over every character of the file as written to disk, so
                 // it depends on the separators, the enclosures and the missing final newline. It
                 // starts from all ones and is inverted at the end.
@@ -216,7 +216,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         // The file is read back one character at a time, after the reader has
                         // decoded it, so the checksum covers characters rather than raw bytes.
-                        retcrc = objFHK_CRC12.update_crc_32(retcrc, Convert.ToChar(sread.Read()));
+                        retcrc = crc.update_crc_32(retcrc, Convert.ToChar(sread.Read()));
                     }
                     sread.Close();
                     sread = null;

@@ -997,28 +997,28 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     strOutput += Header + "\r\n";
                 }
                 string RECP23 = string.Empty;
-                // fstRow is true when a row repeats the group number of the row before it, meaning
-                // it continues a group already opened in the file.
-                bool fstRow = false;
+                // groupRecordDone is true when a row repeats the group number of the row before it,
+                // meaning it continues a group already opened in the file.
+                bool groupRecordDone = false;
                 bool doVPS = false;
                 foreach (DataRow dr in _PreviewTable.Rows)
                 {
                     row = "";
                     #region VPS Data
                     int irowCountVPS = 0;
-                    fstRow = false;
+                    groupRecordDone = false;
                     if (doVPS == true)
                     {
                         // Rows of one group are adjacent after the merge sort, so comparing with
                         // the previous row's RECP2.3 is enough to spot a group boundary.
                         if (RECP23 == dr["RECP2.3"].ToString())
                         {
-                            fstRow = true;
+                            groupRecordDone = true;
                         }
                         else
                         {
                             RECP23 = dr["RECP2.3"].ToString();
-                            fstRow = false;
+                            groupRecordDone = false;
                         }
                     }
                     else
@@ -1037,7 +1037,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         #region VPS Data
                         if (TblBankFields[key].Detail.ToUpper() != "NO")
                         {
-                            if (fstRow == false)
+                            if (groupRecordDone == false)
                             {
                                 // Number and Currency values were already zero-padded to length
                                 // when formatted, so they are written as they are. Other types are
@@ -1055,7 +1055,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // whether or not that field is written for detail lines.
                                 if (irowCountVPS == 22)
                                 {
-                                    fstRow = true;  //Start of 2nd RECP
+                                    groupRecordDone = true;  //Start of 2nd RECP
                                     row += "\r\n";
                                 }
                             }
