@@ -234,12 +234,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                 if (HelperModule.IsNothingOrEmptyString(_row["Notice By"]))
                 {
-                    _row["Notice By"] = "01"; //Omakase Edit Notice Request-29/Feb/2024
+                    _row["Notice By"] = "01";
                 }
 
                 if (HelperModule.IsNothingOrEmptyString(_row["Commission Charge To"]))
                 {
-                    _row["Commission Charge To"] = "A"; //Domestic Request #162
+                    _row["Commission Charge To"] = "A";
 
                 }
 
@@ -342,7 +342,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         _row["Applicant E-mail Address"] = " " + _row["Applicant E-mail Address"].ToString().Remove(0, 1);
                 }
 
-                //Request V3_20 #136 - Only either mobile or email to be sent
+                //Only either mobile or email to be sent
                 if (!HelperModule.IsNothingOrEmptyString(_row["Applicant Mobile No"]) && !HelperModule.IsNothingOrEmptyString(_row["Applicant E-mail Address"]))
                 {
                     _row["Applicant Mobile No"] = "";
@@ -661,7 +661,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                                     string.Format(MsgReader.GetString("E09060020"), "Header", "", "Account No"), _recordCount, true);
                             }
 
-                            #region Validation logic for 'Account No.'  -Request V3_20 #54
+                            #region Validation logic for 'Account No.'
                             if (!_row["Account No"].ToString().EndsWith("INR"))
                             {
                                 AddValidationError("Account No", _PreviewTable.Columns["Account No"].Ordinal + 1,
@@ -694,7 +694,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                                     string.Format(MsgReader.GetString("E09040020"), "Header", "", "Value Date"), _recordCount, true);
                             }
 
-                            #region Validation logic for 'Value Date'  -Request V3_20 #55
+                            #region Validation logic for 'Value Date'
                             strValueDate = _row["Value Date"].ToString();
                             #endregion
                         }
@@ -1130,7 +1130,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
                     #endregion
 
-                    #region Validation logic for 'Account No.'  -Request V3_20 #54
+                    #region Validation logic for 'Account No.'
                     // Every record must carry the header's account number, because strAccountNo is
                     // set only on row 0.
                     if (!_row["Account No"].ToString().Equals(strAccountNo))
@@ -1140,7 +1140,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     }
                     #endregion
 
-                    #region Validation logic for 'Value Date'  -Request V3_20 #55
+                    #region Validation logic for 'Value Date'
                     if (!_row["Value Date"].ToString().Equals(strValueDate))
                     {
                         // _IsSameDateValue is static. Validate sets it to true before checking

@@ -25,7 +25,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
         /// </summary>
         private static string _amountFieldName = "Gross Amount";
 
-        // BTMAGIC-8960 Added Service Type
         private static string[] _editableFields = new string[] { "Beneficiary Name", "Account No.", "Bank Code", "Branch Code", "Less Charge", "Service Type", "Gross Amount", "Fax Notice", "Fax No.", "Message To Beneficiary", "W/H Tax No.", "Name (TH)", "Address (TH)", "Tax ID", "No. in the form", "Tax Form", "The Payer of Income", "Other Payer of Income", "Type of Income", "Other Type of Income", "Date", "Amount Paid", "WHT Amount" };
         /// <summary>
         /// Only free-text fields are listed; codes and amounts are left untrimmed here.
@@ -111,7 +110,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     dr["Branch Code"] = dr["Branch Code"].ToString().PadLeft(TblBankFields["Branch Code"].DataLength.Value, '0');
                 }
 
-                // BTMAGIC-8960 Added Format of Service Type
+                // Format of Service Type
                 if (dr["Service Type"].ToString().Trim() != "")
                 {
                     dr["Service Type"] = dr["Service Type"].ToString().PadLeft(TblBankFields["Service Type"].DataLength.Value, '0');
@@ -281,7 +280,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    // Validate Service Type BTMAGIC-8960
+                    // Validate Service Type
                     if (dr["Service Type"].ToString() != "")
                     {
                         blnFlag = false;

@@ -276,7 +276,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate {
         {
             if (chkEnable.Checked)
             {
-                // SM #5812 Tracking of Enable indicator of tab "Output" in C-T
+                // Tracking of Enable indicator of tab "Output" in C-T
                 HelperModule.Log_EnableCommonTemplate(frmLogin.GsUserName, System.IO.Path.Combine(CommonTemplateModule.CommonTemplateExcelFolder, txtTemplateName.Text) + CommonTemplateModule.CommonTemplateFileExtension);
             }
             else
