@@ -984,11 +984,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
         {
             ICommonTemplate container;
             if (CommonTemplateTextDetail.DataContainer != null && CommonTemplateTextDetail.DataContainer.MapBankFields == MyCollection)
-                container = (ICommonTemplate)CommonTemplateTextDetail.DataContainer;
+                container = CommonTemplateTextDetail.DataContainer;
             else if (CommonTemplateExcelDetail.DataContainer != null && CommonTemplateExcelDetail.DataContainer.MapBankFields == MyCollection)
-                container = (ICommonTemplate)CommonTemplateExcelDetail.DataContainer;
+                container = CommonTemplateExcelDetail.DataContainer;
             else if (SwiftTemplate.DataContainer != null && SwiftTemplate.DataContainer.MapBankFields == MyCollection)
-                container = (ICommonTemplate)SwiftTemplate.DataContainer;
+                container = SwiftTemplate.DataContainer;
             else
             {
                 return false;

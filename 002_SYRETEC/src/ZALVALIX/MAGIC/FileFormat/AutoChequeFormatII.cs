@@ -95,9 +95,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             // column. The first bad record is reported with its 1-based record number.
             try
             {
-                foreach (DataRow item_loopVariable in _PreviewTable.Rows)
+                foreach (DataRow item in _PreviewTable.Rows)
                 {
-                    var item = item_loopVariable;
                     index++;
                     // A DataRow cell holding no value returns DBNull, not null, so this check only
                     // catches a real null; a DBNull amount gives an empty string and fails

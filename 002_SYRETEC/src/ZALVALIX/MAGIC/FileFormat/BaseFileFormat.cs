@@ -632,10 +632,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
         {
             try
             {
-                DataRow objRow;
-                foreach (var objRow_loopVariable in _PreviewTable.Rows)
+                foreach (DataRow objRow in _PreviewTable.Rows)
                 {
-                    objRow = (DataRow)objRow_loopVariable;
                     foreach (string strField in AutoTrimmableFields)
                     {
                         // Each name in AutoTrimmableFields must be both a preview column and a
@@ -702,7 +700,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         {
                             decimal runningTotal;
 
-                            runningTotal = (decimal)0;
+                            runningTotal = 0;
 
                             // The filter is set on the table's shared DefaultView and is left at
                             // the last code after the loop. A code containing a single quote
@@ -1271,22 +1269,22 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             // the preview row, so translations and lookups never feed a
                             // calculation. A zero divisor throws DivideByZeroException, which the
                             // general handler below wraps.
-                            decCalculatedValue = (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) + (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
+                            decCalculatedValue = Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) + Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
                             
                         }
                         else if (objCal.Operator1 == "-")
                         {
-                            decCalculatedValue = (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) - (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
+                            decCalculatedValue = Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) - Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
 
                         }
                         else if (objCal.Operator1 == "*")
                         {
-                            decCalculatedValue = (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) * (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
+                            decCalculatedValue = Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) * Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
 
                         }
                         else
                         {
-                            decCalculatedValue = (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) / (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
+                            decCalculatedValue = Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand1]) / Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand2]);
 
                         }
 
@@ -1294,19 +1292,19 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         // unchanged, so Operand3 is never read.
                         if (objCal.Operator2 == "+")
                         {
-                            decCalculatedValue += (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
+                            decCalculatedValue += Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
                         }
                         else if (objCal.Operator2 == "-")
                         {
-                            decCalculatedValue -= (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
+                            decCalculatedValue -= Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
                         }
                         else if (objCal.Operator2 == "*")
                         {
-                            decCalculatedValue *= (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
+                            decCalculatedValue *= Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
                         }
                         else if (objCal.Operator2 == "/")
                         {
-                            decCalculatedValue /= (decimal) Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
+                            decCalculatedValue /= Convert.ToDecimal(_SourceData[intRowIndex][objCal.Operand3]);
                         }
 
                         // decimal.ToString uses the current culture, so the decimal separator

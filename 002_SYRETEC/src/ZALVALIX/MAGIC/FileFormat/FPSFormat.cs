@@ -831,7 +831,7 @@ public class FPSFormat : BaseFileFormat
                     var fieldEnumerator = TblBankFields.Keys.GetEnumerator();
                     while (fieldEnumerator.MoveNext())
                     {
-                        var field = (string)fieldEnumerator.Current;
+                        var field = fieldEnumerator.Current;
                         // The fields matched by this condition must contain only printable ASCII,
                         // from space to tilde. Instruction Remarks is always included. The fields
                         // listed by name are skipped, except that Notification Detail falls to the
@@ -888,7 +888,7 @@ public class FPSFormat : BaseFileFormat
                     using var fieldEnumerator = TblBankFields.Keys.GetEnumerator();
                     while (fieldEnumerator.MoveNext())
                     {
-                        var field = (string)fieldEnumerator.Current;
+                        var field = fieldEnumerator.Current;
                         // Account Number must be letters and digits only, with no spaces or
                         // dashes.
                         if ((Operators.CompareString(field, "Account Number", false) == 0) &
@@ -916,7 +916,7 @@ public class FPSFormat : BaseFileFormat
                     using var fieldEnumerator = TblBankFields.Keys.GetEnumerator();
                     while (fieldEnumerator.MoveNext())
                     {
-                        var field = (string)fieldEnumerator.Current;
+                        var field = fieldEnumerator.Current;
                         // Purpose of Transfer and Charges Borne By must be letters only.
                         if (((Operators.CompareString(field, "Purpose of Transfer", false) == 0) |
                              (Operators.CompareString(field, "Charges Borne By", false) == 0)) &&
@@ -944,7 +944,7 @@ public class FPSFormat : BaseFileFormat
                     var fieldEnumerator = TblBankFields.Keys.GetEnumerator();
                     while (fieldEnumerator.MoveNext())
                     {
-                        var field = (string)fieldEnumerator.Current;
+                        var field = fieldEnumerator.Current;
                         // Principal Account Number, Charge Account and Bank Number must be digits
                         // only. This check runs on the bank number after FormatOutput has padded
                         // it with zeros.

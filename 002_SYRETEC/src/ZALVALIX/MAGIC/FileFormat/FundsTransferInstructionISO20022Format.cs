@@ -596,7 +596,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             bool isDateLimitOver = false;
 
             Regex containsAlphaNumericOnly = new Regex("[^0-9a-zA-Z_ ]", RegexOptions.Compiled);
-            Regex containsNoNumeric = new Regex("[^0-9]", RegexOptions.Compiled);
             string patternEmail = "^[a-zA-Z0-9._%+-]+@[a-zA-Z0-9.-]+\\.[a-zA-Z]{2,}$";
 
             i = 0;

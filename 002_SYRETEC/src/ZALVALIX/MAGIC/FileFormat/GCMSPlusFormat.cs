@@ -2894,7 +2894,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             for (Count = 10; Count <= 35; Count++)
             {
                 tempstr.Replace(charValue.ToString(), Count.ToString());
-                charValue = (char)((int)charValue + 1);
+                charValue = (char)(charValue + 1);
             }
             long res;
             string val1;

@@ -398,8 +398,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
         {
             #region Local Variable
             string EMAIL_REGEX = @"^[a-zA-Z0-9._%+-]+@[a-zA-Z0-9.-]+\.[a-zA-Z]{2,}$";
-            Regex alphaNumericRegex = new Regex(@"[^0-9\s]", RegexOptions.Compiled);
-            Regex alphaNumericRegex1 = new Regex(@"[^0-9A-Za-z\s]", RegexOptions.Compiled);
             int eachRecord = 0;
             string localCountry = "";
             string[] emailAddressList;

@@ -1194,7 +1194,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 // The date is accepted in the bank field's configured format or in
                                 // "yMMdd", whichever parses.
-                                if (!(HelperModule.IsDateDataType(_dr[_fieldname].ToString(), "", (string)TblBankFields[_fieldname].DateFormat, ref dtTest, true)) &&
+                                if (!(HelperModule.IsDateDataType(_dr[_fieldname].ToString(), "", TblBankFields[_fieldname].DateFormat, ref dtTest, true)) &&
                                     !(HelperModule.IsDateDataType(_dr[_fieldname].ToString(), "", "yMMdd", ref dtTest, true)))
                                 {
                                     AddValidationError(_fieldname, _PreviewTable.Columns[_fieldname].Ordinal + 1, string.Format(MsgReader.GetString("E09040020"), "Record", irow + 1, _fieldname), irow + 1, true);
@@ -1265,7 +1265,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         //Must Be a Valid Date
                         if (!(_dr["Invoice Date"].ToString() == string.Empty))
                         {
-                            if (!(HelperModule.IsDateDataType(_dr["Invoice Date"].ToString(), "", (string)TblBankFields["Invoice Date"].DateFormat, ref dtTest, true)) &&
+                            if (!(HelperModule.IsDateDataType(_dr["Invoice Date"].ToString(), "", TblBankFields["Invoice Date"].DateFormat, ref dtTest, true)) &&
                                     !(HelperModule.IsDateDataType(_dr["Invoice Date"].ToString(), "", "yMMdd", ref dtTest, true)))
                             {
                                 AddValidationError("Invoice Date", _PreviewTable.Columns["Invoice Date"].Ordinal + 1, string.Format(MsgReader.GetString("E09040020"), "Record", irow + 1, "Invoice Date"), irow + 1, true);

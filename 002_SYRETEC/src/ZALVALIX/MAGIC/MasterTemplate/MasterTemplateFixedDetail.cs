@@ -770,7 +770,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 
 			try
 			{
-				string strFieldName = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strFieldName = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				if (!HelperModule.IsNothingOrEmptyString(strFieldName))
 				{
 					// Only the first character is tested: after upper-casing it must be A to Z.
@@ -778,7 +778,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 					// StringRequired rule.
 					if (Convert.ToChar(strFieldName.Substring(0, 1).ToUpper()) < 'A' || Convert.ToChar(strFieldName.Substring(0, 1).ToUpper()) > 'Z')
 					{
-						e.Description = string.Format((string)MsgReader.GetString("E01010050"), ValidationArgs.GetFriendlyPropertyName(e));
+						e.Description = string.Format(MsgReader.GetString("E01010050"), ValidationArgs.GetFriendlyPropertyName(e));
 						return false;
 					}
 				}
@@ -796,13 +796,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		{
 			try
 			{
-				string strDateFormat = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strDateFormat = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				// DateFormat is required exactly when DataType is "DateTime", compared
 				// case-sensitively. E01010070 enforces the other half: no format for any other
 				// type.
 				if ((this.DataType == "DateTime") && HelperModule.IsNothingOrEmptyString(strDateFormat))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010060"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010060"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;
@@ -817,10 +817,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		{
 			try
 			{
-				string strDateFormat = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strDateFormat = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				if (this.DataType != "DateTime" && !HelperModule.IsNothingOrEmptyString(strDateFormat))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010070"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010070"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;
@@ -835,14 +835,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		{
 			try
 			{
-				string strNoDataRow = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strNoDataRow = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				// An empty length is left to the required rule. A set length must be at least 1,
 				// so 0 and negatives fail.
 				if (!HelperModule.IsNothingOrEmptyString(strNoDataRow))
 				{
 					if (Convert.ToInt32(strNoDataRow) <= 0)
 					{
-						e.Description = string.Format((string)MsgReader.GetString("E01010080"), ValidationArgs.GetFriendlyPropertyName(e));
+						e.Description = string.Format(MsgReader.GetString("E01010080"), ValidationArgs.GetFriendlyPropertyName(e));
 						return false;
 					}
 				}
@@ -855,7 +855,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		}
 		public bool E01010120(object target, ValidationArgs e)
 		{
-			string strDefaultValue = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+			string strDefaultValue = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 			try
 			{
 				if (!HelperModule.IsNothingOrEmptyString(strDefaultValue))
@@ -877,7 +877,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 							{
 								if (!HelperModule.IsDateDataType(str.Trim(), strDateFormat, false))
 								{
-									e.Description = string.Format((string)MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
+									e.Description = string.Format(MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
 									return false;
 								}
 							}
@@ -885,7 +885,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 							{
 								if (!Information.IsNumeric(str))
 								{
-									e.Description = string.Format((string)MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
+									e.Description = string.Format(MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
 									return false;
 								}
 							}
@@ -901,7 +901,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		}
 		public bool E01010090(object target, ValidationArgs e)
 		{
-			string strData = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+			string strData = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 			try
 			{
 				// Splitting before the empty check is harmless: empty text yields one empty item,
@@ -918,7 +918,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 						// fails.
 						if (this.FieldName.ToUpper() != "CURRENCY" && this.DataType.ToUpper() != "CURRENCY" && this.DataType.ToUpper() != "NUMBER" && this.DataLength.HasValue && str.Trim() != "" && str.Length > this.DataLength)
 						{
-							e.Description = string.Format((string)MsgReader.GetString("E01010090"), ValidationArgs.GetFriendlyPropertyName(e));
+							e.Description = string.Format(MsgReader.GetString("E01010090"), ValidationArgs.GetFriendlyPropertyName(e));
 							return false;
 						}
 
@@ -934,7 +934,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 
 		public bool E01010100(object target, ValidationArgs e)
 		{
-			string strData = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+			string strData = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 			try
 			{
 				if (!HelperModule.IsNothingOrEmptyString(strData))
@@ -947,7 +947,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 						// With DataLength 5, "00123" passes and "123" fails.
 						if (this.FieldName.ToUpper() != "CURRENCY" && ((this.DataType.ToUpper() == "CURRENCY") | (this.DataType.ToUpper() == "NUMBER")) && this.DataLength.HasValue && str.Trim() != "" && str.Length != this.DataLength)
 						{
-							e.Description = string.Format((string)MsgReader.GetString("E01010100"), ValidationArgs.GetFriendlyPropertyName(e));
+							e.Description = string.Format(MsgReader.GetString("E01010100"), ValidationArgs.GetFriendlyPropertyName(e));
 							return false;
 						}
 
@@ -962,7 +962,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		}
 		public bool E01010130(object target, ValidationArgs e)
 		{
-			string strData = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+			string strData = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 			try
 			{
 				if (!HelperModule.IsNothingOrEmptyString(strData))
@@ -975,12 +975,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 							string[] strArr2 = str.Split('-');
 							if ((this.DataLength.Value < strArr2[0].Length))
 							{
-								e.Description = string.Format((string)MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
+								e.Description = string.Format(MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
 								return false;
 							}
 							else if (!Information.IsNumeric(strArr2[1]))
 							{
-								e.Description = string.Format((string)MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
+								e.Description = string.Format(MsgReader.GetString("E01010120"), ValidationArgs.GetFriendlyPropertyName(e));
 								return false;
 							}
 						}
@@ -999,12 +999,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			try
 			{
 
-				string strIncludeDecimal = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strIncludeDecimal = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				// IncludeDecimal is required for Currency and, through E01010150, forbidden for
 				// every other type.
 				if (this.DataType == "Currency" && HelperModule.IsNothingOrEmptyString(strIncludeDecimal))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010140"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010140"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;
@@ -1020,10 +1020,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		{
 			try
 			{
-				string strIncludeDecimal = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strIncludeDecimal = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				if (this.DataType != "Currency" && !HelperModule.IsNothingOrEmptyString(strIncludeDecimal))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010150"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010150"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;
@@ -1040,11 +1040,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			try
 			{
 
-				string strDecimalSeparator = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strDecimalSeparator = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				// A decimal separator is only allowed when DataType is "Currency".
 				if (this.DataType != "Currency" && !HelperModule.IsNothingOrEmptyString(strDecimalSeparator))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010160"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010160"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;
@@ -1060,11 +1060,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		{
 			try
 			{
-				string strDecimalSeparator = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strDecimalSeparator = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				// When IncludeDecimal is exactly "Yes", DecimalSeparator must be left empty.
 				if (this.IncludeDecimal == "Yes" && !HelperModule.IsNothingOrEmptyString(strDecimalSeparator))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010170"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010170"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;
@@ -1079,12 +1079,12 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 		{
 			try
 			{
-				string strDataSample = (string)HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
+				string strDataSample = HelperModule.NoNullString(HelperModule.CallByName(target, e.PropertyName, HelperModule.CallType.Get, new object[0]));
 				// A sample is rejected only when FieldName, DataType and DataLength are all empty.
 				// If any one of them is set, this rule passes.
 				if (HelperModule.IsNothingOrEmptyString(this.FieldName) && HelperModule.IsNothingOrEmptyString(this.DataType) && !this.DataLength.HasValue && !HelperModule.IsNothingOrEmptyString(strDataSample))
 				{
-					e.Description = string.Format((string)MsgReader.GetString("E01010210"), ValidationArgs.GetFriendlyPropertyName(e));
+					e.Description = string.Format(MsgReader.GetString("E01010210"), ValidationArgs.GetFriendlyPropertyName(e));
 					return false;
 				}
 				return true;

@@ -38,11 +38,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
         private void Control_Validated(object? sender, EventArgs e)
         {
             Control c = (Control)sender!;
-            Binding b;
             CommonTemplateExcelDetail template = (CommonTemplateExcelDetail)bsDetailCollection!.Current;
-            foreach (Binding? b_tmp in c.DataBindings)
+            foreach (Binding b in c.DataBindings)
             {
-                b = (Binding)b_tmp!;
                 // Inactive bindings and disabled controls are skipped, so their error icon is left
                 // as it was.
                 if (b.IsBinding && c.Enabled)

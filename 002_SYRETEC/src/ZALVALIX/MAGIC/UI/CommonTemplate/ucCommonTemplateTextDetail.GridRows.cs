@@ -34,8 +34,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // List change events are off while the two slots are overwritten, so the grid
                 // never redraws between the writes, when the same item would sit in both slots.
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.TranslatorSettings[dgvTranslator.CurrentRow.Index] = (TranslatorSetting)currentItem;
-                _dataModel.TranslatorSettings[dgvTranslator.CurrentRow.Index - 1] = (TranslatorSetting)nextItem;
+                _dataModel.TranslatorSettings[dgvTranslator.CurrentRow.Index] = currentItem;
+                _dataModel.TranslatorSettings[dgvTranslator.CurrentRow.Index - 1] = nextItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 // Turns one repaint on for the finished swap. Passing false refreshes the values
                 // only, since the column layout has not changed.
@@ -64,8 +64,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // Events are held back so the grid does not read the list while one slot has been
                 // overwritten and the other has not.
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index] = (EditableSetting)currentItem;
-                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index + 1] = (EditableSetting)previousItem;
+                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index] = currentItem;
+                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index + 1] = previousItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -90,8 +90,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // there and the item it passed is written at Index - 1.
                 SelectGridRow(GridRow.Down, dgvEditable);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index] = (EditableSetting)currentItem;
-                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index - 1] = (EditableSetting)nextItem;
+                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index] = currentItem;
+                _dataModel.EditableSettings[dgvEditable.CurrentRow.Index - 1] = nextItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -115,8 +115,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // the item it passed moves to Index + 1.
                 SelectGridRow(GridRow.Up, dgvLookup);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index] = (LookupSetting)currentItem;
-                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index + 1] = (LookupSetting)previousItem;
+                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index] = currentItem;
+                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index + 1] = previousItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -137,8 +137,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // it passed moves to Index - 1.
                 SelectGridRow(GridRow.Down, dgvLookup);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index] = (LookupSetting)currentItem;
-                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index - 1] = (LookupSetting)nextItem;
+                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index] = currentItem;
+                _dataModel.LookupSettings[dgvLookup.CurrentRow.Index - 1] = nextItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -159,8 +159,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // being vacated.
                 SelectGridRow(GridRow.Up, dgvCalculated);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index] = (CalculatedField)currentItem;
-                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index + 1] = (CalculatedField)previousItem;
+                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index] = currentItem;
+                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index + 1] = previousItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -181,8 +181,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // being vacated.
                 SelectGridRow(GridRow.Down, dgvCalculated);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index] = (CalculatedField)currentItem;
-                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index - 1] = (CalculatedField)nextItem;
+                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index] = currentItem;
+                _dataModel.CalculatedFields[dgvCalculated.CurrentRow.Index - 1] = nextItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -203,8 +203,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // move.
                 SelectGridRow(GridRow.Up, dgvStringManipulation);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index] = (StringManipulation)currentItem;
-                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index + 1] = (StringManipulation)previousItem;
+                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index] = currentItem;
+                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index + 1] = previousItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
@@ -225,8 +225,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                 // move.
                 SelectGridRow(GridRow.Down, dgvStringManipulation);
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = false;
-                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index] = (StringManipulation)currentItem;
-                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index - 1] = (StringManipulation)nextItem;
+                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index] = currentItem;
+                _dataModel.StringManipulations[dgvStringManipulation.CurrentRow.Index - 1] = nextItem;
                 bindingSrcCommonTemplateTextDetailCollection.RaiseListChangedEvents = true;
                 bindingSrcCommonTemplateTextDetailCollection.ResetBindings(false);
             }
