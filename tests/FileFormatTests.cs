@@ -158,7 +158,7 @@ namespace Magic.Tests
         /// <summary>A master template that the installer ships for Hong Kong.</summary>
         private static MasterTemplateNonFixed Shipped(string name)
         {
-            return new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "002_SYRETEC", "Setup", "Master Templates", "Hong Kong", name + ".mmt"));
+            return new MasterTemplateNonFixed().LoadFromFile2(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "SYRETEC", "Setup", "Master Templates", "Hong Kong", name + ".mmt"));
         }
 
         private string Generate(BaseFileFormat format, string name)

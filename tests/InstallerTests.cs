@@ -31,9 +31,9 @@ namespace Magic.Tests
             Directory.CreateDirectory(_target);
             // The program's settings and the setup's source folder, as they ship beside the code.
             string repo = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(repo, "002_SYRETEC", "Setup"))) repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
-            File.Copy(Path.Combine(repo, "002_SYRETEC", "appsettings.json"), Path.Combine(_target, "appsettings.json"));
-            _setup = Path.Combine(repo, "002_SYRETEC", "Setup");
+            while (!Directory.Exists(Path.Combine(repo, "SYRETEC", "Setup"))) repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
+            File.Copy(Path.Combine(repo, "SYRETEC", "appsettings.json"), Path.Combine(_target, "appsettings.json"));
+            _setup = Path.Combine(repo, "SYRETEC", "Setup");
         }
 
         public void Dispose()

@@ -205,7 +205,7 @@ namespace Magic.Tests
                     new[] { "FieldName", "Amount", "DataType", "Number", "DataLength", "12", "Detail", "Yes" });
 
                 // An installed template opens with its fields.
-                File.Copy(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "002_SYRETEC", "Setup", "Master Templates", "Hong Kong", "FPS.mmt"), MasterTemplateModule.MasterTemplateViewFolder + "FPS.mmt");
+                File.Copy(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "SYRETEC", "Setup", "Master Templates", "Hong Kong", "FPS.mmt"), MasterTemplateModule.MasterTemplateViewFolder + "FPS.mmt");
                 var (form, view, detail, state) = open();
                 using (form)
                 {

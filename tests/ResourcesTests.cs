@@ -17,9 +17,9 @@ namespace Magic.Tests
         public void EveryMessageKeyExistsAndItsPlaceholdersAreFilled()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "002_SYRETEC", "src"))) dir = Path.GetDirectoryName(dir);
+            while (!Directory.Exists(Path.Combine(dir, "SYRETEC", "src"))) dir = Path.GetDirectoryName(dir);
             var call = new Regex(@"(?<fmt>[Ss]tring\.Format\(\s*(\(string\)\s*)?)?[\w.]*GetString\(\s*""(?<key>\w+)""\s*\)");
-            var faults = (from file in Directory.GetFiles(Path.Combine(dir, "002_SYRETEC", "src"), "*.cs", SearchOption.AllDirectories)
+            var faults = (from file in Directory.GetFiles(Path.Combine(dir, "SYRETEC", "src"), "*.cs", SearchOption.AllDirectories)
                           let text = File.ReadAllText(file)
                           from Match m in call.Matches(text)
                           let key = m.Groups["key"].Value
