@@ -1658,6 +1658,15 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             return false;
         }
 
+        /// <summary>
+        /// Whether groups already holds a filter text equal to filter as the preview table compares
+        /// text (its CaseSensitive and Locale), so that a group the RowFilter matches is counted once.
+        /// </summary>
+        protected bool HasGroupFilter(List<string> groups, string filter)
+        {
+            return groups.Exists(d => string.Compare(d, filter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0);
+        }
+
         private void PopulateDecimalLengthForCurrency()
         {
             if (!TblBankFields.ContainsKey("Currency"))

@@ -1352,7 +1352,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                     // Each distinct key is kept once and the list is re-sorted, so groups come out
                     // in key-string order, not in input order.
-                    if (!tempKey.Exists(d => string.Compare(d, key, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
+                    if (!HasGroupFilter(tempKey, key))
                     {
                         tempKey.Add(key);
                         tempKey.Sort();

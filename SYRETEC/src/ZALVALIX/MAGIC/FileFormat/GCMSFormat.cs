@@ -1467,7 +1467,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     // Rows with the same filter text belong to one group. The list is kept sorted,
                     // so the output groups come out in the alphabetical order of their filter
                     // text, not in input order.
-                    if (!distinctRows.Exists(d => string.Compare(d, strFilter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
+                    if (!HasGroupFilter(distinctRows, strFilter))
                     {
                         distinctRows.Add(strFilter);
                         distinctRows.Sort();

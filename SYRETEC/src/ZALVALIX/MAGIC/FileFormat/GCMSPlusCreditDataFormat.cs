@@ -853,7 +853,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         continue;
                     }
-                    else if (!_filterOptions.Exists(d => string.Compare(d, _strFilter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
+                    else if (!HasGroupFilter(_filterOptions, _strFilter))
                     {
                         _filterOptions.Add(_strFilter);
                         _filterOptions.Sort();

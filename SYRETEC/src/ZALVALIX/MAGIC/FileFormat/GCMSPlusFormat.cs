@@ -236,7 +236,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     {
                         continue;
                     }
-                    if (!uniqueFilter.Exists(d => string.Compare(d, tempFilter, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
+                    if (!HasGroupFilter(uniqueFilter, tempFilter))
                     {
                         uniqueFilter.Add(tempFilter);
                         uniqueFilter.Sort();

@@ -2311,7 +2311,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         continue;
                     }
 
-                    if (!_TempGroup.Exists(d => string.Compare(d, s, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
+                    if (!HasGroupFilter(_TempGroup, s))
                     {
                         _TempGroup.Add(s);
                         // Sorting keeps the consolidated output in filter-string order, not in

@@ -1464,7 +1464,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                     strGroup = strGroup.Replace("1=1 AND ", "");
                     strGroup = strGroup.Replace("1=1", "");
                     if (strGroup == "") continue;
-                    if (!arrGroup.Exists(d => string.Compare(d, strGroup, !_PreviewTable.CaseSensitive, _PreviewTable.Locale) == 0))
+                    if (!HasGroupFilter(arrGroup, strGroup))
                     {
                         arrGroup.Add(strGroup);
                         // Re-sorting after each insert keeps the groups in sorted filter-string
