@@ -331,7 +331,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             try
             {
                 // Fields are read in the same order WriteXml writes them. Errors are shown to the
-                // user and then rethrown, so the caller does not continue with a partly read filter.
+                // user and then rethrown, so the caller does not continue with a partly read
+                // filter.
                 base.ReadXml(reader);
 
                 _curFilterField= ReadXMLElement(reader, "_curFilterField");

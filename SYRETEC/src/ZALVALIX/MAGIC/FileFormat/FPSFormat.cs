@@ -1004,7 +1004,8 @@ public class FPSFormat : BaseFileFormat
                     }
 
                     // The written amount always has two decimals, three for KWD, for example 123.4
-                    // becomes "123.40". It has no thousands separators and at least one integer digit.
+                    // becomes "123.40". It has no thousands separators and at least one integer
+                    // digit.
                     dataRow["Transaction Amount"] =
                         Convert.ToDecimal(dataRow["Transaction Amount"].ToString()).ToString(dataRow["Currency"].ToString().ToUpper() == "KWD" ? "########0.000" : "########0.00");
                 }

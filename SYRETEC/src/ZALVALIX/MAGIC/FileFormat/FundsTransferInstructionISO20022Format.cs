@@ -830,8 +830,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             decimal.TryParse(dr["Transaction Amount"].ToString(), out iTmp);
                             string ccy = dr["Transaction Currency"].ToString().ToUpper();
                             // A KWD or TND amount with at most three decimals is rewritten to
-                            // exactly three, e.g. "5.5" becomes "5.500"; more than three decimals is
-                            // an error. The value written is the one parsed by TryParse.
+                            // exactly three, e.g. "5.5" becomes "5.500"; more than three
+                            // decimals is an error. The value written is the one parsed by
+                            // TryParse.
                             if (string.Compare(ccy, "KWD", false) == 0 || string.Compare(ccy, "TND", false) == 0)
                             {
                                 if (!(NumberOfDecimalPlaces(dr["Transaction Amount"].ToString()) > 3))

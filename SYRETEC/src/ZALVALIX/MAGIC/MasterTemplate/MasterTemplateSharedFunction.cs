@@ -63,7 +63,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
                     }
                     catch (Exception)
                     {
-                        // A file that cannot be read, decrypted or deserialized is skipped and the scan goes on.
+                        // A file that cannot be read, decrypted or deserialized is skipped and
+                        // the scan goes on.
                     }
                 }
                 return oMasterTemplateList;

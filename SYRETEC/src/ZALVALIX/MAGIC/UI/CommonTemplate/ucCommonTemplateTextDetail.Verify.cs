@@ -521,7 +521,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.CommonTemplate
                     {
                         if (objCT.MapBankFields.Count > 34)
                         {
-                            // This format offers bank fields at positions 13 through 42, as far as the list reaches.
+                            // This format offers bank fields at positions 13 through 42, as far as
+                            // the list reaches.
                             for (index = 13; index <= 42 && index < objCT.MapBankFields.Count; index++)
                             {
                                 this.dtPaymentBankFields.Rows.Add(new object[] { objCT.MapBankFields[index].BankField });

@@ -222,7 +222,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UI.MasterTemplate
                         }
                         catch (Exception)
                         {
-                            // Skip a file that cannot be read and continue with the remaining files.
+                            // Skip a file that cannot be read and continue with the remaining
+                            // files.
                         }
                     }
                 }
