@@ -259,6 +259,13 @@ namespace Magic.Tests
             Assert.Equal(new[] { "Name", "Amount", "Date" }, loaded.MapSourceFields.Select(f => f.SourceFieldName));
             Assert.Equal(new List<object[]> { new object[] { "Alice", "1250.50", "2024-03-07" }, new object[] { "Bob", "99", "2023-12-31" } },
                 Rows(loaded.SourceData));
+
+            // The plain XML form keeps the draft flag too.
+            template.IsDraft = true;
+            template.SaveToFile(Path.Combine(_dir, "Excel payments.xml"));
+            CommonTemplateExcelDetail plain = new CommonTemplateExcelDetail();
+            plain.LoadFromFile(Path.Combine(_dir, "Excel payments.xml"));
+            Assert.True(plain.IsDraft);
         }
 
         private CommonTemplateTextDetail NewTextTemplate(string source)

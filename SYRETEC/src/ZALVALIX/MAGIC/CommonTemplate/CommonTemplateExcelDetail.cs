@@ -1718,6 +1718,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             _oldIsEnabled = objCommonTemplateDetail._oldIsEnabled;
             _oriIsEnabled = objCommonTemplateDetail._oriIsEnabled;
 
+            _curIsDraft = objCommonTemplateDetail._curIsDraft;
+            _oldIsDraft = objCommonTemplateDetail._oldIsDraft;
+            _oriIsDraft = objCommonTemplateDetail._oriIsDraft;
+
             _curWorksheetName = objCommonTemplateDetail._curWorksheetName;
             _oldWorksheetName = objCommonTemplateDetail._oldWorksheetName;
             _oriWorksheetName = objCommonTemplateDetail._oriWorksheetName;
