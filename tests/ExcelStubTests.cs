@@ -4,6 +4,7 @@ using System.IO;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using SYRETEC.ZALVALIX.MAGIC.Common;
+using SYRETEC.ZALVALIX.MAGIC.CommonTemplate;
 using Xunit;
 
 namespace Magic.Tests
@@ -55,6 +56,13 @@ namespace Magic.Tests
             Assert.All(table.Rows[3].ItemArray, value => Assert.Equal(DBNull.Value, value));
             Assert.Equal("3", table.Rows[4][1]);
             Assert.Null(ExcelReaderInterop.ExcelOpenSpreadsheets(_file, "Missing"));
+
+            // A workbook that another program holds open lists no sheets.
+            Assert.Equal(2, ExcelHelperModule.GetWorksheetNames(_file).Rows.Count);
+            using (File.Open(_file, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.Equal(0, ExcelHelperModule.GetWorksheetNames(_file).Rows.Count);
+            }
         }
 
         [Fact]

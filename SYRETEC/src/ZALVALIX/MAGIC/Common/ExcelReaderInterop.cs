@@ -328,8 +328,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
             return strResult;
         }
         /// <summary>
-        /// Returns false when the file can be opened for read and write; when it is locked the
-        /// exception is rethrown rather than returning true.
+        /// Returns false when the file can be opened for read and write, and true when another
+        /// process holds it open.
         /// </summary>
         public static bool IsFileOpen(string FileName)
         {
@@ -341,9 +341,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.Common
                 return false;
 
             }
-            catch (Exception ex)
+            catch (IOException)
             {
-                throw ex;
+                return true;
             }
 
             finally
