@@ -89,7 +89,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             {
                 // The split is on commas only, and the parts are not trimmed. For example, "A, B"
                 // gives "A" and " B".
-                return _defaultValues.Split(',');
+                return (_defaultValues ?? string.Empty).Split(',');
             }
         }
 
