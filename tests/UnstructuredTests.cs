@@ -96,6 +96,27 @@ namespace Magic.Tests
             Assert.Throws<Exception>(() => new Converter(NullLoggerFactory.Instance).UnstructuredFileconverter("tester", definition, source, Path.Combine(_dir, "out.txt"), "D", ";", "{\"}"));
         }
 
+        /// <summary>
+        /// A definition whose last column lacks its Text Qualifier, or whose last identifier lacks
+        /// its Line Offset, does not load: the preview fails instead of going on with the part read.
+        /// </summary>
+        [Theory]
+        [InlineData("<TextQualifier></TextQualifier>")]
+        [InlineData("<LineOffset>0</LineOffset>")]
+        public void ADefinitionMissingAnElementDoesNotLoad(string element)
+        {
+            string source = WriteReport(Detail("001", "JOHN SMITH", "1,234.50"));
+            string definition = WriteDefinition(source);
+            string text = File.ReadAllText(definition);
+            File.WriteAllText(definition, text.Remove(text.LastIndexOf(element), element.Length));
+            string errors = "";
+
+            var preview = System.Threading.Tasks.Task.Run(() => new Converter(NullLoggerFactory.Instance).Preview(definition, source, ref errors));
+
+            var error = Assert.Throws<AggregateException>(() => preview.Wait(TimeSpan.FromSeconds(30)));
+            Assert.IsType<System.Xml.XmlException>(error.InnerException);
+        }
+
         private static IEnumerable<Control> All(Control root)
         {
             foreach (Control c in root.Controls)

@@ -221,8 +221,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
-            // Any read failure is swallowed: properties already read keep their values, later ones
-            // stay null, and the reader is left wherever it stopped.
+            // A read failure is rethrown, so the caller does not go on with a partly read column.
             try
             {
                 reader.ReadStartElement();
@@ -244,6 +243,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -283,8 +283,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
         public void ReadXml(XmlReader reader)
         {
             reader.ReadStartElement();
-            // Stops at the first element not named Column; if a Column read fails midway, the
-            // reader may still sit inside it under another name, ending the loop early.
+            // Stops at the first element not named Column; a Column that fails to read throws.
             while (reader.LocalName == "Column")
             {
                 Column newCol = new Column();

@@ -127,8 +127,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
         }
 
         /// <summary>
-        /// Children must appear in the written order; any failure is swallowed and leaves the
-        /// remaining fields at their defaults.
+        /// Children must appear in the written order; a failure is rethrown, so the caller does not
+        /// go on with a partly read identifier.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
@@ -143,6 +143,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
