@@ -184,9 +184,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
         }
 
         /// <summary>
-        /// Reads one named child element. An empty element leaves HasValue false, so null comes
-        /// back and the reader stays past the start tag; a self-closing one needs no end tag either
-        /// way.
+        /// Reads one named child element. A self-closing element gives null; an empty one with its
+        /// own end tag gives "", that end tag read. Either way the reader stays past the element.
         /// </summary>
         protected string ReadXMLElement(XmlReader reader, string elementName)
         {

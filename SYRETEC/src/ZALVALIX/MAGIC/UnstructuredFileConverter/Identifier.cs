@@ -60,8 +60,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
         {
             get
             {
-                // Unset type falls back to "D"; an empty element in XML reads as null and so also
-                // becomes "D".
+                // Unset type falls back to "D"; a self-closing element in XML reads as null and so
+                // also becomes "D".
                 if (_curIDType == null)
                 {
                     return "D";
@@ -98,8 +98,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.UnstructuredFileConverter
         }
 
         /// <summary>
-        /// Same contract as the Column reader: empty elements yield null and leave the reader after
-        /// the start tag.
+        /// Same contract as the Column reader: a self-closing element yields null, an empty one
+        /// with its own end tag yields "", and either leaves the reader past the element.
         /// </summary>
         protected string ReadXMLElement(XmlReader reader, string elementName)
         {
