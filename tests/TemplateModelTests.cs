@@ -209,6 +209,26 @@ namespace Magic.Tests
             Assert.Equal("Account", field.FieldName);
         }
 
+        /// <summary>
+        /// A fixed field's CancelEdit, even after ApplyEdit, returns each value to what BeginEdit
+        /// saw, the decimal settings as well as the name.
+        /// </summary>
+        [Fact]
+        public void FixedFieldCancelEditRestoresTheDecimalSettingsBeginEditSaw()
+        {
+            MasterTemplateFixedDetail field = new MasterTemplateFixedDetail();
+            field.FieldName = "Amount";
+            field.IncludeDecimal = "Yes";
+            field.DecimalSeparator = ".";
+            field.BeginEdit();
+            field.FieldName = "Total";
+            field.IncludeDecimal = "No";
+            field.DecimalSeparator = ",";
+            field.ApplyEdit();
+            field.CancelEdit();
+            Assert.Equal(new[] { "Amount", "Yes", "." }, new[] { field.FieldName, field.IncludeDecimal, field.DecimalSeparator });
+        }
+
         [Fact]
         public void ExcelTemplateIsSavedLoadedAndPreparedFromAWorkbook()
         {

@@ -422,8 +422,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			_oldMandatory = _curMandatory;
 			_oldCarriageReturn = _curCarriageReturn;
 			_oldDefaultValue = _curDefaultValue;
-			_oriIncludeDecimal = _curIncludeDecimal;
-			_oriDecimalSeparator = _curDecimalSeparator;
+			_oldIncludeDecimal = _curIncludeDecimal;
+			_oldDecimalSeparator = _curDecimalSeparator;
 			_oldDataSample = _curDataSample;
 			_oldMapSeparator = _curMapSeparator;
 			_oldHeader = _curHeader;
@@ -445,8 +445,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			_curMandatory = _oldMandatory;
 			_curCarriageReturn = _oldCarriageReturn;
 			_curDefaultValue = _oldDefaultValue;
-			_curIncludeDecimal = _oriIncludeDecimal;
-			_curDecimalSeparator = _oriDecimalSeparator;
+			_curIncludeDecimal = _oldIncludeDecimal;
+			_curDecimalSeparator = _oldDecimalSeparator;
 			_curDataSample = _oldDataSample;
 			_curMapSeparator = _oldMapSeparator;
 			_curHeader = _oldHeader;
