@@ -207,26 +207,19 @@ namespace Magic.Tests
             field.FieldName = "Payee";
             binding.CancelEdit();
             Assert.Equal("Account", field.FieldName);
-        }
 
-        /// <summary>
-        /// A fixed field's CancelEdit, even after ApplyEdit, returns each value to what BeginEdit
-        /// saw, the decimal settings as well as the name.
-        /// </summary>
-        [Fact]
-        public void FixedFieldCancelEditRestoresTheDecimalSettingsBeginEditSaw()
-        {
-            MasterTemplateFixedDetail field = new MasterTemplateFixedDetail();
-            field.FieldName = "Amount";
-            field.IncludeDecimal = "Yes";
-            field.DecimalSeparator = ".";
-            field.BeginEdit();
-            field.FieldName = "Total";
-            field.IncludeDecimal = "No";
-            field.DecimalSeparator = ",";
-            field.ApplyEdit();
-            field.CancelEdit();
-            Assert.Equal(new[] { "Amount", "Yes", "." }, new[] { field.FieldName, field.IncludeDecimal, field.DecimalSeparator });
+            // A fixed field's CancelEdit, even after ApplyEdit, also restores the decimal settings.
+            MasterTemplateFixedDetail fixedField = new MasterTemplateFixedDetail();
+            fixedField.FieldName = "Amount";
+            fixedField.IncludeDecimal = "Yes";
+            fixedField.DecimalSeparator = ".";
+            fixedField.BeginEdit();
+            fixedField.FieldName = "Total";
+            fixedField.IncludeDecimal = "No";
+            fixedField.DecimalSeparator = ",";
+            fixedField.ApplyEdit();
+            fixedField.CancelEdit();
+            Assert.Equal(new[] { "Amount", "Yes", "." }, new[] { fixedField.FieldName, fixedField.IncludeDecimal, fixedField.DecimalSeparator });
         }
 
         [Fact]
