@@ -311,6 +311,43 @@ namespace Magic.Tests
             }
         }
 
+        /// <summary>
+        /// Close in the editor, confirmed, drops the edits: the editor shown again holds the file
+        /// as it was, and a later Save writes none of them.
+        /// </summary>
+        [Fact]
+        public void EditorClosedWithoutSavingShowsTheFileAgain()
+        {
+            string app = Path.Combine(_dir, "App");
+            Directory.CreateDirectory(app);
+            string magic = Path.Combine(app, "magic.json");
+            File.WriteAllText(magic, HelperModule.AESEncrypt("{}"));
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(app);
+            try
+            {
+                OnScreen(() =>
+                {
+                    var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
+                    editor.Show();
+                    Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
+                    Assert.Contains("changes will be ignored", Assert.Single(Ui.Answering(() => Field<Button>(editor, "btnClose").PerformClick(), DialogResult.Yes)));
+                    Assert.False(editor.Visible);
+
+                    editor.Show();
+                    Assert.Equal("Setup 1", Field<RadioButton>(editor, "SetUpBtn01").Text);
+                    Assert.NotEqual("Payroll", Field<TextBox>(editor, "TemplateNameTextBox").Text);
+                    Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK);
+                    Assert.DoesNotContain("Payroll", HelperModule.AESDecrypt(File.ReadAllText(magic)));
+                });
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                GlobalModule.GBLConfigurationMaster = null;
+            }
+        }
+
         [Fact]
         public void TextSourceConvertsIntoGcmsPlus()
         {

@@ -1303,6 +1303,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
             {
                 return;
             }
+            // The edits are dropped: the model is read again from the file that Save writes to,
+            // so the form shown again, and a later Save, hold that file as it is. A path typed
+            // into ConfigFileTextBox that names no file yet has nothing to go back to.
+            if (File.Exists(ConfigFileTextBox.Text))
+                configurationMasterModel = ConfigurationMasterModel.ReadConfigurationFromFile(ConfigFileTextBox.Text);
             Close();
         }
 
