@@ -348,6 +348,67 @@ namespace Magic.Tests
             }
         }
 
+        /// <summary>
+        /// A setup saved into another file that Browse opened is what the quick conversion screen
+        /// then runs, not magic.json's setups.
+        /// </summary>
+        [Fact]
+        public void SetupSavedIntoABrowsedFileRunsFromQuickConversion()
+        {
+            ExcelSource();
+            string app = Path.Combine(_dir, "App"), other = Path.Combine(_dir, "Other", "other.json");
+            Directory.CreateDirectory(app);
+            Directory.CreateDirectory(Path.GetDirectoryName(other));
+            File.WriteAllText(Path.Combine(app, "magic.json"), HelperModule.AESEncrypt("{}"));
+            File.WriteAllText(other, HelperModule.AESEncrypt("{}"));
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(app);
+            try
+            {
+                OnScreen(() =>
+                {
+                    var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
+                    editor.Show();
+                    OpenInFileDialog(() => Field<Button>(editor, "btnBrowse").PerformClick(), other);
+                    Assert.Equal(other, Field<TextBox>(editor, "ConfigFileTextBox").Text);
+                    var format = Field<ComboBox>(editor, "SourceFormatComboBox");
+                    format.SelectedIndex = format.FindStringExact("EXCEL");
+                    var template = Field<ComboBox>(editor, "CommonTemplateComboBox");
+                    template.SelectedIndex = template.FindStringExact("CT_XL");
+                    Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
+                    Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
+
+                    var quick = new frmQuickConversion(NullLoggerFactory.Instance);
+                    quick.Show();
+                    Assert.Equal("Payroll", Assert.Single(quick.SetupPanel.Controls.OfType<Button>()).Text);
+                });
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                GlobalModule.GBLConfigurationMaster = null;
+            }
+        }
+
+        /// <summary>Runs action while a file dialog it opens gets fileName typed in and Open pressed.</summary>
+        private static void OpenInFileDialog(Action action, string fileName)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired && f.GetType().Name == "DialogForm");
+                if (dialog == null)
+                    return;
+                // The file name box is the upper of the two plain combo boxes; the lower one holds
+                // the filters.
+                dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = fileName;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
         [Fact]
         public void TextSourceConvertsIntoGcmsPlus()
         {

@@ -578,14 +578,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI
                 {
                     WriteConfigurationToFile(configurationMasterModel);
 
-                    // The global copy is re-read from magic.json in the current directory at this
-                    // moment, not from ConfigFileTextBox.Text. After Browse picked another file,
-                    // the save goes to that file while GBLConfigurationMaster is reloaded from the
-                    // default one. A file dialog can change the process's current directory, so
-                    // this directory may differ from the one captured in the constructor.
-                    var strSelectedJsonPath = Directory.GetCurrentDirectory();
-                    var strSelectedJsonFileName = "magic.json";
-                    var strConfigurationMasterFile = Path.Combine(strSelectedJsonPath, strSelectedJsonFileName);
+                    // The global copy is re-read from the file just written, the one in
+                    // ConfigFileTextBox, whether that is magic.json or a file Browse opened, and
+                    // whatever the current directory is after a file dialog.
+                    var strConfigurationMasterFile = ConfigFileTextBox.Text;
                     GlobalModule.GBLConfigurationMaster = ConfigurationMasterModel.ReadConfigurationFromFile(strConfigurationMasterFile);
                     MessageBox.Show("Data is saved");
                 }
