@@ -1502,6 +1502,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.Excel2DB
             }
             catch (Exception exp)
             {
+                throw new MagicException(exp.Message);
             }
             finally
             {
