@@ -369,7 +369,7 @@ namespace Magic.Tests
                 {
                     var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
                     editor.Show();
-                    OpenInFileDialog(() => Field<Button>(editor, "btnBrowse").PerformClick(), other);
+                    Ui.AnsweringFileDialog(() => Field<Button>(editor, "btnBrowse").PerformClick(), other);
                     Assert.Equal(other, Field<TextBox>(editor, "ConfigFileTextBox").Text);
                     var format = Field<ComboBox>(editor, "SourceFormatComboBox");
                     format.SelectedIndex = format.FindStringExact("EXCEL");
@@ -388,25 +388,6 @@ namespace Magic.Tests
                 Directory.SetCurrentDirectory(cwd);
                 GlobalModule.GBLConfigurationMaster = null;
             }
-        }
-
-        /// <summary>Runs action while a file dialog it opens gets fileName typed in and Open pressed.</summary>
-        private static void OpenInFileDialog(Action action, string fileName)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired && f.GetType().Name == "DialogForm");
-                if (dialog == null)
-                    return;
-                // The file name box is the upper of the two plain combo boxes; the lower one holds
-                // the filters.
-                dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = fileName;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
         }
 
         [Fact]

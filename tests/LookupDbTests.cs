@@ -52,38 +52,6 @@ namespace Magic.Tests
             return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
         }
 
-        /// <summary>
-        /// Runs action while answering its modal dialogs: a file dialog gets the file name typed in
-        /// and Open pressed; every other dialog is recorded and closed with the next answer.
-        /// </summary>
-        private static List<string> Answering(Action action, string fileName, params DialogResult[] answers)
-        {
-            var seen = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                // Only this thread's dialogs: other test classes may show theirs at the same time.
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired);
-                if (dialog == null)
-                    return;
-                if (dialog.GetType().Name == "DialogForm")
-                {
-                    // The file name box is the upper of the two plain combo boxes; the lower one holds
-                    // the filters.
-                    dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = fileName;
-                    dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                    return;
-                }
-                seen.Add(Ui.Texts(dialog));
-                dialog.DialogResult = answers.Length == 0 ? DialogResult.OK : answers[Math.Min(seen.Count - 1, answers.Length - 1)];
-                dialog.Close();
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return seen;
-        }
-
         private string WriteXlsx()
         {
             string path = Path.Combine(_dir, "rates.xlsx");
@@ -104,7 +72,7 @@ namespace Magic.Tests
         /// <summary>Chooses the file through Browse, fills the fields and presses Transfer.</summary>
         private static List<string> Import(frmExcel2DB form, string file, string worksheet, string startCol, string endCol, string startRow, string table, params DialogResult[] answers)
         {
-            Assert.Empty(Answering(() => Ctl<Button>(form, "btnBrowse").PerformClick(), file));
+            Assert.Empty(Ui.AnsweringFileDialog(() => Ctl<Button>(form, "btnBrowse").PerformClick(), file));
             if (worksheet != null)
                 Ctl<ComboBox>(form, "WorksheetComboBox").SelectedItem = worksheet;
             else
@@ -113,7 +81,7 @@ namespace Magic.Tests
             Ctl<TextBox>(form, "EndColTextBox").Text = endCol;
             Ctl<TextBox>(form, "TransStartRowTextBox").Text = startRow;
             Ctl<ComboBox>(form, "ToTableComboBox").SelectedItem = table;
-            return Answering(() => Ctl<Button>(form, "btnTransfer").PerformClick(), null, answers);
+            return Ui.AnsweringFileDialog(() => Ctl<Button>(form, "btnTransfer").PerformClick(), null, answers);
         }
 
         private static string[][] Rows(frmViewFromDB view, string table, string columns)
@@ -210,8 +178,8 @@ namespace Magic.Tests
             Ui.Run(() =>
             {
                 var view = new frmViewFromDB();
-                Assert.Contains("does not exist", Answering(() => view.Show(), null).Single());
-                Assert.Contains("does not exist", Answering(() => Ctl<ComboBox>(view, "FromTableComboBox").SelectedItem = "Table1", null).Single());
+                Assert.Contains("does not exist", Ui.AnsweringFileDialog(() => view.Show(), null).Single());
+                Assert.Contains("does not exist", Ui.AnsweringFileDialog(() => Ctl<ComboBox>(view, "FromTableComboBox").SelectedItem = "Table1", null).Single());
                 Assert.False(File.Exists(frmExcel2DB.DatabasePath));
                 view.Close();
             });

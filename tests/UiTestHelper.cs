@@ -110,5 +110,37 @@ namespace Magic.Tests
             finally { timer.Stop(); timer.Dispose(); }
             return seen;
         }
+
+        /// <summary>
+        /// Runs action while answering its modal dialogs: a file dialog gets the file name typed in
+        /// and Open pressed; every other dialog is recorded and closed with the next answer.
+        /// </summary>
+        public static List<string> AnsweringFileDialog(Action action, string fileName, params DialogResult[] answers)
+        {
+            var seen = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // Only this thread's dialogs: other test classes may show theirs at the same time.
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired);
+                if (dialog == null)
+                    return;
+                if (dialog.GetType().Name == "DialogForm")
+                {
+                    // The file name box is the upper of the two plain combo boxes; the lower one holds
+                    // the filters.
+                    dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = fileName;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    return;
+                }
+                seen.Add(Ui.Texts(dialog));
+                dialog.DialogResult = answers.Length == 0 ? DialogResult.OK : answers[Math.Min(seen.Count - 1, answers.Length - 1)];
+                dialog.Close();
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
     }
 }
