@@ -243,6 +243,36 @@ namespace Magic.Tests
             });
         }
 
+        [Fact]
+        public void ModifyOpensTheTickedRecordAndLeavesTheOthersAsSaved()
+        {
+            Ui.Run(() =>
+            {
+                Open(true);
+                string date = DateTime.Today.AddDays(1).ToString("yyMMdd");
+                var list = List;
+                var detail = Detail;
+                var grid = Field<DataGridView>(list, "TransListDatagridView");
+
+                Click(Menu, "btnMainCreate");
+                Click(list, "btnAdd");
+                EnterTransaction(date, "REF-1", "SGD", "10");
+                Click(detail, "btnOK");
+                Click(list, "btnAdd");
+                EnterTransaction(date, "REF-2", "SGD", "20");
+                Click(detail, "btnOK");
+
+                // The first record is opened right after the second one was shown.
+                grid.Rows[0].Cells[0].Value = true;
+                Click(list, "btnModify");
+                Assert.Equal("REF-1", Field<TextBox>(detail, "CustomerReferenceTextBox").Text);
+                Assert.Equal("10", Field<TextBox>(detail, "RemitAmountTextBox").Text);
+                Click(detail, "btnBack");
+                Assert.Equal(new[] { "REF-1", "REF-2" }, list.PListMaster.Select(d => d.CustomerReference));
+                _form.Close();
+            });
+        }
+
         private static bool OpenFile(Form dialog, string path)
         {
             // Mono's own file dialog: the file name box sits on the row of the "File name:" label.

@@ -153,10 +153,13 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                 // the record being edited.
                 DisableBankOptionsFields(objTransDet);
                 // Binding is suspended around the source swap, so bound controls do not read or
-                // write values while the data source changes.
+                // write values while the data source changes. Mono's ResumeBinding does not refill
+                // the controls, so ResetBindings does; otherwise the screen would keep showing the
+                // earlier record, and leaving a field would write its value into this one.
                 GCMSMTTransactionDetailBindingSource.SuspendBinding();
                 GCMSMTTransactionDetailBindingSource.DataSource = objTransDet;
                 GCMSMTTransactionDetailBindingSource.ResumeBinding();
+                GCMSMTTransactionDetailBindingSource.ResetBindings(false);
                 // Error icons are shown as soon as the record opens, not only after the user
                 // leaves a field.
                 ValidateAllControl(this);
