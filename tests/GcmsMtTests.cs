@@ -258,17 +258,24 @@ namespace Magic.Tests
                 Click(list, "btnAdd");
                 EnterTransaction(date, "REF-1", "SGD", "10");
                 Click(detail, "btnOK");
+                // The second record names its beneficiary bank by SWIFT BIC (option A).
                 Click(list, "btnAdd");
                 EnterTransaction(date, "REF-2", "SGD", "20");
+                Field<RadioButton>(detail, "BeneficiaryBankOptionARadioButton").PerformClick();
+                Type(Field<TextBox>(detail, "BeneficiaryBankTextBox"), "HARBHKHH");
                 Click(detail, "btnOK");
 
-                // The first record is opened right after the second one was shown.
+                // The first record (option D) is opened right after the second one was confirmed.
                 grid.Rows[0].Cells[0].Value = true;
                 Click(list, "btnModify");
                 Assert.Equal("REF-1", Field<TextBox>(detail, "CustomerReferenceTextBox").Text);
                 Assert.Equal("10", Field<TextBox>(detail, "RemitAmountTextBox").Text);
+                Assert.True(Field<RadioButton>(detail, "BeneficiaryBankOptionDRadioButton").Checked);
+                Assert.Equal("HARBOUR BANK", Field<TextBox>(detail, "BeneficiaryBankTextBox").Text);
                 Click(detail, "btnBack");
                 Assert.Equal(new[] { "REF-1", "REF-2" }, list.PListMaster.Select(d => d.CustomerReference));
+                Assert.Equal(new[] { false, true }, list.PListMaster.Select(d => d.BeneficiaryBankOptionA));
+                Assert.Equal(new[] { "HARBOUR BANK", "HARBHKHH" }, list.PListMaster.Select(d => d.BeneficiaryBank));
                 _form.Close();
             });
         }

@@ -150,7 +150,10 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                 // This runs before the new object is bound. Setting the radio buttons raises their
                 // CheckedChanged handlers, which clear the bank fields of whatever Current is at
                 // that moment. Moving this below the DataSource swap would wipe the bank detail of
-                // the record being edited.
+                // the record being edited. After OK, and after Back unless an edit was discarded,
+                // the screen is still bound to the record shown last, so a fresh detail object is
+                // bound first and takes those changes instead.
+                GCMSMTTransactionDetailBindingSource.DataSource = new GCMSMTTransactionDetail();
                 DisableBankOptionsFields(objTransDet);
                 // Binding is suspended around the source swap, so bound controls do not read or
                 // write values while the data source changes. Mono's ResumeBinding does not refill
