@@ -314,5 +314,29 @@ namespace Magic.Tests
                 _form.Close();
             });
         }
+
+        [Fact]
+        public void BackAndYesKeepsTheNewRecordAsOkDoes()
+        {
+            Ui.Run(() =>
+            {
+                Open(true);
+                var list = List;
+                var detail = Detail;
+                Click(Menu, "btnMainCreate");
+                Click(list, "btnAdd");
+                EnterTransaction(DateTime.Today.ToString("yyMMdd"), "REF-BACK", "SGD", "30");
+                Answer(f => TextOf(f).Contains("Do you want to save") && Press(f, "Yes"));
+                Click(detail, "btnBack");
+                Assert.True(list.Visible);
+                Assert.Equal(new[] { "1" }, list.PListMaster.Select(d => d.Sequenc));
+
+                // The kept record can be opened again from its row.
+                Field<DataGridView>(list, "TransListDatagridView").Rows[0].Cells[0].Value = true;
+                Click(list, "btnModify");
+                Assert.Equal("REF-BACK", Field<TextBox>(detail, "CustomerReferenceTextBox").Text);
+                _form.Close();
+            });
+        }
     }
 }

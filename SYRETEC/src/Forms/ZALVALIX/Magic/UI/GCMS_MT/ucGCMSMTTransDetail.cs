@@ -80,6 +80,11 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                             // and the user stays on the screen.
                             if (objTransDet.IsValid)
                             {
+                                // A new record takes its sequence here as it does on OK.
+                                if (ContainerForm.PRecordState == "ENTRY")
+                                {
+                                    objTransDet.Sequenc = ContainerForm.UcGCMSMTTransList1.PGetListMasterIndex.ToString();
+                                }
                                 objTransDet.ApplyEdit();
                                 ContainerForm.ShowTransactionList("Detail");
                                 ContainerForm.UcGCMSMTTransList1.PColDirty = true;
