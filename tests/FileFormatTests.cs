@@ -238,6 +238,15 @@ namespace Magic.Tests
         }
 
         [Fact]
+        public void GcmsConsolidationJoinsThreeReferenceFields()
+        {
+            var format = Convert("GCMS", GCMSFormat.EditableFields, new[] { GcmsRow("A", "10"), GcmsRow("B", "20") });
+            format.GenerateConsolidatedData(new List<string> { "Settlement Account No" }, new List<string> { "Currency", "Beneficiary Bank", "Beneficiary Name" }, new List<string> { "", "", "TO:" });
+
+            Assert.Equal(new[] { "HKD,HKD", "HSBC,HSBC", "TO:A,B", "30.00" }, new[] { "Currency", "Beneficiary Bank", "Beneficiary Name", "Remittance Amount" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
+        }
+
+        [Fact]
         public void IftsChecksNoInTheFormOnlyWhenFilled()
         {
             Func<string, bool, Dictionary<string, string>> row = (number, tax) =>
@@ -269,6 +278,10 @@ namespace Magic.Tests
 
             Assert.Equal(1, format.ConsolidatedRecords);
             Assert.Equal("150.00", format.PreviewDataTable.Rows[0]["Transaction Amount"]);
+
+            format = Convert("Mr.Omakase India II", header.Concat(OMAKASEFormatII.EditableFields).ToArray(), new[] { row("PETER", "100"), row("PETER", "50") });
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Name" }, new List<string> { "Beneficiary A/C No.", "Bene Address 1 / Payee Address 1", "Customer Reference 1 / Detail of Payment 1" }, new List<string> { "", "", "REF:" });
+            Assert.Equal(new[] { "123456,123456", "MUMBAI,MUMBAI", "REF:INV1,INV1" }, new[] { "Beneficiary A/C No.", "Bene Address 1 / Payee Address 1", "Customer Reference 1 / Detail of Payment 1" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
         }
 
         [Fact]
@@ -284,6 +297,10 @@ namespace Magic.Tests
 
             string text = File.ReadAllText(Generate(format, "ifts2.csv"));
             Assert.Contains(",1000.50,3.00,30.02,", text);
+
+            format = Convert("iFTS-2 SingleLine", new[] { "File Format Type" }.Concat(iFTS2SingleLineFormat.EditableFields.Select(f => f.Trim())).ToArray(), new[] { row("100"), row("50") });
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Name" }, new List<string> { "Account No.", "Bank Code", "Branch Code" }, new List<string> { "", "", "B" });
+            Assert.Equal(new[] { "1234567890", "004", "B0001" }, new[] { "Account No.", "Bank Code", "Branch Code" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
         }
 
         [Fact]
@@ -336,6 +353,26 @@ namespace Magic.Tests
             Assert.DoesNotContain("\n", text);
         }
 
+        private static Dictionary<string, string> GcmsPlusRow(string reference, string account)
+        {
+            return new Dictionary<string, string>
+            {
+                ["Settlement Account No"] = account, ["Value Date"] = NextWeekday().ToString("dd/MM/yyyy"), ["Customer Reference"] = reference,
+                ["Payment Type/Sector Selection"] = "1", ["Currency"] = "HKD", ["Remittance Amount"] = "100",
+                ["Beneficiary Account No"] = "998877", ["Beneficiary Name/Address"] = "PETER CHAN", ["Bank Charges"] = "OUR",
+            };
+        }
+
+        [Fact]
+        public void GcmsPlusConsolidationJoinsThreeReferenceFields()
+        {
+            var format = Convert("GCMSPlus", GCMSPlusFormat.EditableFields.Concat(GcmsPlusWorkFields).ToArray(), new[] { GcmsPlusRow("CR1", "123456789012"), GcmsPlusRow("CR2", "123456789012") },
+                d => { if (d.FieldName == "Value Date") d.DateFormat = "DD/MM/YYYY"; });
+            format.GenerateConsolidatedData(new List<string> { "Settlement Account No" }, new List<string> { "Beneficiary Account No", "Bank Charges", "Customer Reference" }, new List<string> { "", "", "REF:" });
+
+            Assert.Equal(new[] { "998877,998877", "OUR,OUR", "REF:CR1,CR2", "200.00" }, new[] { "Beneficiary Account No", "Bank Charges", "Customer Reference", "Remittance Amount" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
+        }
+
         /// <summary>
         /// Fills a table of the lookup database (columns A, B, ... as frmExcel2DB imports them),
         /// opened as HelperModule.QueryTable opens it.
@@ -376,6 +413,23 @@ namespace Magic.Tests
         }
 
         [Fact]
+        public void GcmsPlusIso20022ConsolidationJoinsThreeReferenceFields()
+        {
+            Lookup("AccountCcyMapping", "12345678901", "HKD");
+            Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
+            Func<string, string, Dictionary<string, string>> row = (name, amount) => new Dictionary<string, string>
+            {
+                ["Settlement Account No - Other"] = "12345678901", ["Payment Type"] = "2", ["Value Date"] = DateTime.Today.AddDays(3).ToString("yyMMdd"), ["Currency"] = "HKD", ["Amount"] = amount,
+                ["Bank Charges"] = "SHARE", ["Beneficiary Name"] = name, ["Beneficiary Account No"] = "998877",
+                ["Bene Postal Addr - City / Town Name"] = "KOWLOON", ["Bene Postal Addr - Country"] = "Hong Kong",
+            };
+            var format = Convert("GCMSPlus ISO20022", null, new[] { row("PETER CHAN", "100"), row("MARY WONG", "50") }, shipped: Shipped("GCMS Plus - HONG KONG ISO20022"));
+            format.GenerateConsolidatedData(new List<string> { "Settlement Account No - Other" }, new List<string> { "Beneficiary Account No", "Bene Postal Addr - City / Town Name", "Beneficiary Name" }, new List<string> { "", "", "TO:" });
+
+            Assert.Equal(new[] { "998877,998877", "KOWLOON,KOWLOON", "TO:PETER CHAN,MARY WONG", "150.00" }, new[] { "Beneficiary Account No", "Bene Postal Addr - City / Town Name", "Beneficiary Name", "Amount" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
+        }
+
+        [Fact]
         public void FtiAcmsIso20022WritesDataRowsAndCrcFile()
         {
             Lookup("AccountCcyMapping", "12345678901", "HKD");
@@ -407,6 +461,27 @@ namespace Magic.Tests
             return master;
         }
 
+        private static MasterTemplateFixed EpsMaster(bool encrypt)
+        {
+            return Fixed("EPS", encrypt, "Record Type H:1:H", "Blank Field H1:17:H", "Reel Sequence:2:H", "Financial Institution:3:H", "Blank Field H2:7:H",
+                "Customer Name:26:H", "APCA ID:6:H", "Description of file:12:H", "Value Date:6:H::DDMMYY", "Blank Field H3:40:H",
+                "Record Type D:1:D", "BSB:7:D", "ACNO:9:D", "Indicator:1:D: ,N,W,X,Y", "Transaction Code:2:D:50,53", "Amount:10:D", "Beneficiary:32:D",
+                "Lodgement Reference:18:D", "Settlement Account BSB:7:D", "Settlement Account:9:D", "Remitter:16:D", "WHT:8:D",
+                "Record Type T:1:T", "Filler 1:7:T", "Blank Field T1:12:T", "Total Amount:10:T", "Credit Amount:10:T", "Debit Amount:10:T", "Blank Field T2:24:T",
+                "Record Count:6:T", "Blank Field T3:40:T");
+        }
+
+        private static Dictionary<string, string> EpsPayment(string date, string name, string amount)
+        {
+            return new Dictionary<string, string>
+            {
+                ["Record Type H"] = "0", ["Reel Sequence"] = "01", ["Financial Institution"] = "WBC", ["Customer Name"] = "ACME PTY LTD", ["APCA ID"] = "123456",
+                ["Description of file"] = "PAYROLL", ["Value Date"] = date, ["Record Type D"] = "1", ["BSB"] = "032-000", ["ACNO"] = "123456789",
+                ["Transaction Code"] = "50", ["Amount"] = amount, ["Beneficiary"] = name, ["Lodgement Reference"] = "SALARY", ["Settlement Account BSB"] = "032-001",
+                ["Settlement Account"] = "987654321", ["Remitter"] = "ACME", ["WHT"] = "00000000", ["Record Type T"] = "7", ["Filler 1"] = "999-999", ["Debit Amount"] = "0",
+            };
+        }
+
         [Fact]
         public void EpsWritesHeaderRecordsTrailerEncrypted()
         {
@@ -414,20 +489,7 @@ namespace Magic.Tests
             Gpg(home, "--passphrase \"\" --quick-gen-key OmakaseIndia default default never");
             File.WriteAllText(Path.Combine(home, "gpg.conf"), "default-recipient OmakaseIndia\n");
             string date = NextWeekday().ToString("ddMMyy");
-            var master = Fixed("EPS", true, "Record Type H:1:H", "Blank Field H1:17:H", "Reel Sequence:2:H", "Financial Institution:3:H", "Blank Field H2:7:H",
-                "Customer Name:26:H", "APCA ID:6:H", "Description of file:12:H", "Value Date:6:H::DDMMYY", "Blank Field H3:40:H",
-                "Record Type D:1:D", "BSB:7:D", "ACNO:9:D", "Indicator:1:D: ,N,W,X,Y", "Transaction Code:2:D:50,53", "Amount:10:D", "Beneficiary:32:D",
-                "Lodgement Reference:18:D", "Settlement Account BSB:7:D", "Settlement Account:9:D", "Remitter:16:D", "WHT:8:D",
-                "Record Type T:1:T", "Filler 1:7:T", "Blank Field T1:12:T", "Total Amount:10:T", "Credit Amount:10:T", "Debit Amount:10:T", "Blank Field T2:24:T",
-                "Record Count:6:T", "Blank Field T3:40:T");
-            Func<string, string, Dictionary<string, string>> payment = (name, amount) => new Dictionary<string, string>
-            {
-                ["Record Type H"] = "0", ["Reel Sequence"] = "01", ["Financial Institution"] = "WBC", ["Customer Name"] = "ACME PTY LTD", ["APCA ID"] = "123456",
-                ["Description of file"] = "PAYROLL", ["Value Date"] = date, ["Record Type D"] = "1", ["BSB"] = "032-000", ["ACNO"] = "123456789",
-                ["Transaction Code"] = "50", ["Amount"] = amount, ["Beneficiary"] = name, ["Lodgement Reference"] = "SALARY", ["Settlement Account BSB"] = "032-001",
-                ["Settlement Account"] = "987654321", ["Remitter"] = "ACME", ["WHT"] = "00000000", ["Record Type T"] = "7", ["Filler 1"] = "999-999", ["Debit Amount"] = "0",
-            };
-            var format = Convert("EPS", null, new[] { payment("PETER CHAN", "1500"), payment("MARY WONG", "20.5") }, fixedMaster: master);
+            var format = Convert("EPS", null, new[] { EpsPayment(date, "PETER CHAN", "1500"), EpsPayment(date, "MARY WONG", "20.5") }, fixedMaster: EpsMaster(true));
             Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
 
             string output = Generate(format, "eps.txt");
@@ -441,20 +503,41 @@ namespace Magic.Tests
         }
 
         [Fact]
-        public void VpsWritesHeaderGroupAndInvoiceLinesTrailer()
+        public void EpsConsolidationJoinsThreeReferenceFields()
         {
-            DateTime day = NextWeekday();
-            // VPSFormat reads position: fields 0-7 the header, 8-22 the group record (RECP1), 23-28 the invoice record (RECP2), then the trailer.
-            var master = Fixed("VPS", false, "RECP (H):1:H:0", "ACNO:10:H", "Name:12:H", "PayType:2:H:01", "PayDate:10:H::YYYYMMDD", "GrandNo:3:H", "GrandAmtSign:1:H", "GrandAmt:10:H",
+            string date = NextWeekday().ToString("ddMMyy");
+            var format = Convert("EPS", null, new[] { EpsPayment(date, "PETER CHAN", "1500"), EpsPayment(date, "PETER CHAN", "20.5") }, fixedMaster: EpsMaster(false));
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary" }, new List<string> { "BSB", "Remitter", "Lodgement Reference" }, new List<string> { "", "", "PAY:" });
+
+            Assert.Equal(1, format.ConsolidatedRecords);
+            Assert.Equal(new[] { "032-000,032-000", "ACME,ACME", "PAY:SALARY,SALARY" }, new[] { "BSB", "Remitter", "Lodgement Reference" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString().Replace(" ", "")));
+        }
+
+        /// <summary>
+        /// VPSFormat reads position: fields 0-7 the header, 8-22 the group record (RECP1), 23-28 the invoice record (RECP2), then the trailer.
+        /// </summary>
+        private static MasterTemplateFixed VpsMaster()
+        {
+            return Fixed("VPS", false, "RECP (H):1:H:0", "ACNO:10:H", "Name:12:H", "PayType:2:H:01", "PayDate:10:H::YYYYMMDD", "GrandNo:3:H", "GrandAmtSign:1:H", "GrandAmt:10:H",
                 "RECP1.1:1:D", "RECP1.2:3:D", "RECP1.3:3:D", "PayMode:1:D:C", "DeliveryMode:1:D:0,1,2,3", "VenCode:5:D", "DocNum:6:D", "VenName1:10:D", "VenName2:10:D",
                 "VenAdd1:8:D", "VenAdd2:8:D", "VenAdd3:8:D", "VenAdd4:8:D", "TotInvAmtSign:1:D", "TotInvAmt:10:D",
                 "RECP2.1:1:D", "RECP2.2:3:D", "RECP2.3:3:D", "InvNum:6:D", "InvAmtSign:1:D", "InvAmt:10:D", "RECP (T):1:T:9");
-            Func<string, string, string, Dictionary<string, string>> invoice = (code, name, amount) => new Dictionary<string, string>
+        }
+
+        private static Dictionary<string, string> VpsInvoice(DateTime day, string code, string name, string amount)
+        {
+            return new Dictionary<string, string>
             {
                 ["ACNO"] = "12345678", ["Name"] = "ACME LTD", ["PayDate"] = day.ToString("yyyyMMdd"), ["DeliveryMode"] = "1", ["VenCode"] = code,
                 ["DocNum"] = "D" + code, ["VenName1"] = name, ["VenAdd1"] = "MAIN ST", ["InvNum"] = "I" + code, ["InvAmt"] = amount,
             };
-            var format = Convert("VPS", null, new[] { invoice("V01", "PETER CHAN", "1500"), invoice("V02", "MARY WONG", "20.5") }, fixedMaster: master);
+        }
+
+        [Fact]
+        public void VpsWritesHeaderGroupAndInvoiceLinesTrailer()
+        {
+            DateTime day = NextWeekday();
+            var format = Convert("VPS", null, new[] { VpsInvoice(day, "V01", "PETER CHAN", "1500"), VpsInvoice(day, "V02", "MARY WONG", "20.5") }, fixedMaster: VpsMaster());
             Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
 
             Assert.Equal(new[] {
@@ -464,6 +547,17 @@ namespace Magic.Tests
                 "1001002C1V02  DV02  MARY WONG " + "".PadRight(10) + "MAIN ST".PadRight(32) + "+0000002050",
                 "2001002IV02  +0000002050",
                 "9" }, File.ReadAllText(Generate(format, "vps.txt")).Split(new[] { "\r\n" }, StringSplitOptions.None));
+        }
+
+        [Fact]
+        public void VpsConsolidationPrefixesThreeReferenceFields()
+        {
+            DateTime day = NextWeekday();
+            var format = Convert("VPS", null, new[] { VpsInvoice(day, "V01", "PETER CHAN", "1500"), VpsInvoice(day, "V01", "PETER CHAN", "20.5") }, fixedMaster: VpsMaster());
+            format.GenerateConsolidatedData(new List<string> { "VenCode" }, new List<string> { "DocNum", "VenAdd1", "InvNum" }, new List<string> { "", "", "N" });
+
+            Assert.Equal(new[] { "DV01|MAIN ST|NIV01", "DV01|MAIN ST|NIV01" }, format.PreviewDataTable.Rows.Cast<System.Data.DataRow>().Select(r => string.Join("|", new[] { "DocNum", "VenAdd1", "InvNum" }.Select(f => r[f].ToString().Trim()))));
+            Assert.Equal(new[] { "002", "002" }, format.PreviewDataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["RECP1.2"].ToString()));
         }
 
         private static string Gpg(string home, string arguments)

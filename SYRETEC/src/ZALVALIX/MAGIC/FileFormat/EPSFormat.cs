@@ -1273,7 +1273,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             key = string.Empty;
             tempKey = new List<string>();
             amount = 0;
-            reference = new string[2];
+            reference = new string[ReferenceFields.Count];
             totalAmountProcessed = 0;
 
             currentRowIndex = 0;

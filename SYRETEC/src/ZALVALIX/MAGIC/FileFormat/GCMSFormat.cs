@@ -1366,9 +1366,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             string strFilter;
             List<string> distinctRows;
             decimal decsum;
-            // strReferenceValue has room for two entries, so grouping works with at most two
-            // reference fields.
-            string[] strReferenceValue = new string[2];
+            string[] strReferenceValue = new string[ReferenceFields.Count];
             int count = 0;
 
 
@@ -1399,7 +1397,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             strFilter = string.Empty;
             distinctRows = new List<string>();
             decsum = 0;
-            strReferenceValue = new string[2];
+            strReferenceValue = new string[ReferenceFields.Count];
             count = 0;
 
 

@@ -791,7 +791,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             string _strFilter = string.Empty;
             var _filterOptions = new List<string>();
             decimal totalAmount = 0;
-            string[] RefTemp = new string[2];
+            string[] RefTemp = new string[ReferenceFields.Count];
 
             try
             {

@@ -183,7 +183,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             string tempFilter = string.Empty;
             List<string> uniqueFilter = new List<string>();
             decimal TotalAmount = 0;
-            string[] refernceString = new string[2];
+            string[] refernceString = new string[ReferenceFields.Count];
             int redundantRowCount = 0;
             try
             {

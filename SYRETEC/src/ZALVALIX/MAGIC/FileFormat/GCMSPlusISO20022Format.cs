@@ -2250,9 +2250,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 s = string.Empty;
                 _TempGroup = new List<string>();
                 sum = 0;
-                // Holds at most two reference values, so more than two reference fields overflow
-                // this array.
-                strGrpRefCsv = new string[2];
+                strGrpRefCsv = new string[ReferenceFields.Count];
                 referenceCount = 0;
 
                 #region Actual Data Consolidation Process

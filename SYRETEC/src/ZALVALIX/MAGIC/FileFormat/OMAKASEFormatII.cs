@@ -1407,7 +1407,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
             arrGroup = new List<string>();
             amount = 0;
             total = 0;
-            arrValue = new string[2];
+            arrValue = new string[ReferenceFields.Count];
             i = 0;
 
             try

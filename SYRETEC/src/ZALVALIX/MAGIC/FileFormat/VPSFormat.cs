@@ -1173,7 +1173,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                 }
                 strRefFields[j, 1] = ReferenceFields[j];
             }
-            string[] strings = new string[2];
+            string[] strings = new string[ReferenceFields.Count];
 
 
 

@@ -1874,7 +1874,7 @@ public class iFTS2SingleLineFormat : BaseFileFormat
         int iRecordNumber = 0;
         int iGroupNumber = 0;
 
-        sOldReference = new string[2];
+        sOldReference = new string[ReferenceFields.Count];
         try
         {
             //////Convert into uppercase as per master
