@@ -430,6 +430,21 @@ namespace Magic.Tests
         }
 
         [Fact]
+        public void GcmsPlusCreditDataConsolidationSumsTheAmountAndJoinsThreeReferenceFields()
+        {
+            Func<string, string, Dictionary<string, string>> row = (reference, amount) => new Dictionary<string, string>
+            {
+                ["Record Type"] = "D", ["Bank Name"] = "HSBC", ["Currency"] = "HKD", ["Account No"] = "123456789012", ["Account Name"] = "ACME",
+                ["Debit Credit"] = "C", ["Amount"] = amount, ["Customer Reference"] = reference, ["Detail Information"] = "SALES", ["Bank Reference"] = "B" + reference,
+            };
+            var format = Convert("GCMSPlusCreditData", GCMSPlusCreditDataFormat.EditableFields, new[] { row("R1", "100"), row("R2", "50.5") });
+            format.GenerateConsolidatedData(new List<string> { "Account No" }, new List<string> { "Detail Information", "Bank Reference", "Customer Reference" }, new List<string> { "", "", "REF:" });
+
+            Assert.Equal(1, format.ConsolidatedRecords);
+            Assert.Equal(new[] { "150.50", "SALES,SALES", "BR1,BR2", "REF:R1,R2" }, new[] { "Amount", "Detail Information", "Bank Reference", "Customer Reference" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
+        }
+
+        [Fact]
         public void FtiAcmsIso20022WritesDataRowsAndCrcFile()
         {
             Lookup("AccountCcyMapping", "12345678901", "HKD");

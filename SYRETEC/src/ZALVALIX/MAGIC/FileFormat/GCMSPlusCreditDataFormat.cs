@@ -936,17 +936,17 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 case "KWD":
                                 case "BHD":
                                 case "OMR":
-                                    newRow["Remittance Amount"] = (Convert.ToDecimal((string)newRow["Remittance Amount"])).ToString("###########0.000");
+                                    newRow[GCMSPlusCreditDataFormat._amountFieldName] = (Convert.ToDecimal((string)newRow[GCMSPlusCreditDataFormat._amountFieldName])).ToString("###########0.000");
                                     break;
                                 case "TWD":
                                 case "JPY":
                                 case "KRW":
                                 case "VND":
                                 case "CLP":
-                                    newRow["Remittance Amount"] = (Convert.ToDecimal((string)newRow["Remittance Amount"])).ToString("###########0");
+                                    newRow[GCMSPlusCreditDataFormat._amountFieldName] = (Convert.ToDecimal((string)newRow[GCMSPlusCreditDataFormat._amountFieldName])).ToString("###########0");
                                     break;
                                 default:
-                                    newRow["Remittance Amount"] = (Convert.ToDecimal((string)newRow["Remittance Amount"])).ToString("###########0.00");
+                                    newRow[GCMSPlusCreditDataFormat._amountFieldName] = (Convert.ToDecimal((string)newRow[GCMSPlusCreditDataFormat._amountFieldName])).ToString("###########0.00");
                                     break;
                             }
                         }
