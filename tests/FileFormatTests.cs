@@ -575,6 +575,29 @@ namespace Magic.Tests
             Assert.Equal(new[] { "002", "002" }, format.PreviewDataTable.Rows.Cast<System.Data.DataRow>().Select(r => r["RECP1.2"].ToString()));
         }
 
+        [Fact]
+        public void CwsConsolidationTotalsTheInvoiceAmountsWithTheirChangedSign()
+        {
+            // CWSFormat reads position: fields 0-3 the header, 4-10 the cheque, 11-14 the invoice, then the trailer.
+            string[] fields = { "Record Type (H)", "Customer Code (H)", "Total No. of Checks (H)", "Total Check Amount (H)", "Record Type (D)", "Reference ID (D)",
+                "Beneficiary Code", "Payee Name", "Check Amount", "Total Invoice No.", "Total Invoice Amount", "Reference ID (I)", "Invoice No.", "Invoice Date",
+                "Invoice Amount", "Record Type (T)", "Customer Code (T)", "Total No. of Checks (T)", "Total Check Amount (T)" };
+            Func<string, string, Dictionary<string, string>> invoice = (number, amount) => new Dictionary<string, string>
+            {
+                ["Record Type (H)"] = "H", ["Customer Code (H)"] = "C001", ["Record Type (D)"] = "D", ["Beneficiary Code"] = "B01", ["Payee Name"] = "PETER CHAN",
+                ["Invoice No."] = number, ["Invoice Date"] = DateTime.Today.ToString("dd/MM/yyyy"), ["Invoice Amount"] = amount, ["Record Type (T)"] = "T",
+            };
+            var format = Convert("CWS", fields, new[] { invoice("INV1", "-100"), invoice("INV2", "-50.5") }, d => { if (d.FieldName == "Invoice Date") d.DateFormat = "DD/MM/YYYY"; });
+            // The consolidation screen's choice: payments given as negative amounts, turned positive.
+            format.PaymentOption = "+";
+            format.IsNegativePaymentOption = true;
+            format.GenerateConsolidatedData(new List<string> { "Beneficiary Code" }, new List<string>(), new List<string>());
+
+            var rows = format.PreviewDataTable.Rows.Cast<System.Data.DataRow>().ToList();
+            Assert.Equal(new[] { "100.00 150.50", "50.50 150.50" }, rows.Select(r => r["Invoice Amount"] + " " + r["Check Amount"]));
+            Assert.Equal(new[] { "150.50", "150.50" }, new[] { "Total Check Amount (H)", "Total Check Amount (T)" }.Select(f => rows[0][f].ToString()));
+        }
+
         private static string Gpg(string home, string arguments)
         {
             var info = new ProcessStartInfo("/usr/bin/gpg", "--homedir \"" + home + "\" --batch " + arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };

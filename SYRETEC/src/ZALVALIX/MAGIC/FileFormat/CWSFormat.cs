@@ -512,11 +512,6 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
             try
             {
-                // The grouping reads this copy, taken before the sign change below is applied to
-                // _PreviewTable.
-                _ds.Tables.Add(_PreviewTable.Copy());
-                _DsHelper.ds = _ds;
-
                 // When the chosen payment sign is the opposite of the template's option, every
                 // numeric invoice amount in the preview rows has its sign flipped.
                 if (_isNegativePaymentOption == true && _paymentOption == "+" || _isPositivePaymentOption == true && _paymentOption == "-")
@@ -530,6 +525,11 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
                 }
+
+                // The grouping reads this copy, taken after the sign change, so the cheque and
+                // header totals carry the same sign as the invoice amounts.
+                _ds.Tables.Add(_PreviewTable.Copy());
+                _DsHelper.ds = _ds;
 
 
                 // Only the chosen keys are selected as output columns, next to the count and the
