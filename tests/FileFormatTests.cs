@@ -304,6 +304,18 @@ namespace Magic.Tests
         }
 
         [Fact]
+        public void Ifts2ReportsALineBreakInATextButNotASpace()
+        {
+            var row = new Dictionary<string, string>
+            {
+                ["File Format Type"] = "F2", ["Record Type-P"] = "P", ["Beneficiary Name"] = "PETER CHAN", ["Account No."] = "1234567890", ["Bank Code"] = "004",
+                ["Branch Code"] = "0001", ["Gross Amount"] = "100", ["Attention"] = "MR CHAN\nACCOUNTS",
+            };
+            var format = Convert("iFTS-2 SingleLine", new[] { "File Format Type" }.Concat(iFTS2SingleLineFormat.EditableFields.Select(f => f.Trim())).ToArray(), new[] { row });
+            Assert.Equal(new[] { "Attention" }, format.ValidationErrors.Cast<FileFormatError>().Where(e => e.Description.EndsWith("contains invalid characters.")).Select(e => e.ColumnName));
+        }
+
+        [Fact]
         public void PastValueDateStopsTheConversion()
         {
             var format = Convert("FTI ACMS", FtiFields, new[] { FtiRow("R1", "100", DateTime.Today.AddDays(-3)) });

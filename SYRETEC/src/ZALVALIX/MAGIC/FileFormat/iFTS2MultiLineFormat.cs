@@ -1821,13 +1821,13 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
             foreach (byte chkvalue in binValue) //need be in 874 character
             {
-                if ((0x20 < chkvalue && chkvalue < 0x7F) || (0xA0 < chkvalue && chkvalue < 0xFC))
+                if ((0x20 <= chkvalue && chkvalue < 0x7F) || (0xA0 < chkvalue && chkvalue < 0xFC))
                 {
                     continue;
                 }
                 else
                 {
-                    return true;
+                    return false;
                 }
             }
             return true;

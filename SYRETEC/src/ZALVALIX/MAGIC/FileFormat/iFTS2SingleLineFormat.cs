@@ -2428,12 +2428,12 @@ public class iFTS2SingleLineFormat : BaseFileFormat
 
         foreach (byte c in byteData)
         {
-            if ((c > 32 && c < 127) || (c > 160 && c < 252))
+            if ((c >= 32 && c < 127) || (c > 160 && c < 252))
             {
                 continue;
             }
             else
-                return true;
+                return false;
         }
         return true;
     }
