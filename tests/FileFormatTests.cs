@@ -385,6 +385,15 @@ namespace Magic.Tests
             Assert.Equal(new[] { "998877,998877", "OUR,OUR", "REF:CR1,CR2", "200.00" }, new[] { "Beneficiary Account No", "Bank Charges", "Customer Reference", "Remittance Amount" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
         }
 
+        [Fact]
+        public void GcmsPlusReportsAShortTaiwanSettlementAccount()
+        {
+            var format = Convert("GCMSPlus", GCMSPlusFormat.EditableFields.Concat(GcmsPlusWorkFields).ToArray(), new[] { GcmsPlusRow("CR1", "12345") },
+                d => { if (d.FieldName == "Value Date") d.DateFormat = "DD/MM/YYYY"; if (d.FieldName == "Local Country") d.DataSample = "TAIWAN"; });
+
+            Assert.Contains(format.ValidationErrors.Cast<FileFormatError>(), e => e.ColumnName == "Settlement Account No" && e.Description.Contains("Invalid format"));
+        }
+
         /// <summary>
         /// Fills a table of the lookup database (columns A, B, ... as frmExcel2DB imports them),
         /// opened as HelperModule.QueryTable opens it.

@@ -1891,7 +1891,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         }
                     }
 
-                    if (strLocCountry.ToUpper().Contains("TAIWAN"))
+                    // A settlement account shorter than 7 characters holds no currency code to
+                    // compare, so the exchange method is not checked against it.
+                    if (strLocCountry.ToUpper().Contains("TAIWAN") && eachRow["Settlement Account No"].ToString().Length >= 7)
                     {
                         string strAccountCurrency = eachRow["Settlement Account No"].ToString().Substring(4, 3);
                         if (strAccountCurrency == eachRow["Currency"].ToString())
