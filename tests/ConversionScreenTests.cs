@@ -178,6 +178,37 @@ namespace Magic.Tests
             });
         }
 
+        /// <summary>
+        /// Runs body on screen with the working folder App holding an empty magic.json, as the
+        /// program finds it at start, hands body that file's path, and puts the working folder back.
+        /// </summary>
+        private void OnScreenInAppFolder(Action<string> body)
+        {
+            string app = Path.Combine(_dir, "App");
+            Directory.CreateDirectory(app);
+            string magic = Path.Combine(app, "magic.json");
+            File.WriteAllText(magic, HelperModule.AESEncrypt("{}"));
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(app);
+            try
+            {
+                OnScreen(() => body(magic));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                GlobalModule.GBLConfigurationMaster = null;
+            }
+        }
+
+        /// <summary>Shows the quick conversion editor (MA0030) as its menu entry does.</summary>
+        private frmQuickConversionConfigurationEditor ShowEditor()
+        {
+            var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
+            editor.Show();
+            return editor;
+        }
+
         private static void Pump()
         {
             for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
@@ -245,70 +276,54 @@ namespace Magic.Tests
         public void SetupSavedInTheEditorRunsFromQuickConversion()
         {
             string source = ExcelSource();
-            string app = Path.Combine(_dir, "App");
-            Directory.CreateDirectory(app);
-            string magic = Path.Combine(app, "magic.json");
-            File.WriteAllText(magic, HelperModule.AESEncrypt("{}"));
-            string cwd = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(app);
-            try
+            OnScreenInAppFolder(magic =>
             {
-                OnScreen(() =>
-                {
-                    string manual = ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.OK);
+                string manual = ConvertOnExcelScreen(source, DialogResult.No, DialogResult.OK, DialogResult.OK);
 
-                    var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
-                    editor.Show();
-                    Field<RadioButton>(editor, "SetUpBtn02").Checked = true;
-                    var format = Field<ComboBox>(editor, "SourceFormatComboBox");
-                    format.SelectedIndex = format.FindStringExact("EXCEL");
-                    var template = Field<ComboBox>(editor, "CommonTemplateComboBox");
-                    template.SelectedIndex = template.FindStringExact("CT_XL");
-                    Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
-                    Field<TextBox>(editor, "OutputFIleNameTextBox").Text = "QUICK";
-                    Field<CheckBox>(editor, "rjTValueDateCheck").Checked = true;
-                    Field<TextBox>(editor, "ValueDateTextBox").Text = "7";
-                    Assert.Equal("Payroll", Field<RadioButton>(editor, "SetUpBtn02").Text);
-                    string before = File.ReadAllText(magic);
-                    Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.No);
-                    Assert.Equal(before, File.ReadAllText(magic));
-                    Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
-                    editor.Dispose();
+                var editor = ShowEditor();
+                Field<RadioButton>(editor, "SetUpBtn02").Checked = true;
+                var format = Field<ComboBox>(editor, "SourceFormatComboBox");
+                format.SelectedIndex = format.FindStringExact("EXCEL");
+                var template = Field<ComboBox>(editor, "CommonTemplateComboBox");
+                template.SelectedIndex = template.FindStringExact("CT_XL");
+                Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
+                Field<TextBox>(editor, "OutputFIleNameTextBox").Text = "QUICK";
+                Field<CheckBox>(editor, "rjTValueDateCheck").Checked = true;
+                Field<TextBox>(editor, "ValueDateTextBox").Text = "7";
+                Assert.Equal("Payroll", Field<RadioButton>(editor, "SetUpBtn02").Text);
+                string before = File.ReadAllText(magic);
+                Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.No);
+                Assert.Equal(before, File.ReadAllText(magic));
+                Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
+                editor.Dispose();
 
-                    // The template's sample file changes; the saved setup, shown again in a new
-                    // editor (the program restarted), keeps its own source file, and the unnamed
-                    // setups show their default names.
-                    string sample = Path.Combine(_dir, "sample.xlsx");
-                    File.Copy(source, sample);
-                    CommonTemplateExcelDetail common = CommonTemplateModule.LoadExcelCommonTemplate("CT_XL");
-                    common.SampleSourceFile = sample;
-                    common.SaveToFile2(Path.Combine(_dir, "Excel", "CT_XL.mct"));
-                    editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
-                    editor.Show();
-                    Assert.Equal(new[] { "Setup 1", "Payroll", "Setup 3", "Setup 4", "Setup 5", "Setup 6" }, Enumerable.Range(1, 6).Select(i => Field<RadioButton>(editor, "SetUpBtn0" + i).Text));
-                    Field<RadioButton>(editor, "SetUpBtn02").Checked = true;
-                    Assert.Equal(source, Field<TextBox>(editor, "SourceFIleNameTextBox").Text);
-                    Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK);
-                    editor.Dispose();
+                // The template's sample file changes; the saved setup, shown again in a new
+                // editor (the program restarted), keeps its own source file, and the unnamed
+                // setups show their default names.
+                string sample = Path.Combine(_dir, "sample.xlsx");
+                File.Copy(source, sample);
+                CommonTemplateExcelDetail common = CommonTemplateModule.LoadExcelCommonTemplate("CT_XL");
+                common.SampleSourceFile = sample;
+                common.SaveToFile2(Path.Combine(_dir, "Excel", "CT_XL.mct"));
+                editor = ShowEditor();
+                Assert.Equal(new[] { "Setup 1", "Payroll", "Setup 3", "Setup 4", "Setup 5", "Setup 6" }, Enumerable.Range(1, 6).Select(i => Field<RadioButton>(editor, "SetUpBtn0" + i).Text));
+                Field<RadioButton>(editor, "SetUpBtn02").Checked = true;
+                Assert.Equal(source, Field<TextBox>(editor, "SourceFIleNameTextBox").Text);
+                Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK);
+                editor.Dispose();
 
-                    // As at start: the quick conversion screen reads magic.json itself.
-                    GlobalModule.GBLConfigurationMaster = null;
-                    var quick = new frmQuickConversion(NullLoggerFactory.Instance);
-                    quick.Show();
-                    Button run = Assert.Single(quick.SetupPanel.Controls.OfType<Button>());
-                    Assert.Equal("Payroll", run.Text);
-                    var seen = Ui.Answering(() => { run.PerformClick(); Pump(); }, DialogResult.Yes, DialogResult.OK);
-                    Assert.Contains("already been converted", seen[0]);
-                    Assert.Contains("successfully done", seen[1]);
-                    Assert.Equal(manual, File.ReadAllText(Path.Combine(Out, "QUICK.csv")));
-                    quick.Dispose();
-                });
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
+                // As at start: the quick conversion screen reads magic.json itself.
                 GlobalModule.GBLConfigurationMaster = null;
-            }
+                var quick = new frmQuickConversion(NullLoggerFactory.Instance);
+                quick.Show();
+                Button run = Assert.Single(quick.SetupPanel.Controls.OfType<Button>());
+                Assert.Equal("Payroll", run.Text);
+                var seen = Ui.Answering(() => { run.PerformClick(); Pump(); }, DialogResult.Yes, DialogResult.OK);
+                Assert.Contains("already been converted", seen[0]);
+                Assert.Contains("successfully done", seen[1]);
+                Assert.Equal(manual, File.ReadAllText(Path.Combine(Out, "QUICK.csv")));
+                quick.Dispose();
+            });
         }
 
         /// <summary>
@@ -318,34 +333,19 @@ namespace Magic.Tests
         [Fact]
         public void EditorClosedWithoutSavingShowsTheFileAgain()
         {
-            string app = Path.Combine(_dir, "App");
-            Directory.CreateDirectory(app);
-            string magic = Path.Combine(app, "magic.json");
-            File.WriteAllText(magic, HelperModule.AESEncrypt("{}"));
-            string cwd = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(app);
-            try
+            OnScreenInAppFolder(magic =>
             {
-                OnScreen(() =>
-                {
-                    var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
-                    editor.Show();
-                    Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
-                    Assert.Contains("changes will be ignored", Assert.Single(Ui.Answering(() => Field<Button>(editor, "btnClose").PerformClick(), DialogResult.Yes)));
-                    Assert.False(editor.Visible);
+                var editor = ShowEditor();
+                Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
+                Assert.Contains("changes will be ignored", Assert.Single(Ui.Answering(() => Field<Button>(editor, "btnClose").PerformClick(), DialogResult.Yes)));
+                Assert.False(editor.Visible);
 
-                    editor.Show();
-                    Assert.Equal("Setup 1", Field<RadioButton>(editor, "SetUpBtn01").Text);
-                    Assert.NotEqual("Payroll", Field<TextBox>(editor, "TemplateNameTextBox").Text);
-                    Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK);
-                    Assert.DoesNotContain("Payroll", HelperModule.AESDecrypt(File.ReadAllText(magic)));
-                });
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
-                GlobalModule.GBLConfigurationMaster = null;
-            }
+                editor.Show();
+                Assert.Equal("Setup 1", Field<RadioButton>(editor, "SetUpBtn01").Text);
+                Assert.NotEqual("Payroll", Field<TextBox>(editor, "TemplateNameTextBox").Text);
+                Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK);
+                Assert.DoesNotContain("Payroll", HelperModule.AESDecrypt(File.ReadAllText(magic)));
+            });
         }
 
         /// <summary>
@@ -356,38 +356,25 @@ namespace Magic.Tests
         public void SetupSavedIntoABrowsedFileRunsFromQuickConversion()
         {
             ExcelSource();
-            string app = Path.Combine(_dir, "App"), other = Path.Combine(_dir, "Other", "other.json");
-            Directory.CreateDirectory(app);
+            string other = Path.Combine(_dir, "Other", "other.json");
             Directory.CreateDirectory(Path.GetDirectoryName(other));
-            File.WriteAllText(Path.Combine(app, "magic.json"), HelperModule.AESEncrypt("{}"));
             File.WriteAllText(other, HelperModule.AESEncrypt("{}"));
-            string cwd = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(app);
-            try
+            OnScreenInAppFolder(magic =>
             {
-                OnScreen(() =>
-                {
-                    var editor = new frmQuickConversionConfigurationEditor(new ConfigurationBuilder().AddInMemoryCollection(_settings).Build(), NullLoggerFactory.Instance, new HelperModule());
-                    editor.Show();
-                    Ui.AnsweringFileDialog(() => Field<Button>(editor, "btnBrowse").PerformClick(), other);
-                    Assert.Equal(other, Field<TextBox>(editor, "ConfigFileTextBox").Text);
-                    var format = Field<ComboBox>(editor, "SourceFormatComboBox");
-                    format.SelectedIndex = format.FindStringExact("EXCEL");
-                    var template = Field<ComboBox>(editor, "CommonTemplateComboBox");
-                    template.SelectedIndex = template.FindStringExact("CT_XL");
-                    Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
-                    Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
+                var editor = ShowEditor();
+                Ui.AnsweringFileDialog(() => Field<Button>(editor, "btnBrowse").PerformClick(), other);
+                Assert.Equal(other, Field<TextBox>(editor, "ConfigFileTextBox").Text);
+                var format = Field<ComboBox>(editor, "SourceFormatComboBox");
+                format.SelectedIndex = format.FindStringExact("EXCEL");
+                var template = Field<ComboBox>(editor, "CommonTemplateComboBox");
+                template.SelectedIndex = template.FindStringExact("CT_XL");
+                Field<TextBox>(editor, "TemplateNameTextBox").Text = "Payroll";
+                Assert.Contains("Data is saved", string.Join("|", Ui.Answering(() => Field<Button>(editor, "btnSave").PerformClick(), DialogResult.Yes, DialogResult.OK)));
 
-                    var quick = new frmQuickConversion(NullLoggerFactory.Instance);
-                    quick.Show();
-                    Assert.Equal("Payroll", Assert.Single(quick.SetupPanel.Controls.OfType<Button>()).Text);
-                });
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
-                GlobalModule.GBLConfigurationMaster = null;
-            }
+                var quick = new frmQuickConversion(NullLoggerFactory.Instance);
+                quick.Show();
+                Assert.Equal("Payroll", Assert.Single(quick.SetupPanel.Controls.OfType<Button>()).Text);
+            });
         }
 
         [Fact]
