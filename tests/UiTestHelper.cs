@@ -95,20 +95,7 @@ namespace Magic.Tests
         /// </summary>
         public static List<string> Answering(List<string> seen, Action action, params DialogResult[] answers)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog == null)
-                    return;
-                seen.Add(Texts(dialog));
-                dialog.DialogResult = answers.Length == 0 ? DialogResult.OK : answers[Math.Min(seen.Count - 1, answers.Length - 1)];
-                dialog.Close();
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return seen;
+            return Answering(seen, null, action, answers);
         }
 
         /// <summary>
@@ -117,7 +104,11 @@ namespace Magic.Tests
         /// </summary>
         public static List<string> AnsweringFileDialog(Action action, string fileName, params DialogResult[] answers)
         {
-            var seen = new List<string>();
+            return Answering(new List<string>(), fileName, action, answers);
+        }
+
+        private static List<string> Answering(List<string> seen, string fileName, Action action, DialogResult[] answers)
+        {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -125,7 +116,7 @@ namespace Magic.Tests
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired);
                 if (dialog == null)
                     return;
-                if (dialog.GetType().Name == "DialogForm")
+                if (fileName != null && dialog.GetType().Name == "DialogForm")
                 {
                     // The file name box is the upper of the two plain combo boxes; the lower one holds
                     // the filters.
@@ -133,7 +124,7 @@ namespace Magic.Tests
                     dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
                     return;
                 }
-                seen.Add(Ui.Texts(dialog));
+                seen.Add(Texts(dialog));
                 dialog.DialogResult = answers.Length == 0 ? DialogResult.OK : answers[Math.Min(seen.Count - 1, answers.Length - 1)];
                 dialog.Close();
             };
