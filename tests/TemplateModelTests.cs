@@ -374,6 +374,52 @@ namespace Magic.Tests
         }
 
         /// <summary>
+        /// A fixed master template whose last field, or a SWIFT template whose settings, lack an
+        /// element do not load: the error is shown and the load fails instead of going on with
+        /// the part read.
+        /// </summary>
+        [Theory]
+        [InlineData("_oriTrailer")]
+        [InlineData("_oriIsFilterConditionOR")]
+        public void ATemplateLackingAnElementFailsToLoad(string element)
+        {
+            string file = Path.Combine(_dir, "template.mmt");
+            Func<object> load;
+            if (element == "_oriTrailer")
+            {
+                MasterTemplateFixed master = new MasterTemplateFixed();
+                master.TemplateName = "Fixed";
+                master.OutputFormat = "iFTS";
+                MasterTemplateFixedDetail field = new MasterTemplateFixedDetail();
+                field.FieldName = "Account";
+                field.DataType = "Text";
+                field.DataLength = 10;
+                master.MasterTemplateFixedDetailCollection.Add(field);
+                master.SaveToFile2(file, "");
+                load = () => new MasterTemplateFixed().LoadFromFile2(file);
+            }
+            else
+            {
+                new SwiftTemplate().SaveToFile2(file);
+                load = () => SwiftTemplate.LoadFromFile2(file);
+            }
+            System.Xml.XmlDocument stored = new System.Xml.XmlDocument();
+            stored.Load(file);
+            System.Xml.XmlNode detail = stored.SelectSingleNode("/MagicFileTemplate/DetailValue");
+            string xml = HelperModule.AESDecrypt(detail.InnerText);
+            System.Text.RegularExpressions.Match last = System.Text.RegularExpressions.Regex.Matches(xml, "<" + element + "(>[^<]*</" + element + ">| />)").Cast<System.Text.RegularExpressions.Match>().Last();
+            detail.InnerText = HelperModule.AESEncrypt(xml.Remove(last.Index, last.Length));
+            stored.Save(file);
+
+            Exception error = null;
+            List<string> dialogs = null;
+            Ui.Run(() => dialogs = Ui.Answering(() => error = Record.Exception(load)));
+
+            Assert.IsType<InvalidOperationException>(error);
+            Assert.NotEmpty(dialogs);
+        }
+
+        /// <summary>
         /// A filter value the filter expression cannot take stops the preview, and the thread's
         /// culture is the one it was before, not the template's separators.
         /// </summary>

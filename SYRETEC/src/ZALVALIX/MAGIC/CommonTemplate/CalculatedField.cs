@@ -260,8 +260,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
 
         /// <summary>
         /// Reads the elements in the order WriteXml writes them, after the base part. Any exception
-        /// is shown in a message box and swallowed, so fields already read keep their new values
-        /// and the rest keep their old ones.
+        /// is shown in a message box and rethrown, so the caller does not continue with a partly
+        /// read field.
         /// </summary>
         public override void ReadXml(XmlReader reader)
         {
@@ -291,6 +291,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

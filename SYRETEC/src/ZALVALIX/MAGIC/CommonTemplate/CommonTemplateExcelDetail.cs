@@ -1464,13 +1464,14 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                 _oldIIndicator = ReadXMLElement(reader, "_oldIIndicator");
                 _oriIIndicator = ReadXMLElement(reader, "_oriIIndicator");
 
-                // Any error is shown in a message box and not rethrown. The object keeps whatever
-                // fields were read before the failure.
+                // Any error is shown in a message box and then rethrown, so the caller does not
+                // continue with a partly read template.
                 reader.ReadEndElement();
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

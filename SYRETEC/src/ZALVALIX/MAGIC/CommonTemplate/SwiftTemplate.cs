@@ -833,9 +833,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
             }
             catch (Exception ex)
             {
-                // A read error is shown to the user and not rethrown. The object keeps whatever
-                // fields were read before the failure.
+                // A read error is shown to the user and then rethrown, so the caller does not
+                // continue with a partly read template.
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

@@ -453,6 +453,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 

@@ -464,8 +464,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 
 		/// <summary>
 		/// Elements are read under fixed names that must match those written by WriteXml. Any error
-		/// is shown in a message box and not rethrown, so fields read before the failure keep their
-		/// new values.
+		/// is shown in a message box and rethrown, so the caller does not continue with a partly
+		/// read field.
 		/// </summary>
 		public override void ReadXml(XmlReader reader)
 		{
@@ -548,6 +548,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message);
+				throw;
 			}
 		}
 

@@ -341,7 +341,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                return;
+                throw;
             }
         }
 

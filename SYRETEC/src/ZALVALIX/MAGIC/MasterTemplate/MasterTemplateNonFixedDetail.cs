@@ -368,10 +368,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
             }
             catch (Exception ex)
             {
-                // Any parse failure ends the load here with a message box. Fields after the
-                // failing element keep their previous values, ReadEndElement is skipped and
-                // _isDirty is not cleared.
+                // Any parse failure is shown in a message box and rethrown, so the caller does
+                // not continue with a partly read field.
                 System.Windows.Forms.MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
