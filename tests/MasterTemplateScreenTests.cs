@@ -161,6 +161,11 @@ namespace Magic.Tests
                 Assert.Contains("Field Name is required.", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
                 Ui.Type(grid, Column(grid, "FieldName"), 0, "Reference");
                 AddField(grid, "FieldName", "Name", "DataType", "Text", "DataLength", "20", "Detail", "Yes");
+                // A number field's default that is no number is refused, though no date format is set.
+                AddField(grid, "FieldName", "Count", "DataType", "Number", "DataLength", "3", "DefaultValue", "abc", "Detail", "Yes");
+                Assert.Contains("Default Value", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
+                Ui.Type(grid, Column(grid, "DefaultValue"), 2, "123");
+                Ui.Click(grid, Column(grid, "Sequence"), 2);
                 Assert.Contains("saved successfully", Assert.Single(Ui.Answering(() => Click(detail, "btnSave"))));
                 Assert.Equal(new[] { name, name + " 2" }, Rows(list, "TemplateName"));
 

@@ -862,9 +862,9 @@ namespace SYRETEC.ZALVALIX.MAGIC.MasterTemplate
 				if (!HelperModule.IsNothingOrEmptyString(strDefaultValue))
 				{
 					string[] sArr = strDefaultValue.Split(',');
-					string strDataType = Interaction.CallByName(target, "DataType", CallType.Get).ToString();
-					string strDateFormat = Interaction.CallByName(target, "DateFormat", CallType.Get).ToString();
-					string strFieldName = Interaction.CallByName(target, "FieldName", CallType.Get).ToString();
+					string strDataType = HelperModule.NoNullString(Interaction.CallByName(target, "DataType", CallType.Get));
+					string strDateFormat = HelperModule.NoNullString(Interaction.CallByName(target, "DateFormat", CallType.Get));
+					string strFieldName = HelperModule.NoNullString(Interaction.CallByName(target, "FieldName", CallType.Get));
 					// Any casing of CURRENCY as the field name skips the per-item type checks.
 					// Otherwise each comma-separated item must fit DataType. With Number, "12,abc"
 					// fails on "abc", and blank items between commas are ignored.
