@@ -153,6 +153,9 @@ namespace Magic.Tests
             Assert.True(HelperModule.IsDateDataType("05/Mar/2024", "/", "DDMMMYYYY", ref date, true));
             Assert.Equal(new DateTime(2024, 3, 5), date);
             Assert.True(HelperModule.IsDateDataType("5/3/2024", "/", "DDMMYYYY", false));
+            // A "<Space>" date as the conversion reads it, and as the template editors check it.
+            Assert.True(HelperModule.IsDateDataType("05 03 2024", "<Space>", "DDMMYYYY", true));
+            Assert.True(HelperModule.IsDateDataType("05032024", "<Space>", "DDMMYYYY", true));
 
             Assert.False(HelperModule.IsDateDataType("5/3/2024", "/", "DDMMYYYY", true));
             Assert.False(HelperModule.IsDateDataType("31/02/2024", "/", "DDMMYYYY", true));
