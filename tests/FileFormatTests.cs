@@ -678,20 +678,25 @@ namespace Magic.Tests
             Assert.Contains(",R1,KWD,-5.500,PETER CHAN,", File.ReadAllText(Generate(format, "fti.csv")));
         }
 
-        [Fact]
-        public void FtiAcmsIso20022AcceptsAThreeDecimalTndAmount()
+        /// <summary>
+        /// A three-decimal TND amount, and a whole IDR amount, which takes no decimals.
+        /// </summary>
+        [Theory]
+        [InlineData("TND", "1500.125", "1500.125")]
+        [InlineData("IDR", "1500", "1500.00")]
+        public void FtiAcmsIso20022AcceptsAnAmountAtItsCurrencysDecimals(string currency, string amount, string written)
         {
-            Lookup("AccountCcyMapping", "12345678901", "TND");
+            Lookup("AccountCcyMapping", "12345678901", currency);
             Lookup("CountryCode", "HK", "HONG KONG", "HKG", "344");
             string date = NextWeekday().ToString("dd/MM/yyyy");
             var row = new Dictionary<string, string>
             {
-                ["Settlement Account"] = "12345678901", ["Payment Mode"] = "Book Transfer", ["Value Date"] = date, ["Transaction Currency"] = "TND",
-                ["Transaction Amount"] = "1500.125", ["Beneficiary Name / Beneficiary Name and Address Line 1 and 2 (BT)"] = "PETER CHAN", ["Beneficiary account no"] = "998877665544", ["Beneficiary Country"] = "HONG KONG",
+                ["Settlement Account"] = "12345678901", ["Payment Mode"] = "Book Transfer", ["Value Date"] = date, ["Transaction Currency"] = currency,
+                ["Transaction Amount"] = amount, ["Beneficiary Name / Beneficiary Name and Address Line 1 and 2 (BT)"] = "PETER CHAN", ["Beneficiary account no"] = "998877665544", ["Beneficiary Country"] = "HONG KONG",
             };
             var format = Convert("FTI ACMS ISO20022", null, new[] { row }, shipped: Shipped("Funds Transfer Instruction ACMS ISO20022"));
             Assert.Empty(format.ValidationErrors.Cast<FileFormatError>().Select(e => e.Description));
-            Assert.StartsWith(",,,12345678901,Book Transfer," + date + ",TND,1500.125,", File.ReadAllText(Generate(format, "ftiiso.csv")));
+            Assert.StartsWith(",,,12345678901,Book Transfer," + date + "," + currency + "," + written + ",", File.ReadAllText(Generate(format, "ftiiso.csv")));
         }
 
         [Fact]

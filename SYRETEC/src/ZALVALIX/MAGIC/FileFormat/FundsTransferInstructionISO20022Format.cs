@@ -853,7 +853,10 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             }
                             else if (string.Compare(ccy, "JPY", false) == 0 || string.Compare(ccy, "KRW", false) == 0 || string.Compare(ccy, "IDR", false) == 0 || string.Compare(ccy, "ARS", false) == 0)
                             {
-                                if (containsAlphaNumericOnly.IsMatch(dr["Transaction Amount"].ToString()))
+                                // An amount with a fractional part is reported; a whole amount
+                                // such as "100.00", which GenerateOutputFormat writes for IDR and
+                                // ARS, passes.
+                                if (decimal.Truncate(iTmp) != iTmp)
                                 {
                                     err = new FileFormatError();
                                     err.ColumnName = "Transaction Amount";
