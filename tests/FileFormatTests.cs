@@ -465,6 +465,25 @@ namespace Magic.Tests
             Assert.Equal(new[] { "150.50", "SALES,SALES", "BR1,BR2", "REF:R1,R2" }, new[] { "Amount", "Detail Information", "Bank Reference", "Customer Reference" }.Select(f => format.PreviewDataTable.Rows[0][f].ToString()));
         }
 
+        /// <summary>
+        /// A master template with Temp1 and the sector field but no Temp2: the missing column reads
+        /// as empty, and a row whose Temp1 is listed is a book transfer.
+        /// </summary>
+        [Fact]
+        public void GcmsPlusCreditDataSelectsTheSectorWithoutATemp2Field()
+        {
+            var row = new Dictionary<string, string>
+            {
+                ["Record Type"] = "D", ["Currency"] = "SGD", ["Account No"] = "123456789012", ["Debit Credit"] = "C", ["Amount"] = "100",
+                ["Temp1"] = "DBS", ["Local Country"] = "SINGAPORE",
+            };
+            var samples = new Dictionary<string, string> { ["Temp1"] = "DBS|OCBC", ["Local Country"] = "SINGAPORE", ["Local Currency"] = "SGD" };
+            var format = Convert("GCMSPlusCreditData", GCMSPlusCreditDataFormat.EditableFields.Concat(new[] { "Temp1", "Payment Type/Sector Selection", "Local Country", "Local Currency" }).ToArray(), new[] { row },
+                masterField: d => { string sample; if (samples.TryGetValue(d.FieldName, out sample)) d.DataSample = sample; });
+
+            Assert.Equal("Book Transfer", format.PreviewDataTable.Rows[0]["Payment Type/Sector Selection"]);
+        }
+
         [Fact]
         public void FtiAcmsIso20022WritesDataRowsAndCrcFile()
         {

@@ -404,7 +404,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                   TblBankFields.ContainsKey("Payment Type/Sector Selection"))
                 {
                     // These start as one-element arrays holding an empty string, so a missing list
-                    // only matches rows whose value is empty.
+                    // only matches rows whose value is empty; a missing Temp column reads as empty.
                     TempCcy1Ctry = "".Split('|');
                     TempCcy2Ctry = "".Split('|');
                     LocalCountry = "".Split('|');
@@ -467,8 +467,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // classified.
                                 if (dr["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, dr["Temp1"].ToString()) >= 0;
-                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, dr["Temp2"].ToString()) >= 0;
+                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, (TblBankFields.ContainsKey("Temp1") ? dr["Temp1"].ToString() : "")) >= 0;
+                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, (TblBankFields.ContainsKey("Temp2") ? dr["Temp2"].ToString() : "")) >= 0;
 
                                     // A row is a book transfer only when both Temp1 and Temp2 are
                                     // found in their lists. Failing that, it is domestic when both
@@ -494,8 +494,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (dr["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, dr["Temp1"].ToString()) >= 0;
-                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, dr["Temp2"].ToString()) >= 0;
+                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, (TblBankFields.ContainsKey("Temp1") ? dr["Temp1"].ToString() : "")) >= 0;
+                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, (TblBankFields.ContainsKey("Temp2") ? dr["Temp2"].ToString() : "")) >= 0;
 
                                     // For Vietnam the currency is ignored. A row is domestic when
                                     // its Local Country is in the local list, and international
