@@ -252,6 +252,43 @@ namespace Magic.Tests
             });
         }
 
+        /// <summary>
+        /// A header row that holds one caption three times: Retrieve numbers the repeats.
+        /// </summary>
+        [Fact]
+        public void RepeatedHeaderCaptionsAreNumbered()
+        {
+            WriteMaster("MT_FTI", null);
+            string source = WriteSource(Row("R1", "1500", "PETER CHAN"));
+            XSSFWorkbook book;
+            using (var fs = File.OpenRead(source)) book = new XSSFWorkbook(fs);
+            for (int c = 0; c < 3; c++) book.GetSheet("Payments").GetRow(0).GetCell(c).SetCellValue("Ref");
+            using (var fs = File.Create(source)) book.Write(fs);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                frm.UcCommonTemplateExcelView1.btnNew.PerformClick();
+                var d = frm.UcCommonTemplateExcelDetail1;
+                Get<TabControl>(d, "tabDetail").SelectedIndex = 0;
+                Set<ComboBox>(d, "cboOutputTemplate", c => c.SelectedValue = "MT_FTI");
+                Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
+                Set<ComboBox>(d, "cboWorksheet", c => c.SelectedValue = "Payments");
+                Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
+                Set<TextBox>(d, "txtEndCol", c => c.Text = "C");
+                Set<CheckBox>(d, "chkHeaderAsFieldName", c => c.Checked = true);
+                Set<NumberBox>(d, "txtHeaderAtRow", c => c.Number = "1");
+                Set<NumberBox>(d, "txtSampleRowNo", c => c.Number = "2");
+                Set<NumberBox>(d, "txtTransactionStartRow", c => c.Number = "2");
+                Assert.Empty(Ui.Answering(() => Get<Button>(d, "btnRetrieve").PerformClick()));
+
+                Get<TabControl>(d, "tabDetail").SelectedIndex = 1;
+                Application.DoEvents();
+                Assert.Equal(new[] { "Ref", "Ref1", "Ref2" }, Get<DataGridView>(d, "dgvSource").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvSourceSourceFieldNameText"].FormattedValue.ToString()));
+                Ui.Answering(frm.Close, DialogResult.No);
+                frm.Dispose();
+            });
+        }
+
         [Fact]
         public void UnmappedMandatoryFieldIsRefusedWithTheModelsMessage()
         {

@@ -2094,16 +2094,16 @@ namespace SYRETEC.ZALVALIX.MAGIC.CommonTemplate
                 // Column names come from the header row only when HeaderAsFieldName is set and
                 // HeaderAtRow is at least 1. A blank header becomes Field<n>, where n is its
                 // 1-based position among the kept columns. A header that repeats an earlier one,
-                // ignoring case, gets "1" appended. For example, "Amount" and "amount" become
-                // "Amount" and "amount1".
+                // ignoring case, gets the count of repeats so far appended. For example, "Amount",
+                // "amount" and "AMOUNT" become "Amount", "amount1" and "AMOUNT2".
                 if (HeaderAsFieldName)
                 {
                     if (XLHeaderRow >= 0)
                     {
                         listColumns.Clear();
+                        counter = 1;
                         for (int i = 0; i <= srcDt.Columns.Count - 1; i++)
                         {
-                            counter = 1;
                             if (srcDt.Rows[XLHeaderRow][i].ToString().Trim() == String.Empty)
                             {
                                 listColumns.Add("Field" + (i + 1).ToString());
