@@ -44,7 +44,7 @@ namespace Magic.Tests
             if (!HadDefaultFolder && Directory.Exists(Path.Combine(Root, "default"))) Directory.Delete(Path.Combine(Root, "default"), true);
         }
 
-        private static void WriteSetup(bool withTemplates)
+        private static void WriteSetup(bool withTemplates, string template)
         {
             if (Directory.Exists(Gcms)) Directory.Delete(Gcms, true);
             Directory.CreateDirectory(Path.Combine(Root, "default"));
@@ -59,7 +59,7 @@ namespace Magic.Tests
                 "\"HARBOUR BANK - CENTRAL\",\"HARBOUR BANK\",\"CENTRAL\",\"8 PIER ST\",\"HONG KONG\",\"0042\",\"HARBHKHH\",\"\"\r\n");
             File.WriteAllText(Path.Combine(master, "Offline_beneficiary00.csv"),
                 "\"900-1 JOHN TAN\",\"900-1\",\"JOHN TAN\",\"\",\"\",\"\",\"HARBOUR BANK\",\"CENTRAL\",\"8 PIER ST\",\"HONG KONG\",\"0042\"\r\n");
-            if (withTemplates) File.WriteAllText(Path.Combine(master, "Offline_template00001.csv"), "\"T1\",\"111-222\"" + string.Concat(Enumerable.Repeat(",\"\"", 45)) + "\r\n");
+            if (withTemplates) File.WriteAllText(Path.Combine(master, "Offline_template00001.csv"), (template ?? "\"T1\",\"111-222\"" + string.Concat(Enumerable.Repeat(",\"\"", 45))) + "\r\n");
         }
 
         private static T Field<T>(object o, string name)
@@ -151,9 +151,9 @@ namespace Magic.Tests
             Pick(Field<ComboBox>(detail, "BankChargesComboBox"), "SHA");
         }
 
-        private void Open(bool withTemplates)
+        private void Open(bool withTemplates, string template = null)
         {
-            WriteSetup(withTemplates);
+            WriteSetup(withTemplates, template);
             _form = new frmGCMSMTBase();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += Tick;
@@ -276,6 +276,25 @@ namespace Magic.Tests
                 Assert.Equal(new[] { "REF-1", "REF-2" }, list.PListMaster.Select(d => d.CustomerReference));
                 Assert.Equal(new[] { false, true }, list.PListMaster.Select(d => d.BeneficiaryBankOptionA));
                 Assert.Equal(new[] { "HARBOUR BANK", "HARBHKHH" }, list.PListMaster.Select(d => d.BeneficiaryBank));
+                _form.Close();
+            });
+        }
+
+        /// <summary>
+        /// A template that names the beneficiary bank by SWIFT BIC (option A), picked for a new
+        /// record: the option shows, and the bank stays.
+        /// </summary>
+        [Fact]
+        public void PickedTemplateShowsItsBeneficiaryBankOption()
+        {
+            Ui.Run(() =>
+            {
+                Open(true, "\"T1\",\"111-222\"" + string.Concat(Enumerable.Repeat(",\"\"", 23)) + ",\"A\",\"HARBHKHH\"" + string.Concat(Enumerable.Repeat(",\"\"", 20)));
+                Click(Menu, "btnMainCreate");
+                Click(List, "btnAdd");
+                Pick(Field<ComboBox>(Detail, "TemplateIDComboBox"), "T1");
+                Assert.True(Field<RadioButton>(Detail, "BeneficiaryBankOptionARadioButton").Checked);
+                Assert.Equal("HARBHKHH", Field<TextBox>(Detail, "BeneficiaryBankTextBox").Text);
                 _form.Close();
             });
         }

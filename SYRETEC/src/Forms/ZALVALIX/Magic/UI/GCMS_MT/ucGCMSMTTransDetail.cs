@@ -749,6 +749,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                                 objTransDet.BeneficiaryBankOptionA = false;
                                 objTransDet.BeneficiaryBankOptionC = false;
                                 objTransDet.BeneficiaryBankOptionD = true;
+                                BeneficiaryBankOptionDRadioButton.Checked = true;
                                 objTransDet.BeneficiaryBank = templateRow["BeneficiaryBank"].ToString();
                                 objTransDet.BeneficiaryBranch = templateRow["BeneficiaryBranch"].ToString();
                                 objTransDet.BeneficiaryBankAddress1 = templateRow["BeneficiaryBankAddress1"].ToString();
@@ -760,6 +761,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                                 objTransDet.BeneficiaryBankOptionA = false;
                                 objTransDet.BeneficiaryBankOptionC = true;
                                 objTransDet.BeneficiaryBankOptionD = false;
+                                BeneficiaryBankOptionCRadioButton.Checked = true;
                                 objTransDet.BeneficiaryBank = templateRow["BeneficiaryBankNCC"].ToString();
                                 objTransDet.BeneficiaryBranch = string.Empty;
                                 objTransDet.BeneficiaryBankAddress1 = string.Empty;
@@ -771,6 +773,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                                 objTransDet.BeneficiaryBankOptionA = true;
                                 objTransDet.BeneficiaryBankOptionC = false;
                                 objTransDet.BeneficiaryBankOptionD = false;
+                                BeneficiaryBankOptionARadioButton.Checked = true;
                                 objTransDet.BeneficiaryBank = templateRow["BeneficiaryBankSWIFTBIC"].ToString();
                                 objTransDet.BeneficiaryBranch = string.Empty;
                                 objTransDet.BeneficiaryBankAddress1 = string.Empty;
@@ -782,6 +785,7 @@ namespace SYRETEC.Forms.ZALVALIX.Magic.UI.GCMS_MT
                                 objTransDet.BeneficiaryBankOptionA = false;
                                 objTransDet.BeneficiaryBankOptionC = false;
                                 objTransDet.BeneficiaryBankOptionD = true;
+                                BeneficiaryBankOptionDRadioButton.Checked = true;
                                 objTransDet.BeneficiaryBank = string.Empty;
                                 objTransDet.BeneficiaryBranch = string.Empty;
                                 objTransDet.BeneficiaryBankAddress1 = string.Empty;
