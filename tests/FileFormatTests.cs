@@ -484,6 +484,19 @@ namespace Magic.Tests
             Assert.Equal("Book Transfer", format.PreviewDataTable.Rows[0]["Payment Type/Sector Selection"]);
         }
 
+        /// <summary>
+        /// OiRTMS RM groups and joins only its own fields, not every field of the master template.
+        /// </summary>
+        [Fact]
+        public void OiRtmsRmRefusesToGroupByAFieldThatIsNotItsOwn()
+        {
+            var row = new Dictionary<string, string> { ["Currency"] = "HKD", ["Amount"] = "100", ["Bank Use"] = "X" };
+            var format = Convert("OiRTMSRM", OiRTMSRMFormat.EditableFields.Concat(new[] { "Bank Use" }).ToArray(), new[] { row, row });
+
+            var error = Assert.Throws<SYRETEC.ZALVALIX.MAGIC.Common.MyException.MagicException>(() => format.GenerateConsolidatedData(new List<string> { "Bank Use" }, new List<string>(), new List<string>()));
+            Assert.Contains("is not a valid Group By Field for \"OiRTMSRM\"", error.Message);
+        }
+
         [Fact]
         public void FtiAcmsIso20022WritesDataRowsAndCrcFile()
         {

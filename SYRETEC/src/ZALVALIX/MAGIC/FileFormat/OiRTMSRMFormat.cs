@@ -29,11 +29,11 @@ public class OiRTMSRMFormat : iRTMSFormat
     /// Group-by candidates are the same array object as EditableFields, so any field made editable
     /// also becomes groupable, and changing one list changes both.
     /// </summary>
-    public static string[] ValidGroupByFields => _editableFields;
+    protected override string[] ValidGroupByFields => _editableFields;
 
     /// <summary>
     /// Reference candidates share the editable array too; a caller that writes into any of these
     /// returned arrays alters all three lists for every instance.
     /// </summary>
-    public static string[] ValidReferenceFields => _editableFields;
+    protected override string[] ValidReferenceFields => _editableFields;
 }
