@@ -1473,6 +1473,15 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
         {
             // Default => Do Nothing
         }
+
+        /// <summary>
+        /// A row's value of a Temp field for sector selection: "" when the template has no such
+        /// field, as a missing Temp list is the empty one.
+        /// </summary>
+        protected string TempValue(DataRow row, string field)
+        {
+            return TblBankFields.ContainsKey(field) ? row[field].ToString() : "";
+        }
         protected virtual void BeneAddressStringManipulation()
         {
             // Default => Do Nothing in order not to break the existing flow

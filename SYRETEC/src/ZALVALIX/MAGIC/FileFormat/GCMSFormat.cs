@@ -965,8 +965,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         case "INDONESIA":
                             foreach (DataRow record in _PreviewTable.Rows)
                             {
-                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, (TblBankFields.ContainsKey("Temp1") ? record["Temp1"].ToString() : "")) >= 0;
-                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, (TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : "")) >= 0;
+                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, TempValue(record, "Temp1")) >= 0;
+                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, TempValue(record, "Temp2")) >= 0;
                                 // Indonesia: a match in Temp1 or Temp2 alone is enough for Book
                                 // Transfer. Otherwise the local currency alone decides between
                                 // Domestic and International.
@@ -986,8 +986,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         case "AUSTRALIA":
                             foreach (DataRow record in _PreviewTable.Rows)
                             {
-                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, (TblBankFields.ContainsKey("Temp1") ? record["Temp1"].ToString() : "")) >= 0;
-                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, (TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : "")) >= 0;
+                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, TempValue(record, "Temp1")) >= 0;
+                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, TempValue(record, "Temp2")) >= 0;
                                 // Both Temp1 and Temp2 must match for Book Transfer. Domestic
                                 // needs both a local currency and a local country.
                                 if ((Temp1IsDomestic && Temp2IsDomestic))
@@ -1008,8 +1008,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         case "VIETNAM":
                             foreach (DataRow record in _PreviewTable.Rows)
                             {
-                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, (TblBankFields.ContainsKey("Temp1") ? record["Temp1"].ToString() : "")) >= 0;
-                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, (TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : "")) >= 0;
+                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, TempValue(record, "Temp1")) >= 0;
+                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, TempValue(record, "Temp2")) >= 0;
                                 // Vietnam: Domestic needs only one of two things, a local country
                                 // or a Temp3 match. The currency is not checked.
                                 if ((Temp1IsDomestic && Temp2IsDomestic))
@@ -1020,7 +1020,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 {
                                     Temp2IsDomestic =
                                         HelperModule.BinarySearchCI(localCountry, record["Local Country"].ToString()) >= 0;
-                                    IsDomestic = HelperModule.BinarySearchCI(international_Temp3, (TblBankFields.ContainsKey("Temp3") ? record["Temp3"].ToString() : "")) >= 0;
+                                    IsDomestic = HelperModule.BinarySearchCI(international_Temp3, TempValue(record, "Temp3")) >= 0;
                                     record["Sector Selection"] = (Temp2IsDomestic || IsDomestic ? "Domestic" : "International");
                                 }
                             }
@@ -1028,8 +1028,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                         case "PHILIPPINES":
                             foreach (DataRow record in _PreviewTable.Rows)
                             {
-                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, (TblBankFields.ContainsKey("Temp1") ? record["Temp1"].ToString() : "")) >= 0;
-                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, (TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : "")) >= 0;
+                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, TempValue(record, "Temp1")) >= 0;
+                                Temp2IsDomestic = HelperModule.BinarySearchCI(national_Temp2, TempValue(record, "Temp2")) >= 0;
                                 // Philippines: same rule as the group above.
                                 if ((Temp1IsDomestic && Temp2IsDomestic))
                                 {
@@ -1052,7 +1052,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // the account prefix decide.
                                 IsDomestic = HelperModule.BinarySearchCI(localCurrency, record["Currency"].ToString()) >= 0;
                                 Temp2IsDomestic = HelperModule.BinarySearchCI(localCountry, record["Local Country"].ToString()) >= 0;
-                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, (TblBankFields.ContainsKey("Temp1") ? record["Temp1"].ToString() : "")) >= 0;
+                                Temp1IsDomestic = HelperModule.BinarySearchCI(national_Temp1, TempValue(record, "Temp1")) >= 0;
 
                                 if (!IsDomestic)
                                 {
@@ -1075,7 +1075,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     if (record["Settlement Account No"].ToString().Trim().StartsWith("611"))
                                     {
                                         record["Sector Selection"] =
-                                            (String.Equals((TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : ""), "New Delhi",
+                                            (String.Equals(TempValue(record, "Temp2"), "New Delhi",
                                                 StringComparison.InvariantCultureIgnoreCase)
                                                 ? "Book Transfer"
                                                 : "Domestic");
@@ -1083,7 +1083,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     else if (record["Settlement Account No"].ToString().Trim().StartsWith("612"))
                                     {
                                         record["Sector Selection"] =
-                                            (String.Equals((TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : ""), "Mumbai",
+                                            (String.Equals(TempValue(record, "Temp2"), "Mumbai",
                                                 StringComparison.InvariantCultureIgnoreCase)
                                                 ? "Book Transfer"
                                                 : "Domestic");
@@ -1091,7 +1091,7 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                     else if (record["Settlement Account No"].ToString().Trim().StartsWith("613"))
                                     {
                                         record["Sector Selection"] =
-                                            (String.Equals((TblBankFields.ContainsKey("Temp2") ? record["Temp2"].ToString() : ""), "Chennai",
+                                            (String.Equals(TempValue(record, "Temp2"), "Chennai",
                                                 StringComparison.InvariantCultureIgnoreCase)
                                                 ? "Book Transfer"
                                                 : "Domestic");

@@ -467,8 +467,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                                 // classified.
                                 if (dr["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, (TblBankFields.ContainsKey("Temp1") ? dr["Temp1"].ToString() : "")) >= 0;
-                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, (TblBankFields.ContainsKey("Temp2") ? dr["Temp2"].ToString() : "")) >= 0;
+                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, TempValue(dr, "Temp1")) >= 0;
+                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, TempValue(dr, "Temp2")) >= 0;
 
                                     // A row is a book transfer only when both Temp1 and Temp2 are
                                     // found in their lists. Failing that, it is domestic when both
@@ -494,8 +494,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (dr["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, (TblBankFields.ContainsKey("Temp1") ? dr["Temp1"].ToString() : "")) >= 0;
-                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, (TblBankFields.ContainsKey("Temp2") ? dr["Temp2"].ToString() : "")) >= 0;
+                                    InsideCountryA = HelperModule.BinarySearchCI(TempCcy1Ctry, TempValue(dr, "Temp1")) >= 0;
+                                    InsideCurrencyB = HelperModule.BinarySearchCI(TempCcy2Ctry, TempValue(dr, "Temp2")) >= 0;
 
                                     // For Vietnam the currency is ignored. A row is domestic when
                                     // its Local Country is in the local list, and international

@@ -2523,8 +2523,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
 
                                 if (eachRow["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    isVal1 = HelperModule.BinarySearchCI(arrField1, (TblBankFields.ContainsKey("Temp1") ? eachRow["Temp1"].ToString() : "")) >= 0;
-                                    isVal2 = HelperModule.BinarySearchCI(arrField2, (TblBankFields.ContainsKey("Temp2") ? eachRow["Temp2"].ToString() : "")) >= 0;
+                                    isVal1 = HelperModule.BinarySearchCI(arrField1, TempValue(eachRow, "Temp1")) >= 0;
+                                    isVal2 = HelperModule.BinarySearchCI(arrField2, TempValue(eachRow, "Temp2")) >= 0;
 
                                     if ((isVal1 & isVal2))
                                     {
@@ -2545,8 +2545,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (eachRow["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    isVal1 = HelperModule.BinarySearchCI(arrField1, (TblBankFields.ContainsKey("Temp1") ? eachRow["Temp1"].ToString() : "")) >= 0;
-                                    isVal2 = HelperModule.BinarySearchCI(arrField2, (TblBankFields.ContainsKey("Temp2") ? eachRow["Temp2"].ToString() : "")) >= 0;
+                                    isVal1 = HelperModule.BinarySearchCI(arrField1, TempValue(eachRow, "Temp1")) >= 0;
+                                    isVal2 = HelperModule.BinarySearchCI(arrField2, TempValue(eachRow, "Temp2")) >= 0;
 
                                     if ((isVal1 & isVal2))
                                     {

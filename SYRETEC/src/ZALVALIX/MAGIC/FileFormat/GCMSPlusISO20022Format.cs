@@ -1866,8 +1866,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (row["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    temp1Flag = HelperModule.BinarySearchCI(tblTemp1, (TblBankFields.ContainsKey("Temp1") ? row["Temp1"].ToString() : "")) >= 0;
-                                    temp2Flag = HelperModule.BinarySearchCI(tblTemp2, (TblBankFields.ContainsKey("Temp2") ? row["Temp2"].ToString() : "")) >= 0;
+                                    temp1Flag = HelperModule.BinarySearchCI(tblTemp1, TempValue(row, "Temp1")) >= 0;
+                                    temp2Flag = HelperModule.BinarySearchCI(tblTemp2, TempValue(row, "Temp2")) >= 0;
                                     // Matches on both Temp values mean a book transfer. Otherwise
                                     // a matching local currency and local country means Domestic,
                                     // and anything else is International.
@@ -1889,8 +1889,8 @@ namespace SYRETEC.ZALVALIX.MAGIC.FileFormat
                             {
                                 if (row["Payment Type/Sector Selection"].ToString() == "")
                                 {
-                                    temp1Flag = HelperModule.BinarySearchCI(tblTemp1, (TblBankFields.ContainsKey("Temp1") ? row["Temp1"].ToString() : "")) >= 0;
-                                    temp2Flag = HelperModule.BinarySearchCI(tblTemp2, (TblBankFields.ContainsKey("Temp2") ? row["Temp2"].ToString() : "")) >= 0;
+                                    temp1Flag = HelperModule.BinarySearchCI(tblTemp1, TempValue(row, "Temp1")) >= 0;
+                                    temp2Flag = HelperModule.BinarySearchCI(tblTemp2, TempValue(row, "Temp2")) >= 0;
                                     if (temp1Flag == true && temp2Flag == true)
                                     {
                                         row["Payment Type/Sector Selection"] = "Book Transfer";
