@@ -149,11 +149,10 @@ namespace Magic.Tests
         /// <summary>
         /// Presses New on MA2010, picks the Setup tab (New leaves the last tab shown) and fills it as
         /// a user would: master template,
-        /// name, the sample file dropped on its box, worksheet, columns, rows and number and date
-        /// settings; then Retrieve, and each source field but those in skip dragged onto the bank
-        /// field of the same name on the Map tab.
+        /// name, the sample file dropped on its box, worksheet, columns A to endColumn, rows and
+        /// number and date settings; then Retrieve.
         /// </summary>
-        private static frmCommonTemplateExcel Design(frmCommonTemplateExcel frm, string master, string name, string source, params string[] skip)
+        private static ucCommonTemplateExcelDetail Retrieve(frmCommonTemplateExcel frm, string master, string name, string source, string endColumn)
         {
             frm.UcCommonTemplateExcelView1.btnNew.PerformClick();
             var d = frm.UcCommonTemplateExcelDetail1;
@@ -164,7 +163,7 @@ namespace Magic.Tests
             Assert.Equal(source, Get<TextBox>(d, "txtSource").Text);
             Set<ComboBox>(d, "cboWorksheet", c => c.SelectedValue = "Payments");
             Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
-            Set<TextBox>(d, "txtEndCol", c => c.Text = ((char)('A' + Fields.Length - 1)).ToString());
+            Set<TextBox>(d, "txtEndCol", c => c.Text = endColumn);
             Set<CheckBox>(d, "chkHeaderAsFieldName", c => c.Checked = true);
             Set<NumberBox>(d, "txtHeaderAtRow", c => c.Number = "1");
             Set<NumberBox>(d, "txtSampleRowNo", c => c.Number = "2");
@@ -174,9 +173,18 @@ namespace Magic.Tests
             Set<ComboBox>(d, "cboDateType", c => c.SelectedItem = "DDMMYYYY");
             Set<ComboBox>(d, "cboDateSep", c => c.SelectedItem = "/");
             Assert.Empty(Ui.Answering(() => Get<Button>(d, "btnRetrieve").PerformClick()));
-
             Get<TabControl>(d, "tabDetail").SelectedIndex = 1;
             Application.DoEvents();
+            return d;
+        }
+
+        /// <summary>
+        /// Retrieve with every field's column, then each source field but those in skip dragged
+        /// onto the bank field of the same name on the Map tab.
+        /// </summary>
+        private static frmCommonTemplateExcel Design(frmCommonTemplateExcel frm, string master, string name, string source, params string[] skip)
+        {
+            var d = Retrieve(frm, master, name, source, ((char)('A' + Fields.Length - 1)).ToString());
             var bank = Get<DataGridView>(d, "dgvBank");
             var sourceGrid = Get<DataGridView>(d, "dgvSource");
             Assert.Equal(Fields, sourceGrid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvSourceSourceFieldNameText"].FormattedValue.ToString()));
@@ -267,22 +275,7 @@ namespace Magic.Tests
             Ui.Run(() =>
             {
                 var frm = Open();
-                frm.UcCommonTemplateExcelView1.btnNew.PerformClick();
-                var d = frm.UcCommonTemplateExcelDetail1;
-                Get<TabControl>(d, "tabDetail").SelectedIndex = 0;
-                Set<ComboBox>(d, "cboOutputTemplate", c => c.SelectedValue = "MT_FTI");
-                Drop(Get<TextBox>(d, "txtSource"), new DataObject(DataFormats.FileDrop, new[] { source }));
-                Set<ComboBox>(d, "cboWorksheet", c => c.SelectedValue = "Payments");
-                Set<TextBox>(d, "txtStartCol", c => c.Text = "A");
-                Set<TextBox>(d, "txtEndCol", c => c.Text = "C");
-                Set<CheckBox>(d, "chkHeaderAsFieldName", c => c.Checked = true);
-                Set<NumberBox>(d, "txtHeaderAtRow", c => c.Number = "1");
-                Set<NumberBox>(d, "txtSampleRowNo", c => c.Number = "2");
-                Set<NumberBox>(d, "txtTransactionStartRow", c => c.Number = "2");
-                Assert.Empty(Ui.Answering(() => Get<Button>(d, "btnRetrieve").PerformClick()));
-
-                Get<TabControl>(d, "tabDetail").SelectedIndex = 1;
-                Application.DoEvents();
+                var d = Retrieve(frm, "MT_FTI", "Refs", source, "C");
                 Assert.Equal(new[] { "Ref", "Ref1", "Ref2" }, Get<DataGridView>(d, "dgvSource").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dgvSourceSourceFieldNameText"].FormattedValue.ToString()));
                 Ui.Answering(frm.Close, DialogResult.No);
                 frm.Dispose();

@@ -358,19 +358,30 @@ namespace Magic.Tests
             template.EditableSettings.Add(editable);
             string file = Path.Combine(_dir, template.CommonTemplateName + ".mct");
             template.SaveToFile2(file);
+
+            var (error, dialogs) = LoadEdited(file, xml => System.Text.RegularExpressions.Regex.Replace(xml,
+                "<_oriBankFieldName null=\"true\" />\\s*</EditableSetting>", "</EditableSetting>"), () => CommonTemplateTextDetail.LoadFromFile2(file));
+
+            Assert.NotNull(error);
+            Assert.Single(dialogs);
+        }
+
+        /// <summary>
+        /// Edits the template XML that a template file holds encrypted, then loads the file while
+        /// answering its dialogs: the load's error and the dialogs' texts.
+        /// </summary>
+        private static (Exception error, List<string> dialogs) LoadEdited(string file, Func<string, string> edit, Func<object> load)
+        {
             System.Xml.XmlDocument stored = new System.Xml.XmlDocument();
             stored.Load(file);
             System.Xml.XmlNode detail = stored.SelectSingleNode("/MagicFileTemplate/DetailValue");
-            detail.InnerText = HelperModule.AESEncrypt(System.Text.RegularExpressions.Regex.Replace(HelperModule.AESDecrypt(detail.InnerText),
-                "<_oriBankFieldName null=\"true\" />\\s*</EditableSetting>", "</EditableSetting>"));
+            detail.InnerText = HelperModule.AESEncrypt(edit(HelperModule.AESDecrypt(detail.InnerText)));
             stored.Save(file);
 
             Exception error = null;
             List<string> dialogs = null;
-            Ui.Run(() => dialogs = Ui.Answering(() => error = Record.Exception(() => CommonTemplateTextDetail.LoadFromFile2(file))));
-
-            Assert.NotNull(error);
-            Assert.Single(dialogs);
+            Ui.Run(() => dialogs = Ui.Answering(() => error = Record.Exception(load)));
+            return (error, dialogs);
         }
 
         /// <summary>
@@ -403,17 +414,12 @@ namespace Magic.Tests
                 new SwiftTemplate().SaveToFile2(file);
                 load = () => SwiftTemplate.LoadFromFile2(file);
             }
-            System.Xml.XmlDocument stored = new System.Xml.XmlDocument();
-            stored.Load(file);
-            System.Xml.XmlNode detail = stored.SelectSingleNode("/MagicFileTemplate/DetailValue");
-            string xml = HelperModule.AESDecrypt(detail.InnerText);
-            System.Text.RegularExpressions.Match last = System.Text.RegularExpressions.Regex.Matches(xml, "<" + element + "(>[^<]*</" + element + ">| />)").Cast<System.Text.RegularExpressions.Match>().Last();
-            detail.InnerText = HelperModule.AESEncrypt(xml.Remove(last.Index, last.Length));
-            stored.Save(file);
 
-            Exception error = null;
-            List<string> dialogs = null;
-            Ui.Run(() => dialogs = Ui.Answering(() => error = Record.Exception(load)));
+            var (error, dialogs) = LoadEdited(file, xml =>
+            {
+                System.Text.RegularExpressions.Match last = System.Text.RegularExpressions.Regex.Matches(xml, "<" + element + "(>[^<]*</" + element + ">| />)").Cast<System.Text.RegularExpressions.Match>().Last();
+                return xml.Remove(last.Index, last.Length);
+            }, load);
 
             Assert.IsType<InvalidOperationException>(error);
             Assert.NotEmpty(dialogs);
